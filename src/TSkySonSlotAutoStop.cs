@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the base auto-stop behaviour.
+/// </summary>
+public class TSkySonSlotAutoStop : TBaseSlotAutoStop
+{
+}

@@ -1,0 +1,6 @@
+public class TTreasureSlotAutoStop : TBaseSlotAutoStop
+{
+    public TTreasureSlotAutoStop()
+    {
+    }
+}

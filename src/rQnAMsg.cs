@@ -1,0 +1,4 @@
+public struct rQnAMsg
+{
+    public string Msg;
+}

@@ -1,0 +1,6 @@
+public struct rRaffleData
+{
+    public byte DataVer;
+    public int ItemID;
+    public byte RaffleTime;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A random value paired with the ID it belongs to.
+/// </summary>
+public struct rRandData
+{
+    public ushort ID;
+    public ushort Rand;
+}
