@@ -1,5 +1,3 @@
-using Global;
-using ShareProtocol;
 
 //聊天訊息
 public struct rChatItem

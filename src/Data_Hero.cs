@@ -194,16 +194,16 @@ public class Data_HeroMode : TLoader<rHeroMode>
             // Rows with any other NowMode are ignored.
             switch (tInfo.Value.NowMode)
             {
-                case (byte)eNewHeroMode.MODEA:
+                case (byte)eHeroMode.MODEA:
                     mModeA[tInfo.Value.Prize] = tInfo.Value;
                     break;
-                case (byte)eNewHeroMode.MODEB:
+                case (byte)eHeroMode.MODEB:
                     mModeB[tInfo.Value.Prize] = tInfo.Value;
                     break;
-                case (byte)eNewHeroMode.HEAVEN:
+                case (byte)eHeroMode.HEAVEN:
                     mHeaven[tInfo.Value.Prize] = tInfo.Value;
                     break;
-                case (byte)eNewHeroMode.BIGBONUS:
+                case (byte)eHeroMode.BIGBONUS:
                     mBonus = tInfo.Value;
                     break;
             }
@@ -847,12 +847,12 @@ public class Data_HeroVideoProb : TLoader<rHeroVideoProb>
     /// Crazy endings going into BIGBONUS or SUPERBONUS return 11 before the ending switch. Endings
     /// not listed get a random 6, 7 or 8, since the maximum is excluded.
     /// </summary>
-    public byte GetBonusStoryID(eNewHeroMode vNextMode, eHeroEnding vEnding)
+    public byte GetBonusStoryID(eHeroMode vNextMode, eHeroEnding vEnding)
     {
         //瘋狂出集滿會拉比倍，神速奔放打完集滿就直接跳獎勵，後來機率觸發才會拉比倍
         if (vEnding == eHeroEnding.CRAZYHERODEAD || vEnding == eHeroEnding.CRAZYWUDEDEAD)
         {
-            if (vNextMode == eNewHeroMode.BIGBONUS || vNextMode == eNewHeroMode.SUPERBONUS)
+            if (vNextMode == eHeroMode.BIGBONUS || vNextMode == eHeroMode.SUPERBONUS)
             {
                 return 11;
             }
@@ -977,7 +977,7 @@ public class Data_HeroVideoProb : TLoader<rHeroVideoProb>
             case eHeroMode.CRAZYBONUS:
             case eHeroMode.BIGBONUS:
             case eHeroMode.SUPERBONUS:
-                return GetBonusStoryID((eNewHeroMode)vNextMode, (eHeroEnding)vEnding);
+                return GetBonusStoryID((eHeroMode)vNextMode, (eHeroEnding)vEnding);
         }
 
         return 0;

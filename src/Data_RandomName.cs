@@ -1,4 +1,3 @@
-using AssemblyCSharp;
 using System;
 using UnityEngine;
 using System.Collections.Generic;

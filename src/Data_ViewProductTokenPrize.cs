@@ -1,4 +1,3 @@
-using AssemblyCSharp;
 using UnityEngine;
 
 public class Data_ViewProductTokenPrize : TLoader<rViewProductTokenPrize>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using CGUtility;
 using LanmeLor.SocketTool;
 using LanmeLor.Memory;
-using CGMap;
 
 /// <summary>
 /// 遊戲管理者

@@ -5,7 +5,6 @@ using LanmeLor;
 using LanmeLor.Memory;
 using LanmeLor.Event;
 using UnityEngine;
-using P31RestKit;
 
 public class TBaseInfo
 {

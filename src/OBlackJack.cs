@@ -1,6 +1,4 @@
 using LanmeLor;
-using LanmeLor.Sprite;
-using LanmeLor.UI;
 
 public partial class OBlackJack : OBaseTableGame
 {

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
 using UnityEngine;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 public class OHorseRace : OBaseTableGame
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using LanmeLor.Memory;
 using System.Collections.Generic;
-using Game.FSM;
 
 public class OHorseRaceTable : MonoBehaviour {
     private const byte USE_BUTTON_BACKGROUND_ENABLE = 0;//可以按

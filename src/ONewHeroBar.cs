@@ -12,12 +12,12 @@ public class ONewHeroBar : MonoBehaviour
     private int                                     mLine;
     private bool                                    mIsStart;
     private bool                                    mIsAuto;
-    private eNewHeroPic                             mPic           = eNewHeroPic.UNLIMIT;
+    private eHeroPic                             mPic           = eHeroPic.UNLIMIT;
     private bool                                    mIsFix          = true;
     private Material[]                              mMat_Bar;
     private Material[]                              mOrgin_Bar;
     private Material[]                              mDark_Bar;
-    private eNewHeroPrize                           mTestPrize;
+    private eHeroPrize                           mTestPrize;
 
     public ONewHeroSlot                             Slot
     {
@@ -52,7 +52,7 @@ public class ONewHeroBar : MonoBehaviour
         get { return mIsAuto; }
     }
 
-    public eNewHeroPrize                            TestPrize
+    public eHeroPrize                            TestPrize
     {
         get { return mTestPrize; }
     }
@@ -337,7 +337,7 @@ public class ONewHeroBar : MonoBehaviour
     /// </summary>
     private Vector3 GetMatchPrizeAngle(Vector3 vAngle)
     {
-        if (mSlot.Prize == eNewHeroPrize.UNLIMIT)
+        if (mSlot.Prize == eHeroPrize.UNLIMIT)
         {
             return vAngle;
         }
@@ -350,8 +350,8 @@ public class ONewHeroBar : MonoBehaviour
         rNewHeroBarPic vB1  = new rNewHeroBarPic();
         rNewHeroBarPic vB2  = new rNewHeroBarPic();
         rNewHeroBarPic vB3  = new rNewHeroBarPic();
-        eNewHeroPrize  vPrz = eNewHeroPrize.NONE;
-        eNewHeroPrize  vTmp = eNewHeroPrize.NONE;
+        eHeroPrize  vPrz = eHeroPrize.NONE;
+        eHeroPrize  vTmp = eHeroPrize.NONE;
 
         switch (mBarID)
         {
@@ -403,7 +403,7 @@ public class ONewHeroBar : MonoBehaviour
                     break;
             }
 
-            if (vTmp == eNewHeroPrize.NONE)
+            if (vTmp == eHeroPrize.NONE)
             {
                 vIsNone    = true;
                 vNoneAngle = Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Angle;
@@ -462,20 +462,20 @@ public class ONewHeroBar : MonoBehaviour
             return Const_NewHeroSlot.NEWHEROBARLIST[mBarID, 1].Angle;
         }
 
-        if (mBarID == 1 && mSlot.Prize == eNewHeroPrize.NONE)
+        if (mBarID == 1 && mSlot.Prize == eHeroPrize.NONE)
         {
             vBarPic = GetBarPic(Const_NewHeroSlot.NEWHEROBARLIST[mBarID, vIndex].Angle);
-            if (vBarPic.Pic1 == eNewHeroPic.FLOWER)
+            if (vBarPic.Pic1 == eHeroPic.FLOWER)
             {
                 GameInfo.DebugMsg("當BarID = 1 且 Prize != FLOWER");
                 return Const_NewHeroSlot.NEWHEROBARLIST[mBarID, 8].Angle;
             }
-            else if (vBarPic.Pic2 == eNewHeroPic.FLOWER)
+            else if (vBarPic.Pic2 == eHeroPic.FLOWER)
             {
                 GameInfo.DebugMsg("當BarID = 1 且 Prize != FLOWER");
                 return Const_NewHeroSlot.NEWHEROBARLIST[mBarID, 8].Angle;
             }
-            else if (vBarPic.Pic3 == eNewHeroPic.FLOWER)
+            else if (vBarPic.Pic3 == eHeroPic.FLOWER)
             {
                 GameInfo.DebugMsg("當BarID = 1 且 Prize != FLOWER");
                 return Const_NewHeroSlot.NEWHEROBARLIST[mBarID, 8].Angle;
@@ -500,7 +500,7 @@ public class ONewHeroBar : MonoBehaviour
 
         if (mBarID == 2 || mBarID == 3)
         {
-            if (mPic == eNewHeroPic.FLOWER)
+            if (mPic == eHeroPic.FLOWER)
             {
                 return vAngle;
             }
@@ -514,9 +514,9 @@ public class ONewHeroBar : MonoBehaviour
 
         for (int i = 1; i < Const_NewHeroSlot.Max_BarPic + 1; i++)
         {
-            if (mPic == eNewHeroPic.ANY7)
+            if (mPic == eHeroPic.ANY7)
             {
-                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Kind == eNewHeroPic.RED7)
+                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Kind == eHeroPic.RED7)
                 {
                     vTmp = (int)Vector3.Distance(Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Angle, vAngle);
 
@@ -527,7 +527,7 @@ public class ONewHeroBar : MonoBehaviour
                     vIndex = i;
                 }
 
-                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Kind == eNewHeroPic.BLUE7)
+                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Kind == eHeroPic.BLUE7)
                 {
                     vTmp = (int)Vector3.Distance(Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i].Angle, vAngle);
 
@@ -607,11 +607,11 @@ public class ONewHeroBar : MonoBehaviour
     /// </summary>
     private bool BarIGetAngle(int vIndex)
     {
-        if (Slot.Mode == eNewHeroMode.ANY7 || Slot.Mode == eNewHeroMode.HERO)
+        if (Slot.Mode == eHeroMode.ANY7 || Slot.Mode == eHeroMode.HERO)
         {
             return true;
         }
-        else if (Slot.Prize == eNewHeroPrize.FLOWER1 || Slot.Prize == eNewHeroPrize.FLOWER2)
+        else if (Slot.Prize == eHeroPrize.FLOWER1 || Slot.Prize == eHeroPrize.FLOWER2)
         {
             return true;
         }
@@ -650,15 +650,15 @@ public class ONewHeroBar : MonoBehaviour
 
         vBar = GetBarPic(Const_NewHeroSlot.NEWHEROBARLIST[mBarID, vIndex].Angle);
 
-        if (vBar.Pic1 == eNewHeroPic.FLOWER)
+        if (vBar.Pic1 == eHeroPic.FLOWER)
         {
             return false;
         }
-        else if (vBar.Pic2 == eNewHeroPic.FLOWER)
+        else if (vBar.Pic2 == eHeroPic.FLOWER)
         {
             return false;
         }
-        else if (vBar.Pic3 == eNewHeroPic.FLOWER)
+        else if (vBar.Pic3 == eHeroPic.FLOWER)
         {
             return false;
         }
@@ -687,7 +687,7 @@ public class ONewHeroBar : MonoBehaviour
 
         Vector3 vAngle = gameObject.transform.localEulerAngles;
 
-        if (mPic != eNewHeroPic.NONE && mPic != eNewHeroPic.UNLIMIT)
+        if (mPic != eHeroPic.NONE && mPic != eHeroPic.UNLIMIT)
         {
             vAngle = GetAssignAngle(vAngle);
         }
@@ -715,14 +715,14 @@ public class ONewHeroBar : MonoBehaviour
         gameObject.transform.Rotate(new Vector3(1.0f, 0.0f, 0.0f) * Time.deltaTime * mSpeed);
     }
 
-    public void DoFlicking(eNewHeroPic vPic)
+    public void DoFlicking(eHeroPic vPic)
     {
         GameInfo.CoroutineMgr.StartCoroutine(Flicking(vPic), null);
     }
 
     public void DoStartUp()
     {
-        mPic   = eNewHeroPic.UNLIMIT;
+        mPic   = eHeroPic.UNLIMIT;
         mLine = 0;
         mIsStart = true;
         mIsFix   = false;
@@ -732,7 +732,7 @@ public class ONewHeroBar : MonoBehaviour
     /// Setting mIsFix false along with mIsStart lets DoFixBar snap the reel on the next Update.
     /// vLine selects the HEROLINE row used for the row shift.
     /// </summary>
-    public void DoStopDown(eNewHeroPic vPic, int vLine)
+    public void DoStopDown(eHeroPic vPic, int vLine)
     {
         mPic   = vPic;
         mLine = vLine;
@@ -746,7 +746,7 @@ public class ONewHeroBar : MonoBehaviour
     /// most 1000 cycles, and then the original materials come back. For a flower on reels 2 and 3
     /// nothing is lit, so those reels only blink dark.
     /// </summary>
-    public IEnumerator Flicking(eNewHeroPic vPic)
+    public IEnumerator Flicking(eHeroPic vPic)
     {
         Material vTmpMat;
 
@@ -764,7 +764,7 @@ public class ONewHeroBar : MonoBehaviour
             vBarAy2[j] = mDark_Bar[j];
         }
 
-        if (vPic == eNewHeroPic.FLOWER && mBarID != 1)
+        if (vPic == eHeroPic.FLOWER && mBarID != 1)
         {
             int vIndex = 0;
             while(vIndex < 1000)
@@ -786,13 +786,13 @@ public class ONewHeroBar : MonoBehaviour
             yield break;
         }
 
-        if (vPic == eNewHeroPic.ANY7)
+        if (vPic == eHeroPic.ANY7)
         {
             // The renderer's slot i holds reel index i + 1; this matches the offset used in
             // SetMat.
             for (int i = 0; i < 21; i++)
             {
-                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i + 1].Kind == eNewHeroPic.RED7)
+                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i + 1].Kind == eHeroPic.RED7)
                 {
                     vTmpMat = GetMat("hero_p_01h");
                     if (vTmpMat == null)
@@ -801,7 +801,7 @@ public class ONewHeroBar : MonoBehaviour
                     vBarAy1[i] = vTmpMat;
                 }
 
-                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i + 1].Kind == eNewHeroPic.BLUE7)
+                if (Const_NewHeroSlot.NEWHEROBARLIST[mBarID, i + 1].Kind == eHeroPic.BLUE7)
                 {
                     vTmpMat = GetMat("hero_p_02h");
                     if (vTmpMat == null)

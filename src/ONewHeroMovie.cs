@@ -376,11 +376,11 @@ public class ONewHeroMovie : MonoBehaviour
         }
     }
 
-    public rHeroVideoData GetVideoData(ushort vVideoID, eNewHeroMode vMode, eNewHeroScene vScene, byte vStatus1, byte vStatus2, eNewHeroEnding vEnding, eNewHeroMode vNextMode)
+    public rHeroVideoData GetVideoData(ushort vVideoID, eHeroMode vMode, eHeroScene vScene, byte vStatus1, byte vStatus2, eHeroEnding vEnding, eHeroMode vNextMode)
     {
         // ANY7 and HERO modes always ignore the given video ID and choose by story instead. Story
         // 0 means no video, so empty data is returned.
-        if (vMode == eNewHeroMode.ANY7 || vMode == eNewHeroMode.HERO)
+        if (vMode == eHeroMode.ANY7 || vMode == eHeroMode.HERO)
         {
             vVideoID = 0;
         }
@@ -402,17 +402,17 @@ public class ONewHeroMovie : MonoBehaviour
         return this.mMovie.GetVideoID(vRateIndex, vStoryID, vOrigin);
     }
 
-    public rHeroVideoData GetFixVideoData(ushort vID, eNewHeroPrize vPrize, eNewHeroScene vScene, byte vStory)
+    public rHeroVideoData GetFixVideoData(ushort vID, eHeroPrize vPrize, eHeroScene vScene, byte vStory)
     {
         return this.mMovie.GetFixVideoData(vID, vPrize, vScene, vStory);
     }
 
-    public byte GetVideoStoryID(eNewHeroMode vMode, eNewHeroScene vScene, byte vStatus1, byte vStatus2, eNewHeroEnding vEnding, eNewHeroMode vNextMode)
+    public byte GetVideoStoryID(eHeroMode vMode, eHeroScene vScene, byte vStatus1, byte vStatus2, eHeroEnding vEnding, eHeroMode vNextMode)
     {
         return this.mMovie.GetVideoStoryID(vMode, vScene, vStatus1, vStatus2, vEnding, vNextMode);
     }
 
-    public byte GetVideoCycle(eNewHeroMode vMode, eNewHeroScene vScene, byte vStoryID)
+    public byte GetVideoCycle(eHeroMode vMode, eHeroScene vScene, byte vStoryID)
     {
         return this.mMovie.GetVideoCycle(vMode, vScene, vStoryID);
     }
@@ -804,15 +804,15 @@ public class ONewHeroMovie : MonoBehaviour
     /// </summary>
     bool CheckIsBonus()
     {
-        if (this.mSlot.Mode == eNewHeroMode.BIGBONUS)
+        if (this.mSlot.Mode == eHeroMode.BIGBONUS)
         {
             return true;
         }
-        if (this.mSlot.Mode == eNewHeroMode.CRAZYBONUS)
+        if (this.mSlot.Mode == eHeroMode.CRAZYBONUS)
         {
             return true;
         }
-        if (this.mSlot.Mode == eNewHeroMode.SUPERBONUS)
+        if (this.mSlot.Mode == eHeroMode.SUPERBONUS)
         {
             return true;
         }

@@ -81,21 +81,21 @@ public class ONewHeroSlot : OBaseSlot
 
 	private eHeroSlotStage mStage;
 
-	private eNewHeroMode mMode;
+	private eHeroMode mMode;
 
-	private eNewHeroMode mNextMode;
+	private eHeroMode mNextMode;
 
-	private eNewHeroMode mBeforeMode;
+	private eHeroMode mBeforeMode;
 
-	private eNewHeroMode mChangeMode;
+	private eHeroMode mChangeMode;
 
-	private eNewHeroEnding mEndingStage;
+	private eHeroEnding mEndingStage;
 
-	private eNewHeroScene mTmpScene;
+	private eHeroScene mTmpScene;
 
-	private eNewHeroScene mScene = eNewHeroScene.STREET;
+	private eHeroScene mScene = eHeroScene.STREET;
 
-	private eNewHeroPrize mBonusPrize;
+	private eHeroPrize mBonusPrize;
 
 	private rNewHeroRand mOpenData;
 
@@ -183,11 +183,11 @@ public class ONewHeroSlot : OBaseSlot
 
 	public int RateIndex => mRateIndex;
 
-	public eNewHeroPrize Prize => mOpenData.Prize;
+	public eHeroPrize Prize => mOpenData.Prize;
 
-	public eNewHeroPic Pic => mOpenData.Pic;
+	public eHeroPic Pic => mOpenData.Pic;
 
-	public eNewHeroPrize BonusPrize
+	public eHeroPrize BonusPrize
 	{
 		get
 		{
@@ -213,7 +213,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	public eNewHeroMode Mode
+	public eHeroMode Mode
 	{
 		get
 		{
@@ -225,7 +225,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	public eNewHeroMode NextMode
+	public eHeroMode NextMode
 	{
 		get
 		{
@@ -237,7 +237,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	public eNewHeroMode BeforeMode => mBeforeMode;
+	public eHeroMode BeforeMode => mBeforeMode;
 
 	public eHeroSlotStage Stage
 	{
@@ -251,7 +251,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	public eNewHeroScene Scene
+	public eHeroScene Scene
 	{
 		get
 		{
@@ -281,7 +281,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	public eNewHeroEnding EndingStage => mEndingStage;
+	public eHeroEnding EndingStage => mEndingStage;
 
 	public ONewHeroMovie Movie => mMovie;
 
@@ -482,20 +482,20 @@ public class ONewHeroSlot : OBaseSlot
 
 	public override bool CheckIsBonus(object vValue1 = null, object vValue2 = null)
 	{
-		eNewHeroMode eNewHeroMode = eNewHeroMode.NONE;
+		eHeroMode eHeroMode = eHeroMode.NONE;
 		if (vValue1 != null)
 		{
-			eNewHeroMode = (eNewHeroMode)vValue1;
+			eHeroMode = (eHeroMode)vValue1;
 		}
-		if (eNewHeroMode == eNewHeroMode.BIGBONUS)
+		if (eHeroMode == eHeroMode.BIGBONUS)
 		{
 			return true;
 		}
-		if (eNewHeroMode == eNewHeroMode.CRAZYBONUS)
+		if (eHeroMode == eHeroMode.CRAZYBONUS)
 		{
 			return true;
 		}
-		if (eNewHeroMode == eNewHeroMode.SUPERBONUS)
+		if (eHeroMode == eHeroMode.SUPERBONUS)
 		{
 			return true;
 		}
@@ -515,26 +515,26 @@ public class ONewHeroSlot : OBaseSlot
 		return false;
 	}
 
-	private bool CheckAny7Line(eNewHeroPic[] vPrizePic)
+	private bool CheckAny7Line(eHeroPic[] vPrizePic)
 	{
-		eNewHeroPic eNewHeroPic = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic2 = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic3 = eNewHeroPic.NONE;
+		eHeroPic eHeroPic = eHeroPic.NONE;
+		eHeroPic eNewHeroPic2 = eHeroPic.NONE;
+		eHeroPic eNewHeroPic3 = eHeroPic.NONE;
 		// Only HEROLINE rows 1 to 5 are tested. Row 0 is never read.
 		for (int i = 1; i < 6; i++)
 		{
-			eNewHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
+			eHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
 			eNewHeroPic2 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 2]];
 			eNewHeroPic3 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 3]];
-			if (eNewHeroPic != eNewHeroPic.BLUE7 && eNewHeroPic != eNewHeroPic.RED7)
+			if (eHeroPic != eHeroPic.BLUE7 && eHeroPic != eHeroPic.RED7)
 			{
 				continue;
 			}
-			if (eNewHeroPic2 != eNewHeroPic.BLUE7 && eNewHeroPic2 != eNewHeroPic.RED7)
+			if (eNewHeroPic2 != eHeroPic.BLUE7 && eNewHeroPic2 != eHeroPic.RED7)
 			{
 				continue;
 			}
-			if (eNewHeroPic3 != eNewHeroPic.BLUE7 && eNewHeroPic3 != eNewHeroPic.RED7)
+			if (eNewHeroPic3 != eHeroPic.BLUE7 && eNewHeroPic3 != eHeroPic.RED7)
 			{
 				continue;
 			}
@@ -545,21 +545,21 @@ public class ONewHeroSlot : OBaseSlot
 		return false;
 	}
 
-	private bool CheckPicLine(eNewHeroPic[] vPrizePic, eNewHeroPic vPic, bool vBonus = false)
+	private bool CheckPicLine(eHeroPic[] vPrizePic, eHeroPic vPic, bool vBonus = false)
 	{
-		eNewHeroPic eNewHeroPic = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic2 = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic3 = eNewHeroPic.NONE;
-		if (vBonus && mMode != eNewHeroMode.BIGBONUS && mMode != eNewHeroMode.SUPERBONUS && mMode != eNewHeroMode.CRAZYBONUS)
+		eHeroPic eHeroPic = eHeroPic.NONE;
+		eHeroPic eNewHeroPic2 = eHeroPic.NONE;
+		eHeroPic eNewHeroPic3 = eHeroPic.NONE;
+		if (vBonus && mMode != eHeroMode.BIGBONUS && mMode != eHeroMode.SUPERBONUS && mMode != eHeroMode.CRAZYBONUS)
 		{
 			return false;
 		}
 		for (int i = 1; i < 6; i++)
 		{
-			eNewHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
+			eHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
 			eNewHeroPic2 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 2]];
 			eNewHeroPic3 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 3]];
-			if (eNewHeroPic != vPic)
+			if (eHeroPic != vPic)
 			{
 				continue;
 			}
@@ -582,10 +582,10 @@ public class ONewHeroSlot : OBaseSlot
 	/// A flower at position 2, which is reel 1 row 2, is enough for FLOWER1. FLOWER2 needs a flower
 	/// on reel 1 row 1 or row 3, and FLOWER1 is tested first.
 	/// </summary>
-	private bool CheckFlower1(eNewHeroPic[] vPrizePic)
+	private bool CheckFlower1(eHeroPic[] vPrizePic)
 	{
-		eNewHeroPic eNewHeroPic = vPrizePic[2];
-		if (eNewHeroPic == eNewHeroPic.FLOWER)
+		eHeroPic eHeroPic = vPrizePic[2];
+		if (eHeroPic == eHeroPic.FLOWER)
 		{
 			return true;
 		}
@@ -593,11 +593,11 @@ public class ONewHeroSlot : OBaseSlot
 		return false;
 	}
 
-	private bool CheckFlower2(eNewHeroPic[] vPrizePic)
+	private bool CheckFlower2(eHeroPic[] vPrizePic)
 	{
-		eNewHeroPic eNewHeroPic = vPrizePic[1];
-		eNewHeroPic eNewHeroPic2 = vPrizePic[3];
-		if (eNewHeroPic == eNewHeroPic.FLOWER || eNewHeroPic2 == eNewHeroPic.FLOWER)
+		eHeroPic eHeroPic = vPrizePic[1];
+		eHeroPic eNewHeroPic2 = vPrizePic[3];
+		if (eHeroPic == eHeroPic.FLOWER || eNewHeroPic2 == eHeroPic.FLOWER)
 		{
 			return true;
 		}
@@ -634,18 +634,18 @@ public class ONewHeroSlot : OBaseSlot
 		return null;
 	}
 
-	private int GetLineCount(eNewHeroPic[] vPrizePic)
+	private int GetLineCount(eHeroPic[] vPrizePic)
 	{
 		int num = 0;
-		eNewHeroPic eNewHeroPic = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic2 = eNewHeroPic.NONE;
-		eNewHeroPic eNewHeroPic3 = eNewHeroPic.NONE;
+		eHeroPic eHeroPic = eHeroPic.NONE;
+		eHeroPic eNewHeroPic2 = eHeroPic.NONE;
+		eHeroPic eNewHeroPic3 = eHeroPic.NONE;
 		for (int i = 1; i < 6; i++)
 		{
-			eNewHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
+			eHeroPic = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 1]];
 			eNewHeroPic2 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 2]];
 			eNewHeroPic3 = vPrizePic[Const_NewHeroSlot.HEROLINE[i, 3]];
-			if (eNewHeroPic != eNewHeroPic2 || eNewHeroPic != eNewHeroPic3)
+			if (eHeroPic != eNewHeroPic2 || eHeroPic != eNewHeroPic3)
 			{
 				continue;
 			}
@@ -655,48 +655,48 @@ public class ONewHeroSlot : OBaseSlot
 		return num;
 	}
 
-	public eNewHeroPic GetPic(byte vPrize)
+	public eHeroPic GetPic(byte vPrize)
 	{
-		return GetPic((eNewHeroPrize)vPrize);
+		return GetPic((eHeroPrize)vPrize);
 	}
 
-	public eNewHeroPic GetPic(eNewHeroPrize vPrize)
+	public eHeroPic GetPic(eHeroPrize vPrize)
 	{
 		switch (vPrize)
 		{
-		case eNewHeroPrize.NONE:
-			return eNewHeroPic.NONE;
-		case eNewHeroPrize.REPLAY:
-			return eNewHeroPic.REPLAY;
-		case eNewHeroPrize.BELL:
-			return eNewHeroPic.BELL;
-		case eNewHeroPrize.FLOWER1:
-			return eNewHeroPic.FLOWER;
-		case eNewHeroPrize.FLOWER2:
-			return eNewHeroPic.FLOWER;
-		case eNewHeroPrize.MELON:
-			return eNewHeroPic.MELON;
-		case eNewHeroPrize.ANY7:
-			return eNewHeroPic.ANY7;
-		case eNewHeroPrize.HERO:
-			return eNewHeroPic.HERO;
-		case eNewHeroPrize.BONUSGRAY:
-			return eNewHeroPic.BELL;
-		case eNewHeroPrize.BONUSBELL:
-			return eNewHeroPic.BELL;
+		case eHeroPrize.NONE:
+			return eHeroPic.NONE;
+		case eHeroPrize.REPLAY:
+			return eHeroPic.REPLAY;
+		case eHeroPrize.BELL:
+			return eHeroPic.BELL;
+		case eHeroPrize.FLOWER1:
+			return eHeroPic.FLOWER;
+		case eHeroPrize.FLOWER2:
+			return eHeroPic.FLOWER;
+		case eHeroPrize.MELON:
+			return eHeroPic.MELON;
+		case eHeroPrize.ANY7:
+			return eHeroPic.ANY7;
+		case eHeroPrize.HERO:
+			return eHeroPic.HERO;
+		case eHeroPrize.BONUSGRAY:
+			return eHeroPic.BELL;
+		case eHeroPrize.BONUSBELL:
+			return eHeroPic.BELL;
 		default:
 			
-			return eNewHeroPic.UNLIMIT;
+			return eHeroPic.UNLIMIT;
 		}
 	}
 
-	public eNewHeroPrize GetPrize(rNewHeroBarPic vBar1, rNewHeroBarPic vBar2, rNewHeroBarPic vBar3)
+	public eHeroPrize GetPrize(rNewHeroBarPic vBar1, rNewHeroBarPic vBar2, rNewHeroBarPic vBar3)
 	{
 		// Slot 0 is a placeholder so positions 1 to 9 can be indexed by reel and row: reel 1 fills
 		// 1 to 3, reel 2 fills 4 to 6 and reel 3 fills 7 to 9. The HEROLINE entries index into
 		// this layout.
-		eNewHeroPic[] array = new eNewHeroPic[10];
-		array[0] = eNewHeroPic.NONE;
+		eHeroPic[] array = new eHeroPic[10];
+		array[0] = eHeroPic.NONE;
 		array[1] = vBar1.Pic1;
 		array[2] = vBar1.Pic2;
 		array[3] = vBar1.Pic3;
@@ -710,7 +710,7 @@ public class ONewHeroSlot : OBaseSlot
 		return GetPrize(array);
 	}
 
-	public eNewHeroPrize GetPrize(eNewHeroPic[] vPrizePic)
+	public eHeroPrize GetPrize(eHeroPic[] vPrizePic)
 	{
 		int lineCount = GetLineCount(vPrizePic);
 		if (lineCount > 1)
@@ -722,38 +722,38 @@ public class ONewHeroSlot : OBaseSlot
 		// plain BELL.
 		if (CheckAny7Line(vPrizePic))
 		{
-			return eNewHeroPrize.ANY7;
+			return eHeroPrize.ANY7;
 		}
-		if (CheckPicLine(vPrizePic, eNewHeroPic.HERO))
+		if (CheckPicLine(vPrizePic, eHeroPic.HERO))
 		{
-			return eNewHeroPrize.HERO;
+			return eHeroPrize.HERO;
 		}
-		if (CheckPicLine(vPrizePic, eNewHeroPic.REPLAY))
+		if (CheckPicLine(vPrizePic, eHeroPic.REPLAY))
 		{
-			return eNewHeroPrize.REPLAY;
+			return eHeroPrize.REPLAY;
 		}
-		if (CheckPicLine(vPrizePic, eNewHeroPic.MELON))
+		if (CheckPicLine(vPrizePic, eHeroPic.MELON))
 		{
-			return eNewHeroPrize.MELON;
+			return eHeroPrize.MELON;
 		}
-		if (CheckPicLine(vPrizePic, eNewHeroPic.BELL, vBonus: true))
+		if (CheckPicLine(vPrizePic, eHeroPic.BELL, vBonus: true))
 		{
-			return eNewHeroPrize.BONUSBELL;
+			return eHeroPrize.BONUSBELL;
 		}
-		if (CheckPicLine(vPrizePic, eNewHeroPic.BELL))
+		if (CheckPicLine(vPrizePic, eHeroPic.BELL))
 		{
-			return eNewHeroPrize.BELL;
+			return eHeroPrize.BELL;
 		}
 		if (CheckFlower1(vPrizePic))
 		{
-			return eNewHeroPrize.FLOWER1;
+			return eHeroPrize.FLOWER1;
 		}
 		if (CheckFlower2(vPrizePic))
 		{
-			return eNewHeroPrize.FLOWER2;
+			return eHeroPrize.FLOWER2;
 		}
 		
-		return eNewHeroPrize.NONE;
+		return eHeroPrize.NONE;
 	}
 
 	private int GetStopOrder()
@@ -769,23 +769,23 @@ public class ONewHeroSlot : OBaseSlot
 
 	private byte GetStopLine(byte vPrize)
 	{
-		return GetStopLine((eNewHeroPrize)vPrize);
+		return GetStopLine((eHeroPrize)vPrize);
 	}
 
-	private byte GetStopLine(eNewHeroPrize vPrize)
+	private byte GetStopLine(eHeroPrize vPrize)
 	{
 		int num = 0;
 		// NONE (0) and UNLIMIT get line 0. Other prizes get a random line from 1 to 5, except
 		// FLOWER1, which is fixed to line 2, and FLOWER2, which picks from lines 1, 3, 4 and 5,
 		// never 2.
-		if (vPrize != 0 && vPrize != eNewHeroPrize.UNLIMIT)
+		if (vPrize != 0 && vPrize != eHeroPrize.UNLIMIT)
 		{
 			num = UnityEngine.Random.Range(0, 5) + 1;
-			if (vPrize == eNewHeroPrize.FLOWER1)
+			if (vPrize == eHeroPrize.FLOWER1)
 			{
 				num = 2;
 			}
-			if (vPrize == eNewHeroPrize.FLOWER2)
+			if (vPrize == eHeroPrize.FLOWER2)
 			{
 				int[] array = new int[4] { 1, 3, 4, 5 };
 				num = array[UnityEngine.Random.Range(0, 4)];
@@ -893,53 +893,53 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	private void SetMode(eNewHeroMode vMode)
+	private void SetMode(eHeroMode vMode)
 	{
 		// A scene change is flagged only on a real switch into MODEA, MODEB or HEAVEN, and never
 		// on the first cycle after entering, so restoring state in DoInto does not trigger a scene
 		// video.
-		if (mMode != vMode && !mFirstCycle && (vMode == eNewHeroMode.MODEA || vMode == eNewHeroMode.MODEB || vMode == eNewHeroMode.HEAVEN))
+		if (mMode != vMode && !mFirstCycle && (vMode == eHeroMode.MODEA || vMode == eHeroMode.MODEB || vMode == eHeroMode.HEAVEN))
 		{
 			mChangeSence = true;
 			mChangeMode = vMode;
 		}
 		mMode = vMode;
-		if (vMode == eNewHeroMode.BIGBONUS)
+		if (vMode == eHeroMode.BIGBONUS)
 		{
 			mMovie.IsBonus = true;
 		}
-		else if (vMode == eNewHeroMode.SUPERBONUS)
+		else if (vMode == eHeroMode.SUPERBONUS)
 		{
 			mMovie.IsBonus = true;
 		}
-		else if (vMode == eNewHeroMode.CRAZYBONUS)
+		else if (vMode == eHeroMode.CRAZYBONUS)
 		{
 			mMovie.IsBonus = true;
 		}
 	}
 
-	private void SetNextMode(eNewHeroMode vMode)
+	private void SetNextMode(eHeroMode vMode)
 	{
 		// The mode in place before a PORTENT streak is remembered once. Repeated PORTENT values do
 		// not overwrite it with PORTENT.
-		if (vMode == eNewHeroMode.PORTENT && mNextMode != eNewHeroMode.PORTENT)
+		if (vMode == eHeroMode.PORTENT && mNextMode != eHeroMode.PORTENT)
 		{
 			mBeforeMode = mNextMode;
 		}
 		mNextMode = vMode;
-		if (vMode == eNewHeroMode.MODEA)
+		if (vMode == eHeroMode.MODEA)
 		{
 			mMovie.IsBonus = false;
 		}
-		else if (vMode == eNewHeroMode.MODEB)
+		else if (vMode == eHeroMode.MODEB)
 		{
 			mMovie.IsBonus = false;
 		}
-		else if (vMode == eNewHeroMode.HEAVEN)
+		else if (vMode == eHeroMode.HEAVEN)
 		{
 			mMovie.IsBonus = false;
 		}
-		else if (vMode == eNewHeroMode.PORTENT)
+		else if (vMode == eHeroMode.PORTENT)
 		{
 			mMovie.IsBonus = false;
 		}
@@ -1013,7 +1013,7 @@ public class ONewHeroSlot : OBaseSlot
 		mNextVideoID = mMovie.GetVideoID(mRateIndex + 1, mVideoData.Story, (byte)(isOrigin + 1));
 		mNowVideoID = vData.ID;
 		mStoryID = vData.Story;
-		mScene = (eNewHeroScene)vData.Scene;
+		mScene = (eHeroScene)vData.Scene;
 	}
 
 	private void SetSlotAutoStopInfo(TNewHeroSlotAutoStop mAutoStop)
@@ -1043,7 +1043,7 @@ public class ONewHeroSlot : OBaseSlot
 		Cycle = byteArrayBuffer.ReadInt();
 		mBBNowCount = byteArrayBuffer.ReadUShort();
 		mSBNowCount = byteArrayBuffer.ReadUShort();
-		Mode = (eNewHeroMode)byteArrayBuffer.ReadByte();
+		Mode = (eHeroMode)byteArrayBuffer.ReadByte();
 		NextMode = Mode;
 		BonusCount = byteArrayBuffer.ReadInt();
 		Stage1 = byteArrayBuffer.ReadByte();
@@ -1056,7 +1056,7 @@ public class ONewHeroSlot : OBaseSlot
 			b = 8;
 		}
 		Stage2 = b;
-		mEndingStage = (eNewHeroEnding)byteArrayBuffer.ReadByte();
+		mEndingStage = (eHeroEnding)byteArrayBuffer.ReadByte();
 		LuckHp = GameInfo.RoleMgr.LuckHP;
 		int bonusMoney = byteArrayBuffer.ReadInt();
 		// The stored bonus money is applied only while restoring into a bonus mode. Otherwise the
@@ -1094,7 +1094,7 @@ public class ONewHeroSlot : OBaseSlot
 	public override void DoOpenLottery(object vValue = null)
 	{
 		rNewHeroPrize rNewHeroPrize = (rNewHeroPrize)vValue;
-		mOpenData.Prize = (eNewHeroPrize)rNewHeroPrize.Prize;
+		mOpenData.Prize = (eHeroPrize)rNewHeroPrize.Prize;
 		byte vPrize = (byte)mOpenData.Prize;
 		mOpenData.Pic = GetPic(rNewHeroPrize.Prize);
 		mOpenData.Rate = rNewHeroPrize.Rate;
@@ -1104,7 +1104,7 @@ public class ONewHeroSlot : OBaseSlot
 		// a transition video is never replaced. An ID of 0 means no replacement is needed.
 		if (!mChangeSence)
 		{
-			rHeroVideoData fixVideoData = mMovie.GetFixVideoData(mNowVideoID, (eNewHeroPrize)rNewHeroPrize.Prize, mScene, mStoryID);
+			rHeroVideoData fixVideoData = mMovie.GetFixVideoData(mNowVideoID, (eHeroPrize)rNewHeroPrize.Prize, mScene, mStoryID);
 			if (fixVideoData.ID != 0)
 			{
 				GameInfo.DebugMsg(string.Format("Movie Change {0} -> {1}", mVideoData.ID, fixVideoData.ID));
@@ -1119,14 +1119,14 @@ public class ONewHeroSlot : OBaseSlot
 		{
 			return;
 		}
-		eNewHeroPrize eNewHeroPrize = (eNewHeroPrize)vValue;
-		switch (eNewHeroPrize)
+		eHeroPrize eHeroPrize = (eHeroPrize)vValue;
+		switch (eHeroPrize)
 		{
-		case eNewHeroPrize.ANY7:
-			mBonusPrize = eNewHeroPrize;
+		case eHeroPrize.ANY7:
+			mBonusPrize = eHeroPrize;
 			break;
-		case eNewHeroPrize.HERO:
-			mBonusPrize = eNewHeroPrize;
+		case eHeroPrize.HERO:
+			mBonusPrize = eHeroPrize;
 			break;
 		}
 	}
@@ -1154,7 +1154,7 @@ public class ONewHeroSlot : OBaseSlot
 		Mode = mNextMode;
 		// Entering ANY7 or HERO mode counts toward the auto-stop bonus limit, once per bet made in
 		// that mode.
-		if (mMode == eNewHeroMode.ANY7 || mMode == eNewHeroMode.HERO)
+		if (mMode == eHeroMode.ANY7 || mMode == eHeroMode.HERO)
 		{
 			DoAutoStopInfo(1);
 		}
@@ -1172,7 +1172,7 @@ public class ONewHeroSlot : OBaseSlot
 			else
 			{
 				mTmpScene = mScene;
-				VideoData = mMovie.GetVideoData(0, mChangeMode, eNewHeroScene.UNLIMIT, mStage1, mStage2, mEndingStage, mNextMode);
+				VideoData = mMovie.GetVideoData(0, mChangeMode, eHeroScene.UNLIMIT, mStage1, mStage2, mEndingStage, mNextMode);
 			}
 		}
 		else
@@ -1322,7 +1322,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 	}
 
-	private void DoChangeMode(eNewHeroMode vMode, byte vStatus1, byte vStatus2, eNewHeroEnding vEnding)
+	private void DoChangeMode(eHeroMode vMode, byte vStatus1, byte vStatus2, eHeroEnding vEnding)
 	{
 		NextMode = vMode;
 		Stage1 = vStatus1;
@@ -1335,15 +1335,15 @@ public class ONewHeroSlot : OBaseSlot
 		mEndingStage = vEnding;
 		switch (mMode)
 		{
-		case eNewHeroMode.ANY7:
-			if (mNextMode == eNewHeroMode.BIGBONUS)
+		case eHeroMode.ANY7:
+			if (mNextMode == eHeroMode.BIGBONUS)
 			{
 				mTmpCycle = Cycle;
 				UpdateBonusCount();
 			}
 			break;
-		case eNewHeroMode.HERO:
-			if (mNextMode == eNewHeroMode.SUPERBONUS)
+		case eHeroMode.HERO:
+			if (mNextMode == eHeroMode.SUPERBONUS)
 			{
 				mTmpCycle = Cycle;
 				UpdateBonusCount();
@@ -1429,7 +1429,7 @@ public class ONewHeroSlot : OBaseSlot
 		UI.Panel_Bonus.gameObject.SetActive(value: true);
 		UI.BonusMoney.gameObject.SetActive(value: true);
 		UI.BonusMoney.NumJumper(0, BonusMoney, 2f);
-		mBonusPrize = eNewHeroPrize.NONE;
+		mBonusPrize = eHeroPrize.NONE;
 		BonusCount = 0;
 		BonusMoney = 0;
 		Cycle = 0;
@@ -1442,9 +1442,9 @@ public class ONewHeroSlot : OBaseSlot
 		DoReset();
 	}
 
-	private IEnumerator Balancing(int vHaveCoin, int vGetCoin, eNewHeroPrize vPrize, eNewHeroMode vMode, byte vStatus1, byte vStatus2, eNewHeroEnding vEnding)
+	private IEnumerator Balancing(int vHaveCoin, int vGetCoin, eHeroPrize vPrize, eHeroMode vMode, byte vStatus1, byte vStatus2, eHeroEnding vEnding)
 	{
-		eNewHeroPic vPic = GetPic(vPrize);
+		eHeroPic vPic = GetPic(vPrize);
 		yield return GameInfo.CoroutineMgr.StartCoroutine(Flicking(vPrize, vPic));
 		Coin = vHaveCoin;
 		// Coin is replaced with the balance the server sends, not added to locally. vGetCoin only
@@ -1475,7 +1475,7 @@ public class ONewHeroSlot : OBaseSlot
 		mBalanceEnd = true;
 	}
 
-	public IEnumerator Flicking(eNewHeroPrize vPrize, eNewHeroPic vPic)
+	public IEnumerator Flicking(eHeroPrize vPrize, eHeroPic vPic)
 	{
 		if (vPrize != 0)
 		{
@@ -1483,12 +1483,12 @@ public class ONewHeroSlot : OBaseSlot
 			mBar1.DoFlicking(vPic);
 			mBar2.DoFlicking(vPic);
 			mBar3.DoFlicking(vPic);
-			if (vPrize == eNewHeroPrize.HERO)
+			if (vPrize == eHeroPrize.HERO)
 			{
 				DoShake(1f, 5f);
 				DoEffect(1, "Item_Hero001", 1.1f);
 			}
-			if (vPrize == eNewHeroPrize.ANY7)
+			if (vPrize == eHeroPrize.ANY7)
 			{
 				DoShake(1f, 5f);
 				DoEffect(1, "Item_Hero005" + GameInfo.RoleMgr.LanguageString, 1.1f);
@@ -1496,7 +1496,7 @@ public class ONewHeroSlot : OBaseSlot
 		}
 		else
 		{
-			mMachine.DoChangeColor(eNewHeroPrize.NONE);
+			mMachine.DoChangeColor(eHeroPrize.NONE);
 			mMachine.DoReset();
 		}
 		yield return new WaitForSeconds(0.2f);
@@ -1648,14 +1648,14 @@ public class ONewHeroSlot : OBaseSlot
 	{
 		if (GameInfo.RoleMgr.IsLogin)
 		{
-			eNewHeroPrize eNewHeroPrize = eNewHeroPrize.NONE;
+			eHeroPrize eHeroPrize = eHeroPrize.NONE;
 			if (vValue != null)
 			{
-				eNewHeroPrize = (eNewHeroPrize)vValue;
+				eHeroPrize = (eHeroPrize)vValue;
 			}
 			SendStopCount++;
 			LanmeLor.Memory.ByteArrayBuffer byteArrayBuffer = new LanmeLor.Memory.ByteArrayBuffer();
-			byteArrayBuffer.WriteByte((byte)eNewHeroPrize);
+			byteArrayBuffer.WriteByte((byte)eHeroPrize);
 			GameInfo.NetMgr.SendMessage(37, 6, byteArrayBuffer);
 		}
 	}
@@ -1726,7 +1726,7 @@ public class ONewHeroSlot : OBaseSlot
 		BonusCount = bonusCount;
 		// Balancing runs as a coroutine, so the counters and IsPlayedGame below are set before the
 		// payout and mode change are applied.
-		GameInfo.CoroutineMgr.StartCoroutine(Balancing(vHaveCoin, vGetCoin, (eNewHeroPrize)vPrize, (eNewHeroMode)vStatus, vStatus2, vStatus3, (eNewHeroEnding)vEnding));
+		GameInfo.CoroutineMgr.StartCoroutine(Balancing(vHaveCoin, vGetCoin, (eHeroPrize)vPrize, (eHeroMode)vStatus, vStatus2, vStatus3, (eHeroEnding)vEnding));
 		if (!IsPlayedGame)
 		{
 			IsPlayedGame = true;
@@ -1791,7 +1791,7 @@ public class ONewHeroSlot : OBaseSlot
 		rNewHeroBarPic barPic = mBar1.GetBarPic();
 		rNewHeroBarPic barPic2 = mBar2.GetBarPic();
 		rNewHeroBarPic barPic3 = mBar3.GetBarPic();
-		eNewHeroPrize prize = GetPrize(barPic, barPic2, barPic3);
+		eHeroPrize prize = GetPrize(barPic, barPic2, barPic3);
 		// If the prize read from the stopped reels differs from the server's prize, auto play is
 		// switched off. The locally read prize is still what gets reported to the server.
 		if (prize != Prize)

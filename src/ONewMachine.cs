@@ -360,7 +360,7 @@ public class ONewMachine : MonoBehaviour
     }
 
     //-----下注動作-----
-    public void DoBet(eNewHeroMode vMode)
+    public void DoBet(eHeroMode vMode)
     {
         mMat_Orgin[8] = GetMat("hero_L_01h");
         mMat_Orgin[9] = GetMat("hero_A_01h");
@@ -446,31 +446,31 @@ public class ONewMachine : MonoBehaviour
         mButton_2.transform.Find("Cylinder14").GetComponent<Renderer>().material = GetMat("hero_botton_01h");
         mButton_3.transform.Find("Cylinder14").GetComponent<Renderer>().material = GetMat("hero_botton_01h");
         mButton_Max.transform.Find("Cylinder09").GetComponent<Renderer>().material = GetMat("hero_max_a");
-        if (mSlot.IsBonus) { DoChangeColor(eNewHeroPrize.ANY7); }
-        else { DoChangeColor(eNewHeroPrize.NONE); }
+        if (mSlot.IsBonus) { DoChangeColor(eHeroPrize.ANY7); }
+        else { DoChangeColor(eHeroPrize.NONE); }
         DoLighting();
     }
 
     //-----機台顏色改變-----
-    public void DoChangeColor(eNewHeroPrize vPrize)
+    public void DoChangeColor(eHeroPrize vPrize)
     {
         float vColor_R, vColor_G, vColor_B;
         switch (vPrize)
         {
-            case eNewHeroPrize.REPLAY:
+            case eHeroPrize.REPLAY:
                 vColor_R = 0.0f; vColor_G = 0.7f; vColor_B = 1.0f; break;
-            case eNewHeroPrize.BELL:
+            case eHeroPrize.BELL:
                 vColor_R = 1.0f; vColor_G = 1.0f; vColor_B = 0.0f; break;
-            case eNewHeroPrize.FLOWER1:
-            case eNewHeroPrize.FLOWER2:
+            case eHeroPrize.FLOWER1:
+            case eHeroPrize.FLOWER2:
                 vColor_R = 1.0f; vColor_G = 0.0f; vColor_B = 0.0f; break;
-            case eNewHeroPrize.MELON:
+            case eHeroPrize.MELON:
                 vColor_R = 0.0f; vColor_G = 1.0f; vColor_B = 0.0f; break;
-            case eNewHeroPrize.ANY7:
-            case eNewHeroPrize.HERO:
+            case eHeroPrize.ANY7:
+            case eHeroPrize.HERO:
                 vColor_R = 0.5f; vColor_G = 0.0f; vColor_B = 1.0f; break;
-            case eNewHeroPrize.BONUSGRAY:
-            case eNewHeroPrize.BONUSBELL:
+            case eHeroPrize.BONUSGRAY:
+            case eHeroPrize.BONUSBELL:
                 vColor_R = 1.0f; vColor_G = 0.4f; vColor_B = 0.0f; break;
             default:
                 vColor_R = 1.0f; vColor_G = 1.0f; vColor_B = 1.0f; break;
@@ -490,7 +490,7 @@ public class ONewMachine : MonoBehaviour
     }
 
     //-----中獎閃燈-----
-    public void DoFlicking(eNewHeroPrize vPrize)
+    public void DoFlicking(eHeroPrize vPrize)
     {
         GameInfo.CoroutineMgr.StartCoroutine(Flicking1(vPrize));
         GameInfo.CoroutineMgr.StartCoroutine(Flicking2(vPrize));
@@ -578,7 +578,7 @@ public class ONewMachine : MonoBehaviour
     }
 
     //-----一般特殊閃燈-----
-    public IEnumerator Flicking1(eNewHeroPrize vPrize)
+    public IEnumerator Flicking1(eHeroPrize vPrize)
     {
         if (mMat_Machine == null) { yield break; }
         SetNum(2, mSlot.Rate);
@@ -613,7 +613,7 @@ public class ONewMachine : MonoBehaviour
     }
 
     //-----特殊獎項閃燈-----
-    public IEnumerator Flicking2(eNewHeroPrize vPrize)
+    public IEnumerator Flicking2(eHeroPrize vPrize)
     {
         if (mMat_Machine == null) { yield break; }
        
@@ -643,23 +643,23 @@ public class ONewMachine : MonoBehaviour
     }
 
     //-----音樂切換-----
-    private IEnumerator ChangeMusic(eNewHeroMode vMode)
+    private IEnumerator ChangeMusic(eHeroMode vMode)
     {
         string vName = string.Empty;
         switch (vMode)
         {
-            case eNewHeroMode.MODEA:
-            case eNewHeroMode.MODEB:
-            case eNewHeroMode.HEAVEN:
-            case eNewHeroMode.PORTENT:
+            case eHeroMode.MODEA:
+            case eHeroMode.MODEB:
+            case eHeroMode.HEAVEN:
+            case eHeroMode.PORTENT:
                 vName = "BG_001"; break;
-            case eNewHeroMode.ANY7:
-            case eNewHeroMode.HERO:
+            case eHeroMode.ANY7:
+            case eHeroMode.HERO:
                 vName = string.Empty; break;
-            case eNewHeroMode.BIGBONUS:
-            case eNewHeroMode.SUPERBONUS:
+            case eHeroMode.BIGBONUS:
+            case eHeroMode.SUPERBONUS:
                 vName = "BG_008"; break;
-            case eNewHeroMode.CRAZYBONUS:
+            case eHeroMode.CRAZYBONUS:
                 vName = "BG_003"; break;
         }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One tile pair. Dealing, turning, effects and result art are chained through a single pending

@@ -1,7 +1,6 @@
 using UnityEngine;
 
-using P31RestKit;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 using LanmeLor.Memory;
 public class OTemporaryData
 {

@@ -2,8 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 using LanmeLor.Memory;
 
 /// <summary>

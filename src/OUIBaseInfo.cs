@@ -9,6 +9,9 @@ public class OUIBaseInfo : MonoBehaviour
 {
     protected TUI_Base mUI_Base;
 
+    // The same UI under the name the items use for it.
+    protected TUI_Base aed { get { return mUI_Base; } set { mUI_Base = value; } }
+
     protected OUIBaseList mList;
 
     private UIDragScrollView mDrag;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.Remoting;
 
 using UnityEngine;
 
@@ -13,7 +12,7 @@ using LanmeLor.Utility;
 using LanmeLor.Compress;
 using LanmeLor.SoundSystem;
 
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 using Facebook.Unity;
 
 /****************************************************************

@@ -1,14 +1,8 @@
-using System.Runtime.Remoting;
 
 using UnityEngine;
 
 using LanmeLor;
-using LanmeLor.Math;
 using LanmeLor.Memory;
-using LanmeLor.Server;
-using LanmeLor.Utility;
-using LanmeLor.Compress;
-using LanmeLor.SoundSystem;
 
 /****************************************************************
  * 以下是此類別會用到的enum or public class

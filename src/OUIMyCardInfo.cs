@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 /// <summary>
 /// One card-pack entry in the shop list; the first-purchase bonus label is re-evaluated every frame

@@ -1,6 +1,5 @@
 using UnityEngine;
-using P31RestKit;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 public class OUIPerson : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Red;
 
 /// <summary>
 /// Scrolling list of recent prize records for one game type; only a window of item objects is

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Red;
 
 /// <summary>
 /// One row of a leaderboard, holding the player shown so the look button can query them.

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Red;
 
 /// <summary>
 /// Ranking rows for the board picked in OUIRankItemList; a new request is ignored while one is

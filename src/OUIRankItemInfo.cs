@@ -1,5 +1,4 @@
 using UnityEngine;
-using Red;
 
 /// <summary>
 /// One leaderboard tab; clicking it makes it the list's selection and loads its board.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Red;
 
 /// <summary>
 /// Tabs for the leaderboards whose activity is running at server time; the first tab added is

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using com.draw.logical;
 using LanmeLor;
 using LanmeLor.Core;
 using LanmeLor.IO.Network;
@@ -10,7 +9,6 @@ using LanmeLor.Logging;
 using LanmeLor.Memory;
 using LanmeLor.Math;
 
-using P31;
 
 public class OUIScrath : OUIBaseList
 {

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using P31RestKit;
 
 /// <summary>
 /// 下注履歷列表

@@ -3,7 +3,6 @@
 
 using System.Collections;
 using UnityEngine;
-using P31RestKit;
 
 public class OUISportGameScoredata : MonoBehaviour
 {

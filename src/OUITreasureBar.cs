@@ -232,7 +232,7 @@ public class OUITreasureBar : MonoBehaviour {
                 // Stopping needs three things: at least 0.5 s of spin, a server reply with the
                 // rolling-end status, and a frame where the wheel has just crossed a whole slot.
                 // The snap to an integer keeps later offsets lined up with symbol slots.
-                if(MAct >= 0.5f && SendandRcv == 3 && Slot.TreasureStatus >= eTreasureSlotStatus.rolling_End_Server_Val_Send && (int)mWheelPos != (int)mOldWheelPos) {//도약 속도가 있는 상태일때 , 0.5초 이후
+                if(MAct >= 0.5f && SendandRcv == 3 && Slot.TreasureStatus >= eTreasureStatus.rolling_End_Server_Val_Send && (int)mWheelPos != (int)mOldWheelPos) {//도약 속도가 있는 상태일때 , 0.5초 이후
                     mWheelPos = (int)mWheelPos;
                     // Extra coast time grows with the bar index, so the bars stop one after
                     // another. For example, BarID 3 gives 1 + 15/21 ≈ 1.71 s.

@@ -166,10 +166,10 @@ public static class Const_Net {
 
 public struct rNewHeroStopdown{
 	public int BarID;
-	public eNewHeroPic Pic;
+	public eHeroPic Pic;
 	public int Line;
 	
-	public rNewHeroStopdown(int vBarID, eNewHeroPic vPic, int vLine){
+	public rNewHeroStopdown(int vBarID, eHeroPic vPic, int vLine){
 		BarID = vBarID;
 		Pic = vPic;
 		Line = vLine;
@@ -177,8 +177,8 @@ public struct rNewHeroStopdown{
 }
 
 public struct rNewHeroRand{
-	public eNewHeroPrize Prize;
-	public eNewHeroPic Pic;
+	public eHeroPrize Prize;
+	public eHeroPic Pic;
 	public byte Rate;
 	public byte Line;
 	public int Order;
@@ -187,8 +187,8 @@ public struct rNewHeroRand{
 	/// Resets every field to its empty value so one instance can be reused between spins.
 	/// </summary>
 	public void Clear(){
-		Prize = eNewHeroPrize.NONE;
-		Pic = eNewHeroPic.NONE;
+		Prize = eHeroPrize.NONE;
+		Pic = eHeroPic.NONE;
 		Rate = 0;
 		Line = 0;
 		Order = 0;
@@ -208,10 +208,10 @@ public struct rNewHeroPrize{
 public struct rNewHeroAngle{
 	public int ID;
 	public string Mat;
-	public eNewHeroPic Kind;
+	public eHeroPic Kind;
 	public Vector3 Angle;
 
-	public rNewHeroAngle(int vID, string vMat, eNewHeroPic vKind, Vector3 vAngle){
+	public rNewHeroAngle(int vID, string vMat, eHeroPic vKind, Vector3 vAngle){
 		ID = vID;
 		Mat = vMat;
 		Kind = vKind;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Net;
 
 public class TMarqueeMgr
 {

@@ -34,14 +34,14 @@ public class TNewMovie {
     /// Enum arguments are cast to byte before the table lookup, so their underlying values must fit
     /// in 0-255 to match the stored keys.
     /// </summary>
-    public rHeroVideoData GetVideoDataByStory(byte vStoryID, eNewHeroMode vMode,
+    public rHeroVideoData GetVideoDataByStory(byte vStoryID, eHeroMode vMode,
                                               byte vStatus1, byte vStatus2) {
 
         return GameInfo.DataMgr.Data_HeroVideoData.GetVideoData(vStoryID, (byte)vMode, vStatus1, vStatus2);
     }
 
 
-    public rHeroVideoData GetFixVideoData(ushort vID, eNewHeroPrize vPrize, eNewHeroScene vScene, byte vStory) {
+    public rHeroVideoData GetFixVideoData(ushort vID, eHeroPrize vPrize, eHeroScene vScene, byte vStory) {
         return GameInfo.DataMgr.Data_HeroVideoData.GetFixVideoData(vID, (byte)vPrize, (byte)vScene, vStory);
     }
 
@@ -49,8 +49,8 @@ public class TNewMovie {
         return GameInfo.DataMgr.Data_HeroVideoData.GetVideoID(vRateIndex, vStoryID, vOrigin);
     }
 
-    public byte GetVideoStoryID(eNewHeroMode vMode, eNewHeroScene vScene,
-                                byte vStatus1, byte vStatus2, eNewHeroEnding vEnding, eNewHeroMode vNextMode) {
+    public byte GetVideoStoryID(eHeroMode vMode, eHeroScene vScene,
+                                byte vStatus1, byte vStatus2, eHeroEnding vEnding, eHeroMode vNextMode) {
 
         return GameInfo.DataMgr.Data_HeroVideoProb.GetStoryID((byte)vMode, (byte)vScene, vStatus1, vStatus2, (byte)vEnding, (byte)vNextMode);
     }
@@ -58,7 +58,7 @@ public class TNewMovie {
     /// <summary>
     /// Reads the Data_HeroVideoProb table, not the video data table.
     /// </summary>
-    public byte GetVideoCycle(eNewHeroMode vMode, eNewHeroScene vScene, byte vStoryID) {
+    public byte GetVideoCycle(eHeroMode vMode, eHeroScene vScene, byte vStoryID) {
         return GameInfo.DataMgr.Data_HeroVideoProb.GetCycle((byte)vMode, (byte)vScene, vStoryID);
     }
 

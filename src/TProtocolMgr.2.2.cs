@@ -1,10 +1,8 @@
 using UnityEngine;
 using LanmeLor.Memory;
 using LanmeLor.Clock;
-using DarkTonic.MasterAudio;
 using Newtonsoft.Json;
-using FirePanda.JsonLitToolkit;
-using P31RestKit;
+using LitJson;
 
 //-----------------------------------------------------------------
 public partial class TProtocolMgr

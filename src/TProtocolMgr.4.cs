@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
 using LanmeLor.Clock;
-using DarkTonic.MasterAudio;
 using Newtonsoft.Json;
-using FirePanda.JsonLitToolkit;
-using P31RestKit;
+using LitJson;
 
 //-----------------------------------------------------------------
 public partial class TProtocolMgr

@@ -10,10 +10,8 @@ using UnityEngine;
 using LanmeLor;
 using LanmeLor.Memory;
 
-using P31RestKit;
 
-using FirePanda;
-using FirePanda.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 using Firebase.Messaging;
 using Firebase.InstanceId;

@@ -4,10 +4,8 @@ using LanmeLor.Core;
 using LanmeLor.Core.Extend;
 using LanmeLor.Event;
 using LanmeLor.Memory;
-using FirebasePanda;
-using FirePanda.Newtonsoft.Json;
-using FirePanda.Newtonsoft.Json.Linq;
-using Prinora.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 public partial class TProtocolMgr

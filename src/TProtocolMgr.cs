@@ -2,9 +2,6 @@ using System.Net.Sockets;
 
 using UnityEngine;
 
-using P31RestKit;
-using RO;
-using FirePanda.Json;
 
 public partial class TProtocolMgr
 {

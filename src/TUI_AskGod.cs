@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using LanmeLor.Memory;
-using LanmeLor.Internal;
 
 /// <summary>
 /// Fortune-telling lottery screen: loads its panel, attaches the game and list components and shows

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LanmeLor.Internal;
 using UnityEngine;
 
 /// <summary>

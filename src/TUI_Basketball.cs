@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
-using LanmeLor.Internal;
 
 /// <summary>
 /// Basketball mini game screen, built the same way as the lottery screen.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using triple.Storage;
-using triple.Extension;
 
 /// <summary>
 /// 水果拉霸UI。

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using triple.Storage;
-using Eg;
 
 /// <summary>
 /// 選擇遊戲UI。

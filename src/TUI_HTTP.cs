@@ -1,14 +1,11 @@
 using System.Collections;
 using UnityEngine;
-using FirePanda.JSONLoader;
 using Newtonsoft.Json;
-using LanmeLor.MessageCenter;
 using Newtonsoft.Json.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using System;
-using P31RestKit;
 
 /// <summary>
 /// Download screen: loads its panel, waits for bundles, fetches resource data for each enabled game

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using FirePanda.JSONLoader;
-using SimpleJSON;
 using UnityEngine;
 using LanmeLor.UI;
 using LanmeLor.Memory;

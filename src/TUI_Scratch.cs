@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using Scratch;
 using LanmeLor.Memory;
 
 public class TUI_Scratch : TUI_Base

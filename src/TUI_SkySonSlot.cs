@@ -1,17 +1,11 @@
 using UnityEngine;
 using System.Collections;
-using DataMgr;
-using GameEvent;
-using CGCommon;
 using LanmeLor;
-using CGTime;
-using CGUtility;
 using LanmeLor.Packet;
 using LanmeLor.Memory;
 using LanmeLor.Misc;
 using LanmeLor.Lunar;
 using System.Collections.Generic;
-using CGClass.Lib.Time;
 
 /// <summary>
 /// Screen for one themed slot machine: loads its panel, the lobby item bar and the machine model,

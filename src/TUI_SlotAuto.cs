@@ -2,9 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using LanmeLor;
-using CGCommon;
-using GameEvent;
-using CGClass.Lib.Time;
 
 /// <summary>
 /// Small auto-spin options panel; it closes only through its back button.

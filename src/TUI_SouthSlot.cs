@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor;
 using LanmeLor.Memory;
-using SourceGame;
 public class TUI_SouthSlot : TUI_Base
 {
   #region 變數

@@ -1,5 +1,4 @@
 using System.Collections;
-using LanmeLor.Stage;
 using Newtonsoft.Json;
 using UnityEngine;
 

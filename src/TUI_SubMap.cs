@@ -1,7 +1,6 @@
 #region
 
 using System.Collections;
-using LanmeLor.Comm;
 using LanmeLor.Memory;
 using UnityEngine;
 

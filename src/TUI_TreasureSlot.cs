@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor;
 using LanmeLor.Memory;
-using Message;
-using P31;
 
 // 尋寶機台
 public class TUI_TreasureSlot: TUI_Base

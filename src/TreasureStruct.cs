@@ -1,5 +1,4 @@
 using UnityEngine;
-using PBSlotData;
 
 //*** 開心娃娃夾 遊戲結構 ***
 

@@ -3,7 +3,7 @@
 /// </summary>
 public struct rNewHeroBarPic
 {
-    public eNewHeroPic Pic1;
-    public eNewHeroPic Pic2;
-    public eNewHeroPic Pic3;
+    public eHeroPic Pic1;
+    public eHeroPic Pic2;
+    public eHeroPic Pic3;
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Slot state for the hula game; it adds nothing to TBaseSlotInfo.
+/// </summary>
+public class THulaSlotInfo : TBaseSlotInfo
+{
+}

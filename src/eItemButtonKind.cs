@@ -1,0 +1,6 @@
+public enum eItemButtonKind
+{
+    Game,
+    Limite,
+    Other
+}

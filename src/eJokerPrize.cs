@@ -1,0 +1,5 @@
+public enum eJokerPrize
+{
+    NONE,
+    CHERRY, REGUBONUS
+}

@@ -1,0 +1,6 @@
+public enum eJokerStatus
+{
+    WAIT,
+    BET,
+    ANIM_END
+}

@@ -1,0 +1,5 @@
+public enum eMowCowBG
+{
+    FGMBG_Day,
+    FGMBG_Night
+}

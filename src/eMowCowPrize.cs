@@ -1,0 +1,5 @@
+public enum eMowCowPrize
+{
+    NONE,
+    CHERRY1, CHERRY2, REPLAY, BAR, REGUBONUS
+}

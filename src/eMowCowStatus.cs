@@ -1,0 +1,6 @@
+public enum eMowCowStatus
+{
+    NONE,
+    WAIT_START,
+    BET
+}

@@ -1,0 +1,5 @@
+public enum eSanGoStatus
+{
+    NONE = 0,
+    IDLE, STARTUP, BALANCE, END, BONUS2IDLE, BONUS2AUTOSTART
+}

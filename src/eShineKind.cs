@@ -1,0 +1,5 @@
+public enum eShineKind
+{
+    Dark,
+    Shine
+}

@@ -1,0 +1,5 @@
+public enum eShopListKind
+{
+    Coin,
+    Product
+}

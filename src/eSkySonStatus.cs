@@ -1,0 +1,6 @@
+public enum eSkySonStatus
+{
+    None,
+    IDLE,
+    BET
+}

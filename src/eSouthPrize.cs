@@ -1,0 +1,5 @@
+public enum eSouthPrize
+{
+    NONE,
+    CHERRY, REPLAY, REGUBONUS
+}

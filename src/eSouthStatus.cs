@@ -1,0 +1,6 @@
+public enum eSouthStatus
+{
+    INIT,
+    READY,
+    BET
+}

@@ -1,0 +1,5 @@
+public enum eTabButton
+{
+    Click,
+    UnClick
+}

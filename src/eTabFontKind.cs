@@ -1,0 +1,5 @@
+public enum eTabFontKind
+{
+    FontColor,
+    EffectColor
+}

@@ -1,0 +1,6 @@
+public enum eTopBarDataKind
+{
+    Money,
+    SMoney,
+    Level
+}

@@ -1,0 +1,23 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): the one scene that holds the live objects.
+using System.Linq;
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get { return "Main"; } }
+        public bool isLoaded { get { return true; } }
+        public int buildIndex { get { return 0; } }
+        public int rootCount { get { return GetRootGameObjects().Length; } }
+        /// <summary>The live root objects (objects without a parent), in the order they were made.</summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return Engine.sceneObjects.Where(g => !g.m_destroyed && g.transform.m_parent == null).ToArray();
+        }
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() { return new Scene(); }
+    }
+}
