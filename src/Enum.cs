@@ -96,7 +96,8 @@ public enum eFlowerGameKind
 	FGMKind_BonusReady,     //===免費局前的一般局===//
 	FGMKind_BigBonus,       //===免費局===//
 	FGMKind_JaCinBonus,     //===財神大發財免費局===//
-	FGMKind_BigBonusJC      //===財神大發財免費局是花會的免費局===//
+	FGMKind_BigBonusJC,     //===財神大發財免費局是花會的免費局===//
+	FGMKind_FreeSpin
 }
 
 /// <summary>
@@ -104,7 +105,9 @@ public enum eFlowerGameKind
 /// </summary>
 public enum eFlowerLED {
 	NONE,
-	LFLOWER = 0,RFLOWER,STAR,TREE,SEVEN,END,BIRD,CAT,BONUS
+	LFLOWER = 0,RFLOWER,STAR,TREE,SEVEN,END,BIRD,CAT,BONUS,
+	eLED_BIRD_ONETWO = 0,eLED_BIRD_THREEFOUR,eLED_FLOWER_LEAF_FIVE,eLED_FLOWER_LEAF_SIX,eLED_FLOWER_LEAF_HALF_FIVE,
+	eLED_FLOWER_LEAF_HALF_SIX,eLED_FLOWER_LEAF_HALF_SEVEN,eLED_FLOWER_LEAF_FIVE_1,eLED_FLOWER_LEAF_FIVE_2
 }
 
 public enum eFlowerPic
@@ -126,7 +129,7 @@ public enum eFlowerPrize
 
 public enum eFlowerStatus {
 	NONE,
-	BET,STARTUP,STOPDOWN1,STOPDOWN2,STOPDOWN3,BALANCE
+	BET,STARTUP,STOPDOWN1,STOPDOWN2,STOPDOWN3,BALANCE,IDLE
 }
 
 public enum eFriend
@@ -193,7 +196,7 @@ public enum eHeroPrize
 public enum eHeroScene
 {
 	NONE,
-	STREET,DOOR,ISLAND,
+	STREET,DOOR,ISLAND,PREANY7,ENDING,
 	UNLIMIT = 99
 }
 
@@ -208,7 +211,8 @@ public enum eHeroSlotStage
 	StopBar1,
 	StopBar2,
 	StopBar3,
-	Balance		
+	Balance,
+	Off
 }
 
 public enum eHeroStatus

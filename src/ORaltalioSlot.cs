@@ -741,7 +741,7 @@ public class ORaltalioSlot : OBaseSlot
 		}
 		else if (vType == 99)
 		{
-			GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292)));
+			GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292), null));
 		}
 		IsAuto = false;
 	}

@@ -460,10 +460,6 @@ public class OSkySonSlot : OBaseSlot
 		{
 			return;
 		}
-		if (IsAutoItem)
-		{
-			UI.ItemBar.DoAutoUseItem();
-		}
 		Send_Startup();
 	}
 
@@ -793,7 +789,7 @@ public class OSkySonSlot : OBaseSlot
 			}
 			else if (vErr == 99)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292)));
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292), null));
 			}
 			return;
 		}
@@ -811,7 +807,6 @@ public class OSkySonSlot : OBaseSlot
 
 	public override void Rcv_UseItem()
 	{
-		UI.ItemBar.DoUseItem(true);
 	}
 
 	/// <summary>

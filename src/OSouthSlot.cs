@@ -88,7 +88,7 @@ public class OSouthSlot : OBaseSlot
 		mOpenData = default(rSouthRand);
 		mMachine = gameObject.AddComponent<OUISouthMachine>();
 		mMachine.Slot = this;
-		mJPPrizeObj = mUI.FindChild(Const_South.PATH_UI + "/JackPot");
+		mJPPrizeObj = mUI.FindChild(Const_South.PATH_UI + "/JPBar");
 		mJPPrize = mJPPrizeObj.transform.Find("N").gameObject.AddComponent<OUINum>();
 		mJPPrize.Init("Get gold", eNumKind.LITE, 0, 0);
 		BaseBet = (ushort)Const_South.MAX_BET;
@@ -834,7 +834,7 @@ public class OSouthSlot : OBaseSlot
 			}
 			else if (vErr == 99)
 			{
-				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292)));
+				GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292), null));
 			}
 			return;
 		}

@@ -566,7 +566,7 @@ public class THTTPMgr
     /// </summary>
     /// <param name="vEVT_Finish"> 完成 </param>
     /// <param name="vEVT_Error"> 錯誤 </param>
-    public IEnumerator Start(eLang vLang, eResData vKind, EVT_Result vEVT_Finish, EVT_Update vEVT_Update, EVT_Result vEVT_Error)
+    public IEnumerator Start(eLang vLang, eResData vKind, EVT_Result vEVT_Finish = null, EVT_Update vEVT_Update = null, EVT_Result vEVT_Error = null)
     {
         TResObject vObject = new TResObject();
 

@@ -1,4 +1,3 @@
-using DataSort;
 using UnityEngine;
 
 using System.Collections;

@@ -1,3 +1,8 @@
-public class rAchievement_OtherSave
+/// <summary>
+/// The achievements of one main kind: how many there are, and per sub kind their ten slots.
+/// </summary>
+public struct rAchievement_OtherSave
 {
+    public int TotalCount;
+    public rAchievement_SubData[] SubData;
 }

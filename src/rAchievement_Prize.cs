@@ -1,3 +1,5 @@
-public class rAchievement_Prize
+public struct rAchievement_Prize
 {
+    public ushort ItemID;
+    public ushort ItemNum;
 }

@@ -1,3 +1,8 @@
-public class rBingoBall
+/// <summary>
+/// A drawn bingo ball: its place in the draw and its number.
+/// </summary>
+public struct rBingoBall
 {
+    public int Index;
+    public int Number;
 }

@@ -1,3 +1,7 @@
-public class rExplain
+/// <summary>
+/// One line of a prize's explanation.
+/// </summary>
+public struct rExplain
 {
+    public string Explain;
 }

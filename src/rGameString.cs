@@ -1,3 +1,8 @@
-public class rGameString
+/// <summary>
+/// One row of the game string table; Text2 is the text of the second language (eGameLangKind.LANG_CN).
+/// </summary>
+public struct rGameString
 {
+    public string Text;
+    public string Text2;
 }

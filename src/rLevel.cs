@@ -1,3 +1,7 @@
-public class rLevel
+/// <summary>
+/// One row of the level table: the level's name (the key is the level).
+/// </summary>
+public struct rLevel
 {
+    public string Name;
 }

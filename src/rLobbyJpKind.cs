@@ -1,3 +1,8 @@
-public class rLobbyJpKind
+/// <summary>
+/// How the lobby updates a jackpot number: show it at once, or let it count up.
+/// </summary>
+public enum rLobbyJpKind
 {
+    Show,
+    Jump
 }

@@ -1,3 +1,7 @@
-public class rMessage
+/// <summary>
+/// One row of the message table.
+/// </summary>
+public struct rMessage
 {
+    public string Message;
 }

@@ -263,7 +263,7 @@ namespace UnityEngine
             for (Type t = target.GetType(); t != null && t != typeof(ScriptableObject); t = t.BaseType)
                 foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (fi.IsInitOnly || fi.IsNotSerialized || !(fi.IsPublic || fi.IsDefined(typeof(SerializeField), true))) continue;
+                    if (fi.IsInitOnly || fi.IsDefined(typeof(NonSerializedAttribute), false) || !(fi.IsPublic || fi.IsDefined(typeof(SerializeField), true))) continue;
                     JToken v = json[fi.Name];
                     if (v != null) fi.SetValue(target, v.ToObject(fi.FieldType));
                 }
@@ -289,6 +289,8 @@ namespace UnityEngine
         public Object Load(string name) { return LoadAsset(name); }
         public Object Load(string name, Type type) { return LoadAsset(name, type); }
         public bool Contains(string name) { return true; }
+        /// <summary>The bundle's bytes name no assets here, so "all" is what was loaded from it so far.</summary>
+        public Object[] LoadAllAssets() { return new List<Object>(m_assets.Values).ToArray(); }
         public Object mainAsset { get { return LoadAsset(name); } }
         public void Unload(bool unloadAllLoadedObjects)
         {

@@ -201,6 +201,17 @@ namespace UnityEngine
         public bool enableEmission { get; set; } = true;
         public float time { get; set; }
         public int particleCount { get { return 0; } }
+        public MainModule main { get { return new MainModule(this); } }
+        /// <summary>The main settings, read from and written to the system itself.</summary>
+        public struct MainModule
+        {
+            readonly ParticleSystem m_ps;
+            internal MainModule(ParticleSystem ps) { m_ps = ps; }
+            public int maxParticles { get { return m_ps.maxParticles; } set { m_ps.maxParticles = value; } }
+            public bool loop { get { return m_ps.loop; } set { m_ps.loop = value; } }
+            public float duration { get { return m_ps.duration; } }
+            public bool playOnAwake { get { return m_ps.playOnAwake; } set { m_ps.playOnAwake = value; } }
+        }
         public bool isPlaying { get { return m_playing; } }
         public bool isStopped { get { return !m_playing; } }
         public bool isPaused { get; private set; }

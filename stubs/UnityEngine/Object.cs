@@ -107,8 +107,8 @@ namespace UnityEngine
             Transform rt = root.transform, st = srcGo.transform;
             if (parent != null)
             {
-                if (worldStays) { rt.SetParent(parent, false); rt.position = st.position; rt.rotation = st.rotation; }
-                else rt.SetParent(parent, false);
+                rt.m_parent = parent; parent.m_children.Add(rt);
+                if (worldStays) { rt.position = st.position; rt.rotation = st.rotation; }
             }
             if (pos.HasValue) rt.position = pos.Value;
             if (rot.HasValue) rt.rotation = rot.Value;
@@ -152,7 +152,7 @@ namespace UnityEngine
                 for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                     foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (fi.IsInitOnly || fi.IsNotSerialized || typeof(Delegate).IsAssignableFrom(fi.FieldType)) continue;
+                        if (fi.IsInitOnly || fi.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(fi.FieldType)) continue;
                         if (t.Assembly == stubs || fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)) list.Add(fi);
                     }
                 return s_fields[type] = list.ToArray();
@@ -189,7 +189,7 @@ namespace UnityEngine
             {
                 object n = Activator.CreateInstance(t);
                 foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!fi.IsInitOnly && !fi.IsNotSerialized && (fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)))
+                    if (!fi.IsInitOnly && !fi.IsDefined(typeof(NonSerializedAttribute), false) && (fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)))
                     {
                         object c = CopyValue(fi.GetValue(v), map, depth + 1);
                         if (c != Skip) fi.SetValue(n, c);

@@ -1,0 +1,4 @@
+public struct rAchievement_SubData
+{
+    public rAchievementData_Save[] Data;
+}
