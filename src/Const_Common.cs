@@ -310,7 +310,7 @@ public static class Const_Common
 
         string url = string.Empty;
 
-        if (GameInfo.LangKind == (byte)eSYSLangKind.TC)
+        if (GameInfo.LangKind == (byte)eLangKind.TC)
             url = string.Format(Const_Common.URL_WEBPAGE, GameInfo.GameMgr.GetWebServerIP(), "DC_SN", GameInfo.RoleMgr.Base.PlayerID, s);
         else
             url = string.Format(Const_Common.URL_WEBPAGEEN, GameInfo.GameMgr.GetWebServerIP(), "DC_SN", GameInfo.RoleMgr.Base.PlayerID, s);

@@ -19,11 +19,11 @@ public class Data_GameString : TLoader<rGameString>
         // Only LANG_CN reads Text2. TW, EN and any other language read Text.
         switch (GameInfo.LangKind)
         {
-            case (int)eGameLangKind.LANG_TW:
+            case (int)rASetting.eLanguage.TW:
                 return vGameString.Text;
-            case (int)eGameLangKind.LANG_CN:
+            case (int)rASetting.eLanguage.CN:
                 return vGameString.Text2;            
-            case (int)eGameLangKind.LANG_EN:
+            case (int)rASetting.eLanguage.EN:
                 return vGameString.Text;                
             default:
                 return vGameString.Text;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor;
 using LanmeLor.Memory;
-using LanmeLor.Event;
 using UnityEngine;
 
 public class TBaseInfo

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using LanmeLor;
-using LanmeLor.Sprite;
-using LanmeLor.UI;
 using LanmeLor.Memory;
 using UnityEngine;
 

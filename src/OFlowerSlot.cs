@@ -27,8 +27,6 @@ public class OFlowerSlot : OBaseSlot
     private int mOrder;
     private int mReguIndex = 1;
     private byte mStopCount;
-    private ushort mBB;
-    private ushort mRB;
     private GameObject mMat_Bar;
     private OUIFlowerBar mBarI;
     private OUIFlowerBar mBarII;
@@ -328,8 +326,6 @@ public class OFlowerSlot : OBaseSlot
 
     private void SetBonusCounts(ushort vBB, ushort vRB)
     {
-        mBB = vBB;
-        mRB = vRB;
         if (UI.BB != null)
             UI.BB.Value = vBB;
         if (UI.RB != null)
@@ -667,7 +663,7 @@ public class OFlowerSlot : OBaseSlot
         }
         if (vRet == 99)
         {
-            GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292)));
+            GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292), null));
             return;
         }
         if (vRet != 0)

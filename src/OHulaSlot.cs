@@ -3,9 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 using LanmeLor;
-using LanmeLor.Manager;
 using LanmeLor.Memory;
-using LanmeLor.Security;
 
 public class OHulaSlot : OBaseSlot
 {

@@ -629,7 +629,7 @@ public class OJokerSlot : OBaseSlot
         }
         if (vRet == 99)
         {
-            GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292)));
+            GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60292), null));
             return;
         }
         if (vRet != 0)

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LanmeLor;
-using LanmeLor.Net;
-using LanmeLor.Data;
 using LanmeLor.Memory;
 
 /// <summary>

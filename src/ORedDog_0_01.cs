@@ -71,7 +71,7 @@ public class ORedDog_0_01:OBaseTableGame
     {
     }
 
-    protected override void DoRemoveCheckData(object vValue = null)
+    protected void DoRemoveCheckData(object vValue = null)
     {
     }
 
@@ -102,6 +102,10 @@ public class ORedDog_0_01:OBaseTableGame
     }
 
     public override void Send_ChangeCoin()
+    {
+    }
+
+    public override void Rcv_OtherPlayer(ByteArrayBuffer vMsg)
     {
     }
 

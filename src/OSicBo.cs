@@ -1874,7 +1874,7 @@ public class OSicBo : OBaseTableGame
         // The affordability check covers placed money, the chip size about to be added and chips
         // still waiting in the batch. If nothing has been placed yet, the out-of-money prompt is
         // shown instead of the bubble.
-        if (PlayerMoney - (BetData.TotalMoney + Const_SicBo.Sicbo_ChipKind[ GetBetChipKind_SendBet()] + mTempBetData.TotalMoney) < 0)
+        if (PlayerMoney - (BetData.TotalMoney + Const_BetChip.Common_ChipKind[ GetBetChipKind_SendBet()] + mTempBetData.TotalMoney) < 0)
         {
 
  

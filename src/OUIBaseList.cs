@@ -46,6 +46,7 @@ public class OUIBaseList : MonoBehaviour
     protected TUI_Base fUI { get { return mUI; } set { mUI = value; } }
     protected TUI_Base UI { get { return mUI; } set { mUI = value; } }
     protected TUI_Base mUI_Base { get { return mUI; } set { mUI = value; } }
+    protected TUI_Base UI_BASE { get { return mUI; } set { mUI = value; } }
 
     public GameObject Item { get { return mItem; } set { mItem = value; } }
     public List<object> Info { get { return mInfo; } }

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LanmeLor;
 using LanmeLor.Memory;
-using LanmeLor.Data.Structs;
-using LanmeLor.Data.Collections;
 
 /// <summary>
 /// Lobby panel holding exactly two game tiles, Game01 and Game02; every per-tile array is sized 2

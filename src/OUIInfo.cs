@@ -5,12 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LanmeLor;
-using LanmeLor.Math;
 using LanmeLor.Memory;
-using LanmeLor.Server;
-using LanmeLor.Utility;
-using LanmeLor.Compress;
-using LanmeLor.SoundSystem;
 
 using Newtonsoft.Json;
 using Facebook.Unity;

@@ -3,12 +3,7 @@ using System;
 using UnityEngine;
 
 using LanmeLor;
-using LanmeLor.Math;
 using LanmeLor.Memory;
-using LanmeLor.Server;
-using LanmeLor.Utility;
-using LanmeLor.Compress;
-using LanmeLor.SoundSystem;
 
 /****************************************************************
  * 以下是此類別會用到的enum or public class

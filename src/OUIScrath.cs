@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using LanmeLor;
-using LanmeLor.Core;
-using LanmeLor.IO.Network;
-using LanmeLor.Logging;
 using LanmeLor.Memory;
-using LanmeLor.Math;
 
 
 public class OUIScrath : OUIBaseList

@@ -5,7 +5,6 @@ using System.Text;
 using Newtonsoft.Json;
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Net;
 
 /**
  * <summary>小遊戲管理員</summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Clock;
 using Newtonsoft.Json;
 using LitJson;
 

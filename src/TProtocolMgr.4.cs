@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
-using LanmeLor.Clock;
 using Newtonsoft.Json;
 using LitJson;
 

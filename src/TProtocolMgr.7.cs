@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Network;
 
 /// <summary>
 /// 用於處理所有需要從Server Protocol進Client端的內容處理

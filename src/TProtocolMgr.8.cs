@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using LanmeLor.Core;
-using LanmeLor.Core.Extend;
-using LanmeLor.Event;
 using LanmeLor.Memory;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

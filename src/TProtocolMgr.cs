@@ -16,7 +16,6 @@ public partial class TProtocolMgr
     private static OnUIClickEvent clickEvent8;
 
 
-    private MonoBehaviour mMono;
 
     public TProtocolMgr(MonoBehaviour vMono) 
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LanmeLor.Memory;
-using LanmeLor.Tools;
 
 /*=================ScratchingCard 對應協議 2010/07/12=================*/
 

@@ -1,5 +1,4 @@
 using LanmeLor;
-using LanmeLor.Extend;
 using LanmeLor.Memory;
 using System;
 using System.Collections;

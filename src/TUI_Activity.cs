@@ -147,7 +147,7 @@ public class TUI_Activity : TUI_Base
             OnUIClick("Panel_Activity/Panel_Info/Button_Enter", Button_Enter, null);
 
             //英文按鈕寬度調整
-            if (GameInfo.LangKind == eLanguageKind.EN)
+            if (GameInfo.LangKind == eLangKind.EN)
             {
                 // English labels are wider, so both the button background and its label are
                 // widened to 170 together to stay aligned.

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LanmeLor.Memory;
-using LanmeLor.Internal;
 
 /// <summary>
 /// Baccarat table screen: loads the table panel, the shared chip bet panel and the table model,

@@ -258,7 +258,7 @@ public class TUI_Base
 	/// <summary>
 	/// 註冊點擊事件
 	/// </summary>
-	public GameObject OnUIClick(string vPath, OnUIClickEvent vEvent, object vObject)
+	public GameObject OnUIClick(string vPath, OnUIClickEvent vEvent, object vObject = null)
 	{
 		if (mShell == null)
 		{
@@ -281,7 +281,7 @@ public class TUI_Base
 	/// <summary>
 	/// 註冊點擊事件
 	/// </summary>
-	public GameObject OnUIClick(GameObject vTarget, OnUIClickEvent vEvent, object vObject)
+	public GameObject OnUIClick(GameObject vTarget, OnUIClickEvent vEvent, object vObject = null)
 	{
 		if (mShell == null)
 		{

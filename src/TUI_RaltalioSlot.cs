@@ -290,7 +290,7 @@ public class TUI_RaltalioSlot : TUI_Base
         FindChild("Panel_RaltalioSlot/InfoContainer/SlotInfo/Bet/Label").GetComponent<UILabel>().text = Const_Common.GetDataString(50006);
         
         // Only the TW language swaps the BarPrize and SevenPrize word images for text labels.
-        if (GameInfo.LangKind == eLanguageKind.TW)
+        if (GameInfo.LangKind == eLangKind.TW)
         {
             FindChild("Panel_RaltalioSlot/InfoContainer/SlotInfo/BarPrize/Word").gameObject.SetActive(false);
             FindChild("Panel_RaltalioSlot/InfoContainer/SlotInfo/SevenPrize/Word").gameObject.SetActive(false);

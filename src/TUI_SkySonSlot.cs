@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using LanmeLor;
-using LanmeLor.Packet;
 using LanmeLor.Memory;
-using LanmeLor.Misc;
-using LanmeLor.Lunar;
 using System.Collections.Generic;
 
 /// <summary>

@@ -3,11 +3,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LanmeLor.Comm;
 using LanmeLor.Memory;
 using UnityEngine;
-using LanmeLor.Stage;
-using LanmeLor.UI;
 using Newtonsoft.Json;
 
 #endregion

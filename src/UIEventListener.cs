@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void OnUISlideEvent(bool vSlideFowards);
 
 public class OUISlide : UIEventListener
 {

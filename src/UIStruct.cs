@@ -44,7 +44,7 @@ public struct rUI_Msg
     public string Text;
     public LogEvent Log;
 
-    public rUI_Msg(string vTitle, string vText, LogEvent vLog)
+    public rUI_Msg(string vTitle, string vText, LogEvent vLog = null)
     {
         Title = vTitle;
         Text = vText;

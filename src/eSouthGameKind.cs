@@ -1,5 +1,5 @@
 /// <summary>
-/// The South machine's game modes, numbered as eFlowerGameKind's modes of the same names.
+/// The South machine's game modes as the server sends them, numbered as eFlowerGameKind.
 /// </summary>
 public enum eSouthGameKind
 {

@@ -3,6 +3,6 @@
 /// </summary>
 public struct rAchievement_OtherSave
 {
-    public int TotalCount;
+    public ushort TotalCount;
     public rAchievement_SubData[] SubData;
 }

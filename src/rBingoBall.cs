@@ -3,6 +3,6 @@
 /// </summary>
 public struct rBingoBall
 {
-    public int Index;
-    public int Number;
+    public byte Index;
+    public byte Number;
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the game string table; Text2 is the text of the second language (eGameLangKind.LANG_CN).
+/// One row of the game string table; Text2 is the text of the second language (LangKind 2, rASetting.eLanguage.CN).
 /// </summary>
 public struct rGameString
 {

@@ -4,7 +4,7 @@
 /// </summary>
 public struct rItemData
 {
-    public int ID;
+    public ushort ID;
     public int Kind;
     public int Allot;
     public string Name;

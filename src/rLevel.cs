@@ -1,7 +1,9 @@
 /// <summary>
-/// One row of the level table: the level's name (the key is the level).
+/// One row of the level table (the key is the level): its name, the experience it takes and its icon.
 /// </summary>
 public struct rLevel
 {
     public string Name;
+    public int EXP;
+    public string LvIconName;
 }

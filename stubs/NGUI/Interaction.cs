@@ -149,6 +149,8 @@ public class UIInput : MonoBehaviour
         set { mLabel = value; }
     }
 
+    public string text { get { return value; } set { this.value = value; } }
+
     public string value
     {
         get { return mValue; }
@@ -204,6 +206,8 @@ public class UIPopupList : MonoBehaviour
     public int fontSize = 16;
     public UIFont bitmapFont;
     public Font trueTypeFont;
+    /// <summary>A vertical shift of the opened list, set by the game.</summary>
+    public float FixY;
 
     public string value
     {

@@ -207,6 +207,8 @@ public class UISpriteAnimation : MonoBehaviour
     protected List<string> mSpriteNames = new List<string>();
 
     public bool isPlaying { get { return mActive; } }
+    /// <summary>The frame shown now.</summary>
+    public int Index { get { return mIndex; } }
 
     protected virtual void Start() { RebuildSpriteList(); }
 
@@ -245,6 +247,13 @@ public class UISpriteAnimation : MonoBehaviour
 
     public void Play() { mActive = true; }
     public void Pause() { mActive = false; }
+
+    /// <summary>Back to the first frame, stopped there.</summary>
+    public void ResetToStop()
+    {
+        ResetToBeginning();
+        mActive = false;
+    }
 
     public void ResetToBeginning()
     {

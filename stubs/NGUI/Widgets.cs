@@ -25,6 +25,8 @@ public abstract class UIRect : MonoBehaviour
     public abstract float alpha { get; set; }
     public GameObject cachedGameObject { get { return gameObject; } }
     public Transform cachedTransform { get { return transform; } }
+    /// <summary>The nearest rect above this one.</summary>
+    public UIRect parent { get { Transform p = transform.parent; return p != null ? p.GetComponentInParent<UIRect>() : null; } }
 
     /// <summary>Anchors all four sides to the target with no offsets.</summary>
     public void SetAnchor(GameObject go) { SetAnchor(go == null ? null : go.transform); }
@@ -153,6 +155,8 @@ public class UIAtlas : MonoBehaviour
 /// <summary>A bitmap font.</summary>
 public class UIFont : MonoBehaviour
 {
+    /// <summary>The TrueType font behind it, if it has one.</summary>
+    public Font dynamicFont;
 }
 
 /// <summary>The root of a UI: how it scales to the screen.</summary>

@@ -10,15 +10,11 @@ namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
     public sealed class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
     }
 
     public sealed class AnimationState
@@ -31,7 +27,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float weight { get; set; } = 1f;
         public int layer { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
         public WrapMode wrapMode { get; set; }
         public bool enabled { get { return m_playing; } set { if (value && !m_playing) { m_playing = true; m_start = Time.time - m_time / Speed; } else if (!value) { m_time = time; m_playing = false; } } }
         float Speed { get { return speed == 0f ? 1f : speed; } }
@@ -64,7 +59,6 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
         // A clip that isn't there is made blank: the art that would hold it isn't shipped.
         public AnimationState this[string name]
         {
@@ -76,33 +70,21 @@ namespace UnityEngine
             }
         }
         public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
-        public int GetClipCount() { return m_states.Count; }
-        public AnimationClip GetClip(string name) { return m_states.FirstOrDefault(x => x.name == name)?.clip; }
-        public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; }
-        public void RemoveClip(string clipName) { m_states.RemoveAll(s => s.name == clipName); }
-        public void RemoveClip(AnimationClip clip) { m_states.RemoveAll(s => s.clip == clip); }
         string DefaultName { get { return clip != null ? clip.name : m_states.Count > 0 ? m_states[0].name : null; } }
-        public bool Play() { return Play(PlayMode.StopSameLayer); }
-        public bool Play(PlayMode mode) { string n = DefaultName; return n != null && Play(n, mode); }
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-        public bool Play(string animation, PlayMode mode)
+        public bool Play() { string n = DefaultName; return n != null && Play(n); }
+        public bool Play(string animation)
         {
             if (animation == null) return false;
             AnimationState s = this[animation];
-            foreach (AnimationState o in m_states) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+            foreach (AnimationState o in m_states) if (o != s && o.layer == s.layer) o.enabled = false;
             s.Start();
             return true;
         }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
         public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
         public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return this[animation]; }
         public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
         public AnimationState CrossFadeQueued(string animation, float fadeLength) { return PlayQueued(animation); }
         public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return PlayQueued(animation, queue); }
-        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f) { this[animation].weight = targetWeight; this[animation].enabled = true; }
         public void Stop() { foreach (AnimationState s in m_states) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0f; }
         public void Rewind() { foreach (AnimationState s in m_states) s.time = 0f; }
@@ -113,31 +95,8 @@ namespace UnityEngine
         public bool IsPlaying(string name) { AnimationState s = m_states.FirstOrDefault(x => x.name == name); return s != null && s.Running; }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal int m_hash; internal float m_time;
-        public bool IsName(string name) { return Animator.StringToHash(name) == m_hash; }
-        public float normalizedTime { get { return m_time; } }
-        public float length { get { return 0f; } }
-        public int shortNameHash { get { return m_hash; } }
-    }
-    public class Animator : Behaviour
-    {
-        readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
-        int m_state;
-        public float speed { get; set; } = 1f;
-        public static int StringToHash(string name) { unchecked { int h = 0; foreach (char c in name ?? "") h = h * 31 + c; return h; } }
-        public void SetTrigger(string name) { m_params[StringToHash(name)] = true; }
-        public void ResetTrigger(string name) { m_params.Remove(StringToHash(name)); }
-        public void SetBool(string name, bool value) { m_params[StringToHash(name)] = value; }
-        public bool GetBool(string name) { return m_params.TryGetValue(StringToHash(name), out var v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { m_params[StringToHash(name)] = value; }
-        public int GetInteger(string name) { return m_params.TryGetValue(StringToHash(name), out var v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { m_params[StringToHash(name)] = value; }
-        public float GetFloat(string name) { return m_params.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0f; }
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { m_state = StringToHash(stateName); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_hash = m_state, m_time = 1f }; }
-    }
+    /// <summary>Plays nothing here: the controller's art isn't shipped.</summary>
+    public class Animator : Behaviour { }
 
     public struct Keyframe
     {
@@ -157,14 +116,6 @@ namespace UnityEngine
         public Keyframe[] keys { get { return (Keyframe[])m_keys.Clone(); } set { m_keys = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToArray(); } }
         public int length { get { return m_keys.Length; } }
         public Keyframe this[int index] { get { return m_keys[index]; } }
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe key)
-        {
-            m_keys = m_keys.Concat(new[] { key }).OrderBy(k => k.time).ToArray();
-            return Array.IndexOf(m_keys, key);
-        }
         /// <summary>Hermite interpolation between the keys, clamped at the ends.</summary>
         public float Evaluate(float t)
         {

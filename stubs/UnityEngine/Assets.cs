@@ -21,7 +21,6 @@ namespace UnityEngine
         public virtual int height { get { return m_height; } set { m_height = value; } }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -31,12 +30,9 @@ namespace UnityEngine
         public Texture2D(int width, int height) { m_width = width; m_height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { this.format = format; }
         Color32[] Pixels { get { return m_pixels ?? (m_pixels = new Color32[Math.Max(0, m_width * m_height)]); } }
-        public Color GetPixel(int x, int y) { return Pixels[Mathf.Clamp(y, 0, m_height - 1) * m_width + Mathf.Clamp(x, 0, m_width - 1)]; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < m_width && y < m_height) Pixels[y * m_width + x] = c; }
         public Color[] GetPixels() { return Array.ConvertAll(Pixels, p => (Color)p); }
         public void SetPixels(Color[] colors) { for (int i = 0; i < colors.Length && i < Pixels.Length; i++) Pixels[i] = colors[i]; }
-        public Color32[] GetPixels32() { return (Color32[])Pixels.Clone(); }
-        public void SetPixels32(Color32[] colors) { for (int i = 0; i < colors.Length && i < Pixels.Length; i++) Pixels[i] = colors[i]; }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public bool Resize(int w, int h) { m_width = w; m_height = h; m_pixels = null; return true; }
@@ -98,7 +94,6 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public bool Create() { return true; }
         public void Release() { }
-        public bool IsCreated() { return true; }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
         public static void ReleaseTemporary(RenderTexture temp) { }
     }
@@ -111,7 +106,6 @@ namespace UnityEngine
             if (!s_shaders.TryGetValue(name, out var s)) s_shaders[name] = s = new Shader { m_name = name };
             return s;
         }
-        public int renderQueue { get; set; } = 2000;
         public bool isSupported { get { return true; } }
     }
 
@@ -121,33 +115,20 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source)
         {
-            shader = source.shader; renderQueue = source.renderQueue; m_name = source.m_name;
+            shader = source.shader; m_name = source.m_name;
             foreach (var kv in source.m_props) m_props[kv.Key] = kv.Value;
         }
         internal Material() { }
         public Shader shader { get; set; }
-        public int renderQueue { get; set; } = -1;
         T Get<T>(string name, T def) { return m_props.TryGetValue(name, out var v) && v is T t ? t : def; }
-        public bool HasProperty(string name) { return m_props.ContainsKey(name); }
         public void SetFloat(string name, float value) { m_props[name] = value; }
         public float GetFloat(string name) { return Get(name, 0f); }
-        public void SetInt(string name, int value) { m_props[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
         public void SetColor(string name, Color value) { m_props[name] = value; }
         public Color GetColor(string name) { return Get(name, Color.white); }
-        public void SetVector(string name, Vector4 value) { m_props[name] = value; }
-        public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
         public void SetTexture(string name, Texture value) { m_props[name] = value; }
         public Texture GetTexture(string name) { return Get<Texture>(name, null); }
-        public void SetTextureOffset(string name, Vector2 value) { m_props[name + "_ST_offset"] = value; }
-        public Vector2 GetTextureOffset(string name) { return Get(name + "_ST_offset", Vector2.zero); }
-        public void SetTextureScale(string name, Vector2 value) { m_props[name + "_ST_scale"] = value; }
-        public Vector2 GetTextureScale(string name) { return Get(name + "_ST_scale", Vector2.one); }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.m_props) m_props[kv.Key] = kv.Value; }
     }
 
     public class Font : Object
@@ -161,21 +142,9 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; internal set; }
-        public int samples { get; internal set; }
         public int channels { get; internal set; } = 1;
-        public int frequency { get; internal set; } = 44100;
-        public bool isReadyToPlay { get { return true; } }
     }
 
-    public class Mesh : Object
-    {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public int[] triangles { get; set; } = new int[0];
-        public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
-        public void RecalculateBounds() { }
-    }
 
     public class Sprite : Object
     {
@@ -184,12 +153,6 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, m_name = texture != null ? texture.name : "" }; }
     }
 
-    public class TextAsset : Object
-    {
-        internal byte[] m_bytes = new byte[0];
-        public string text { get { return System.Text.Encoding.UTF8.GetString(m_bytes); } }
-        public byte[] bytes { get { return m_bytes; } }
-    }
 
     public class ScriptableObject : Object
     {
@@ -209,7 +172,7 @@ namespace UnityEngine
         {
             if (type == null || type == typeof(Object) || type == typeof(GameObject)) return GameObject.Placeholder(name);
             if (typeof(Component).IsAssignableFrom(type)) return GameObject.Placeholder(name).GetComponent(type);
-            if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(0, 0) { m_name = name };
+            if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(8, 8) { m_name = name };
             if (type == typeof(Material)) return new Material { m_name = name };
             if (type.IsAbstract || typeof(ScriptableObject).IsAssignableFrom(type)) return null;
             var o = (Object)Activator.CreateInstance(type, true);
@@ -269,7 +232,6 @@ namespace UnityEngine
                 }
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     public class AssetBundle : Object
@@ -291,15 +253,11 @@ namespace UnityEngine
         public bool Contains(string name) { return true; }
         /// <summary>The bundle's bytes name no assets here, so "all" is what was loaded from it so far.</summary>
         public Object[] LoadAllAssets() { return new List<Object>(m_assets.Values).ToArray(); }
-        public Object mainAsset { get { return LoadAsset(name); } }
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (Object o in m_assets.Values) DestroyImmediate(o);
             m_assets.Clear();
             m_destroyed = true;
         }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle { m_bytes = binary }; }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? LoadFromMemory(File.ReadAllBytes(path)) : null; }
     }
 }

@@ -11,11 +11,7 @@ namespace UnityEngine
     {
         Material[] m_materials;
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
-        public bool receiveShadows { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         // A renderer holds one blank material until the code sets its own.
         public Material[] sharedMaterials
@@ -32,11 +28,8 @@ namespace UnityEngine
         public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
+    public class SkinnedMeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } public Color color { get; set; } = Color.white; }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time { get; set; } }
-    public sealed class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
 
     public struct Bounds
     {
@@ -55,16 +48,13 @@ namespace UnityEngine
         public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
         public static Camera current { get { return main; } }
         public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
@@ -73,7 +63,7 @@ namespace UnityEngine
         public float aspect { get { return pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight; } }
         public void Render() { }
         // Camera space: x right, y up, z forward; the camera looks along its forward.
-        float HalfHeight(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
+        float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
             float hh = HalfHeight(v.z);
@@ -89,7 +79,6 @@ namespace UnityEngine
         }
         public Vector3 ScreenToViewportPoint(Vector3 p) { Rect r = pixelRect; return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z); }
         public Vector3 ViewportToScreenPoint(Vector3 p) { Rect r = pixelRect; return new Vector3(p.x * r.width + r.x, p.y * r.height + r.y, p.z); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
         public Vector3 WorldToScreenPoint(Vector3 w) { return ViewportToScreenPoint(WorldToViewportPoint(w)); }
         public Ray ViewportPointToRay(Vector3 v)
         {
@@ -115,29 +104,14 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider?.transform; } }
-        public Rigidbody rigidbody { get { return collider?.GetComponent<Rigidbody>(); } }
     }
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
     }
     public class BoxCollider : Collider { public Vector3 center { get; set; } public Vector3 size { get; set; } = Vector3.one; }
-    public class SphereCollider : Collider { public Vector3 center { get; set; } public float radius { get; set; } = 0.5f; }
-    public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-    }
     /// <summary>There is no physics scene here: rays hit nothing.</summary>
     public static class Physics
     {
@@ -147,8 +121,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity) { return false; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) { hitInfo = default(RaycastHit); return false; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity) { return new RaycastHit[0]; }
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
     }
 
     // ---- audio: nothing is heard; a clip plays for its length ----
@@ -158,7 +130,6 @@ namespace UnityEngine
         bool m_paused;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
@@ -169,18 +140,10 @@ namespace UnityEngine
         }
         public void Play() { m_start = Time.time; m_paused = false; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { m_start = Time.time + delay; m_paused = false; }
         public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { m_start = -1f; m_paused = false; }
         public void Pause() { m_paused = true; }
-        public void UnPause() { m_paused = false; }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
-    }
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     // ---- particles ----
@@ -192,15 +155,9 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
-        public float startSpeed { get; set; } = 5f;
-        public float startLifetime { get; set; } = 5f;
-        public float startDelay { get; set; }
-        public float playbackSpeed { get; set; } = 1f;
         public float emissionRate { get; set; } = 10f;
         public int maxParticles { get; set; } = 1000;
-        public bool enableEmission { get; set; } = true;
         public float time { get; set; }
-        public int particleCount { get { return 0; } }
         public MainModule main { get { return new MainModule(this); } }
         /// <summary>The main settings, read from and written to the system itself.</summary>
         public struct MainModule
@@ -213,28 +170,19 @@ namespace UnityEngine
             public bool playOnAwake { get { return m_ps.playOnAwake; } set { m_ps.playOnAwake = value; } }
         }
         public bool isPlaying { get { return m_playing; } }
-        public bool isStopped { get { return !m_playing; } }
-        public bool isPaused { get; private set; }
         IEnumerable<ParticleSystem> Tree(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }; }
         public void Play() { Play(true); }
-        public void Play(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = true; p.isPaused = false; } }
+        public void Play(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = true; } }
         public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = false; p.isPaused = false; } }
+        public void Stop(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = false; } }
         public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = false; p.isPaused = true; } }
+        public void Pause(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.m_playing = false; } }
         public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { }
-        public void Emit(int count) { }
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren, bool restart) { foreach (ParticleSystem p in Tree(withChildren)) p.time = restart ? t : p.time + t; }
-        public bool IsAlive() { return m_playing; }
-        public bool IsAlive(bool withChildren) { return Tree(withChildren).Any(p => p.m_playing); }
     }
     public class ParticleEmitter : Component
     {
         public bool emit { get; set; } = true;
         public bool enabled { get; set; } = true;
-        public void Emit() { }
-        public void ClearParticles() { }
     }
 }

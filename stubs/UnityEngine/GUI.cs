@@ -5,15 +5,12 @@ using System;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
     public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextClipping { Overflow = 0, Clip = 1 }
 
     public class GUIContent
     {
         public string text { get; set; } = "";
         public Texture image { get; set; }
-        public string tooltip { get; set; } = "";
         public GUIContent() { }
         public GUIContent(string text) { this.text = text ?? ""; }
         public GUIContent(Texture image) { this.image = image; }
@@ -29,19 +26,13 @@ namespace UnityEngine
         public GUIStyle(GUIStyle other)
         {
             if (other == null) return;
-            font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap; richText = other.richText;
+            font = other.font; fontSize = other.fontSize; alignment = other.alignment;
             normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
         }
         public string name { get; set; } = "";
         public Font font { get; set; }
         public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; }
-        public bool wordWrap { get; set; }
-        public bool richText { get; set; }
-        public TextClipping clipping { get; set; }
-        public float fixedWidth { get; set; }
-        public float fixedHeight { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
         public GUIStyleState hover { get; set; } = new GUIStyleState();
         public GUIStyleState active { get; set; } = new GUIStyleState();
@@ -58,35 +49,21 @@ namespace UnityEngine
             }
             return new Vector2(Mathf.Ceil(Mathf.Max(max, w)), lineHeight * lines);
         }
-        public float CalcHeight(GUIContent content, float width) { return CalcSize(content).y; }
         public static GUIStyle none { get { return new GUIStyle(); } }
     }
 
-    public class GUISkin : Object
-    {
-        public Font font { get; set; }
-        public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
-        public GUIStyle window { get; set; } = new GUIStyle();
-    }
 
     public static class GUI
     {
         public delegate void WindowFunction(int id);
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
         public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
         public static int depth { get; set; }
-        public static GUISkin skin { get; set; } = new GUISkin();
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Label(Rect position, Texture image) { }
         public static void Box(Rect position, string text) { }
-        public static void DrawTexture(Rect position, Texture image) { }
         public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
         public static bool Button(Rect position, Texture image) { return false; }
@@ -106,22 +83,14 @@ namespace UnityEngine
         static readonly GUILayoutOption s_option = new GUILayoutOption();
         public static GUILayoutOption Width(float w) { return s_option; }
         public static GUILayoutOption Height(float h) { return s_option; }
-        public static GUILayoutOption MinWidth(float w) { return s_option; }
         public static GUILayoutOption MaxWidth(float w) { return s_option; }
-        public static GUILayoutOption MinHeight(float h) { return s_option; }
-        public static GUILayoutOption MaxHeight(float h) { return s_option; }
-        public static GUILayoutOption ExpandWidth(bool expand) { return s_option; }
-        public static GUILayoutOption ExpandHeight(bool expand) { return s_option; }
         public static void BeginHorizontal(params GUILayoutOption[] options) { }
         public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
         public static void EndHorizontal() { }
         public static void BeginVertical(params GUILayoutOption[] options) { }
         public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
         public static void EndVertical() { }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-        public static void EndScrollView() { }
         public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Label(Texture image, params GUILayoutOption[] options) { }

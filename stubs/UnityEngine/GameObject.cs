@@ -12,7 +12,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> m_components = new List<Component>();
-        internal bool m_activeSelf = true, m_placeholder, m_inScene, m_dontDestroy;
+        internal bool m_activeSelf = true, m_placeholder, m_inScene;
         internal string m_tag = "Untagged";
         Transform m_transform;
 
@@ -39,7 +39,6 @@ namespace UnityEngine
         public Transform transform { get { return m_transform; } }
         public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public string tag { get { return m_tag; } set { m_tag = value; } }
         public bool CompareTag(string t) { return m_tag == t; }
         public bool activeSelf { get { return m_activeSelf; } }
@@ -108,7 +107,7 @@ namespace UnityEngine
         {
             if (type == typeof(Transform)) return m_transform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+                foreach (Type rt in rc.m_Types)
                     if (rt != null && FindComponent(rt) == null) AddComponent(rt);
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_go = this;
@@ -230,12 +229,6 @@ namespace UnityEngine
             }
             return Engine.sceneObjects.FirstOrDefault(g => !g.m_destroyed && g.m_name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.sceneObjects.Where(g => !g.m_destroyed && g.m_tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 
     public class Component : Object
@@ -290,7 +283,6 @@ namespace UnityEngine
             get { return m_enabled; }
             set { if (m_enabled == value) return; m_enabled = value; RefreshState(); }
         }
-        public bool isActiveAndEnabled { get { return m_enabledState; } }
 
         // Awake once the object is active in the scene; OnEnable/OnDisable as enabled && active changes.
         internal void RefreshState()

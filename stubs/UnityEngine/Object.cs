@@ -23,7 +23,6 @@ namespace UnityEngine
             set { if (this is Component c && c.m_go != null) c.m_go.m_name = value; else m_name = value; }
         }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return m_id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
@@ -54,17 +53,10 @@ namespace UnityEngine
             else if (obj is Component c) c.DestroyComponent();
             else obj.m_destroyed = true;
         }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.m_dontDestroy = true;
-        }
 
         // ---- Find ----
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type)
+        internal static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+        internal static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
             foreach (GameObject go in Engine.sceneObjects.ToArray())
@@ -94,7 +86,7 @@ namespace UnityEngine
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
-                var copy = (Object)Activator.CreateInstance(original.GetType(), true);
+                var copy = (Object)New(original.GetType());
                 CopyFields(original, copy, new Dictionary<Object, Object>());
                 copy.m_name = original.m_name + "(Clone)";
                 return copy;
@@ -152,8 +144,8 @@ namespace UnityEngine
                 for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                     foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (fi.IsInitOnly || fi.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(fi.FieldType)) continue;
-                        if (t.Assembly == stubs || fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)) list.Add(fi);
+                        if (fi.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(fi.FieldType)) continue;
+                        if (t.Assembly == stubs || (!fi.IsInitOnly && !typeof(IDictionary).IsAssignableFrom(fi.FieldType) && (fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)))) list.Add(fi);
                     }
                 return s_fields[type] = list.ToArray();
             }
@@ -167,6 +159,11 @@ namespace UnityEngine
             }
         }
         static readonly object Skip = new object();
+        static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
             if (v == null || v is string || v.GetType().IsValueType) return v;
@@ -185,15 +182,25 @@ namespace UnityEngine
                 foreach (object e in (IList)v) { object c = CopyValue(e, map, depth + 1); nl.Add(c == Skip ? null : c); }
                 return nl;
             }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null && !(v is IEnumerable) && !(v is Delegate))
+            if (v is IDictionary d && t.GetConstructor(Type.EmptyTypes) != null)
             {
-                object n = Activator.CreateInstance(t);
-                foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!fi.IsInitOnly && !fi.IsDefined(typeof(NonSerializedAttribute), false) && (fi.IsPublic || fi.IsDefined(typeof(SerializeField), true)))
-                    {
-                        object c = CopyValue(fi.GetValue(v), map, depth + 1);
-                        if (c != Skip) fi.SetValue(n, c);
-                    }
+                var nd = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in d)
+                {
+                    object k = CopyValue(e.Key, map, depth + 1), c = CopyValue(e.Value, map, depth + 1);
+                    if (k != Skip && k != null) nd[k] = c == Skip ? null : c;
+                }
+                return nd;
+            }
+            // A [Serializable] class (or one of the stand-ins' own) is copied field by field, as Unity's serializer does.
+            if ((t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == typeof(Object).Assembly) && !(v is IEnumerable) && !(v is Delegate))
+            {
+                object n = New(t);
+                foreach (FieldInfo fi in CopyableFields(t))
+                {
+                    object c = CopyValue(fi.GetValue(v), map, depth + 1);
+                    if (c != Skip) fi.SetValue(n, c);
+                }
                 return n;
             }
             return Skip;

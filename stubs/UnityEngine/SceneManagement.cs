@@ -6,9 +6,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get { return "Main"; } }
-        public bool isLoaded { get { return true; } }
-        public int buildIndex { get { return 0; } }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
         /// <summary>The live root objects (objects without a parent), in the order they were made.</summary>
         public GameObject[] GetRootGameObjects()
         {

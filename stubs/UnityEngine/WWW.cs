@@ -1,13 +1,11 @@
 // Stand-in for the Unity engine (UnityEngine): WWW (file:// reads the file; http:// only to loopback, GET or POST)
-// and WWWForm, plus PlayerPrefs kept in a JSON file in persistentDataPath.
+// and WWWForm.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -37,14 +35,13 @@ namespace UnityEngine
 
     public class WWW : IDisposable
     {
-        static readonly HttpClient s_http = new HttpClient();
+        static readonly HttpClient s_http = new HttpClient(new HttpClientHandler { UseProxy = false });
         readonly Task m_task;
         byte[] m_bytes = new byte[0];
         string m_error;
         Texture2D m_texture;
         AssetBundle m_bundle;
         public string url { get; private set; }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, (HttpContent)null) { }
         public WWW(string url, WWWForm form) : this(url, form.Content()) { }
@@ -84,9 +81,6 @@ namespace UnityEngine
             {
                 using (HttpResponseMessage r = post == null ? await s_http.GetAsync(uri) : await s_http.PostAsync(uri, post))
                 {
-                    responseHeaders["STATUS"] = "HTTP/1.1 " + (int)r.StatusCode + " " + r.ReasonPhrase;
-                    foreach (var h in r.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                    foreach (var h in r.Content.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
                     byte[] data = await r.Content.ReadAsByteArrayAsync();
                     if (!r.IsSuccessStatusCode) m_error = (int)r.StatusCode + " " + r.ReasonPhrase;
                     else m_bytes = data;
@@ -97,10 +91,8 @@ namespace UnityEngine
 
         public bool isDone { get { return m_task.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? m_error : null; } }
         public byte[] bytes { get { return isDone ? m_bytes : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
         public string text
         {
             get
@@ -114,11 +106,10 @@ namespace UnityEngine
         {
             get
             {
-                if (m_texture == null) { m_texture = new Texture2D(2, 2); m_texture.LoadImage(bytes); }
+                if (m_texture == null) { m_texture = new Texture2D(8, 8); m_texture.LoadImage(bytes); }
                 return m_texture;
             }
         }
-        public Texture2D textureNonReadable { get { return texture; } }
         public AssetBundle assetBundle
         {
             get
@@ -128,48 +119,10 @@ namespace UnityEngine
                 return m_bundle;
             }
         }
-        public AudioClip audioClip { get { return new AudioClip { m_name = Path.GetFileNameWithoutExtension(url.Split('?')[0]) }; } }
-        public AudioClip GetAudioClip(bool threeD) { return audioClip; }
-        public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
+        /// <summary>A blank clip named after the address (nothing is decoded or heard).</summary>
+        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return new AudioClip { m_name = Path.GetFileNameWithoutExtension(url.Split('?')[0]) }; }
         public void Dispose() { }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
-        public static string EscapeURL(string s, Encoding e) { return EscapeURL(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace("+", " ")); }
     }
 
-    public static class PlayerPrefs
-    {
-        static JObject s_data;
-        static string s_path;
-        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
-        static JObject Data
-        {
-            get
-            {
-                if (s_data == null || s_path != FilePath)
-                {
-                    s_path = FilePath;
-                    try { s_data = File.Exists(FilePath) ? JObject.Parse(File.ReadAllText(FilePath)) : new JObject(); }
-                    catch (JsonException) { s_data = new JObject(); }
-                }
-                return s_data;
-            }
-        }
-        static void Set(string key, JToken v) { Data[key] = v; Save(); }
-        public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value ?? ""); }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { JToken t = Data[key]; return t != null && t.Type == JTokenType.Integer ? (int)t : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { JToken t = Data[key]; return t != null && t.Type == JTokenType.Float ? (float)t : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { JToken t = Data[key]; return t != null && t.Type == JTokenType.String ? (string)t : defaultValue; }
-        public static bool HasKey(string key) { return Data[key] != null; }
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.RemoveAll(); Save(); }
-        public static void Save() { File.WriteAllText(FilePath, Data.ToString()); }
-    }
+    public enum AudioType { UNKNOWN = 0, MPEG = 13, WAV = 20 }
 }
