@@ -34,6 +34,12 @@ public static class Const_BlackJack
     public static string BetContainer     = "Panel_BlackJack/BJContainer/BetContainer";        // 下注容器
     public static string CommandContainer = "Panel_BlackJack/BJContainer/CommandContainer";    // 操作容器
 
+    // 階段標題字的圖名 (+ language), as ONiuNiu's "Start"/"Wager" and the table's "WaitStart"
+    public static string SHOWWORD_START   = "Start";      // 準備開始
+    public static string SHOWWORD_WAGER   = "Wager";      // 開始下注
+    public static string SHOWWORD_HITCARD = "HitCard";    // 要牌
+    public static string SHOWWORD_COMPARE = "Compare";    // 比牌
+
     #endregion
 
     #region 輔助定義參數

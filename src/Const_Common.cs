@@ -1174,4 +1174,36 @@ public static class Const_Common
          "[00DDDD]"
          ,"[E93EFF]"
      };
+
+    public const string MSGCOLOR_YELLOW = "[FFFF00]";
+
+    // 桌遊戲種類 (the game numbers of GAMESET)
+    public const int GAMEKIND_BackJack = 10;
+    public const int GAMEKIND_Baccarat = 11;
+    public const int GAMEKIND_SicBo = 12;
+    public const int GAMEKIND_NiuNiu = 13;
+    public const int GAMEKIND_RedDog = 15;
+    public const int GAMEKIND_HorseRace = 20;
+    public const int GAMEKIND_Fish = 40;
+
+    /// <summary>大廳的遊戲編號 (the game numbers of GAMESET)</summary>
+    public enum LobbyGameID
+    {
+        Bingo = 16,
+    }
+
+    /// <summary>新聞的按鈕種類: the code that OUIInGame.InGame runs</summary>
+    public static class NewsButtonKind
+    {
+        public const ushort Kind001 = 1, Kind002 = 2, Kind003 = 3, Kind010 = 10, Kind011 = 11, Kind012 = 12;
+        public const ushort Kind110 = 110, Kind111 = 111, Kind112 = 112;
+        public const ushort Kind901 = 901, Kind902 = 902, Kind903 = 903, Kind904 = 904, Kind905 = 905;
+        public const ushort Kind950 = 950, Kind951 = 951, Kind952 = 952, Kind956 = 956;
+    }
+
+    /// <summary>新聞的按鈕種類 that hide the "don't show again" button</summary>
+    public static class NewsTipTopKind
+    {
+        public const ushort Kind003 = 3, Kind902 = 902;
+    }
 }

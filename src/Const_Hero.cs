@@ -153,3 +153,25 @@ public class THeroSlotAutoStop : TBaseSlotAutoStop
     {
     }
 }
+
+public static class Const_Hero
+{
+    public static int MAX_CLEAR = 10;
+
+    /// <summary>
+    /// Rising thresholds of GetChangePortent: ANY7 up to the first, HERO up to the second.
+    /// </summary>
+    public static int[] HEROCHANGEPORTENTPROB = new int[] { 33, 66 };
+
+    /// <summary>
+    /// Rows of HEROPROTOCOLERRMSG: replies 037 003 (system) and 037 004 (quit table).
+    /// </summary>
+    public const int ERR_SYSTEM = 0;
+    public const int ERR_QUITTABLE = 1;
+
+    /// <summary>
+    /// String-table IDs of the error messages, [row, code from the server]; one column for each
+    /// byte value. No code has a text of its own yet.
+    /// </summary>
+    public static string[,] HEROPROTOCOLERRMSG = new string[2, 256];
+}

@@ -81,6 +81,18 @@ public static class Const_Myth
         ESS_StartRecv,
         ESS_StopSend,
         ESS_StopRecv,
+
+        // A reel's stages (OMythWheel.WheelStage), numbered as OHulaWheel's: 0 at rest, 1 to 5 may
+        // be cut short by a quick stop (OMythSlot.SetForcedStop), 1 starts a spin.
+        ESS_Disable = 0,
+        ESS_Init = 1,
+        ESS_Ready = 2,
+        ESS_Stop = 3,
+        ESS_ReadyStop = 5,
+        ESS_Stopping = 6,
+        ESS_Stopped = 7,
+        ESS_Play = 8,
+        ESS_Play_Ready = 9,
     }
 
     public enum SlotMode

@@ -22,6 +22,10 @@ public struct rHorseNamePercentage
     public string C2;
     public UInt16 CP3;
     public string C3;
+    //馬名
+    public string HorseName;
+    //評分
+    public UInt16 Rating;
 
     /// <summary>
     /// The bool only selects this overload. Strings start empty, not null.
@@ -44,6 +48,8 @@ public struct rHorseNamePercentage
         C2 = string.Empty;
         CP3 = 0;
         C3 = string.Empty;
+        HorseName = string.Empty;
+        Rating = 0;
     }
 }
 
@@ -77,6 +83,8 @@ public struct rHorseRacingSpeed
     public UInt16 RacingTime3;
     //標題名稱
     public string DetailName;
+    //各段速度 (每段 Const_HorseRace.ChangeTime 秒)
+    public UInt16 Speed1ST, Speed2nd, Speed3rd, Speed4th, Speed5th, Speed6th, Speed7th, Speed8th, Speed9th, Speed10th, Speed11th, Speed12th, Speed13th, Speed14th, Speed15th, Speed16th, Speed17th, Speed18th, Speed19th, Speed20th;
 
     /// <summary>
     /// The bool only selects this overload. DetailName starts empty.
@@ -156,6 +164,8 @@ public struct rMahjongScoringData
     public byte Per;
     //積分
     public byte Mark;
+    //牌型名稱 (GameString 編號)
+    public ushort NAME;
 
     /// <summary>
     /// The bool only selects this overload. Every field starts at zero.
@@ -167,6 +177,7 @@ public struct rMahjongScoringData
         Combination = 0;
         Per = 0;
         Mark = 0;
+        NAME = 0;
     }
 }
 

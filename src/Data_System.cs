@@ -46,12 +46,16 @@ public struct rASetting
     public ushort ID;
     public ushort Kind;
     public ushort Data;
+    public string Version;
+    public string ServerSite;
 
     public rASetting(bool bInit)
     {
         ID = 0;
         Kind = 0;
         Data = 0;
+        Version = null;
+        ServerSite = null;
     }
 }
 

@@ -36,4 +36,19 @@ public static class Extension
     {
         return DateTime.FromOADate(vOADate);
     }
+
+    /// <summary>The key of the first entry holding the value; false when none holds it.</summary>
+    public static bool TryGetKey<K, V>(this System.Collections.Generic.Dictionary<K, V> vDict, V vValue, out K vKey)
+    {
+        foreach (System.Collections.Generic.KeyValuePair<K, V> vPair in vDict)
+        {
+            if (System.Collections.Generic.EqualityComparer<V>.Default.Equals(vPair.Value, vValue))
+            {
+                vKey = vPair.Key;
+                return true;
+            }
+        }
+        vKey = default(K);
+        return false;
+    }
 }

@@ -39,6 +39,8 @@ public static class GameInfo
 	public static TTalkingDataMgr TalkingDataMgr = null;
 	public static TLittleGameMgr LittleGameMgr = null;
     public static rClientSW ClientSW;
+	/// <summary>商店的更新網址 (empty: no store to send the player to)</summary>
+	public static string MarketUrl = string.Empty;
 
 	/// <summary>
 	/// Always writes to the Unity log. The debug manager gets the message only once it has been

@@ -16,6 +16,8 @@ public abstract class OBaseTableGame : MonoBehaviour
     // The games set their screen under these names; the base reads it as mTableUI.
     protected TUI_Base aea { get { return mTableUI; } set { mTableUI = value; } }
     protected TUI_Base UIBase { get { return mTableUI; } set { mTableUI = value; } }
+    protected TUI_Base fUI { get { return mTableUI; } set { mTableUI = value; } }
+    protected TUI_Base mUI { get { return mTableUI; } set { mTableUI = value; } }
 
     // 來自外部設定值
     public int GameKind { get { return mGameKind; } set { mGameKind = value; } } // 遊戲種類

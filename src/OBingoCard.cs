@@ -4,7 +4,7 @@ public class OBingoCard : MonoBehaviour
 {
     private Vector3 mPosition = Vector3.zero;
     private int mIndex = 0;
-    private rBingoCard mCard = null;
+    private rBingoCard mCard = default;
     public OBingo   mUI = null;
     private OBingoGrid[] mGrid = null;
     /// <summary>

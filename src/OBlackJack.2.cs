@@ -723,7 +723,7 @@ public partial class OBlackJack : OBaseTableGame
             // counts as a five-card hand.
             if (nCardPoint > 21)
             {
-                mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_Bust;
+                mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_Burst;
                 return;
             }
         }
@@ -739,7 +739,7 @@ public partial class OBlackJack : OBaseTableGame
             }
             if (nCardPoint > 21)
             {
-                mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_Bust;
+                mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_Burst;
                 return;
             }
         }
@@ -747,7 +747,7 @@ public partial class OBlackJack : OBaseTableGame
         //五小龍
         if (vSeatIdx > 0 && nCardNum == mMaxCardNum && nCardPoint <= 21)
         {
-            mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_FiveS;
+            mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_FiveLevel;
             return;
         }
 
@@ -755,7 +755,7 @@ public partial class OBlackJack : OBaseTableGame
         if (nCardPoint == 21 && vSeatIdx > 0 && nCardNum == 3 && Points[0] == Points[1]
             && Points[1] == Points[2] && Points[2] == 7)
         {
-            mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_Seven;
+            mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_777;
             return;
         }
 
@@ -766,7 +766,7 @@ public partial class OBlackJack : OBaseTableGame
         {
 
             mCardData[vSeatIdx].Point[vDeckIdx] = nCardPoint_11;
-            mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_BlackJack;
+            mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack;
             if (vSeatIdx != 0)
             {
                 mPlayerCard[mPlayerData[vSeatIdx].GameSeatIdx].Card_Point[vDeckIdx].text =
@@ -848,13 +848,13 @@ public partial class OBlackJack : OBaseTableGame
             // A soft hand stores the soft total and type Free. Stage code later restores the label
             // to this stored value when the hand stands.
             mCardData[vSeatIdx].Point[vDeckIdx] = nCardPoint_11;
-            mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_Free;
+            mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue;
             return;
         }
         else
         {
             // Type None means a plain hard hand with no special rank.
-            mCardData[vSeatIdx].CardType[vDeckIdx] = Const_BlackJack.BJCardKind_None;
+            mCardData[vSeatIdx].CardType[vDeckIdx] = (byte)Const_BlackJack.BJCardType.BJCardType_None;
             return;
         }
         #endregion
@@ -899,8 +899,8 @@ public partial class OBlackJack : OBaseTableGame
         // A hard 21 (not blackjack, not soft) makes SetCommandButton stand automatically instead
         // of showing the command panel.
         if (mCardData[MineSeatIdx].Point[nCardDeck] == 21 &&
-            mCardData[MineSeatIdx].CardType[nCardDeck] != Const_BlackJack.BJCardKind_BlackJack &&
-            mCardData[MineSeatIdx].CardType[nCardDeck] != Const_BlackJack.BJCardKind_Free)
+            mCardData[MineSeatIdx].CardType[nCardDeck] != (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack &&
+            mCardData[MineSeatIdx].CardType[nCardDeck] != (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
         {
             return true;
         }
@@ -1096,7 +1096,7 @@ public partial class OBlackJack : OBaseTableGame
             {
                 SetPokeCard(0, 0, 1, mCardData[0].Cards[0][1]);
                 CalcCardPoint(0, 0);
-                if (mCardData[0].CardType[0] > (byte)Const_BlackJack.BJCardKind.BJCardKind_Free)
+                if (mCardData[0].CardType[0] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                 {
                     StartCoroutine(SetCardTypeORBust(0, 0));
                 }
@@ -1150,7 +1150,7 @@ public partial class OBlackJack : OBaseTableGame
         {
             SetPokeCard(0, 0, 1, mCardData[0].Cards[0][1]);
             CalcCardPoint(0, 0);
-            if (mCardData[0].CardType[0] > (byte)Const_BlackJack.BJCardKind.BJCardKind_Free)
+            if (mCardData[0].CardType[0] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
             {
                 StartCoroutine(SetCardTypeORBust(0, 0));
             }
@@ -1602,17 +1602,17 @@ public partial class OBlackJack : OBaseTableGame
 
             switch (vCardType)
             {
-                case Const_BlackJack.BJCardType_BlackJack:
+                case (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack:
                     {
                         mAud_BlackJack.Play();
                     }
                     break;
-                case Const_BlackJack.BJCardType_Seven:
+                case (byte)Const_BlackJack.BJCardType.BJCardType_777:
                     {
                         mAud_Three_7.Play();
                     }
                     break;
-                case Const_BlackJack.BJCardType_FiveS:
+                case (byte)Const_BlackJack.BJCardType.BJCardType_FiveLevel:
                     {
                         mAud_Level_5.Play();
                     }
@@ -1697,7 +1697,7 @@ public partial class OBlackJack : OBaseTableGame
                 mPlayerCard[Index].Card_BJEffect[i].SetActive(false);
 
                 mCardData[vPlayerIdx].Point[i] = 0;
-                mCardData[vPlayerIdx].CardType[i] = Const_BlackJack.BJCardKind_None;
+                mCardData[vPlayerIdx].CardType[i] = (byte)Const_BlackJack.BJCardType.BJCardType_None;
                 mCardData[vPlayerIdx].CardNum[i] = 0;
                 mCardData[vPlayerIdx].BetMoney[i] = 0;
                 mCardData[vPlayerIdx].WinMoney[i] = 0;
@@ -1724,7 +1724,7 @@ public partial class OBlackJack : OBaseTableGame
             mPlayerCard[vPlayerIdx].Card_BustWord[0].SetActive(false);
 
             mCardData[vPlayerIdx].CardNum[0] = 0;
-            mCardData[vPlayerIdx].CardType[0] = Const_BlackJack.BJCardKind_None;
+            mCardData[vPlayerIdx].CardType[0] = (byte)Const_BlackJack.BJCardType.BJCardType_None;
             mCardData[vPlayerIdx].Point[0] = 0;
         }
         // Every seat's turn starts again on deck 1 with no command.
@@ -1980,7 +1980,7 @@ public partial class OBlackJack : OBaseTableGame
 
                         //	恢復動畫值
                         if (mCardData[i + 1].CardType[mCardData[i + 1].NowActionDeck - 1] ==
-                            Const_BlackJack.BJCardKind_Free)
+                            (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                         {
                             mPlayerCard[nSeatIdx].Card_Point[mCardData[i + 1].NowActionDeck - 1].text =
                                 mCardData[i + 1].Point[mCardData[i + 1].NowActionDeck - 1].ToString ();
@@ -2066,7 +2066,7 @@ public partial class OBlackJack : OBaseTableGame
                 mCardStage[seatIdx] = 4;
                 mCardMoveAct[seatIdx] = -11;
                 CalcCardPoint(vPlayerIdx);
-                if (mCardData[vPlayerIdx].CardType[0] > (byte)Const_BlackJack.BJCardKind.BJCardKind_Free)
+                if (mCardData[vPlayerIdx].CardType[0] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                 {
                     StartCoroutine(SetCardTypeORBust(vPlayerIdx, 0));
                 }
@@ -2074,7 +2074,7 @@ public partial class OBlackJack : OBaseTableGame
                 // A natural blackjack shows its payout at once. For the local player, BetMoney is
                 // added back, because Money for that seat excludes the stake here while the other
                 // seats' amount already includes it.
-                if (mCardData[vPlayerIdx].CardType[0] == Const_BlackJack.BJCardKind_BlackJack)
+                if (mCardData[vPlayerIdx].CardType[0] == (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack)
                 {
                     if (vPlayerIdx == MineSeatIdx)
                     {
@@ -2192,7 +2192,7 @@ public partial class OBlackJack : OBaseTableGame
 
                         for (int i = 0; i < CardDeck_6; ++i)
                         {
-                            if (mCardData[vPlayerIdx].CardType[i] > Const_BlackJack.BJCardKind_Free)
+                            if (mCardData[vPlayerIdx].CardType[i] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                             {
                                 StartCoroutine(SetCardTypeORBust(vPlayerIdx, (byte)i));
                             }
@@ -2375,7 +2375,7 @@ public partial class OBlackJack : OBaseTableGame
                 //計算點數和牌型
                 CalcCardPoint(vPlayerIdx);
 
-                if (mCardData[vPlayerIdx].CardType[0] > (byte)Const_BlackJack.BJCardKind.BJCardKind_Free)
+                if (mCardData[vPlayerIdx].CardType[0] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                 {
                     StartCoroutine(SetCardTypeORBust(vPlayerIdx, 0));
                 }
@@ -2401,7 +2401,7 @@ public partial class OBlackJack : OBaseTableGame
                 mAud_Hit.Play();
                 //計算點數和牌型
                 CalcCardPoint(vPlayerIdx, 1);
-                if (mCardData[vPlayerIdx].CardType[1] > Const_BlackJack.BJCardKind_Free)
+                if (mCardData[vPlayerIdx].CardType[1] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                 {
                     StartCoroutine(SetCardTypeORBust(vPlayerIdx, 1));
                 }
@@ -2486,7 +2486,7 @@ public partial class OBlackJack : OBaseTableGame
                         {
                             CalcCardPoint(vPlayerIdx, (byte)i);
 
-                            if (mCardData[vPlayerIdx].CardType[i] > (byte)Const_BlackJack.BJCardKind.BJCardKind_Free)
+                            if (mCardData[vPlayerIdx].CardType[i] > (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
                             {
                                 StartCoroutine(SetCardTypeORBust(vPlayerIdx, (byte)i));
                             }
@@ -2709,7 +2709,7 @@ public partial class OBlackJack : OBaseTableGame
                 {
                     // Insurance is offered only to a seated player whose own hand is not already
                     // blackjack. That player gets a 5-second countdown.
-                    if (CheckIsInGame() && mCardData[MineSeatIdx].CardType[0] != Const_BlackJack.BJCardKind_BlackJack)
+                    if (CheckIsInGame() && mCardData[MineSeatIdx].CardType[0] != (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack)
                     {
                         mInsuranceMsgBox.SetActive(true);
 
@@ -2808,7 +2808,7 @@ public partial class OBlackJack : OBaseTableGame
             {
                 // When the banker has blackjack, a player who took insurance shows no win, lose or
                 // draw result.
-                if (mCardData[0].CardType[0] == Const_BlackJack.BJCardKind_BlackJack &&
+                if (mCardData[0].CardType[0] == (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack &&
                     mCardData[i + 1].IsInsure != 0)
                 {
                     continue;
@@ -2854,7 +2854,7 @@ public partial class OBlackJack : OBaseTableGame
                             tAni.Play();
                             // A blackjack's gain was already shown when it was dealt, so it is not
                             // shown again here.
-                            if (mCardData[i + 1].CardType[j] != Const_BlackJack.BJCardType_BlackJack)
+                            if (mCardData[i + 1].CardType[j] != (byte)Const_BlackJack.BJCardType.BJCardType_BlackJack)
                                 StartCoroutine(SetMoneyChangeEffect(mPlayerData[i + 1].GameSeatIdx, (byte) j,
                                     Const_Common.ColorCode[0] + "+" + mCardData[i + 1].WinMoney[j]));
                         }
@@ -3365,7 +3365,7 @@ public partial class OBlackJack : OBaseTableGame
         #region 恢復動畫值
         // A standing soft hand collapses its "hard/soft" label to the stored soft total. This uses
         // the deck that was active before the new deck number is stored.
-        if (mCardData[rPlayerIdx].CardType[mCardData[rPlayerIdx].NowActionDeck - 1] == Const_BlackJack.BJCardKind_Free)
+        if (mCardData[rPlayerIdx].CardType[mCardData[rPlayerIdx].NowActionDeck - 1] == (byte)Const_BlackJack.BJCardType.BJCardType_TwoValue)
         {
             mPlayerCard[mPlayerData[rPlayerIdx].GameSeatIdx].Card_Point[mCardData[rPlayerIdx].NowActionDeck - 1].text =
                 mCardData[rPlayerIdx].Point[mCardData[rPlayerIdx].NowActionDeck - 1].ToString();
@@ -3422,7 +3422,7 @@ public partial class OBlackJack : OBaseTableGame
                 mCardData[rPlayerIdx].Cards[j][c] = vMsg.ReadByte();
             }
             mCardData[rPlayerIdx].CardNum[j] = 2;
-            mCardData[rPlayerIdx].CardType[j] = Const_BlackJack.BJCardKind_None;
+            mCardData[rPlayerIdx].CardType[j] = (byte)Const_BlackJack.BJCardType.BJCardType_None;
         }
         mPlayerData[rPlayerIdx].Money = vMsg.ReadInt();
         mCardData[rPlayerIdx].BetMoney[1] = vMsg.ReadInt();

@@ -669,7 +669,7 @@ public class OHorseRace : OBaseTableGame
             ByteArrayBuffer sMsg = new ByteArrayBuffer();
             sMsg.WriteByte(UI.SeatID);
             sMsg.WriteByte(UI.TableID);
-            GameInfo.NetMgr.SendMessage(NetConst.Classify.Game, (byte)eRcvAct.Leave, sMsg);
+            GameInfo.NetMgr.SendMessage((byte)eMahjongFish.Game_Fish, (byte)eRcvAct.Leave, sMsg);
     }
     //送出更換當前籌碼
     public override void Send_ChangeCoin()
@@ -677,7 +677,7 @@ public class OHorseRace : OBaseTableGame
         ByteArrayBuffer sMsg = new ByteArrayBuffer();
         sMsg.WriteByte(UI.SeatID);
         sMsg.WriteByte(UI.TableID);
-        GameInfo.NetMgr.SendMessage(NetConst.Classify.Game, (byte)eRcvAct.ChangeCoin, sMsg);
+        GameInfo.NetMgr.SendMessage((byte)eMahjongFish.Game_Fish, (byte)eRcvAct.ChangeCoin, sMsg);
     }
     //執行伺服器回應，其他玩家資料
     public override void Rcv_OtherPlayer(ByteArrayBuffer vMsg) { }
@@ -701,7 +701,7 @@ public class OHorseRace : OBaseTableGame
     {
         ByteArrayBuffer sMsg = new ByteArrayBuffer();
         sMsg.WriteByte(UI.TableID);
-        GameInfo.NetMgr.SendMessage(NetConst.Classify.Game, (byte)eRcvAct.GetLotteryRecord, sMsg);
+        GameInfo.NetMgr.SendMessage((byte)eMahjongFish.Game_Fish, (byte)eRcvAct.GetLotteryRecord, sMsg);
     }
     // ------------ 內部呼叫 ------------ //
     //設置Shader屬性

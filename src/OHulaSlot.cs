@@ -553,13 +553,13 @@ public class OHulaSlot : OBaseSlot
 
     public override Boolean CheckIsBonusOver(object vValue = null)
     {
-        if ((mNowGameKind == Const_Hula.SlotMode.Kind_Bonus) && (mNexGameKind == Const_Hula.SlotMode.Kind_Idle)) { return true; }
+        if ((mNowGameKind == Const_Hula.SlotMode.Kind_Bonus) && (mNexGameKind == Const_Hula.SlotMode.Kind_Normal)) { return true; }
         return false;
     }
 
     public Boolean GoInBouns()
     {
-        if ((mNowGameKind == Const_Hula.SlotMode.Kind_Idle) && (mNexGameKind == Const_Hula.SlotMode.Kind_Bonus)) { return true; }
+        if ((mNowGameKind == Const_Hula.SlotMode.Kind_Normal) && (mNexGameKind == Const_Hula.SlotMode.Kind_Bonus)) { return true; }
         return false;
     }
 
@@ -569,7 +569,7 @@ public class OHulaSlot : OBaseSlot
 
         if (mSlotAutoStop == null) { return false; }
 
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle)
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal)
         {
             // Auto-stop limits are checked only in normal mode, so a bonus round always runs to
             // the end. The coin limit fires once the balance reaches CoinTime or more.
@@ -642,7 +642,7 @@ public class OHulaSlot : OBaseSlot
 
     void SetGoalPrize()
     {
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle) { mSlotNormal.SetGoalPrize(); }
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal) { mSlotNormal.SetGoalPrize(); }
         else if (mNowGameKind == Const_Hula.SlotMode.Kind_Bonus) { mSlotBonus.SetGoalPrize(); }
 
         mStage = Const_Hula.SlotStage.ESLOT_TOTAL;
@@ -655,7 +655,7 @@ public class OHulaSlot : OBaseSlot
         // and blocks any repeat.
         if ((mSendandRcv == Const_Hula.SectionState.ESS_StopRecv) && (mbForcedStop == 1))
         {
-            if ((!bIsSpecialMode) && (mNowGameKind == Const_Hula.SlotMode.Kind_Idle))
+            if ((!bIsSpecialMode) && (mNowGameKind == Const_Hula.SlotMode.Kind_Normal))
             {
                 mSlotNormal.SetWheelStage(3);
             }
@@ -742,7 +742,7 @@ public class OHulaSlot : OBaseSlot
     private void DoStartRun()
     {
         if (mStage != Const_Hula.SlotStage.ESLOT_START) { return; }
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle)
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal)
         {
             mSlotNormal.SetWheelStage(1);
         }
@@ -761,7 +761,7 @@ public class OHulaSlot : OBaseSlot
     {
         if (mStage != Const_Hula.SlotStage.ESLOT_RUNNING) { return; }
         Boolean _WheelFinish = true;
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle)
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal)
         {
             _WheelFinish = mSlotNormal.GetWheelStage();
         }
@@ -781,7 +781,7 @@ public class OHulaSlot : OBaseSlot
         if (mStage == Const_Hula.SlotStage.ESLOT_TOTAL)
         {
             byte _Step = 1;
-            if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle) { _Step = mSlotNormal.ShowStep; }
+            if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal) { _Step = mSlotNormal.ShowStep; }
             else if (mNowGameKind == Const_Hula.SlotMode.Kind_Bonus) { _Step = mSlotBonus.ShowStep; }
 
             if (_Step == 0)
@@ -1155,7 +1155,7 @@ public class OHulaSlot : OBaseSlot
         EncryptionResult(_rHulaLottery.Lottery);                                        //採到的骰子做加密
         mPrizeResult = _rHulaLottery;
         //Error Path
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle)
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal)
         {
             // In the normal game the result must hold 15 symbols, each in 1..10. On the first bad
             // value an error box opens and the method returns, so mNexGameKind, mGameCount and
@@ -1175,7 +1175,7 @@ public class OHulaSlot : OBaseSlot
         }
 
         mSendandRcv = Const_Hula.SectionState.ESS_StopRecv;
-        if (mNowGameKind == Const_Hula.SlotMode.Kind_Idle)
+        if (mNowGameKind == Const_Hula.SlotMode.Kind_Normal)
         {
             mSlotNormal.CheckPrize();
         }

@@ -334,7 +334,7 @@ public class ONewHeroSlot : OBaseSlot
 
 	public override bool CheckCanAutoRun()
 	{
-		if (GameInfo.NetMgr.Status != NET_STATUS.eNET_SOCKET)
+		if (GameInfo.NetMgr.Status != Const_Net.NET_NORMAL)
 		{
 			return false;
 		}
@@ -384,7 +384,7 @@ public class ONewHeroSlot : OBaseSlot
 
 	public override bool CheckCanBet()
 	{
-		if (GameInfo.NetMgr.Status != NET_STATUS.eNET_SOCKET)
+		if (GameInfo.NetMgr.Status != Const_Net.NET_NORMAL)
 		{
 			return false;
 		}
@@ -450,7 +450,7 @@ public class ONewHeroSlot : OBaseSlot
 
 	public override bool CheckCanBalance()
 	{
-		if (GameInfo.NetMgr.Status != NET_STATUS.eNET_SOCKET)
+		if (GameInfo.NetMgr.Status != Const_Net.NET_NORMAL)
 		{
 			return false;
 		}
@@ -1033,7 +1033,7 @@ public class ONewHeroSlot : OBaseSlot
 			return;
 		}
 		int value = (int)vMoney;
-		UI.JPMoney.NumJumper(UI.JPMoney.Value, value);
+		UI.JPMoney.NumJumper(UI.JPMoney.Value, value, 1f);
 	}
 
 	public override void DoInto(object vValue = null)

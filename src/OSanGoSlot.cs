@@ -87,7 +87,7 @@ public class OSanGoSlot : OBaseSlot
     //判斷是否要運行動畫
     private byte mNextModeShow = 0;
     //宣告得獎陣列
-    private rSanGoLottery mPrizeData = null;
+    private rSanGoLottery mPrizeData;
     //宣告累積索引
     private int All_Index = 0;
     //宣告是否連線中
@@ -1719,7 +1719,7 @@ public class OSanGoSlot : OBaseSlot
             return;
         if (CheckStopAutoRun())
         {
-            rUI_SlotAutoStop tmp = new rUI_SlotAutoStop();
+            rUI_SlotAutoStop vAutoStop = new rUI_SlotAutoStop();
             GameInfo.UIMgr.OpenUI<rUI_SlotAutoStop>(eUI.SlotAuto, new rUI_SlotAutoStop(119));
             return;
         }

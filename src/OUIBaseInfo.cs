@@ -16,6 +16,7 @@ public class OUIBaseInfo : MonoBehaviour
     protected TUI_Base OUI { get { return mUI_Base; } set { mUI_Base = value; } }
     protected TUI_Base fUI { get { return mUI_Base; } set { mUI_Base = value; } }
     protected TUI_Base UI_BASE { get { return mUI_Base; } set { mUI_Base = value; } }
+    protected TUI_Base UI { get { return mUI_Base; } set { mUI_Base = value; } }
 
     protected OUIBaseList mList;
 

@@ -1132,15 +1132,15 @@ public class OUIChatWindowsCommonList : OUIBaseList
         mChatTotalList[vIndex].VIPBox[id[vIndex]].gameObject.SetActive(true);
         // Only levels 3 to 5 have a frame sprite. Other values leave the frame visible with its
         // previous sprite.
-        switch ((eVIP_LEVEL)vVipLevel)
+        switch ((eVIPLevel)vVipLevel)
         {
-            case eVIP_LEVEL._3:
+            case eVIPLevel.V3:
                 mChatTotalList[vIndex].VIPBox[id[vIndex]].spriteName = "Head_Silver";
                 break;
-            case eVIP_LEVEL._4:
+            case eVIPLevel.V4:
                 mChatTotalList[vIndex].VIPBox[id[vIndex]].spriteName = "Head_Gold";
                 break;
-            case eVIP_LEVEL._5:
+            case eVIPLevel.V5:
                 mChatTotalList[vIndex].VIPBox[id[vIndex]].spriteName = "Head_Diamond";
                 break;
         }

@@ -64,7 +64,7 @@ public class OUIMahjongAction : MonoBehaviour
         mPrePos = new Vector3();
         // The press and release callbacks are wired only if the mahjong UI exists; otherwise the
         // tile never reacts.
-        mUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(UIMgmnt.eUI.Mahjong);
+        mUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
         mSprite = GetComponent<UISprite>();
         mDepth = mSprite.depth;
         if (mUI != null)

@@ -120,7 +120,7 @@ public class OUIMahjongPlayerInfo : MonoBehaviour
     #region Awake
     private void Awake()
     {
-        mUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(UIMgmnt.eUI.Mahjong);
+        mUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
         mName = transform.FindChild("Name").GetComponent<UILabel>();
         mMoney = transform.FindChild("Money").GetComponent<UILabel>();
         mTotalMoney = transform.FindChild("TotalMoney").GetComponent<UILabel>();

@@ -217,7 +217,7 @@ public class TUI_MahjongSelect : TUI_Base
         }
 
         // Only the table ID byte is sent; the cached values above are local.
-        GameInfo.NetMgr.SendMessage((Byte)eGameKind.Lobby, (byte)eNetCommand.CG_SelectTable, buf);
+        GameInfo.NetMgr.SendMessage((Byte)eGameType.Mahjong, (byte)eNetCommand.CG_SelectTable, buf);
 
     }
     #endregion------------------------------------------------------

@@ -227,7 +227,7 @@ public class OUISymbol : MonoBehaviour
 	/// <summary>
     /// 設定Event
     /// </summary>
-    public void OnUIClick(OnUIClickEvent vEvent, object vValue)
+    public void OnUIClick(OnUIClickEvent vEvent, object vValue = null)
     {
 		// Binds the same handler to both the background and the icon so either one responds to a
 		// tap.

@@ -169,11 +169,11 @@ public class OUITreasureMachine : MonoBehaviour
         }
     }
 
-    public void SetEffectByBarPrize(byte vIndex)
+    public void SetEffectByBarPrize(eTreasurePrizeKind vIndex)
     {
         // The bar index is mapped through PrizeKind first, so the colour follows the kind of
         // prize, not the bar position.
-        mPrizeLightEffect.color = Const_Treasure.PrizeColor[Const_Treasure.PrizeKind[vIndex]];
+        mPrizeLightEffect.color = Const_Treasure.PrizeColor[Const_Treasure.PrizeKind[(int)vIndex]];
     }
 
     public void SetEffectByLightPrize(byte vIndex)
@@ -323,7 +323,7 @@ public class OUITreasureMachine : MonoBehaviour
         {
             // Each slot is capped at _MAX_BETLIMITE. A click on a capped slot still refreshes the
             // coin display.
-            if (mUI.mBetArray[vNum].Value < (int)eConst._MAX_BETLIMITE && mUI.mBetArray[vNum] != null)
+            if (mUI.mBetArray[vNum].Value < Const_Treasure._MAX_BETLIMITE && mUI.mBetArray[vNum] != null)
                 mUI.mBetArray[vNum].Value += 1;
             OnUpdataCoin();
             return;
@@ -347,7 +347,7 @@ public class OUITreasureMachine : MonoBehaviour
         {
             for (int i = 0; i < (int)eConst._MAX_TREASUREKIND; ++i)
             {
-                if (mUI.mBetArray[i] != null && mUI.mBetArray[i].Value < (int)eConst._MAX_BETLIMITE)
+                if (mUI.mBetArray[i] != null && mUI.mBetArray[i].Value < Const_Treasure._MAX_BETLIMITE)
                     mUI.mBetArray[i].Value += 1;
             }
 
@@ -480,7 +480,7 @@ public class OUITreasureMachine : MonoBehaviour
             mTempNum = 0;
             for (int i = 0; i < (int)eConst._MAX_TREASUREKIND; ++i)
             {
-                if (mUI.mBetArray[i].Value < (int)eConst._MAX_BETLIMITE)
+                if (mUI.mBetArray[i].Value < Const_Treasure._MAX_BETLIMITE)
                 {
                     mTempNum += 1;
                 }

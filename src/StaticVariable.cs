@@ -62,6 +62,22 @@ public struct rProtocol{
 	public byte MainNo;		//主封包
 	public byte SubNo;		//子封包
 
+	// Main numbers that OUIGameInfoDG sends to, by the game kind it maps to each (as OUIGameInfo.GetNetPro)
+	public const byte LOBBY = 14;			// 大廳 (Const_Net.PRO_MAP)
+	public const byte BJ = 18;				// game kind 10
+	public const byte BA = 19;				// game kind 11
+	public const byte NN = 20;				// game kind 12
+	public const byte SBA = 22;				// game kind 13
+	public const byte LONGHU = 25;			// game kind 14
+	public const byte LONGHU4 = 27;			// game kind 117
+	public const byte RED7 = 30;			// game kind 16
+	public const byte LHH = 31;				// game kind 15
+	public const byte SG = 33;				// game kind 17
+	public const byte LGG = 34;				// game kind 18
+	public const byte CL = 39;				// game kind 19
+	public const byte CLASSICSLOTS = 40;	// game kind 20
+	public const byte CF = 41;				// game kind 201 (Const_Net.PRO_LITTLEGAME)
+
 	public rProtocol(byte vMainNo, byte vSubNo){
 		MainNo = vMainNo;
 		SubNo = vSubNo;
@@ -81,6 +97,7 @@ public static class Const_Net {
 	public const int PRO_MAP = 14;
 	public const int PRO_RALTALIO = 15;//吉寶馬
 	public const int PRO_FRUIT = 16;//水果王牌
+	public enum EVENT_TYPE : byte { EVT_GAME = PRO_FRUIT }
 	public const int PRO_BLACKJACK = 18;//翻倍二十一點
 	public const int PRO_BACCARAT = 19;//國際百家樂
 	public const int PRO_SICBO = 20;//骰寶
@@ -121,6 +138,11 @@ public static class Const_Net {
 	public const int PRO_SYSTEM253 = 253;
 	public const int PRO_SYSTEM254 = 254;
 	public const int PRO_SYSTEM255 = 255;
+
+	//-- 網路狀態 (TNetMgr.Status): 連線異常關閉, 等重新登入
+	public static class Status {
+		public const int CONNECT_ERRORCLOSE = eNetStatus.WaitRelogin;
+	}
 		
 	//-- Time
 	public const int TIMEOUT_SECOND_LOGIN = 30;		//第一次連線端登入逾時時間

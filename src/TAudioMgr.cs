@@ -78,7 +78,7 @@ public class TAudioMgr
     }
 
 
-    public TAudio Add(GameObject vObject, eAudio vKind)
+    public TAudio Add(GameObject vObject, eAudio vKind = eAudio.Sound)
     {
         // A null object is not registered and returns null.
         if (vObject == null) return null;

@@ -871,7 +871,7 @@ public class TUIMgr
 	/// <summary>關閉所有介面，並重啟開啟介面。</summary>
 	/// <param name="vUI">預設開啟介面類型。</param>
 	/// <param name="vRank">保留開啟介面等級。</param>
-    public void ResetALL(int vRank, eUI vUI = eUI.None)
+    public void ResetALL(int vRank = 0, eUI vUI = eUI.None)
     {
         foreach (KeyValuePair<string, TUI_Base> vData in this.mUIMap)
         {

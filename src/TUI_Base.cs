@@ -398,7 +398,7 @@ public class TUI_Base
 	/// <summary>
 	/// 註冊按壓開始 / 按壓結束事件
 	/// </summary>
-	public GameObject OnUIPress(GameObject vTarget, OnUIPressShowEvent vEvent1, OnUIPressHideEvent vEvent2, OnUIPressCheckEvent vEvent3, int vValue, long vInterval = 0)
+	public GameObject OnUIPress(GameObject vTarget, OnUIPressShowEvent vEvent1, OnUIPressHideEvent vEvent2, OnUIPressCheckEvent vEvent3 = null, int vValue = 0, long vInterval = 0)
 	{
 		if (mShell == null)
 		{

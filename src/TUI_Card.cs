@@ -10,7 +10,7 @@ public class TUI_Card : TUI_Base
     GameObject mTitle = null;
     bool mIsEffect = false;
     UILabel mKeepLabel = null;
-    rUI_ItemList mItemListData = null;
+    rUI_ItemList mItemListData;
     rMarket mMarketData = null;
     byte mDataVer;
     byte mRaffleTime;

@@ -225,7 +225,7 @@ public class TUI_FruitSlot : TUI_Base
             // slot, so both agree on the mode.
             mItemBar.IsActivity = ((rUI_SlotData)zValue).IsActivity;
             mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
-            mItemBar.AchKind = (int)eAchKind.Slot;
+            mItemBar.AchKind = Const_Achievement.ACH_FRUIT;
         }
 
         #endregion

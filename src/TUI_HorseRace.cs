@@ -153,7 +153,7 @@ public class TUI_HorseRace : TUI_Base
                 mHorseMask = FindChild("Item_HorseRace/DoubleMask");
                 mPanel_Waiting = FindChild("Panel_HorseRace/UI_09");
 
-                mHorseRace.GameKind = (byte)LanmeLor.eTable.HorseRace;      // GetTable
+                mHorseRace.GameKind = (byte)Const_Common.GAMEKIND_HorseRace;      // GetTable
                 mHorseRace.SetBetInfo();
 
                 mHorseRace.MaxBetMoney = vIntoData.GameData.LimitMaxBet;
@@ -183,13 +183,13 @@ public class TUI_HorseRace : TUI_Base
                 mPanel_PokerBet.transform.FindChild("Container_ChipButton/Back").GetComponent<UIPanel>().depth = 2;      // 籌碼後面的黑底在第二層
                 mBetList.Item = mPanel_PokerBet.transform.FindChild("Item").gameObject;
 
-                mBetList.GameKind = (byte)LanmeLor.eTable.HorseRace;      // GetTable
+                mBetList.GameKind = (byte)Const_Common.GAMEKIND_HorseRace;      // GetTable
 
                 // MPanel_PokerBet UI
                 mOUIPokerBet = mPanel_PokerBet.AddComponent<OUIPokerBet>();
                 mOUIPokerBet.UI = this;
 
-                GameInfo.RoleMgr.GameKind = (byte)LanmeLor.eTable.HorseRace;
+                GameInfo.RoleMgr.GameKind = (byte)Const_Common.GAMEKIND_HorseRace;
                 // 結束遊戲
                 Const_Common.SetGameExit(Button_Exit);
             }

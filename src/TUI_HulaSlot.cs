@@ -102,7 +102,7 @@ public class TUI_HulaSlot : TUI_Base
     public override IEnumerator BuildUI<T>(TShell vShell, T vValue)
     {
         mShell = vShell;
-        var zValue = vValue as rUI_SlotData;
+        var zValue = (rUI_SlotData)(object)vValue;
         TResObject vObject = new TResObject();
         string vPath = string.Empty;
 
@@ -325,7 +325,7 @@ public class TUI_HulaSlot : TUI_Base
         }
         UnityEngine.Debug.Log(mSlot.SendandRcv);
         // Any network state other than NONE means a send/receive round trip is still open.
-        if (mSlot.SendandRcv != eNetState.NONE) return false;
+        if (mSlot.SendandRcv != Const_Hula.SectionState.ESS_None) return false;
 
         return true;
     }

@@ -150,7 +150,7 @@ public class TUI_Item : TUI_Base
         mShell = vShell;
         // Loading is shown before the mask and panel are loaded, and hidden only after the tab has
         // been chosen.
-        var zValue = vValue as rUI_Item;
+        var zValue = (rUI_Item)(object)vValue;
         mUIMgr.ShowLoading(mShell);
         TResObject vObject = new TResObject();
         yield return GameInfo.CoroutineMgr.StartCoroutine(CreateMask());

@@ -139,7 +139,7 @@ public class TUI_MythSlot : TUI_Base
             mItemBar.UI = this;
             mItemBar.IsActivity = ((rUI_SlotData2)zValue).IsActivity;
             mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
-            mItemBar.AchKind = eATTAIN_TYPE.EndGraceSingleScore;
+            mItemBar.AchKind = Const_Achievement.ACH_MYTH;
         }
         //##############################################
         vPath = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.Items);
@@ -277,7 +277,7 @@ public class TUI_MythSlot : TUI_Base
         }
 
         Debug.Log(mSlot.SendandRcv);
-        if (mSlot.SendandRcv != eSEND_OCB.Normal)
+        if (mSlot.SendandRcv != Const_Myth.SectionState.ESS_None)
         {
             return false;
         }

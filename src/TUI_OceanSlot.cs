@@ -356,7 +356,7 @@ public class TUI_OceanSlot : TUI_Base
 			mItemBar.UI = this;
 			mItemBar.IsActivity = zValue.IsActivity;
 			mItemBar.GameKind = zValue.GameType;
-			mItemBar.AchKind = eAchKind.Slot;
+			mItemBar.AchKind = Const_Achievement.ACH_OCEAN;
 		}
 		#endregion
 		

@@ -130,8 +130,8 @@ public class TUI_RaltalioSlot : TUI_Base
 
         // The value is cast to rUI_SlotData without a check, so any other type makes these reads
         // throw.
-        GameType = (vValue as rUI_SlotData).GameType;
-        vPath = Const_Common.GetGameBundle((vValue as rUI_SlotData).GameType, eBundleKind.None);
+        GameType = ((rUI_SlotData)zValue).GameType;
+        vPath = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.None);
 
         // The same TResObject is reused for all three loads, so each Obj must be read before the
         // next load starts.
@@ -214,13 +214,13 @@ public class TUI_RaltalioSlot : TUI_Base
 
             mItemBar = mPanel_ItemBar.AddComponent<OUIItemBar>();
             mItemBar.UI = this;
-            mItemBar.IsActivity = (zValue as rUI_SlotData).IsActivity;
-            mItemBar.GameRate = (zValue as rUI_SlotData).ExchengRate;
-            mItemBar.GameKind = (zValue as rUI_SlotData).GameType;
+            mItemBar.IsActivity = ((rUI_SlotData)zValue).IsActivity;
+            mItemBar.GameRate = ((rUI_SlotData)zValue).ExchengRate;
+            mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
             mItemBar.AchKind = 3;
         }
 
-        vPath = Const_Common.GetGameBundle((vValue as rUI_SlotData).GameType, eBundleKind.Items);
+        vPath = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.Items);
 
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(vPath, "Item_RaltalioSlot", vObject, true));
         mModel_Slot = vObject.Obj as GameObject;
@@ -231,14 +231,14 @@ public class TUI_RaltalioSlot : TUI_Base
             AddToBone(mModel_Slot, String.Empty, eBone.Common);
 
             mSlot = mModel_Slot.AddComponent<ORaltalioSlot>();
-            mSlot.IsActivity = (vValue as rUI_SlotData).IsActivity;
-            mSlot.RegID = (vValue as rUI_SlotData).RegID;
-            mSlot.TableID = (vValue as rUI_SlotData).TableID;
+            mSlot.IsActivity = ((rUI_SlotData)zValue).IsActivity;
+            mSlot.RegID = ((rUI_SlotData)zValue).RegID;
+            mSlot.TableID = ((rUI_SlotData)zValue).TableID;
             // Fixed at 8 for this machine instead of being taken from the slot data.
             mSlot.SingleMoney = 8;
-            mSlot.ExchengRate = (vValue as rUI_SlotData).ExchengRate;
-            mSlot.LimitMoney = (vValue as rUI_SlotData).SmallMoney;
-            mSlot.ShopIntroduction = (vValue as rUI_SlotData).Introduction;
+            mSlot.ExchengRate = ((rUI_SlotData)zValue).ExchengRate;
+            mSlot.LimitMoney = ((rUI_SlotData)zValue).SmallMoney;
+            mSlot.ShopIntroduction = ((rUI_SlotData)zValue).Introduction;
 
             // VIP level 0 sees a trial-machine label; other levels see the rate as "rate:1", for
             // example 100 shows as "100:1".
@@ -268,7 +268,7 @@ public class TUI_RaltalioSlot : TUI_Base
 
         // GameKind is set and the history is loaded before the server is told the player has
         // entered.
-        GameInfo.RoleMgr.GameKind = (vValue as rUI_SlotData).GameType;
+        GameInfo.RoleMgr.GameKind = ((rUI_SlotData)zValue).GameType;
         GameInfo.SlotMgr.LoadHistoryRecord();
         Send_IntoScene();
 

@@ -52,7 +52,7 @@ public class TUI_Roule : TUI_Base
         // yield below has finished.
         mInitFinish = false;
         mShell = vShell;
-        rUI_Roule zValue = vValue as rUI_Roule;
+        rUI_Roule zValue = (rUI_Roule)(object)vValue;
         mUIMgr.ShowLoading(mShell, true);
 
         TResObject vObject = new TResObject();

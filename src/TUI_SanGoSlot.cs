@@ -208,7 +208,7 @@ public class TUI_SanGoSlot : TUI_Base
     {
         mShell = vShell;
 
-        rUI_SlotData zValue = vValue as rUI_SlotData;
+        rUI_SlotData zValue = (rUI_SlotData)(object)vValue;
         TResObject vObject = new TResObject();
         string vPath = string.Empty;
 

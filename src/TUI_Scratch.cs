@@ -52,7 +52,7 @@ public class TUI_Scratch : TUI_Base
     private OUISymbol headSymbol = null;
 
     //讀取資料區
-    private rScratch mData_Scratch = null;			//基本資料
+    private rScratch mData_Scratch = default;			//基本資料
     private rLuckyCardPrize mData_Prize = null;				//獎項
     private ushort mGameType = 0;                                //取得刮刮樂類型
     private ushort mCardNum = 0;                 //刮刮樂編號

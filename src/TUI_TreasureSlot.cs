@@ -200,7 +200,7 @@ public class TUI_TreasureSlot: TUI_Base
     public override IEnumerator BuildUI<T>(TShell vShell, T vValue)
     {
         mShell = vShell;
-        rUI_SlotData vData = vValue as rUI_SlotData;
+        rUI_SlotData vData = (rUI_SlotData)(object)vValue;
         TResObject vObject = new TResObject();
         string vPath = string.Empty;
         mUIMgr.ShowLoading(mShell, true);

@@ -111,7 +111,7 @@ public struct rUI_Select
     public int CoinRate;        // 金幣儲值比例
     public int SmallMoney;      // 最小金額
 
-    public rUI_Select(int vGameType, bool vIsActivity, ushort vRegID, string vContent, int vCoinRate, int vSmallMoney)
+    public rUI_Select(int vGameType, bool vIsActivity, ushort vRegID, string vContent = "", int vCoinRate = 0, int vSmallMoney = 0)
     {
         GameType = vGameType;
         IsActivity = vIsActivity;
@@ -128,7 +128,7 @@ public struct rUI_TableSelect
     public string Content;
     public int SmallMoney;      // 最小金額
 
-    public rUI_TableSelect(int vGameType, string vContent, int vSmallMoney)
+    public rUI_TableSelect(int vGameType, string vContent = "", int vSmallMoney = 0)
     {
         GameType = vGameType;
         Content = vContent;
@@ -321,7 +321,7 @@ public struct rUI_Shop
     public int ShopKind;
     public int ShopNum;
 
-    public rUI_Shop(int vShopKind, int vShopNum)
+    public rUI_Shop(int vShopKind, int vShopNum = 0)
     {
         ShopKind = vShopKind;
         ShopNum = vShopNum;

@@ -132,8 +132,6 @@ public class UIInput : MonoBehaviour
 {
     public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, LoginName }
 
-    public static UIInput current;
-
     string mValue = "";
     UILabel mLabel;
     public int characterLimit;
@@ -160,9 +158,7 @@ public class UIInput : MonoBehaviour
             if (mValue == value) return;
             mValue = value;
             if (label != null) label.text = value;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = null;
         }
     }
 }
@@ -198,8 +194,6 @@ public class UIScrollBar : UIProgressBar { }
 /// <summary>A drop-down list of strings; choosing one (setting value) fires onChange.</summary>
 public class UIPopupList : MonoBehaviour
 {
-    public static UIPopupList current;
-
     string mValue;
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -216,9 +210,7 @@ public class UIPopupList : MonoBehaviour
         {
             if (mValue == value) return;
             mValue = value;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = null;
         }
     }
 

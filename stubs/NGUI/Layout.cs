@@ -74,7 +74,7 @@ public class UIWrapContent : MonoBehaviour
 /// <summary>Springs its panel so that the given child is at the panel's centre.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
-    public float springStrength = 8f;
+    const float springStrength = 8f;
     public GameObject centeredObject;
 
     public void CenterOn(Transform target)
@@ -197,15 +197,17 @@ public class UITextList : MonoBehaviour
 public class UISpriteAnimation : MonoBehaviour
 {
     public int framesPerSecond = 30;
-    public string namePrefix = "";
     public bool loop = true;
+    string mPrefix = "";
 
-    protected UISprite mSprite;
-    protected float mDelta;
+    UISprite mSprite;
+    float mDelta;
     protected int mIndex;
-    protected bool mActive = true;
+    bool mActive = true;
     protected List<string> mSpriteNames = new List<string>();
 
+    /// <summary>Setting it takes the frames anew.</summary>
+    public string namePrefix { get { return mPrefix; } set { if (mPrefix != value) { mPrefix = value; RebuildSpriteList(); } } }
     public bool isPlaying { get { return mActive; } }
     /// <summary>The frame shown now.</summary>
     public int Index { get { return mIndex; } }
@@ -237,12 +239,12 @@ public class UISpriteAnimation : MonoBehaviour
     {
         if (mSprite == null) mSprite = GetComponent<UISprite>();
         mSpriteNames.Clear();
-        if (mSprite == null) return;
-        if (mSprite.atlas != null)
+        mIndex = 0;
+        if (mSprite != null && mSprite.atlas != null)
             foreach (UISpriteData sd in mSprite.atlas.spriteList)
-                if (string.IsNullOrEmpty(namePrefix) || sd.name.StartsWith(namePrefix)) mSpriteNames.Add(sd.name);
+                if (sd.name != null && sd.name.StartsWith(mPrefix ?? "")) mSpriteNames.Add(sd.name);
         mSpriteNames.Sort(string.CompareOrdinal);
-        if (mSpriteNames.Count == 0 && !string.IsNullOrEmpty(mSprite.spriteName)) mSpriteNames.Add(mSprite.spriteName);
+        if (mSpriteNames.Count == 0) mSpriteNames.Add(mSprite != null ? mSprite.spriteName : null);
     }
 
     public void Play() { mActive = true; }
@@ -260,6 +262,6 @@ public class UISpriteAnimation : MonoBehaviour
         mActive = true;
         mIndex = 0;
         mDelta = 0f;
-        if (mSprite != null && mSpriteNames.Count > 0) mSprite.spriteName = mSpriteNames[0];
+        if (mSprite != null && mSpriteNames.Count > 1) mSprite.spriteName = mSpriteNames[0];
     }
 }

@@ -93,12 +93,12 @@ public abstract class UITweener : MonoBehaviour
 public class TweenPosition : UITweener
 {
     public Vector3 from, to;
-    public bool worldSpace;
+    bool mWorldSpace;
 
     public Vector3 value
     {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
+        get { return mWorldSpace ? transform.position : transform.localPosition; }
+        set { if (mWorldSpace) transform.position = value; else transform.localPosition = value; }
     }
 
     protected override void OnUpdate(float f) { value = from * (1f - f) + to * f; }
@@ -107,7 +107,7 @@ public class TweenPosition : UITweener
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
     {
         TweenPosition comp = Begin<TweenPosition>(go, duration);
-        comp.worldSpace = worldSpace;
+        comp.mWorldSpace = worldSpace;
         comp.from = comp.value;
         comp.to = pos;
         comp.Finish();
@@ -119,7 +119,7 @@ public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one, to = Vector3.one;
 
-    public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+    Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
     protected override void OnUpdate(float f) { value = from * (1f - f) + to * f; }
 
@@ -192,7 +192,7 @@ public class TweenRotation : UITweener
 {
     public Vector3 from, to;
 
-    public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
+    Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
 
     protected override void OnUpdate(float f) { value = Quaternion.Euler(from * (1f - f) + to * f); }
 
@@ -234,7 +234,7 @@ public class TweenHeight : UITweener
 
     UIWidget Widget { get { if (mWidget == null) mWidget = GetComponent<UIWidget>(); return mWidget; } }
 
-    public int value { get { return Widget != null ? Widget.height : to; } set { if (Widget != null) Widget.height = value; } }
+    int value { get { return Widget != null ? Widget.height : to; } set { if (Widget != null) Widget.height = value; } }
 
     protected override void OnUpdate(float f) { value = Mathf.RoundToInt(from * (1f - f) + to * f); }
 

@@ -53,7 +53,7 @@ public static class NGUIMath
     }
 
     /// <summary>Where the pivot lies in the widget: 0 left/bottom, 1 right/top.</summary>
-    public static Vector2 PivotOffset(UIWidget.Pivot pv)
+    internal static Vector2 PivotOffset(UIWidget.Pivot pv)
     {
         int i = (int)pv;
         return new Vector2((i % 3) * 0.5f, 1f - (i / 3) * 0.5f);
@@ -68,5 +68,4 @@ public class BetterList<T>
     public T this[int i] { get { return mList[i]; } set { mList[i] = value; } }
     public void Add(T item) { mList.Add(item); }
     public void RemoveAt(int index) { mList.RemoveAt(index); }
-    public void Clear() { mList.Clear(); }
 }

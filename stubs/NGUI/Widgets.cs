@@ -12,7 +12,6 @@ public abstract class UIRect : MonoBehaviour
     public class AnchorPoint
     {
         public Transform target;
-        public float relative;
         public int absolute;
     }
 
@@ -32,7 +31,7 @@ public abstract class UIRect : MonoBehaviour
     public void SetAnchor(GameObject go) { SetAnchor(go == null ? null : go.transform); }
     public void SetAnchor(Transform t)
     {
-        foreach (AnchorPoint a in new[] { leftAnchor, rightAnchor, bottomAnchor, topAnchor }) { a.target = t; a.relative = 0f; a.absolute = 0; }
+        foreach (AnchorPoint a in new[] { leftAnchor, rightAnchor, bottomAnchor, topAnchor }) { a.target = t; a.absolute = 0; }
     }
 }
 
@@ -51,7 +50,6 @@ public class UIWidget : UIRect
     public virtual int height { get { return mHeight; } set { mHeight = value; } }
     public int depth { get { return mDepth; } set { mDepth = value; } }
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-    public virtual Texture mainTexture { get { return null; } set { } }
 
     public void SetDimensions(int w, int h) { width = w; height = h; }
     /// <summary>Gives the widget its content's natural size where one is known.</summary>
@@ -75,13 +73,20 @@ public class UISprite : UIBasicSprite
     public UIAtlas atlas;
     public string spriteName;
 
-    public override Texture mainTexture { get { return atlas != null ? atlas.texture : null; } set { } }
-    public UISpriteData GetAtlasSprite() { return atlas != null ? atlas.GetSprite(spriteName) : null; }
+    /// <summary>
+    /// The atlas's data of the sprite shown. An atlas whose sprite list isn't loaded (no art here) knows the
+    /// sprite by name only, at the size the widget has now.
+    /// </summary>
+    public UISpriteData GetAtlasSprite()
+    {
+        UISpriteData sp = atlas != null ? atlas.GetSprite(spriteName) : null;
+        return sp ?? new UISpriteData { name = spriteName, width = width, height = height };
+    }
 
     public override void MakePixelPerfect()
     {
         UISpriteData sp = GetAtlasSprite();
-        if (sp != null && sp.width > 0 && sp.height > 0) SetDimensions(sp.width, sp.height);
+        if (sp.width > 0 && sp.height > 0) SetDimensions(sp.width, sp.height);
     }
 }
 
@@ -89,7 +94,7 @@ public class UISprite : UIBasicSprite
 public class UITexture : UIBasicSprite
 {
     Texture mTexture;
-    public override Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+    public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 
     public override void MakePixelPerfect()
     {
@@ -114,7 +119,6 @@ public class UILabel : UIWidget
     public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
     public int maxLineCount;
     public bool applyGradient;
-    public Color gradientTop = Color.white;
     public Color gradientBottom = new Color(0.7f, 0.7f, 0.7f);
     public bool supportEncoding = true;
 }
@@ -144,11 +148,10 @@ public class UISpriteData
     public int width, height;
 }
 
-/// <summary>An atlas: a texture with named sprites.</summary>
+/// <summary>An atlas: named sprites of one texture.</summary>
 public class UIAtlas : MonoBehaviour
 {
     public List<UISpriteData> spriteList = new List<UISpriteData>();
-    public Texture texture;
     public UISpriteData GetSprite(string spriteName) { return spriteList.Find(s => s.name == spriteName); }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): art assets (textures, materials, shaders, fonts, clips, meshes,
+// Stand-in for the Unity engine (UnityEngine): art assets (textures, materials, shaders, fonts, audio clips,
 // sprites) as blank placeholders that hold what is set on them; Resources, AssetBundle and ScriptableObject.
 using System;
 using System.Collections.Generic;
@@ -96,6 +96,13 @@ namespace UnityEngine
         public void Release() { }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
         public static void ReleaseTemporary(RenderTexture temp) { }
+    }
+
+    // Copies between render textures through a material: the stand-in renders nothing, so there is nothing to copy.
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void BlitMultiTap(Texture source, RenderTexture dest, Material mat, params Vector2[] offsets) { }
     }
 
     public class Shader : Object

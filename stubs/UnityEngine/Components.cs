@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the engine's own components (renderers, camera, colliders,
-// physics, audio, particles, animation) as plain values that let the scripts run; nothing is drawn or heard.
+// physics, audio, particles) as plain values that let the scripts run; nothing is drawn or heard.
 using System;
 using System.Collections;
 using System.Collections.Generic;
