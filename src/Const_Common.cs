@@ -1058,6 +1058,7 @@ public static class Const_Common
         string.Empty
         ,string.Empty
         ,string.Empty
+        ,string.Empty
     };
 
     #region 遊戲設定

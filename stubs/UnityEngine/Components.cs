@@ -45,7 +45,8 @@ namespace UnityEngine
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public sealed class Camera : Behaviour
     {
-        public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")); } }
+        // The camera tagged MainCamera; placeholders carry no tags, so with none tagged, the first camera.
+        public static Camera main { get { return allCameras.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? allCameras.FirstOrDefault(); } }
         public static Camera current { get { return main; } }
         public static Camera[] allCameras { get { return Object.FindObjectsOfType<Camera>(); } }
         public bool orthographic { get; set; }

@@ -144,8 +144,17 @@ namespace UnityEngine
             return c ?? (m_placeholder ? FindOrPlaceholder(type) : null);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return ComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return ComponentsInChildren(type, includeInactive).ToArray(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+        // On a placeholder that holds none, its placeholder children (the items of a container), or else
+        // the placeholder itself, get the component, as the prefab would hold it.
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            Component[] found = ComponentsInChildren(type, includeInactive).ToArray();
+            if (found.Length > 0 || !m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface) return found;
+            var items = m_transform.m_children.Select(t => t.m_go).Where(g => g.m_placeholder && (includeInactive || g.activeSelf)).ToList();
+            if (items.Count == 0) items.Add(this);
+            return items.Select(g => g.FindOrPlaceholder(type)).ToArray();
+        }
         internal IEnumerable<Component> ComponentsInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) yield break;

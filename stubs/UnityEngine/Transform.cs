@@ -94,8 +94,8 @@ namespace UnityEngine
             else m_go.RefreshTree();
         }
 
-        /// <summary>Finds a child by path "a/b/c"; on a placeholder a missing path is made (placeholders too).</summary>
-        public Transform Find(string name) { return FindPath(name, m_go.m_placeholder); }
+        /// <summary>Finds a child by path "a/b/c"; below a placeholder a missing part is made (a placeholder too).</summary>
+        public Transform Find(string name) { return FindPath(name, true); }
         public Transform FindChild(string name) { return Find(name); }
         internal Transform FindPath(string path, bool make)
         {
@@ -108,7 +108,7 @@ namespace UnityEngine
                 foreach (Transform c in t.m_children) if (c.m_go.m_name == part) { next = c; break; }
                 if (next == null)
                 {
-                    if (!make) return null;
+                    if (!make || !t.m_go.m_placeholder) return null;
                     var g = new GameObject(part, false) { m_placeholder = true, layer = t.m_go.layer };
                     g.transform.SetParent(t, false);
                     next = g.transform;

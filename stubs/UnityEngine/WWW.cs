@@ -73,7 +73,7 @@ namespace UnityEngine
             {
                 m_error = "Cannot connect to destination host (only loopback is reached here)"; m_task = Task.CompletedTask; return;
             }
-            m_task = Fetch(uri, post);
+            m_task = Task.Run(() => Fetch(uri, post));
         }
         async Task Fetch(Uri uri, HttpContent post)
         {

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Runs the program as the README starts it, in-process: a static server on loopback for the web
+/// folder, the game server's stand-in with a reply file, and the scene's OMgr driven frame by frame
+/// with the example's own commands (click, type, show).
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+    public const string Login = "UI_Root/Item_Root/MainCamera/UI_Login/Panel_Login";
+    public const string MsgText = "UI_Root/Item_Root/BoxCamera/UI_Msg/Panel_MessageBox/Text";
+    public const string TopBar = "UI_Root/Item_Root/MainCamera/UI_Common/Panel_TopBar/Container/Container";
+
+    readonly string mTemp = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
+    readonly List<string> mServerLog = new List<string>();
+    HttpListener mWeb;
+    Process mServer;
+
+    /// <summary>The lines that the server stand-in logged: "&lt;- (main,sub)" for each request.</summary>
+    public string[] ServerLog { get { lock (mServerLog) return mServerLog.ToArray(); } }
+
+    /// <summary>Starts everything and runs until the login screen shows.</summary>
+    public GameRun(string vReplyFile = "login.json")
+    {
+        StartWeb(Path.Combine(AppContext.BaseDirectory, "web"), out int vWebPort);
+
+        // The shipped setting points the web server at 127.0.0.1:8080; this copy points it at this run's port.
+        string vAssets = Path.Combine(mTemp, "StreamingAssets");
+        CopyFolder(Path.Combine(AppContext.BaseDirectory, "StreamingAssets"), vAssets);
+        string vHttp = Path.Combine(vAssets, "HTTPR.txt");
+        File.WriteAllText(vHttp, File.ReadAllText(vHttp).Replace("127.0.0.1:8080", "127.0.0.1:" + vWebPort));
+        Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", vAssets);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(mTemp, "persistent"));
+
+        int vGamePort = StartServer(Path.Combine(AppContext.BaseDirectory, "Data", vReplyFile));
+
+        new GameObject("OMgr").AddComponent<OMgr>();
+        Assert(RunUntil(() => Find(Login + "/Version/Label") != null, 60), "the login screen did not open");
+        // The client's port is fixed in TNetMgr; this run's server listens on a free one.
+        typeof(TNetMgr).GetField("mPort", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(GameInfo.NetMgr, vGamePort);
+    }
+
+    /// <summary>Runs frames (a thirtieth of a second of game time each) until the condition holds.</summary>
+    public bool RunUntil(Func<bool> vDone, float vSeconds = 20)
+    {
+        Stopwatch vWatch = Stopwatch.StartNew();
+        while (!vDone())
+        {
+            if (vWatch.Elapsed.TotalSeconds > vSeconds) return false;
+            Application.RunFrame(1f / 30f);
+            Thread.Sleep(1);
+        }
+        return true;
+    }
+
+    /// <summary>Runs frames for the given game time.</summary>
+    public void Wait(float vSeconds)
+    {
+        for (float t = 0; t < vSeconds; t += 1f / 30f) { Application.RunFrame(1f / 30f); Thread.Sleep(1); }
+    }
+
+    public void Click(string vPath) { Program.Click(vPath); Application.RunFrame(1f / 30f); }
+    public void Type(string vPath, string vText) { Program.Type(vPath, vText); }
+    public string Screen() { return Program.Show(); }
+    public GameObject Find(string vPath) { return GameObject.Find(vPath); }
+
+    /// <summary>The label's text at the path, or null where there is none.</summary>
+    public string Label(string vPath)
+    {
+        GameObject vObject = Find(vPath);
+        UILabel vLabel = vObject == null ? null : vObject.GetComponents<UILabel>().FirstOrDefault();
+        return vLabel == null ? null : vLabel.text;
+    }
+
+    /// <summary>Whether the server stand-in got the request (main, sub).</summary>
+    public bool Sent(int vMain, int vSub)
+    {
+        return ServerLog.Any(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
+    }
+
+    /// <summary>The account login as a player makes it, up to the server's answer.</summary>
+    public void AccountLogin(string vAccount = "tester", string vPassword = "secret")
+    {
+        Click(Login + "/Container_Select/Container/Button_Diamond");
+        Type(Login + "/Container_Diamond/Container/Item_Account/Input", vAccount);
+        Type(Login + "/Container_Diamond/Container/Item_Password/Input", vPassword);
+        Click(Login + "/Container_Diamond/Container/Button_Login");
+        Assert(RunUntil(() => Sent(1, 1), 10), "the login request did not leave");
+    }
+
+    public static void Assert(bool vCondition, string vWhat)
+    {
+        if (!vCondition) throw new Xunit.Sdk.XunitException(vWhat);
+    }
+
+    public void Dispose()
+    {
+        foreach (GameObject vRoot in SceneManager.GetActiveScene().GetRootGameObjects()) UnityEngine.Object.Destroy(vRoot);
+        Application.RunFrame(1f / 30f);
+        try { mServer?.Kill(); } catch (InvalidOperationException) { }
+        mWeb?.Close();
+        try { Directory.Delete(mTemp, true); } catch (IOException) { }
+    }
+
+    void StartWeb(string vFolder, out int vPort)
+    {
+        TcpListener vProbe = new TcpListener(IPAddress.Loopback, 0);
+        vProbe.Start();
+        vPort = ((IPEndPoint)vProbe.LocalEndpoint).Port;
+        vProbe.Stop();
+        mWeb = new HttpListener();
+        mWeb.Prefixes.Add("http://127.0.0.1:" + vPort + "/");
+        mWeb.Start();
+        new Thread(() =>
+        {
+            while (mWeb.IsListening)
+            {
+                HttpListenerContext vContext;
+                try { vContext = mWeb.GetContext(); } catch (Exception) { return; }
+                string vFile = Path.Combine(vFolder, Uri.UnescapeDataString(vContext.Request.Url.AbsolutePath).TrimStart('/'));
+                if (File.Exists(vFile))
+                {
+                    byte[] vData = File.ReadAllBytes(vFile);
+                    vContext.Response.OutputStream.Write(vData, 0, vData.Length);
+                }
+                else vContext.Response.StatusCode = 404;
+                vContext.Response.Close();
+            }
+        }) { IsBackground = true }.Start();
+    }
+
+    int StartServer(string vReplyFile)
+    {
+        ProcessStartInfo vInfo = new ProcessStartInfo("dotnet")
+        {
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+        };
+        foreach (string vArg in new[] { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "0", vReplyFile }) vInfo.ArgumentList.Add(vArg);
+        mServer = Process.Start(vInfo);
+        int vPort = 0;
+        ManualResetEventSlim vReady = new ManualResetEventSlim();
+        mServer.OutputDataReceived += (s, e) =>
+        {
+            if (e.Data == null) return;
+            lock (mServerLog) mServerLog.Add(e.Data);
+            int i = e.Data.IndexOf("listening on 127.0.0.1:");
+            if (i >= 0) { vPort = int.Parse(e.Data.Substring(i + 23).Split(' ')[0]); vReady.Set(); }
+        };
+        mServer.BeginOutputReadLine();
+        if (!vReady.Wait(30000)) Assert(false, "the server stand-in did not start: " + mServer.StandardError.ReadToEnd());
+        return vPort;
+    }
+
+    static void CopyFolder(string vFrom, string vTo)
+    {
+        foreach (string vFile in Directory.GetFiles(vFrom, "*", SearchOption.AllDirectories))
+        {
+            string vTarget = Path.Combine(vTo, Path.GetRelativePath(vFrom, vFile));
+            Directory.CreateDirectory(Path.GetDirectoryName(vTarget));
+            File.Copy(vFile, vTarget);
+        }
+    }
+}

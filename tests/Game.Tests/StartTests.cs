@@ -1,0 +1,46 @@
+using Xunit;
+
+/// <summary>The start (OMgr → EldaRaMgr.Init → TUI_HTTP → the data tables → TUI_Login) and the login.</summary>
+public class StartTests
+{
+    [Fact]
+    public void StartReachesLoginScreenWithTablesFromTheWebFolder()
+    {
+        using (GameRun vRun = new GameRun())
+        {
+            // The server list comes from the served ServerIP table; the label texts from its String table.
+            Assert.Equal("Local", vRun.Label(GameRun.Login + "/Container_Select/Container/Button_SelectServer/Name"));
+            Assert.Equal("Select server", vRun.Label(GameRun.Login + "/Container_Select/Container/Button_SelectServer/Select"));
+            Assert.Equal(1, GameInfo.DataMgr.Data_ServerIP.Count);
+        }
+    }
+}
+
+public class LoginTests
+{
+    [Fact]
+    public void AccountLoginOpensLobbyWithTheMoneyTheServerGave()
+    {
+        using (GameRun vRun = new GameRun("login.json"))
+        {
+            vRun.AccountLogin();
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(GameRun.Login) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 20), "the lobby did not open");
+            Assert.Equal("123456", vRun.Label(GameRun.TopBar + "/Money/Label"));
+            Assert.Equal("Tester", GameInfo.RoleMgr.NickName);
+        }
+    }
+
+    [Fact]
+    public void RefusedLoginShowsTheGamesMessageAndStaysOnLogin()
+    {
+        using (GameRun vRun = new GameRun("login-refused.json"))
+        {
+            vRun.AccountLogin();
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(GameRun.MsgText) != null, 10), "no message box");
+            // The refusal's code 3 names the String table's row 60018.
+            Assert.Equal("[FFFFFF]" + GameInfo.DataMgr.Data_String.GetTextByID(60018), vRun.Label(GameRun.MsgText));
+            Assert.NotNull(vRun.Find(GameRun.Login));
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Lobby));
+        }
+    }
+}
