@@ -98,6 +98,13 @@ public sealed class GameRun : IDisposable
         Assert(RunUntil(() => Sent(1, 1), 10), "the login request did not leave");
     }
 
+    /// <summary>The account login, then runs until the lobby has replaced the login screen.</summary>
+    public void LoginToLobby()
+    {
+        AccountLogin();
+        Assert(RunUntil(() => Find(Login) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 20), "the lobby did not open");
+    }
+
     public static void Assert(bool vCondition, string vWhat)
     {
         if (!vCondition) throw new Xunit.Sdk.XunitException(vWhat);

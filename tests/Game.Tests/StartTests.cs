@@ -23,8 +23,7 @@ public class LoginTests
     {
         using (GameRun vRun = new GameRun("login.json"))
         {
-            vRun.AccountLogin();
-            GameRun.Assert(vRun.RunUntil(() => vRun.Find(GameRun.Login) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 20), "the lobby did not open");
+            vRun.LoginToLobby();
             Assert.Equal("123456", vRun.Label(GameRun.TopBar + "/Money/Label"));
             Assert.Equal("Tester", GameInfo.RoleMgr.NickName);
         }
