@@ -719,12 +719,12 @@ public static class Const_Common
             #endregion
 
             #region Slots
-            case 110: s = "heroslot"; break;
+            case 110: s = "HeroSlot"; break;
             case 111: s = "RaltalioSlot"; break;
             case 112: s = "FruitSlot"; break;
             case 113: s = "OceanSlot"; break;
             case 114: s = "TSGirlsSlot"; break;
-            case 115: s = "flowerSlot"; break;
+            case 115: s = "FlowerSlot"; break;
             case 116: s = "TreasureSlot"; break;
             case 117: s = "MythSlot"; break;
             case 118: s = "SouthSlot"; break;

@@ -668,7 +668,9 @@ public class OUIGameInfoDG : OUIBaseInfo {
             case 11:
             case 12:
             case 13:
+            case 14:
             case 15: //million
+            case 16:
             case 17:
             case 19:
             case 20:

@@ -252,7 +252,24 @@ namespace UnityEngine
         {
             if (m_destroyed) return null;
             string key = name + "|" + type.FullName;
-            if (!m_assets.TryGetValue(key, out var o) || !o) m_assets[key] = o = Placeholders.Make(name, type);
+            if (!m_assets.TryGetValue(key, out var o) || !o) m_assets[key] = o = Describe(Placeholders.Make(name, type));
+            return o;
+        }
+        /// <summary>
+        /// A placeholder bundle file may hold what the code reads of its prefab that a blank one lacks:
+        /// JSON {"child/path": material count} gives the renderer at that path ("" the root) that many materials.
+        /// </summary>
+        Object Describe(Object o)
+        {
+            GameObject go = o as GameObject;
+            if (go == null || m_bytes == null || m_bytes.Length == 0 || m_bytes[0] != (byte)'{') return o;
+            foreach (var p in JObject.Parse(System.Text.Encoding.UTF8.GetString(m_bytes)).Properties())
+            {
+                Transform t = p.Name.Length == 0 ? go.transform : go.transform.Find(p.Name);
+                var mats = new Material[(int)p.Value];
+                for (int i = 0; i < mats.Length; i++) mats[i] = new Material { m_name = t.name + i };
+                t.gameObject.GetComponent<Renderer>().materials = mats;
+            }
             return o;
         }
         public Object Load(string name) { return LoadAsset(name); }
