@@ -22,14 +22,26 @@ public sealed class GameRun : IDisposable
 
     readonly string mTemp = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
     readonly List<string> mServerLog = new List<string>();
+    readonly List<string> mWebAsked = new List<string>();
+    Newtonsoft.Json.Linq.JObject mWebPages;
     HttpListener mWeb;
     Process mServer;
 
     /// <summary>The lines that the server stand-in logged: "&lt;- (main,sub)" for each request.</summary>
     public string[] ServerLog { get { lock (mServerLog) return mServerLog.ToArray(); } }
 
-    /// <summary>Starts everything and runs until the login screen shows.</summary>
-    public GameRun(string vReplyFile = "login.json")
+    /// <summary>The paths (with queries) that the client asked the web server for.</summary>
+    public string[] WebAsked { get { lock (mWebAsked) return mWebAsked.ToArray(); } }
+
+    /// <summary>The game's web pages (DC_Slot/*.aspx) that the static server answers, by page name, from a file of Data/.</summary>
+    public void WebPages(string vFile)
+    {
+        mWebPages = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", vFile)));
+    }
+
+    /// <summary>Starts everything and runs until the login screen shows. A persistent folder that is given
+    /// (to start again on a device's saved files) is kept.</summary>
+    public GameRun(string vReplyFile = "login.json", string vPersistent = null)
     {
         StartWeb(Path.Combine(AppContext.BaseDirectory, "web"), out int vWebPort);
 
@@ -39,12 +51,14 @@ public sealed class GameRun : IDisposable
         string vHttp = Path.Combine(vAssets, "HTTPR.txt");
         File.WriteAllText(vHttp, File.ReadAllText(vHttp).Replace("127.0.0.1:8080", "127.0.0.1:" + vWebPort));
         Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", vAssets);
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Path.Combine(mTemp, "persistent"));
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", vPersistent ?? Path.Combine(mTemp, "persistent"));
 
         int vGamePort = StartServer(Path.Combine(AppContext.BaseDirectory, "Data", vReplyFile));
 
         new GameObject("OMgr").AddComponent<OMgr>();
         Assert(RunUntil(() => Find(Login + "/Version/Label") != null, 60), "the login screen did not open");
+        // The server list's web address names 127.0.0.1:8080 as the shipped setting does: this run's web server instead.
+        ((TUI_Login)GameInfo.UIMgr.GetUI(eUI.Login)).WebIP = "127.0.0.1:" + vWebPort;
         // The client's port is fixed in TNetMgr; this run's server listens on a free one.
         typeof(TNetMgr).GetField("mPort", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
             .SetValue(GameInfo.NetMgr, vGamePort);
@@ -134,12 +148,11 @@ public sealed class GameRun : IDisposable
             {
                 HttpListenerContext vContext;
                 try { vContext = mWeb.GetContext(); } catch (Exception) { return; }
+                lock (mWebAsked) mWebAsked.Add(vContext.Request.Url.PathAndQuery);
                 string vFile = Path.Combine(vFolder, Uri.UnescapeDataString(vContext.Request.Url.AbsolutePath).TrimStart('/'));
-                if (File.Exists(vFile))
-                {
-                    byte[] vData = File.ReadAllBytes(vFile);
-                    vContext.Response.OutputStream.Write(vData, 0, vData.Length);
-                }
+                Newtonsoft.Json.Linq.JToken vPage = mWebPages?[vContext.Request.Url.Segments.Last()];
+                byte[] vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : vPage != null ? System.Text.Encoding.UTF8.GetBytes(vPage.ToString()) : null;
+                if (vData != null) vContext.Response.OutputStream.Write(vData, 0, vData.Length);
                 else vContext.Response.StatusCode = 404;
                 vContext.Response.Close();
             }

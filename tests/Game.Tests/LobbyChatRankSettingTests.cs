@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>Lobby screens: chat and community, rank, settings and language, activity and the rest.</summary>
+public class LobbyChatRankSettingTests
+{
+    const string Top = "UI_Root/Item_Root/MainCamera/UI_Common/Panel_TopBar/Container/Container";
+    const string Rank = "UI_Root/Item_Root/BoxCamera/UI_Rank/Panel_Rank";
+    const string Chat = "UI_Root/Item_Root/MainCamera/UI_Common/Panel_Chat/Container";
+    const string Ask = "UI_Root/Item_Root/BoxCamera/UI_HaveBtnMsg/Panel_MessageBox";
+    const string Phone = "UI_Root/Item_Root/BoxCamera/UI_PhoneAuth/Panel_PhoneAuth/Phone";
+    const string Setting = "UI_Root/Item_Root/BoxCamera/UI_Setting/Panel_Setting";
+
+    [Fact]
+    public void RankOpensFromTopBarAndShowsTheBoardTheWebServerGave()
+    {
+        using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
+        {
+            vRun.WebPages("lobbyB-web.json");
+            vRun.LoginToLobby();
+            vRun.Click(Top + "/Rank");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Rank + "/Panel_Main/Container_Info/Container_Self/Name") == "Tester", 10), "the board did not show");
+            // The first board of the served Rank table (activity 5 running at server time) asks for board 3, with its hash.
+            Assert.Contains(vRun.WebAsked, u => u.StartsWith("/DC_Slot/TopEN.aspx?Kind=3&Hash=" + "3RANK_HASH_KEY".ToMD5()));
+            Assert.Equal("No. 2", vRun.Label(Rank + "/Panel_Main/Container_Info/Container_Self/Rank"));
+            Assert.Equal("3000", vRun.Label(Rank + "/Panel_Main/Container_Info/Container_Self/Value"));
+            Assert.Equal("Alice", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank1/name"));
+            Assert.Equal("5000", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank1/value/label"));
+            Assert.Equal("", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank3/name"));
+            vRun.Click(Rank + "/Button_Back");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Rank) == null, 5), "the rank screen did not close");
+        }
+    }
+
+    [Fact]
+    public void MusicAndSoundSwitchesAreSavedAndReadBackOnTheNextStart()
+    {
+        const string Music = Setting + "/Panel_GameSetting/Container/Music/Button_Music";
+        const string Sound = Setting + "/Panel_GameSetting/Container/Sound/Button_Sound";
+        string vKept = Path.Combine(Path.GetTempPath(), "lobbyB-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            using (GameRun vRun = new GameRun("lobbyB-lobby.json", vKept))
+            {
+                vRun.LoginToLobby();
+                Assert.True(GameInfo.GameMgr.IsMusic && GameInfo.GameMgr.IsSound);
+                vRun.Click(Top + "/Setting");
+                GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Music + "/Background") == "switch_open", 10), "the settings did not open");
+                Assert.Equal("tester", vRun.Label(Setting + "/Panel_GameSetting/Container/Account/Value"));
+                vRun.Click(Music);
+                vRun.Click(Sound);
+                vRun.Click(Sound);
+                Assert.Equal("switch_close", Sprite(vRun, Music + "/Background"));
+                Assert.Equal("switch_open", Sprite(vRun, Sound + "/Background"));
+                vRun.Click(Setting + "/Button_Back");
+                GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Setting) == null, 5), "the settings did not close");
+            }
+            using (GameRun vRun = new GameRun("lobbyB-lobby.json", vKept))
+            {
+                Assert.False(GameInfo.GameMgr.IsMusic);
+                Assert.True(GameInfo.GameMgr.IsSound);
+                vRun.LoginToLobby();
+                vRun.Click(Top + "/Setting");
+                GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Music + "/Background") != null, 10), "the settings did not open");
+                Assert.Equal("switch_close", Sprite(vRun, Music + "/Background"));
+                Assert.Equal("switch_open", Sprite(vRun, Sound + "/Background"));
+            }
+        }
+        finally { Directory.Delete(vKept, true); }
+    }
+
+    [Fact]
+    public void ChatWindowSendsTheLineCutToFiftyAndShowsTheServersLine()
+    {
+        const string Win = "UI_Root/Item_Root/BoxCamera/UI_ChatWindows/Panel_ChatWindows/Container";
+        using (GameRun vRun = new GameRun("lobbyB-chat.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(Chat + "/Chat/ChatOpen");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Win + "/ButtonMgr/Button_Send") != null, 10), "the chat window did not open");
+            vRun.Type(Win + "/ButtonMgr/ChatInput", new string('x', 60));
+            vRun.Click(Win + "/ButtonMgr/Button_Send");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(6, 1), 10), "the chat line did not leave");
+            // The body: the text (ushort count, UTF-16), cut to its first 50 characters, then the window's channel 1.
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (6,1)") && l.EndsWith("bytes: 3200" + string.Concat(Enumerable.Repeat("7800", 50)) + "01"));
+            // The server's line (player 7 on channel 1) shows in the window's first channel.
+            const string Line = Win + "/Panel_Common1/ChatWindow/Table/0/Chat";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Line + "/content") == "hello lobby", 5), "the server's line did not show");
+            Assert.Equal("[Alice]：", vRun.Label(Line + "/name"));
+            Assert.Equal("", vRun.Label(Win + "/ButtonMgr/ChatInput"));
+        }
+    }
+
+    [Fact]
+    public void UnverifiedPlayerOpeningChatGetsThePhoneQuestionWhichOpensPhoneAuth()
+    {
+        using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(Chat + "/Chat/ChatOpen");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Ask + "/Text") != null, 10), "no question");
+            Assert.Equal("[FFFFFF]" + Const_Common.GetDataString(60220), vRun.Label(Ask + "/Text"));
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.ChatWindows));
+            vRun.Click(Ask + "/Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Phone + "/Button_GetAuth") != null && GameInfo.UIMgr.GetUI(eUI.HaveBtnMsg) == null, 10), "the phone screen did not open");
+            // Asking for a code with no phone number gives the screen's own notice. The country list's entries are
+            // the prefab's (art), which the placeholder lacks: the first country, chosen, as the prefab holds it.
+            UIPopupList vCountries = vRun.Find(Phone + "/CountryList").GetComponent<UIPopupList>();
+            vCountries.items.Add("1");
+            vCountries.value = "1";
+            vRun.Click(Phone + "/Button_GetAuth");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains("[label] [FFFF00]" + Const_Common.GetDataString(45131)), 5), "no notice");
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.HaveBtnMsg));
+        }
+    }
+
+    static string Sprite(GameRun vRun, string vPath)
+    {
+        UnityEngine.GameObject vObject = vRun.Find(vPath);
+        UISprite vSprite = vObject == null ? null : vObject.GetComponent<UISprite>();
+        return vSprite == null ? null : vSprite.spriteName;
+    }
+}
