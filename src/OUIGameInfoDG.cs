@@ -672,6 +672,7 @@ public class OUIGameInfoDG : OUIBaseInfo {
             case 15: //million
             case 16:
             case 17:
+            case 18:
             case 19:
             case 20:
             case 201: //stock

@@ -148,6 +148,7 @@ public class OUIInfo : MonoBehaviour {
         if(this.mUI != null)
         {
             this.mUI.OnUIClick( "Panel_Info/Container/Button_Gift", this.Button_Gift );
+            this.mUI.OnUIClick( "Panel_Info/Container/Button_Roulette", this.Button_Roulette );
             if(this.mPhone != null)
             {
                 this.mUI.OnUIClick( "Panel_Info/Container/Button_Phone", this.Button_Phone );

@@ -100,9 +100,9 @@ public class TUI_MythSlot : TUI_Base
 
 
         mUIMgr.ShowLoading(mShell, true);
-        this.GameType = ((rUI_SlotData)zValue).GameType;
+        this.GameType = (byte)Const_Game.GAME_MYTH;
 
-        vPath = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.None);
+        vPath = Const_Common.GetGameBundle(this.GameType, eBundleKind.None);
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadBundle(vPath, "Panel_MythSlot", vObject));
         mPanel_Slot = vObject.Obj as GameObject;
         if (mPanel_Slot != null)
@@ -138,11 +138,11 @@ public class TUI_MythSlot : TUI_Base
             mItemBar = mPanel_ItemBar.AddComponent<OUIItemBar>();
             mItemBar.UI = this;
             mItemBar.IsActivity = ((rUI_SlotData2)zValue).IsActivity;
-            mItemBar.GameKind = ((rUI_SlotData)zValue).GameType;
+            mItemBar.GameKind = this.GameType;
             mItemBar.AchKind = Const_Achievement.ACH_MYTH;
         }
         //##############################################
-        vPath = Const_Common.GetGameBundle(((rUI_SlotData)zValue).GameType, eBundleKind.Items);
+        vPath = Const_Common.GetGameBundle(this.GameType, eBundleKind.Items);
         yield return GameInfo.CoroutineMgr.StartCoroutine(
                         GameInfo.DataMgr.LoadBundle(vPath, "Item_MythSlot", vObject));
         mModel_Slot = vObject.Obj as GameObject;
@@ -188,7 +188,7 @@ public class TUI_MythSlot : TUI_Base
 
         // The game kind and history have to be set before the server is told the player has
         // entered the scene.
-        GameInfo.RoleMgr.GameKind = ((rUI_SlotData)zValue).GameType;
+        GameInfo.RoleMgr.GameKind = this.GameType;
         GameInfo.SlotMgr.LoadHistoryRecord();
 
         //發送進入遊戲訊息

@@ -21,5 +21,5 @@ public static class eGameKind
     public const int BoardGame_CF = 13;
     public const int BoardGame_FG = 15;
     public const int BoardGame_DT = 17;
-    public const int BoardGame_SH = 21;
+    public const int BoardGame_SH = 20;
 }

@@ -56,7 +56,13 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_states = new List<AnimationState>();
-        public AnimationClip clip { get; set; }
+        AnimationClip m_clip;
+        // A placeholder's default clip is blank, as its named ones are: the art that would hold it isn't shipped.
+        public AnimationClip clip
+        {
+            get { if (m_clip == null && gameObject.m_placeholder) m_clip = new AnimationClip { m_name = name }; return m_clip; }
+            set { m_clip = value; }
+        }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         // A clip that isn't there is made blank: the art that would hold it isn't shipped.

@@ -268,15 +268,28 @@ namespace UnityEngine
                 Transform t = p.Name.Length == 0 ? go.transform : go.transform.Find(p.Name);
                 var mats = new Material[(int)p.Value];
                 for (int i = 0; i < mats.Length; i++) mats[i] = new Material { m_name = t.name + i };
-                t.gameObject.GetComponent<Renderer>().materials = mats;
+                Renderer r = t.gameObject.FindComponent(typeof(Renderer)) as Renderer ?? (Renderer)t.gameObject.AddComponent(typeof(MeshRenderer));
+                r.materials = mats;
             }
             return o;
         }
         public Object Load(string name) { return LoadAsset(name); }
         public Object Load(string name, Type type) { return LoadAsset(name, type); }
         public bool Contains(string name) { return true; }
-        /// <summary>The bundle's bytes name no assets here, so "all" is what was loaded from it so far.</summary>
-        public Object[] LoadAllAssets() { return new List<Object>(m_assets.Values).ToArray(); }
+        /// <summary>
+        /// "All" is what was loaded from it so far; a placeholder bundle file may also list its assets in order, as a
+        /// JSON array of "Type:name" (Type an engine class such as Texture2D or AudioClip).
+        /// </summary>
+        public Object[] LoadAllAssets()
+        {
+            if (m_bytes != null && m_bytes.Length > 0 && m_bytes[0] == (byte)'[')
+                foreach (string item in JArray.Parse(System.Text.Encoding.UTF8.GetString(m_bytes)).Values<string>())
+                {
+                    int i = item.IndexOf(':');
+                    LoadAsset(item.Substring(i + 1), typeof(Object).Assembly.GetType("UnityEngine." + item.Substring(0, i)) ?? typeof(Object));
+                }
+            return new List<Object>(m_assets.Values).ToArray();
+        }
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (Object o in m_assets.Values) DestroyImmediate(o);

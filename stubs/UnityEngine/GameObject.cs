@@ -228,10 +228,12 @@ namespace UnityEngine
                     if (t != null && t.m_go.activeInHierarchy) return t.m_go;
                 }
                 if (fromRoot) return null;
+                // A path that starts below the roots is looked for at any depth; below a placeholder, as with
+                // Transform.Find, the missing rest is made (what its prefab would hold).
                 foreach (GameObject g in Engine.sceneObjects.ToArray())
                 {
                     if (g.m_destroyed || !g.activeInHierarchy || g.m_name != parts[0]) continue;
-                    Transform t = parts.Length > 1 ? g.m_transform.FindPath(parts[1], false) : g.m_transform;
+                    Transform t = parts.Length > 1 ? g.m_transform.FindPath(parts[1], g.m_transform.m_parent != null) : g.m_transform;
                     if (t != null && t.m_go.activeInHierarchy) return t.m_go;
                 }
                 return null;

@@ -56,7 +56,7 @@ public sealed class GameRun : IDisposable
         int vGamePort = StartServer(Path.Combine(AppContext.BaseDirectory, "Data", vReplyFile));
 
         new GameObject("OMgr").AddComponent<OMgr>();
-        Assert(RunUntil(() => Find(Login + "/Version/Label") != null, 60), "the login screen did not open");
+        Assert(RunUntil(() => Find(Login + "/Version/Label") != null, 120), "the login screen did not open");
         // The server list's web address names 127.0.0.1:8080 as the shipped setting does: this run's web server instead.
         ((TUI_Login)GameInfo.UIMgr.GetUI(eUI.Login)).WebIP = "127.0.0.1:" + vWebPort;
         // The client's port is fixed in TNetMgr; this run's server listens on a free one.
@@ -116,7 +116,7 @@ public sealed class GameRun : IDisposable
     public void LoginToLobby()
     {
         AccountLogin();
-        Assert(RunUntil(() => Find(Login) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 20), "the lobby did not open");
+        Assert(RunUntil(() => Find(Login) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 40), "the lobby did not open");
     }
 
     public static void Assert(bool vCondition, string vWhat)

@@ -116,6 +116,69 @@ public class LobbyChatRankSettingTests
         }
     }
 
+    [Fact]
+    public void NewsOfTheDayShowsWhenTheLobbyBuildsAndItsButtonOpensPhoneAuth()
+    {
+        const string News = "UI_Root/Item_Root/BoxCamera/UI_News/Panel_News";
+        // The served News table has one row (phone verification, kind 3) for 2025-03-01 only: this reply's server time.
+        using (GameRun vRun = new GameRun("lobbyB-news.json"))
+        {
+            vRun.LoginToLobby();
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(News + "/Button_Back") != null, 10), "the news did not open");
+            Assert.Equal("News_03", vRun.Find(News + "/Background").GetComponent<UITexture>().mainTexture.name);
+            Assert.True(vRun.Find(News + "/Button_Enter") != null);
+            Assert.Null(vRun.Find(News + "/OpenTipTop"));
+            vRun.Click(News + "/Button_Enter");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Phone + "/Button_GetAuth") != null && GameInfo.UIMgr.GetUI(eUI.News) == null, 10), "the phone screen did not replace the news");
+        }
+        using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Wait(2);
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.News));
+        }
+    }
+
+    [Fact]
+    public void WheelButtonOfTheLobbyAsksForADrawAndTheWheelShowsTheItemsPrizes()
+    {
+        const string Wheel = "UI_Root/Item_Root/BoxCamera/UI_Roule/Panel_Roule";
+        // Wheel activity 27 runs on 2025-04-01 (this reply's server time); the player is VIP 2; TrunSlot lists item 40001's prizes.
+        using (GameRun vRun = new GameRun("lobbyB-april.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click("UI_Root/Item_Root/MainCamera/UI_Lobby/Panel_Info/Container/Button_Roulette");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(7, 3), 10), "the draw request did not leave");
+            GameRun.Assert(vRun.RunUntil(() => ((TUI_Roule)GameInfo.UIMgr.GetUI(eUI.Roule))?.InitFinish == true, 10), "the wheel did not open");
+            Assert.Equal("Lucky wheel", vRun.Label(Wheel + "/Title"));
+            Assert.Equal("500\nCoins", vRun.Label(Wheel + "/BaseBoard/Prize/Prize01/PrizeName"));
+            Assert.Equal("30001", Sprite(vRun, Wheel + "/BaseBoard/Prize/Prize02"));
+            // Before the spin the wheel holds the player: back does not close it.
+            vRun.Click(Wheel + "/Button_Back");
+            Assert.NotNull(GameInfo.UIMgr.GetUI(eUI.Roule));
+        }
+    }
+
+    [Fact]
+    public void ActivityOpensFromTopBarAndListsTheRunningActivitiesWithTheirText()
+    {
+        const string Act = "UI_Root/Item_Root/BoxCamera/UI_Activity/Panel_Activity";
+        // On 2025-04-01 (this reply's server time) two served activities run: 5 "Weekly winners" and 40 "Wheel days".
+        using (GameRun vRun = new GameRun("lobbyB-april.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(Top + "/Activity");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Act + "/Button_Back") != null, 10), "the activity screen did not open");
+            const string Second = Act + "/Panel_Select/Panel_List/Container/0001";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Second + "/Text") == "Wheel days", 5), "the list did not show");
+            vRun.Click(Second);
+            Assert.Equal("Spin the wheel every day in April.", vRun.Label(Act + "/Panel_Info/Panel_Comment/Text"));
+            Assert.Equal("Act_40", vRun.Find(Act + "/Panel_Info/Title_Activity").GetComponent<UITexture>().mainTexture?.name);
+            vRun.Click(Act + "/Button_Back");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Activity) == null, 5), "the activity screen did not close");
+        }
+    }
+
     static string Sprite(GameRun vRun, string vPath)
     {
         UnityEngine.GameObject vObject = vRun.Find(vPath);
