@@ -736,6 +736,7 @@ public class OBingo : MonoBehaviour
 		mBingo_Anim = mUI.FindChild("Panel_Bingo/BingoContainer/UI_03").GetComponent<Animation>();
 
 		mBingo_Card = mUI.FindChild("Panel_Bingo/BingoContainer/UI_03/01/B1/Bingo").AddComponent<OBingoCard>();
+		mBingo_Card.mUI = this;
 		mSymbol = mUI.FindChild("Panel_Bingo/BingoContainer/UI_03/01/02/Model").AddComponent<OUISymbol>();
 		mSymbol.UI = mUI;
 		mSymbol.GameType = (byte)Const_Common.LobbyGameID.Bingo;

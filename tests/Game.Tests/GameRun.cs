@@ -152,9 +152,14 @@ public sealed class GameRun : IDisposable
                 string vFile = Path.Combine(vFolder, Uri.UnescapeDataString(vContext.Request.Url.AbsolutePath).TrimStart('/'));
                 Newtonsoft.Json.Linq.JToken vPage = mWebPages?[vContext.Request.Url.Segments.Last()];
                 byte[] vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : vPage != null ? System.Text.Encoding.UTF8.GetBytes(vPage.ToString()) : null;
-                if (vData != null) vContext.Response.OutputStream.Write(vData, 0, vData.Length);
-                else vContext.Response.StatusCode = 404;
-                vContext.Response.Close();
+                try
+                {
+                    if (vData != null) vContext.Response.OutputStream.Write(vData, 0, vData.Length);
+                    else vContext.Response.StatusCode = 404;
+                    vContext.Response.Close();
+                }
+                // The run is closing down: nobody waits for this answer any more.
+                catch (Exception e) when (e is ObjectDisposedException || e is HttpListenerException || e is IOException) { }
             }
         }) { IsBackground = true }.Start();
     }

@@ -126,7 +126,7 @@ public class LobbyChatRankSettingTests
             vRun.LoginToLobby();
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(News + "/Button_Back") != null, 10), "the news did not open");
             Assert.Equal("News_03", vRun.Find(News + "/Background").GetComponent<UITexture>().mainTexture.name);
-            Assert.True(vRun.Find(News + "/Button_Enter") != null);
+            Assert.NotNull(vRun.Find(News + "/Button_Enter"));
             Assert.Null(vRun.Find(News + "/OpenTipTop"));
             vRun.Click(News + "/Button_Enter");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Phone + "/Button_GetAuth") != null && GameInfo.UIMgr.GetUI(eUI.News) == null, 10), "the phone screen did not replace the news");
@@ -167,6 +167,8 @@ public class LobbyChatRankSettingTests
         using (GameRun vRun = new GameRun("lobbyB-april.json"))
         {
             vRun.LoginToLobby();
+            // The lobby asks for the achievement marks (TAchievementMgr.Send_Get_OD_Data: role table 58).
+            GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Any(l => l.Contains("<- (254,1)") && l.EndsWith("bytes: 3A000000")), 10), "the achievement marks were not asked for");
             vRun.Click(Top + "/Activity");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Act + "/Button_Back") != null, 10), "the activity screen did not open");
             const string Second = Act + "/Panel_Select/Panel_List/Container/0001";
@@ -176,6 +178,64 @@ public class LobbyChatRankSettingTests
             Assert.Equal("Act_40", vRun.Find(Act + "/Panel_Info/Title_Activity").GetComponent<UITexture>().mainTexture?.name);
             vRun.Click(Act + "/Button_Back");
             GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Activity) == null, 5), "the activity screen did not close");
+        }
+    }
+
+    [Fact]
+    public void LoginPrizeOpensOnTheServersWordShowsItsPeriodAndAsksForTodaysPrize()
+    {
+        const string Prize = "UI_Root/Item_Root/BoxCamera/UI_LoginPrize/Panel_LoginPrize";
+        // The login's reply ends with (247,2); the player's section 1 runs 2025-04-01 to 04-30 in KeepLogInTime.
+        using (GameRun vRun = new GameRun("lobbyB-prize.json"))
+        {
+            vRun.LoginToLobby();
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Prize + "/Title/Value") != null, 10), "the login prize did not open");
+            Assert.Equal("[FFFFFF]Login prize period：[FFFF00][FFFF00]04/[FFFF00]01[FFFFFF]~[FFFF00][FFFF00]04/[FFFF00]30", vRun.Label(Prize + "/Title/Value"));
+            vRun.Click(Prize + "/Container_Center/Button_Request");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(247, 1), 10), "the request did not leave");
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (247,1)") && l.EndsWith("bytes: 0000"));
+            vRun.Click(Prize + "/Button_Back");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.LoginPrize) == null, 5), "the login prize did not close");
+        }
+    }
+
+    [Fact]
+    public void TappingAChatNameAsksForThatPlayersInfoAndShowsIt()
+    {
+        // Nothing of the lobby opens the friends screen (TUI_Community; the quick bar's community button opens the
+        // chat): the community's reachable part is a chat name's tap, TCommunityMgr.Send_GetPlayerInfo.
+        const string Win = "UI_Root/Item_Root/BoxCamera/UI_ChatWindows/Panel_ChatWindows/Container";
+        const string Person = "UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/";
+        using (GameRun vRun = new GameRun("lobbyB-community.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(Chat + "/Chat/ChatOpen");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Win + "/ButtonMgr/Button_Send") != null, 10), "the chat window did not open");
+            vRun.Type(Win + "/ButtonMgr/ChatInput", "hi");
+            vRun.Click(Win + "/ButtonMgr/Button_Send");
+            const string Name = Win + "/Panel_Common1/ChatWindow/Table/0/Chat/name";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Name) == "[Alice]：", 10), "the server's line did not show");
+            vRun.Click(Name);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Person + "Name/Value") == "Alice", 10), "the player's info did not show");
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (254,2)") && l.EndsWith("bytes: 07000000"));
+            vRun.Click("UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Button_Back");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.UserInfo) == null, 5), "the info did not close");
+            Assert.NotNull(GameInfo.UIMgr.GetUI(eUI.ChatWindows));
+        }
+    }
+
+    [Fact]
+    public void FirstStartTakesEnglishWithoutThePickerAndReachesTheLobby()
+    {
+        // The language picker (TUI_Language) opens only from EldaRaMgr.SetLanguage, at each start, when no language is
+        // set; CheckLanguageSetting always sets English, so the start goes on to the login with no picker.
+        using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
+        {
+            Assert.Equal(eLangKind.Eng, GameInfo.LangKind);
+            Assert.True(GameInfo.GameMgr.IsSettingLanguage);
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Language));
+            vRun.LoginToLobby();
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Language));
         }
     }
 

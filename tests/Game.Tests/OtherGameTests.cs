@@ -1,0 +1,255 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// The little games reached from the lobby's tile: Scratch, Bingo, HorseRace, SportGame, the little-game list
+/// and its AskGod and Basketball. Replies: Data/other-*.json.
+/// </summary>
+public class OtherGameTests
+{
+    const string Tile = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container/0000/Game01";
+    const string Box = "UI_Root/Item_Root/BoxCamera/";
+    const string Bubble = Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/";
+
+    /// <summary>The lobby's only tile, clicked as a player does: the first click downloads the game's packs, the next enters.</summary>
+    static void EnterFromLobby(GameRun vRun, int vGame)
+    {
+        vRun.LoginToLobby();
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Tile) != null, 10), "no game tile");
+        vRun.Click(Tile);
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vGame), 20), "the game did not download");
+        vRun.Wait(1.5f);
+        vRun.Click(Tile);
+    }
+
+    const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
+    const string Confirm = Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm";
+    const string QuitTip = Box + "UI_QuitTip/Panel_MessageBox/Button_Confirm";
+
+    static bool Shows(GameRun vRun, string vPath) { return vRun.Find(vPath) != null; }
+
+    static bool BubbleSays(GameRun vRun, string vText)
+    {
+        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + "Content0" + i) ?? "").Contains(vText));
+    }
+
+    /// <summary>The body in hex of the request's first sending, as the server logged it.</summary>
+    static string Body(GameRun vRun, int vMain, int vSub)
+    {
+        string vLine = vRun.ServerLog.FirstOrDefault(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
+        return vLine == null ? null : vLine.Substring(vLine.IndexOf("bytes: ") + 7).Trim();
+    }
+
+    [Fact]
+    public void ScratchRefusesASoldOutCardBuysOneAndRevealsItsPrize()
+    {
+        const string Select = Box + "UI_ScratchSelect/Panel_ScratchSelect/Panel_Main/";
+        const string Card = "UI_Root/Item_Root/MainCamera/UI_Scratch/Panel_Scratch/";
+        using (GameRun vRun = new GameRun("other-scratch.json"))
+        {
+            EnterFromLobby(vRun, 14);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Select + "Panel_List/0/02"), 10), "the card list did not open");
+            Assert.Equal("", Body(vRun, 25, 1));
+            // Card 2 has none left: its slot says so, and picking it shows the game's message.
+            Assert.Equal("Scratch2", vRun.Find(Select + "Panel_List/0/01/Background").GetComponent<UISprite>().spriteName);
+            Assert.Equal(GameInfo.DataMgr.Data_String.GetTextByID(50855), vRun.Label(Select + "Panel_List/0/01/Label"));
+            vRun.Click(Select + "Panel_List/0/01");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50864)), 5), "no sold-out message");
+            Assert.False(vRun.Sent(25, 2));
+            // Card 1, confirmed: the purchase names the card type and number; the card shows its number.
+            vRun.Click(Select + "Panel_List/0/02");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Box + "UI_BuyMsg/Panel_BuyMessage/Button_Confirm"), 5), "no buy box");
+            vRun.Click(Box + "UI_BuyMsg/Panel_BuyMessage/Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Card + "InfoContainer/GameUnit/CardNum/Number") == "000123", 15), "the card did not open");
+            Assert.Equal("01000100", Body(vRun, 25, 2));
+            // Scratching it all at once shows the prize and asks for the coins.
+            vRun.Click(Card + "ButtonContainer/BtnMgr/Duijiang");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(25, 3), 5), "the coins were not asked for");
+            Assert.True(vRun.Find(Card + "InfoContainer/ScratchCardTrue").activeSelf);
+            Assert.True(vRun.RunUntil(() => ((TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch)).BonusMoney.Value == 500, 5));
+        }
+    }
+
+    [Fact]
+    public void BingoBuysCardsMarksTheBallsAndLeaves()
+    {
+        const string Select = Box + "UI_BingoSelect/Panel_BingoSelect/Panel_Main/";
+        const string Slot = Select + "Panel_List/Item/Slot01/";
+        using (GameRun vRun = new GameRun("other-bingo.json"))
+        {
+            EnterFromLobby(vRun, 16);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "TableID") == "001", 10), "the table list did not fill");
+            Assert.Equal("02", Body(vRun, 30, 18));
+            Assert.Equal(new[] { "3", "4", "100" }, new[] { "People", "Card", "Money" }.Select(n => vRun.Label(Slot + n)));
+            Assert.False(vRun.Find(Select + "Panel_List/Item/Slot02").activeInHierarchy && vRun.Label(Select + "Panel_List/Item/Slot02/TableID") != "");
+            vRun.Click(Select + "Panel_List/Item/Slot01");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm"), 5), "no confirm box");
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(30, 1), 5), "the table request did not leave");
+            Assert.Equal("0100", Body(vRun, 30, 1));
+            // The room opens in its sale; the welcome asks for the coins, the prices follow the card's 100.
+            const string Room = "UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/";
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Room + "BingoContainer/Main") && Shows(vRun, Welcome), 15), "the room did not open");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Room + "BingoContainer/Money/Value") == "123456", 5), "the coins did not show");
+            Assert.True(vRun.Sent(30, 5) && vRun.Sent(30, 6));
+            Assert.Equal("300", vRun.Label(Room + "BingoContainer/Main/UI_02/02/3/N2"));
+            // Two cards, confirmed; the drawn balls 1, 6, 11 and 16 mark four of card 1's first row, and the client's own
+            // line check marks 21 as the one ball that completes it.
+            vRun.Click(Room + "BingoContainer/Main/UI_02/02/2");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, QuitTip), 5), "no buy confirmation");
+            vRun.Click(QuitTip);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(30, 7), 5), "the balls were not asked for");
+            Assert.Equal("02", Body(vRun, 30, 2));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Room + "BingoContainer/UI_03/01/02/Name/Label") == "Tester", 10), "the server's bingo did not show");
+            const string Card = Room + "BingoContainer/Main/UI_01/Table01/Bingo/";
+            Assert.Equal(new[] { true, true, true, true, false }, new[] { "01", "02", "03", "04", "05" }.Select(c => vRun.Find(Card + c).transform.Find("R").gameObject.activeSelf));
+            Assert.Equal("21", vRun.Label(Card + "05/N"));
+            Assert.Equal(new[] { false, false, false, false, true }, new[] { "01", "02", "03", "04", "05" }.Select(c => vRun.Find(Card + c).GetComponent<OBingoGrid>().WillBingo));
+            // The server's bingo: the winner's name and prize show.
+            Assert.Equal("Tester", vRun.Label(Room + "BingoContainer/UI_03/01/02/Name/Label"));
+            Assert.Equal(800, vRun.Find(Room + "BingoContainer/GetMoneyArt/Number").GetComponent<OUINum>().Value);
+            vRun.Click(Room + "InfoContainer/Button_Quit");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(30, 10), 5), "the quit request did not leave");
+            Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Bingo) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+        }
+    }
+
+    [Fact]
+    public void HorseRaceEntersATableShowsItsRatesBetsAndLeaves()
+    {
+        const string Select = Box + "UI_HorseRaceSelect/Panel_HorseRaceSelect/Panel_Main/";
+        const string Slot = Select + "ItemList/Slot01/";
+        using (GameRun vRun = new GameRun("other-horserace.json"))
+        {
+            EnterFromLobby(vRun, 20);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Slot + "LV/LV0"), 10), "the table list did not open");
+            Assert.Equal("02", Body(vRun, 40, 18));
+            System.Func<string, string> vSprite = p => vRun.Find(Slot + p).GetComponent<UISprite>().spriteName;
+            // Min bet 10 and level 1 as the number sprites show them, lowest digit first; 2 people.
+            Assert.Equal(new[] { "N0", "N1", "N1", "N2" }, new[] { "Min/Min0", "Min/Min1", "LV/LV0", "PeopleCount/Count0" }.Select(vSprite));
+            vRun.Click(Select + "ItemList/Slot01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 1), 5), "the table request did not leave");
+            Assert.Equal("01", Body(vRun, 40, 1));
+            // The table's reply opens the race; once built it says so (seat 0, table 1) and the server's data fills the bets' rates.
+            const string Bets = "UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_HorseRace/UI_01/A01/01/E01/";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 20), 15), "the race screen was not built");
+            Assert.Equal("0001", Body(vRun, 40, 20));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B28/W02") == "4.7", 5), "the rates did not show");
+            Assert.Equal("2.0", vRun.Label(Bets + "B01/W02"));
+            // The welcome asks for the coins; a chip on horse 1 to win leaves as cell 1, and the server's answer shows on the cell.
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Welcome), 5), "no welcome");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label("UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_HorseRace/PlayerInfoContainer/Money/MoneyValue") == "123456", 5), "the coins did not show");
+            vRun.Click("UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/0000");
+            vRun.Click(Bets + "B01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 4), 5), "the bet did not leave");
+            Assert.StartsWith("00010101", Body(vRun, 40, 4));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B01/W03") == "10", 5), "the bet did not show");
+            vRun.Click(GameRun.TopBar + "/GameExit");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Confirm), 5), "no quit box");
+            vRun.Click(Confirm);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 8), 5), "the quit request did not leave");
+            Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.HorseRace) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+        }
+    }
+
+    [Fact]
+    public void SportGameOpensRefusesABuyWithNoPickAndLeaves()
+    {
+        const string Panel = Box + "UI_SportGame/Panel_SportGame/";
+        using (GameRun vRun = new GameRun("other-sportgame.json"))
+        {
+            EnterFromLobby(vRun, 19);
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.SportGame) is TUI_SportGame s && s.InitFinish, 10), "the sport game did not open");
+            vRun.Wait(1);
+            Assert.Equal("02", Body(vRun, 39, 1));
+            TUI_SportGame vUI = (TUI_SportGame)GameInfo.UIMgr.GetUI(eUI.SportGame);
+            Assert.Equal(123456, vUI.SportGame.PlayerCoin);
+            // No rounds in the reply: the table says there is no game.
+            Assert.True(Shows(vRun, Panel + "GameContainer/GameTable/Table3/NoGame"));
+            // Buying with no pick: the game's own message, and no bet leaves.
+            vRun.Click(Panel + "GameContainer/Button_Enter");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "尚未點選場次"), 5), "no message for a missing pick");
+            Assert.False(vRun.Sent(39, 5));
+            vRun.Click(Panel + "InfoContainer/Button_Exit");
+            Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.SportGame) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+        }
+    }
+
+    const string List = Box + "UI_LittleGame/Panel_LittleGameList/InfoContainer/";
+
+    [Fact]
+    public void LittleGameListShowsTheGamesAndTheirHours()
+    {
+        using (GameRun vRun = new GameRun("other-littlegame.json"))
+        {
+            EnterFromLobby(vRun, 201);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, List + "ItemList/Container/0001"), 10), "the list did not open");
+            Assert.Equal("02", Body(vRun, 41, 5));
+            // Only the first table carries the hours; the server's time lies inside them, so it shows as started.
+            Assert.Equal("01/01 00:00\n▼\n12/31 23:00", vRun.Label(List + "ItemList/Container/0000/Time"));
+            Assert.Equal("", vRun.Label(List + "ItemList/Container/0001/Time"));
+            Assert.True(vRun.Find(List + "ItemList/Container/0000/Start").GetComponent<UISprite>().enabled);
+            Assert.True(vRun.Find(List + "ItemList/Container/0001/Wait").GetComponent<UISprite>().enabled);
+            vRun.Click(List + "Button_Exit");
+            Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.LittleGameList) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+        }
+    }
+
+    /// <summary>From the list's item, as a player: the first click downloads the little game, the next enters it.</summary>
+    static void EnterLittleGame(GameRun vRun, string vItem, int vGame)
+    {
+        EnterFromLobby(vRun, 201);
+        GameRun.Assert(vRun.RunUntil(() => Shows(vRun, List + "ItemList/Container/" + vItem), 10), "the list did not open");
+        vRun.Click(List + "ItemList/Container/" + vItem);
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vGame), 20), "the little game did not download");
+        vRun.Wait(1.5f);
+        vRun.Click(List + "ItemList/Container/" + vItem);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(41, 1), 5), "the entry request did not leave");
+    }
+
+    /// <summary>A round of a little game: the welcome asks for the coins, Start takes the price (1000, the list's
+    /// outer limit), the prize request follows the animations and its coins show; the top bar's exit leaves.</summary>
+    static void PlayLittleRound(GameRun vRun, string vPanel, string vStart, string vTable)
+    {
+        GameRun.Assert(vRun.RunUntil(() => Shows(vRun, vPanel) && Shows(vRun, Welcome), 10), "the game did not open");
+        vRun.Click(Welcome);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(vPanel + "/PlayerMoney/MoneyValue") == "123456", 5), "the coins did not show");
+        Assert.Equal(vTable, Body(vRun, 41, 6));
+        vRun.Click(vPanel + vStart);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(41, 3), 5), "the start request did not leave");
+        Assert.Equal(vTable, Body(vRun, 41, 3));
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(vPanel + "/PlayerMoney/MoneyValue") == "122456", 5), "the price was not taken");
+        // The prize is asked for after the animations; the server's coins show once they end.
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(vPanel + "/PlayerMoney/MoneyValue") == "122956", 20), "the prize's coins did not show");
+        Assert.Equal(vTable, Body(vRun, 41, 4));
+        vRun.Click(GameRun.TopBar + "/GameExit");
+        GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Confirm), 5), "no quit box");
+        vRun.Click(Confirm);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(41, 2), 5), "the quit request did not leave");
+        Assert.True(vRun.RunUntil(() => !Shows(vRun, vPanel) && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+    }
+
+    [Fact]
+    public void AskGodPlaysARoundToItsPrizeAndLeaves()
+    {
+        using (GameRun vRun = new GameRun("other-askgod.json"))
+        {
+            EnterLittleGame(vRun, "0000", 202);
+            Assert.Equal("01", Body(vRun, 41, 1));
+            PlayLittleRound(vRun, "UI_Root/Item_Root/MainCamera/UI_AskGod/Panel_AskGod", "/UI_02/02/01", "01");
+        }
+    }
+
+    [Fact]
+    public void BasketballPlaysARoundToItsPrizeAndLeaves()
+    {
+        using (GameRun vRun = new GameRun("other-basketball.json"))
+        {
+            EnterLittleGame(vRun, "0000", 203);
+            Assert.Equal("02", Body(vRun, 41, 1));
+            PlayLittleRound(vRun, "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball", "/UI_01/Button03", "02");
+        }
+    }
+}

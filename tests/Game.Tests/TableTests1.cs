@@ -1,0 +1,231 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using LanmeLor.Memory;
+using Xunit;
+
+/// <summary>
+/// The table games (issue 16, part): from the lobby's game list through the table list to a seat, a bet with the
+/// chips, a round as the server deals it, the result and money, and back to the lobby.
+/// </summary>
+public class TableTests1
+{
+    const string Box = "UI_Root/Item_Root/BoxCamera/";
+    const string Games = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container/";
+    const string Tables = Box + "UI_TableSelect/Panel_TableSelect/Panel_Main/Panel_List/Container/0000/";
+    const string Confirm = Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm";
+    const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
+    const string Bubble = Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0";
+    const string Exit = GameRun.TopBar + "/GameExit";
+    const string BJ = "UI_Root/Item_Root/MainCamera/UI_BlackJack/Panel_BlackJack/";
+    const string BJSeat = BJ + "InfoContainer/PlayerInfo3/";
+    const string BJChips = "UI_Root/Item_Root/MainCamera/UI_BlackJack/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
+
+    /// <summary>The lobby's game tile, its table list, the table's confirm dialog: up to the welcome message.</summary>
+    internal static void SitAtTable(GameRun vRun, string vTile, int vKind)
+    {
+        vRun.LoginToLobby();
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Games + vTile) != null, 10), "no game tile");
+        vRun.Click(Games + vTile);    // the first click downloads the game's packs
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vKind), 10), "the game's packs did not download");
+        vRun.Click(Games + vTile);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Tables + "Table01") != null, 10), "the table list did not open");
+        vRun.Click(Tables + "Table01");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Confirm) != null, 10), "no confirm dialog");
+        vRun.Click(Confirm);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "the table did not open");
+        vRun.Click(Welcome);
+    }
+
+    static bool BubbleShows(GameRun vRun, string vText)
+    {
+        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + i) ?? "").Contains(vText));
+    }
+
+    static void LeaveToLobby(GameRun vRun, int vMain, string vExit = Exit)
+    {
+        vRun.Click(vExit);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Confirm) != null, 10), "no quit dialog");
+        vRun.Click(Confirm);
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 10), "the lobby did not open again");
+        if (vMain != 22) Assert.True(vRun.Sent(vMain, 8));
+    }
+
+    [Fact]
+    public void BlackJackTableBetHitResultAndLeave()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack.json"))
+        {
+            SitAtTable(vRun, "0000/Game01", 10);
+            Assert.True(vRun.Sent(18, 18) && vRun.Sent(18, 19) && vRun.Sent(18, 10));
+            Assert.Contains("(18,19) serial 6 session 1, 1 bytes: 03", string.Join("\n", vRun.ServerLog));   // the table's ID
+            OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
+            Assert.Equal("123456", vRun.Label(BJSeat + "Money/Value"));
+            GameRun.Assert(vRun.RunUntil(() => vBJ.CanStartBet, 10), "betting did not open");
+
+            // The 1k chip is over the table's limit of 800: the game's own message, nothing sent.
+            vRun.Click(BJChips + "0002");
+            vRun.Click(BJChips + "0002");
+            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
+            Assert.False(vRun.Sent(18, 4));
+
+            vRun.Click(BJChips + "0000");
+            vRun.Click(BJChips + "0000");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "7/17", 10), "the dealt A,6 did not show 7/17");
+            Assert.Contains("<- (18,4) serial 9 session 1, 6 bytes: 030164000000", string.Join("\n", vRun.ServerLog));  // table 3, seat 1, 100
+            Assert.Equal("123356", vRun.Label(BJSeat + "Money/Value"));
+            Assert.Equal("100", vRun.Label(BJSeat + "BetValue"));
+
+            vRun.Wait(1);
+            vRun.Click(BJ + "BJContainer/CommandContainer/Button_04");   // hit
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "17", 10), "the hit K did not make a hard 17");
+            Assert.Contains("(18,7) serial 10 session 1, 4 bytes: 01030101", string.Join("\n", vRun.ServerLog));  // seat, table, deck 1, hit
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Money/Value") == "123556", 10), "the result's money did not show");
+
+            LeaveToLobby(vRun, 18);
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.BlackJack));
+        }
+    }
+
+    const string Bct = "UI_Root/Item_Root/MainCamera/UI_Baccarat/Panel_Baccarat/InfoContainer/";
+
+    [Fact]
+    public void BaccaratTableBetOnPlayerResultAndLeave()
+    {
+        using (GameRun vRun = new GameRun("table-baccarat.json"))
+        {
+            SitAtTable(vRun, "0000/Game02", 11);
+            Assert.True(vRun.Sent(19, 18) && vRun.Sent(19, 19) && vRun.Sent(19, 10));
+            OBaccarat vBCT = ((TUI_Baccarat)GameInfo.UIMgr.GetUI(eUI.Baccarat)).BCT;
+            Assert.Equal("123456", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));
+            Assert.Equal("2000", vRun.Label(Bct + "Table/Rule/Label1"));   // the table's limit from the list
+            GameRun.Assert(vRun.RunUntil(() => vBCT.CanStartBet, 10), "betting did not open");
+
+            vRun.Click(Bct + "Table/Background/PlayerArea");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerInfo4/Player/MoneyChange") == "[00DDDD]+200", 10), "the result did not show");
+            // table 5, seat 2, then the five areas' amounts: 100 on the player (area 3)
+            Assert.Contains("<- (19,4) serial 9 session 1, 22 bytes: 05020000000000000000640000000000000000000000", string.Join("\n", vRun.ServerLog));
+            Assert.Equal("100", vRun.Label(Bct + "Table/Background/PlayerArea/BetMoney"));
+            Assert.Equal("123556", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));
+
+            LeaveToLobby(vRun, 19);
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Baccarat));
+        }
+    }
+
+    const string SB = "UI_Root/Item_Root/MainCamera/UI_SicBo/Panel_SicBo/";
+
+    [Fact]
+    public void SicBoTableBetAndLeave()
+    {
+        using (GameRun vRun = new GameRun("table-sicbo.json"))
+        {
+            SitAtTable(vRun, "0001/Game01", 12);
+            Assert.True(vRun.Sent(20, 18) && vRun.Sent(20, 19) && vRun.Sent(20, 10));
+            Assert.Equal("123456", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
+            vRun.Wait(2);   // the wager stage's title
+
+            vRun.Click(SB + "SBContainer/BetContainer/BetKind_1");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(SB + "SBContainer/BetContainer/BetKind_1/BetNum/BetNumLabel") == "100", 10), "the bet did not show");
+            // table 7, seat 3, one kind: kind 1, 100
+            Assert.Contains("<- (20,4) serial 9 session 1, 8 bytes: 0703010164000000", string.Join("\n", vRun.ServerLog));
+            Assert.Equal("123356", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
+            Assert.Equal("100", vRun.Label(SB + "InfoContainer/PlayerInfo4/BetMoney/Value"));
+
+            LeaveToLobby(vRun, 20, SB + "InfoContainer/Button_Quit");
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.SicBo));
+        }
+    }
+
+    const string NN = "UI_Root/Item_Root/MainCamera/UI_NiuNiu/";
+
+    [Fact]
+    public void NiuNiuTableBetAndLeave()
+    {
+        using (GameRun vRun = new GameRun("table-niuniu.json"))
+        {
+            SitAtTable(vRun, "0001/Game02", 13);
+            Assert.True(vRun.Sent(22, 21) && vRun.Sent(22, 22) && vRun.Sent(22, 5));
+            Assert.Equal("123456", vRun.Label(NN + "Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo3/Money/Value"));
+            Assert.Equal("9", vRun.Label(NN + "Panel_NiuNiu/InfoContainer/Table/TableID"));
+            ONiuNiu vNN = ((TUI_NiuNiu)GameInfo.UIMgr.GetUI(eUI.NiuNiu)).NiuNiuBase;
+            GameRun.Assert(vRun.RunUntil(() => vNN.CanStartBet, 10), "betting did not open");
+
+            string vChips = NN + "Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
+            vRun.Click(vChips + "0002");
+            vRun.Click(vChips + "0002");      // 1k is over the table's limit of 800
+            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
+            Assert.False(vRun.Sent(22, 3));
+            vRun.Click(vChips + "0000");
+            vRun.Click(vChips + "0000");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(22, 3), 10), "the bet did not leave");
+
+            LeaveToLobby(vRun, 22);
+            Assert.True(vRun.Sent(22, 2));
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.NiuNiu));
+        }
+    }
+
+    static object Call(object vTarget, string vMethod, params object[] vArgs)
+    {
+        return vTarget.GetType().GetMethod(vMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vTarget, vArgs);
+    }
+
+    static object Field(object vTarget, string vName)
+    {
+        return vTarget.GetType().GetField(vName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vTarget);
+    }
+
+    static ByteArrayBuffer Bytes(params byte[] vBytes)
+    {
+        return new ByteArrayBuffer(vBytes, false);
+    }
+
+    /// <summary>BlackJack's hand points: the two cards dealt, a hit, then the game's own CalcCardPoint.</summary>
+    static void BJHand(OBlackJack vBJ, byte vFirst, byte vSecond, byte vHit = 0)
+    {
+        vBJ.Rcv_MineCardData(Bytes(vFirst, vSecond));
+        if (vHit != 0) vBJ.Rcv_ActionOfPlayer(Bytes(6, 1, 1, vHit));
+        Call(vBJ, "CalcCardPoint", (byte)1, (byte)0);
+    }
+
+    [Fact]
+    public void CardPointsTheClientComputes()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack.json"))
+        {
+            SitAtTable(vRun, "0000/Game01", 10);
+            OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
+            rCardData vMine = ((rCardData[])Field(vBJ, "mCardData"))[1];
+            string vPoint = BJSeat + "Deck1/Point";
+            // cards: 1..13 spade A..K, 14..26 heart A..K
+            BJHand(vBJ, 1, 6);                  // A,6: the ace as 1 or 11
+            Assert.Equal("7/17", vRun.Label(vPoint));
+            Assert.Equal(17, vMine.Point[0]);
+            BJHand(vBJ, 1, 6, 13);              // A,6,K: the ace only as 1
+            Assert.Equal("17", vRun.Label(vPoint));
+            BJHand(vBJ, 1, 14);                 // A,A: one ace as 11
+            Assert.Equal("2/12", vRun.Label(vPoint));
+            BJHand(vBJ, 1, 13);                 // A,K: blackjack
+            Assert.Equal("21", vRun.Label(vPoint));
+            Assert.Equal((byte)Const_BlackJack.BJCardType.BJCardType_BlackJack, vMine.CardType[0]);
+            BJHand(vBJ, 12, 13, 5);             // Q,K,5: bust
+            Assert.Equal("25", vRun.Label(vPoint));
+            Assert.Equal((byte)Const_BlackJack.BJCardType.BJCardType_Burst, vMine.CardType[0]);
+        }
+        using (GameRun vRun = new GameRun("table-baccarat.json"))
+        {
+            SitAtTable(vRun, "0000/Game02", 11);
+            OBaccarat vBCT = ((TUI_Baccarat)GameInfo.UIMgr.GetUI(eUI.Baccarat)).BCT;
+            rCardObj_BCT vPlayer = ((rCardObj_BCT[])Field(vBCT, "mCard"))[1];
+            string vUnit = GameInfo.DataMgr.Data_String.GetTextByID(50656) ?? "";
+            foreach (var c in new[] { new byte[] { 7, 8, 0, 5 }, new byte[] { 9, 13, 1, 0 }, new byte[] { 10, 11, 12, 0 }, new byte[] { 4, 5, 0, 9 } })
+            {
+                vPlayer.Card_Value[0] = c[0]; vPlayer.Card_Value[1] = c[1]; vPlayer.Card_Value[2] = c[2];
+                Call(vBCT, "CalcCardPoint", (byte)1);
+                Assert.Equal(c[3] + vUnit, vPlayer.Card_Point.text);   // the points modulo 10; tens and faces count 0
+            }
+        }
+    }
+}
