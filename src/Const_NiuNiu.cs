@@ -14,7 +14,7 @@ public static class Const_NiuNiu
 
     #region Key定義
     public static string BetContainer = "Panel_NiuNiu/InfoContainer/BetContainer";     // 下注容器 (+ language)
-    public static string DoubleMsgBox = "Panel_NiuNiu/InfoContainer/DoubleMsgBox";     // 倍率視窗 (+ language)
+    public static string DoubleMsgBox = "Panel_NiuNiu/Container/DoubleMsgBox";         // 倍率視窗 (+ language)
     #endregion
 
     #region 輔助定義參數

@@ -79,6 +79,7 @@ public class OUITransfer : MonoBehaviour
         mUI.OnUIClick("Panel_UserInfo/Panel_Transfer/Container_Transfer/Button_Record", Button_Center);
         mUI.OnUIClick("Panel_UserInfo/Panel_Transfer/Container_Transfer/Button_Info", Button_Hint);
         mUI.OnUIClick("Panel_UserInfo/Panel_Transfer/Container_Transfer/Button_CommonList", Button_CommonList);
+        mUI.OnUIClick("Panel_UserInfo/Panel_Transfer/Container_Error/Button", Button_GoPhoneAuth);
 
         mPopTitle = mUI.FindChild("Panel_UserInfo/Panel_Transfer/Container_Transfer/Panel_Popup/Popup List/Label").GetComponent<UILabel>();
         mPopupList = mUI.FindChild("Panel_UserInfo/Panel_Transfer/Container_Transfer/Panel_Popup/Popup List").GetComponent<UIPopupList>();

@@ -1225,6 +1225,30 @@ public class TDataMgr
                 mData_TrunSlot.LoadJson(vObject.Data);
         }
 
+        if (mData_Achievement == null)
+        {
+            yield return GameInfo.CoroutineMgr.StartCoroutine(LoadData(vPath, vLanguage + "Achievement", vObject), null);
+            mData_Achievement = new Data_Achievement();
+            if (!vObject.IsErr)
+                mData_Achievement.LoadJson(vObject.Data);
+        }
+
+        if (mData_EffortPic == null)
+        {
+            yield return GameInfo.CoroutineMgr.StartCoroutine(LoadData(vPath, vLanguage + "EffortPic", vObject), null);
+            mData_EffortPic = new Data_EffortPic();
+            if (!vObject.IsErr)
+                mData_EffortPic.LoadJson(vObject.Data);
+        }
+
+        if (mData_LuckEffect == null)
+        {
+            yield return GameInfo.CoroutineMgr.StartCoroutine(LoadData(vPath, vLanguage + "LuckEffect", vObject), null);
+            mData_LuckEffect = new Data_LuckEffect();
+            if (!vObject.IsErr)
+                mData_LuckEffect.LoadJson(vObject.Data);
+        }
+
 		// From here the property setters are used instead of the fields; the effect is the same,
 		// since these setters only assign the field.
 		if (Data_HeroBaseProb == null)

@@ -407,7 +407,7 @@ public struct rUI_SlotSetting
     public OnUIClickEvent BTN_Close;
     public bool RedPoint;
 
-    public rUI_SlotSetting(string vText, OnUIClickEvent vBTN_SlotIntroduce, OnUIClickEvent vBTN_Info, OnUIClickEvent vBTN_Close, bool vRedPoint = false)
+    public rUI_SlotSetting(string vText, OnUIClickEvent vBTN_Info, OnUIClickEvent vBTN_SlotIntroduce, OnUIClickEvent vBTN_Close, bool vRedPoint = false)
     {
         Text = vText;
         BTN_SlotIntroduce = vBTN_SlotIntroduce;

@@ -14,7 +14,9 @@
 // order, each time that request comes:
 //   { "1,1": [ { "main": 1, "sub": 10, "note": "session id", "fields": [ ["uint", 1] ] },
 //              { "main": 254, "sub": 1, "fields": [ ["ushort", 5], ["ustring", "Tester"] ] } ] }
-// "note" is optional and only logged. Each field is [kind, value], written in order as the client's
+// A key "main,sub#N" answers only the N-th time that request comes (counted from the server's start),
+// in place of "main,sub". "note" is optional and only logged; "delay" (seconds, optional) waits
+// before that message is sent, as a server's later step of a round would come. Each field is [kind, value], written in order as the client's
 // ByteArrayBuffer reads it (little-endian; text UTF-16LE, lengths in characters):
 //   byte, bool, short, ushort, int, uint, long, ulong, float, double
 //   date      a date-time text (e.g. "2024-01-02T03:04:05"), as an OLE date double (ReadDateTime)
@@ -47,12 +49,14 @@ namespace GameServer
         public byte SubNo;
         public string Note;
         public byte[] Body;
+        public double Delay;
     }
 
     static class Program
     {
         static readonly object LogLock = new object();
-        static Dictionary<int, List<Reply>> sReplies;
+        static Dictionary<string, List<Reply>> sReplies;
+        static readonly Dictionary<int, int> sAsked = new Dictionary<int, int>();
         static ushort sHeadCode = 29112;
         static int sCompressSize = 1000;
         static int sConnCount;
@@ -93,15 +97,15 @@ namespace GameServer
         }
 
         /// <summary>Reads the reply file and builds every body now, so that a wrong field fails at start.</summary>
-        static Dictionary<int, List<Reply>> Load(string vPath)
+        static Dictionary<string, List<Reply>> Load(string vPath)
         {
-            Dictionary<int, List<Reply>> vMap = new Dictionary<int, List<Reply>>();
+            Dictionary<string, List<Reply>> vMap = new Dictionary<string, List<Reply>>();
             JObject vRoot = JObject.Parse(File.ReadAllText(vPath));
             foreach (JProperty vReq in vRoot.Properties())
             {
-                string[] vPair = vReq.Name.Split(',');
-                if (vPair.Length != 2) throw new FormatException("key \"" + vReq.Name + "\" is not \"main,sub\"");
-                int vKey = byte.Parse(vPair[0].Trim()) << 8 | byte.Parse(vPair[1].Trim());
+                string[] vPair = vReq.Name.Split(',', '#');
+                if (vPair.Length != 2 && (vPair.Length != 3 || !vReq.Name.Contains('#'))) throw new FormatException("key \"" + vReq.Name + "\" is not \"main,sub\" or \"main,sub#N\"");
+                string vKey = byte.Parse(vPair[0].Trim()) + "," + byte.Parse(vPair[1].Trim()) + (vPair.Length == 3 ? "#" + int.Parse(vPair[2].Trim()) : "");
                 List<Reply> vList = new List<Reply>();
                 foreach (JObject vMsg in (JArray)vReq.Value)
                 {
@@ -118,7 +122,7 @@ namespace GameServer
                             throw new FormatException("\"" + vReq.Name + "\": field " + f.ToString(Formatting.None) + ": " + e.Message);
                         }
                     }
-                    vList.Add(new Reply { MainNo = (byte)vMsg["main"], SubNo = (byte)vMsg["sub"], Note = (string)vMsg["note"], Body = vBody.CopyBuff() });
+                    vList.Add(new Reply { MainNo = (byte)vMsg["main"], SubNo = (byte)vMsg["sub"], Note = (string)vMsg["note"], Body = vBody.CopyBuff(), Delay = (double?)vMsg["delay"] ?? 0 });
                 }
                 vMap[vKey] = vList;
             }
@@ -179,13 +183,17 @@ namespace GameServer
                             byte[] vData = vBody.CopyBuff();
                             Log("#" + vId + " <- (" + vHead.MainNo + "," + vHead.SubNo + ") serial " + vHead.SerialID + " session " + vHead.SectionID + ", " + vData.Length + " bytes: " + Convert.ToHexString(vData));
                             List<Reply> vList;
-                            if (!sReplies.TryGetValue(vHead.MainNo << 8 | vHead.SubNo, out vList))
+                            string vKey = vHead.MainNo + "," + vHead.SubNo;
+                            int vTime;
+                            lock (sAsked) sAsked[vHead.MainNo << 8 | vHead.SubNo] = vTime = sAsked.GetValueOrDefault(vHead.MainNo << 8 | vHead.SubNo) + 1;
+                            if (!sReplies.TryGetValue(vKey + "#" + vTime, out vList) && !sReplies.TryGetValue(vKey, out vList))
                             {
                                 Log("#" + vId + "    (" + vHead.MainNo + "," + vHead.SubNo + ") is not in the reply file: no answer");
                                 continue;
                             }
                             foreach (Reply r in vList)
                             {
+                                if (r.Delay > 0) Thread.Sleep(TimeSpan.FromSeconds(r.Delay));
                                 byte[] vPacket = vFrame.Pack(r.MainNo, r.SubNo, 0, 0, r.Body);
                                 s.Write(vPacket, 0, vPacket.Length);
                                 Log("#" + vId + " -> (" + r.MainNo + "," + r.SubNo + ")" + (r.Note != null ? " [" + r.Note + "]" : "") + ", " + r.Body.Length + " bytes: " + Convert.ToHexString(r.Body));

@@ -76,7 +76,8 @@ namespace UnityEngine
             }
         }
         public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
-        string DefaultName { get { return clip != null ? clip.name : m_states.Count > 0 ? m_states[0].name : null; } }
+        // Unset, the default is the first clip that the code named (a placeholder's prefab would hold it as its clip).
+        string DefaultName { get { return m_clip != null ? m_clip.name : m_states.Count > 0 ? m_states[0].name : clip != null ? clip.name : null; } }
         public bool Play() { string n = DefaultName; return n != null && Play(n); }
         public bool Play(string animation)
         {

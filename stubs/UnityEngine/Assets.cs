@@ -251,13 +251,18 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type)
         {
             if (m_destroyed) return null;
+            // An asset asked for without its type is of the type that the bundle's list (below) gives it, as the engine's would be.
+            if (type == typeof(Object) && m_bytes != null && m_bytes.Length > 0 && m_bytes[0] == (byte)'[')
+                foreach (string item in JArray.Parse(System.Text.Encoding.UTF8.GetString(m_bytes)).Values<string>())
+                    if (item.Substring(item.IndexOf(':') + 1) == name) type = typeof(Object).Assembly.GetType("UnityEngine." + item.Substring(0, item.IndexOf(':'))) ?? type;
             string key = name + "|" + type.FullName;
             if (!m_assets.TryGetValue(key, out var o) || !o) m_assets[key] = o = Describe(Placeholders.Make(name, type));
             return o;
         }
         /// <summary>
         /// A placeholder bundle file may hold what the code reads of its prefab that a blank one lacks:
-        /// JSON {"child/path": material count} gives the renderer at that path ("" the root) that many materials.
+        /// JSON {"child/path": material count} gives the renderer at that path ("" the root) that many materials,
+        /// {"child/path": "atlas name"} the sprite at that path its atlas of that name.
         /// </summary>
         Object Describe(Object o)
         {
@@ -266,6 +271,7 @@ namespace UnityEngine
             foreach (var p in JObject.Parse(System.Text.Encoding.UTF8.GetString(m_bytes)).Properties())
             {
                 Transform t = p.Name.Length == 0 ? go.transform : go.transform.Find(p.Name);
+                if (p.Value.Type == JTokenType.String) { ((UISprite)t.gameObject.GetComponent(typeof(UISprite))).atlas = (UIAtlas)Placeholders.Make((string)p.Value, typeof(UIAtlas)); continue; }
                 var mats = new Material[(int)p.Value];
                 for (int i = 0; i < mats.Length; i++) mats[i] = new Material { m_name = t.name + i };
                 Renderer r = t.gameObject.FindComponent(typeof(Renderer)) as Renderer ?? (Renderer)t.gameObject.AddComponent(typeof(MeshRenderer));

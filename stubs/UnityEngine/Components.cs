@@ -17,7 +17,8 @@ namespace UnityEngine
         public Material[] sharedMaterials
         {
             get { return m_materials ?? (m_materials = new[] { new Material { m_name = name } }); }
-            set { m_materials = value ?? new Material[0]; }
+            // The renderer keeps its own list: a later change to the array that was set doesn't reach it.
+            set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
         public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
         public Material sharedMaterial

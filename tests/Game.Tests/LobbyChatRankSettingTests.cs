@@ -239,6 +239,34 @@ public class LobbyChatRankSettingTests
         }
     }
 
+    [Fact]
+    public void CatFoodUsedInAGameGrowsTheLuckEffectAndTheTopBarShowsItsModel()
+    {
+        const string Item = "UI_Root/Item_Root/BoxCamera/UI_Item/Panel_Item/";
+        const string Row = Item + "Panel_Main/Panel_List/Container/0000/Item01";
+        const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0";
+        // In the lobby only kind-9 items send (TUI_Item.Button_Use); in Raltalio (111) its own cat food 104 is usable.
+        // The player's head is lucky cat 1 of the served LuckEffect table, which grows into 2. The use is answered:
+        // used, the head (role kind 28) is now 2, and the notice to all (8,10) that effect 1 grew.
+        using (GameRun vRun = new GameRun("lobbyC-luck.json"))
+        {
+            SlotTests1.Enter(vRun, 111, eUI.RaltalioSlot);
+            vRun.Click(Top + "/Item");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Row + "/Value") == "001" && !((TUI_Item)GameInfo.UIMgr.GetUI(eUI.Item)).IsLoading, 10), "the items did not open");
+            vRun.Click(Row);
+            vRun.Click(Item + "Panel_Info/Button_Use");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(8, 1), 5), "(8,1) did not leave");
+            // The body: the item ID (int) and no time-limited index.
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (8,1)") && l.EndsWith("bytes: 6800000000"));
+            string vUsed = GameInfo.DataMgr.Data_String.GetTextByID(60046);
+            GameRun.Assert(vRun.RunUntil(() => Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + i) ?? "").Contains(vUsed)), 5), "no used message");
+            // The head now is effect 1's next step: the top bar's symbol loads row 2's model (Lobby/Pets/Pet_002).
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Top + "/Symbol/Pos/Pet_002") != null, 10), "the golden cat's model did not show");
+            Assert.Equal(2, GameInfo.RoleMgr.HeadID);
+            Assert.Single(vRun.Find(Top + "/Symbol/Pos").transform.Cast<UnityEngine.Transform>());
+        }
+    }
+
     static string Sprite(GameRun vRun, string vPath)
     {
         UnityEngine.GameObject vObject = vRun.Find(vPath);

@@ -161,4 +161,119 @@ public class LobbyUserShopItemTests
             Closes(vRun, Gift + "Button_Back", eUI.GiftBox);
         }
     }
+
+    [Fact]
+    public void ViewProductOpensTheExchangeListAndTradesAPrize()
+    {
+        const string Shop = Box + "UI_Shop/Panel_Shop/";
+        const string Prize = Shop + "Container_FreePrize/Panel_FreePrize/";
+        const string Card = Prize + "Panel_Item_FreePrize/Container/";
+        const string Explain = Shop + "Container_ItemExplain/Panel_FreePrize_ItemExplain/";
+        using (GameRun vRun = new GameRun("lobbyA-shop.json"))
+        {
+            vRun.LoginToLobby();
+            // The top bar's product button opens the shop on its exchange page (rUI_Shop(2, 0)), which asks for the list.
+            Opens(vRun, GameRun.TopBar + "/Viewproduct", Prize + "Info/Value");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Card + "0001/Name") == "Silver chip", 10), "the exchange list did not show");
+            Assert.True(vRun.Sent(10, 11));
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (254,1)") && l.EndsWith("bytes: 44000000"));
+            // Prize 1001: Exchange row "Gold chip" for 100, limit 10 of which the server says 3 are taken.
+            Assert.Equal("Gold chip", vRun.Label(Card + "0000/Name"));
+            Assert.Equal("X100", vRun.Label(Card + "0000/Button_Barter/PointValue"));
+            Assert.Equal("7", vRun.Label(Card + "0000/RemainNum"));
+            Assert.Equal("Trade your points for prizes.", vRun.Label(Prize + "Info/Value"));
+
+            // Prize 1002 needs level 30 (the player is 1): the game's message, nothing sent.
+            vRun.Click(Card + "0001");
+            Assert.Equal("Silver chip", vRun.Label(Explain + "Icon/Name"));
+            vRun.Click(Explain + "Button_BarterTure");
+            string vLow = GameInfo.DataMgr.Data_String.GetTextByID(60002);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains("[FFFF00]" + vLow), 5), "the level message did not show");
+            Assert.False(vRun.Sent(10, 15));
+
+            // Back to the list, two of prize 1001: version 1, serial 1001, count 2, gift 5.
+            vRun.Click(Shop + "Button_Back");
+            vRun.Click(Card + "0000");
+            vRun.Click(Explain + "ExchangeNumber/Item_Input/Input/Button_UP");
+            vRun.Click(Explain + "Button_BarterTure");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(10, 15), 5), "(10,15) did not leave");
+            Assert.Single(vRun.ServerLog, l => l.Contains("<- (10,15)"));
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (10,15)") && l.EndsWith("bytes: 01E9030000020500"));
+            string vDone = GameInfo.DataMgr.Data_String.GetTextByID(60057);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains(vDone), 5), "the exchange's message did not show");
+            // Its button goes back to the list, asked for again; back closes the shop.
+            vRun.Click(Box + "UI_OneBtnMsg/Panel_MessageBox/Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (10,11)")) == 2 && GameInfo.UIMgr.GetUI(eUI.OneBtnMsg) == null, 5), "the list was not asked for again");
+            Closes(vRun, Shop + "Button_Back", eUI.Shop);
+        }
+    }
+
+    [Fact]
+    public void TransferTabsCommonListPicksASavedPlayer()
+    {
+        const string Transfer = User + "Panel_Transfer/Container_Transfer/";
+        const string List = Box + "UI_TransferList/Panel_TransferList/";
+        const string Row = List + "Panel_Main/Panel_List/Container/";
+        using (GameRun vRun = new GameRun("lobbyA-transfer.json"))
+        {
+            // The device's saved recipients of player 1 (nothing in this code adds to them: OUITransfer.SaveTransData has no caller).
+            string vSave = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/";
+            Tools.Save(vSave, "1TransRecord.txt", System.Text.Encoding.UTF8.GetBytes("[{\"PlayerName\":\"Alice\"},{\"PlayerName\":\"Bob\"}]"));
+            vRun.LoginToLobby();
+            Opens(vRun, GameRun.TopBar + "/Symbol/Background", User + "Panel_Person");
+            vRun.Click(User + "Button_Transfer");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Transfer + "Button_CommonList") != null, 5), "the transfer tab did not show");
+            // VIP 2's row of ShowMeMoney: the transfer limit.
+            Assert.Equal("50000", vRun.Label(Transfer + "Label_LastNum/LastNum/Label"));
+            Opens(vRun, Transfer + "Button_CommonList", Row + "0001/Player/Name/label");
+            Assert.Equal("Alice", vRun.Label(Row + "0000/Player/Name/label"));
+            Assert.Equal("Bob", vRun.Label(Row + "0001/Player/Name/label"));
+            // Nothing picked: the screen's own notice, and it stays.
+            vRun.Click(List + "Panel_Main/Button_Submit");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains("[FFFF00]尚未選取轉帳對象"), 5), "no notice");
+            Assert.NotNull(GameInfo.UIMgr.GetUI(eUI.TransferList));
+            // Deleting Bob saves the list without him.
+            vRun.Click(Row + "0001/Player/Button_Delete");
+            Assert.Equal("[{\"IsSelect\":false,\"PlayerName\":\"Alice\"}]", System.IO.File.ReadAllText(vSave + "1TransRecord.txt"));
+            // Alice picked: her name goes into the transfer tab and the list closes.
+            vRun.Click(Row + "0000");
+            vRun.Click(List + "Panel_Main/Button_Submit");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.TransferList) == null, 5), "the list did not close");
+            Assert.Equal("Alice", vRun.Label(Transfer + "Name/Input/Label"));
+        }
+    }
+
+    [Fact]
+    public void TransferTabOfAnUnverifiedPlayerTellsWhyAndItsButtonOpensPhoneAuth()
+    {
+        const string Error = User + "Panel_Transfer/Container_Error/";
+        using (GameRun vRun = new GameRun("lobbyA-nophone.json"))
+        {
+            vRun.LoginToLobby();
+            Opens(vRun, GameRun.TopBar + "/Symbol/Background", User + "Panel_Person");
+            vRun.Click(User + "Button_Transfer");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Error + "Button") != null, 5), "the error's button did not show");
+            Assert.Equal(GameInfo.DataMgr.Data_String.GetTextByID(45077), vRun.Label(Error + "Label"));
+            Assert.Null(vRun.Find(User + "Panel_Transfer/Container_Transfer"));
+            Opens(vRun, Error + "Button", Box + "UI_PhoneAuth/Panel_PhoneAuth/Phone/Button_GetAuth");
+        }
+    }
+
+    [Fact]
+    public void ReachedAchievementFromTheServerSetsItsMarkAndShowsItsName()
+    {
+        const string Achieve = Box + "UI_AchiveMsg/Panel_AchiveMessage/Container/";
+        // The lobby asks for the achievement marks (254,1 table 58); the reply ends with (248,1) achievement 3 reached
+        // and (248,2) its prize taken: each sets its mark, the first also shows the achievement.
+        using (GameRun vRun = new GameRun("lobbyA-achieve.json"))
+        {
+            vRun.LoginToLobby();
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Achieve + "Value") != null, 10), "the achievement's message did not show");
+            // Achievement row 3: "First steps", the second of its kind (a gold icon), mark 3.
+            Assert.Equal("First steps", vRun.Label(Achieve + "Value"));
+            Assert.Equal("icon_g", vRun.Find(Achieve + "Icon").GetComponent<UISprite>().spriteName);
+            Assert.Equal(8, Tools.Get_ArrayMark(GameInfo.RoleMgr.OD.Effort.EffortMarK, 3));
+            Assert.Equal(8, Tools.Get_ArrayMark(GameInfo.RoleMgr.OD.Effort.RewardMarK, 3));
+        }
+    }
 }

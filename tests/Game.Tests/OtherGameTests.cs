@@ -41,7 +41,7 @@ public class OtherGameTests
     }
 
     [Fact]
-    public void ScratchRefusesASoldOutCardBuysOneAndRevealsItsPrize()
+    public void ScratchRefusesASoldOutCardBuysOneRevealsItsPrizeAndLeaves()
     {
         const string Select = Box + "UI_ScratchSelect/Panel_ScratchSelect/Panel_Main/";
         const string Card = "UI_Root/Item_Root/MainCamera/UI_Scratch/Panel_Scratch/";
@@ -67,11 +67,14 @@ public class OtherGameTests
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(25, 3), 5), "the coins were not asked for");
             Assert.True(vRun.Find(Card + "InfoContainer/ScratchCardTrue").activeSelf);
             Assert.True(vRun.RunUntil(() => ((TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch)).BonusMoney.Value == 500, 5));
+            // The card is scratched: leaving goes straight back to the lobby.
+            vRun.Click(Card + "ButtonContainer/EixtButton");
+            Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Scratch) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
         }
     }
 
     [Fact]
-    public void BingoBuysCardsMarksTheBallsAndLeaves()
+    public void BingoIgnoresCardsOverTheCoinsBuysTwoMarksTheBallsAndLeaves()
     {
         const string Select = Box + "UI_BingoSelect/Panel_BingoSelect/Panel_Main/";
         const string Slot = Select + "Panel_List/Item/Slot01/";
@@ -91,9 +94,13 @@ public class OtherGameTests
             const string Room = "UI_Root/Item_Root/MainCamera/UI_Bingo/Panel_Bingo/";
             GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Room + "BingoContainer/Main") && Shows(vRun, Welcome), 15), "the room did not open");
             vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Room + "BingoContainer/Money/Value") == "123456", 5), "the coins did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Room + "BingoContainer/Money/Value") == "250", 5), "the coins did not show");
             Assert.True(vRun.Sent(30, 5) && vRun.Sent(30, 6));
             Assert.Equal("300", vRun.Label(Room + "BingoContainer/Main/UI_02/02/3/N2"));
+            // Three cards cost more than the 250 coins: the code ignores the pick (it has no message for it,
+            // OBingo.Buy_Click), so nothing asks for confirmation.
+            vRun.Click(Room + "BingoContainer/Main/UI_02/02/3");
+            Assert.False(vRun.RunUntil(() => Shows(vRun, QuitTip), 1));
             // Two cards, confirmed; the drawn balls 1, 6, 11 and 16 mark four of card 1's first row, and the client's own
             // line check marks 21 as the one ball that completes it.
             vRun.Click(Room + "BingoContainer/Main/UI_02/02/2");
@@ -115,37 +122,60 @@ public class OtherGameTests
         }
     }
 
-    [Fact]
-    public void HorseRaceEntersATableShowsItsRatesBetsAndLeaves()
+    const string Race = "UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_HorseRace/";
+    const string Bets = Race + "UI_01/A01/01/E01/";
+    const string RaceCoins = Race + "PlayerInfoContainer/Money/MoneyValue";
+
+    /// <summary>From the lobby into the race's table 1, its rates shown, the welcome confirmed and its 150 coins shown.</summary>
+    static void EnterHorseTable(GameRun vRun)
     {
         const string Select = Box + "UI_HorseRaceSelect/Panel_HorseRaceSelect/Panel_Main/";
         const string Slot = Select + "ItemList/Slot01/";
+        EnterFromLobby(vRun, 20);
+        GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Slot + "LV/LV0"), 10), "the table list did not open");
+        Assert.Equal("02", Body(vRun, 40, 18));
+        System.Func<string, string> vSprite = p => vRun.Find(Slot + p).GetComponent<UISprite>().spriteName;
+        // Min bet 10 and level 1 as the number sprites show them, lowest digit first; 2 people.
+        Assert.Equal(new[] { "N0", "N1", "N1", "N2" }, new[] { "Min/Min0", "Min/Min1", "LV/LV0", "PeopleCount/Count0" }.Select(vSprite));
+        vRun.Click(Select + "ItemList/Slot01");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 1), 5), "the table request did not leave");
+        Assert.Equal("01", Body(vRun, 40, 1));
+        // The table's reply opens the race; once built it says so (seat 0, table 1) and the server's data fills the bets' rates.
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 20), 15), "the race screen was not built");
+        Assert.Equal("0001", Body(vRun, 40, 20));
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B28/W02") == "4.7", 5), "the rates did not show");
+        Assert.Equal("2.0", vRun.Label(Bets + "B01/W02"));
+        // The horses' names come from the name table by the server's horse numbers.
+        Assert.Equal("Maple", vRun.Label(Race + "UI_01/A01/01/NameContainer/Horse2/Name"));
+        // The welcome asks for the coins.
+        GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Welcome), 5), "no welcome");
+        vRun.Click(Welcome);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(RaceCoins) == "150", 5), "the coins did not show");
+        vRun.Click("UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/0000");
+    }
+
+    [Fact]
+    public void HorseRaceRefusesABetOverTheCoinsBetsRunsTheServersRaceAndLeaves()
+    {
         using (GameRun vRun = new GameRun("other-horserace.json"))
         {
-            EnterFromLobby(vRun, 20);
-            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Slot + "LV/LV0"), 10), "the table list did not open");
-            Assert.Equal("02", Body(vRun, 40, 18));
-            System.Func<string, string> vSprite = p => vRun.Find(Slot + p).GetComponent<UISprite>().spriteName;
-            // Min bet 10 and level 1 as the number sprites show them, lowest digit first; 2 people.
-            Assert.Equal(new[] { "N0", "N1", "N1", "N2" }, new[] { "Min/Min0", "Min/Min1", "LV/LV0", "PeopleCount/Count0" }.Select(vSprite));
-            vRun.Click(Select + "ItemList/Slot01");
-            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 1), 5), "the table request did not leave");
-            Assert.Equal("01", Body(vRun, 40, 1));
-            // The table's reply opens the race; once built it says so (seat 0, table 1) and the server's data fills the bets' rates.
-            const string Bets = "UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_HorseRace/UI_01/A01/01/E01/";
-            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 20), 15), "the race screen was not built");
-            Assert.Equal("0001", Body(vRun, 40, 20));
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B28/W02") == "4.7", 5), "the rates did not show");
-            Assert.Equal("2.0", vRun.Label(Bets + "B01/W02"));
-            // The welcome asks for the coins; a chip on horse 1 to win leaves as cell 1, and the server's answer shows on the cell.
-            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Welcome), 5), "no welcome");
-            vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label("UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_HorseRace/PlayerInfoContainer/Money/MoneyValue") == "123456", 5), "the coins did not show");
-            vRun.Click("UI_Root/Item_Root/MainCamera/UI_HorseRace/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/0000");
+            EnterHorseTable(vRun);
+            // All of horse 1's row costs more than the 150 coins: the game's message, and nothing leaves.
+            vRun.Click(Race + "UI_01/A01/04/D01");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "金額不足"), 5), "no message for too few coins");
+            Assert.False(vRun.Sent(40, 4));
+            // A chip of 100 on horse 1 to win leaves as cell 1; the server's answer shows on the cell.
             vRun.Click(Bets + "B01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 4), 5), "the bet did not leave");
-            Assert.StartsWith("00010101", Body(vRun, 40, 4));
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B01/W03") == "10", 5), "the bet did not show");
+            Assert.Equal("000101016400", Body(vRun, 40, 4));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B01/W03") == "100", 5), "the bet did not show");
+            // The server starts the race with its places and speed rows: after the count-down the horses run the
+            // speed table's rows, and once they are in the board shows the server's order, horse 3 first.
+            OHorseRace vHorses = ((TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace)).HorseRace;
+            GameRun.Assert(vRun.RunUntil(() => vHorses.GameStart, 10), "the race did not start");
+            GameRun.Assert(vRun.RunUntil(() => vHorses.HorseStatus.All(h => h.RunEnd), 60), "the horses did not finish");
+            Assert.Equal(new[] { "UIH_N2_3", "UIH_N3_1", "UIH_N4_2" }, new[] { "01", "02", "03" }.Select(n => vRun.Find(Race + "UI_06/" + n).GetComponent<UISprite>().spriteName));
+            Assert.Equal("50", vRun.Label(RaceCoins));
             vRun.Click(GameRun.TopBar + "/GameExit");
             GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Confirm), 5), "no quit box");
             vRun.Click(Confirm);
@@ -155,25 +185,110 @@ public class OtherGameTests
     }
 
     [Fact]
-    public void SportGameOpensRefusesABuyWithNoPickAndLeaves()
+    public void HorseRaceShowsTheServersResultAndPaysIt()
     {
-        const string Panel = Box + "UI_SportGame/Panel_SportGame/";
+        const string Info = Race + "UI_02/InfoContainer/";
+        using (GameRun vRun = new GameRun("other-horserace-pay.json"))
+        {
+            EnterHorseTable(vRun);
+            // The welcome also asked for the table's past results: on their page, the one race that the server
+            // keeps, by places and rates; the empty rows stay hidden.
+            const string Past = Race + "UI_01/A01/02/G02/";
+            vRun.Click(Race + "UI_01/A01/06/F02");
+            System.Func<string, string> vSprite = p => vRun.Find(Past + p)?.GetComponent<UISprite>().spriteName;
+            GameRun.Assert(vRun.RunUntil(() => vSprite("H01/2-01") == "UIH_N2_2", 5), "the past results did not show");
+            Assert.Equal("01", Body(vRun, 40, 19));
+            Assert.Equal(new[] { "UIH_N2_2", "UIH_N3_5", "UIH_N4_1", "UIH_N2_3", "UIH_N2_5", "UIH_N3_1", "UIH_N3_2", "UIH_N3_0" },
+                new[] { "2-01", "2-02", "2-03", "3-02", "3-03", "4-01", "4-02", "4-03" }.Select(n => vSprite("H01/" + n)));
+            Assert.False(Shows(vRun, Past + "H02"));
+            vRun.Click(Race + "UI_01/A01/06/F01");
+            vRun.Click(Bets + "B03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 4), 5), "the bet did not leave");
+            // The stand-in can't wait out the race: the round's end comes right after its start, in the bet's reply.
+            // The result table names the server's winner (horse 3, its name from the table) and its pairs, and
+            // shows the server's rate, bet and money for the win.
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Info + "Win0/Rate"), 10), "the result did not show");
+            Assert.Equal(new[] { "3", "Maple", "3", "1 - 3", "2.2", "100" },
+                new[] { "HorseData/Number", "HorseData/Name", "Win0/Score", "Win1/Score", "Win0/Rate", "Win0/BetMoney" }.Select(n => vRun.Label(Info + n)));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Info + "Win0/GetMoney").GetComponent<OUINum>().Value == 220, 10), "no money for the win");
+            // The total follows, then the coins count up to the server's 270.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Info + "TotalMoney").GetComponent<OUINum>().Value == 220, 10), "no total");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(RaceCoins) == "270", 15), "the payout did not reach the coins");
+        }
+    }
+
+    const string Sport = Box + "UI_SportGame/Panel_SportGame/";
+
+    /// <summary>From the lobby's tile into the sport game, its round listed.</summary>
+    static void EnterSportGame(GameRun vRun)
+    {
+        EnterFromLobby(vRun, 19);
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.SportGame) is TUI_SportGame s && s.InitFinish, 10), "the sport game did not open");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(Sport + "GameContainer/GameTable/Table0/0/Team1") == "River Owls", 5), "the round did not show");
+        Assert.Equal("02", Body(vRun, 39, 1));
+    }
+
+    [Fact]
+    public void SportGamePicksASideBuysItWithinTheCoinsAndLeaves()
+    {
+        const string Round = Sport + "GameContainer/GameTable/Table0/0/";
+        const string Buy = Sport + "GameContainer/Panel_Buy/";
         using (GameRun vRun = new GameRun("other-sportgame.json"))
         {
-            EnterFromLobby(vRun, 19);
-            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.SportGame) is TUI_SportGame s && s.InitFinish, 10), "the sport game did not open");
-            vRun.Wait(1);
-            Assert.Equal("02", Body(vRun, 39, 1));
-            TUI_SportGame vUI = (TUI_SportGame)GameInfo.UIMgr.GetUI(eUI.SportGame);
-            Assert.Equal(123456, vUI.SportGame.PlayerCoin);
-            // No rounds in the reply: the table says there is no game.
-            Assert.True(Shows(vRun, Panel + "GameContainer/GameTable/Table3/NoGame"));
+            EnterSportGame(vRun);
+            // The server's round: its teams by the team table, its coins.
+            Assert.Equal("Harbor Hawks", vRun.Label(Round + "Team0"));
+            Assert.Equal("可下注金幣 : 250", vRun.Label(Sport + "InfoContainer/PlayerCoin/Money"));
             // Buying with no pick: the game's own message, and no bet leaves.
-            vRun.Click(Panel + "GameContainer/Button_Enter");
+            vRun.Click(Sport + "GameContainer/Button_Enter");
             GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "尚未點選場次"), 5), "no message for a missing pick");
+            // The round opens its lines; the home side of the handicap is picked and the buy box shows it.
+            vRun.Click(Round.TrimEnd('/'));
+            Assert.Equal(new[] { "讓分", "1.950", "主 ( -3.5 )" }, new[] { "Type", "Odds0", "TypeScore0" }.Select(n => vRun.Label(Round + "Select0/" + n)));
+            vRun.Click(Round + "Select0/Select0");
+            Assert.Equal("switch_open", vRun.Find(Round + "Select0/Select0").GetComponent<UISprite>().spriteName);
+            vRun.Click(Sport + "GameContainer/Button_Enter");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Buy + "Button_Confirm"), 5), "no buy box");
+            Assert.Equal(new[] { "Harbor Hawks", "River Owls", "1.950", "主 ( -3.5 )" }, new[] { "TeamA", "TeamB", "Odds0", "TypePlayA" }.Select(n => vRun.Label(Buy + "BuyInfo/" + n)));
+            // Two units of 100 fit the 250 coins; a third doesn't: the game's message, and the count stays.
+            vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
+            vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50857)), 5), "no message for too few coins");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "the total did not follow");
             Assert.False(vRun.Sent(39, 5));
-            vRun.Click(Panel + "InfoContainer/Button_Exit");
+            // Confirmed: the odds are asked for again and, unchanged, the bet leaves: round 7, home side (2), handicap (1), 200.
+            vRun.Click(Buy + "Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(39, 5), 5), "the bet did not leave");
+            Assert.Equal("070000000201C8000000", Body(vRun, 39, 5));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Sport + "InfoContainer/PlayerCoin/Money") == "可下注金幣 : 50", 5), "the coins did not follow");
+            Assert.False(Shows(vRun, Buy + "Button_Confirm"));
+            // The bought round's odds are asked for once more; their answer would open the game again after leaving.
+            GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("-> (39,1)")) >= 3, 5), "the odds were not asked for again");
+            vRun.Wait(0.5f);
+            vRun.Click(Sport + "InfoContainer/Button_Exit");
             Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.SportGame) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
+        }
+    }
+
+    [Fact]
+    public void SportGameListsTheScoresAndTheSavedPicks()
+    {
+        const string Score = Sport + "GameContainer/GameTable/Table3/TableObj0/0/";
+        const string Saved = Sport + "GameContainer/Panel_Save/Container/0000/";
+        using (GameRun vRun = new GameRun("other-sportgame.json"))
+        {
+            vRun.WebPages("other-sportgame-web.json");
+            EnterSportGame(vRun);
+            // The scores tab: today's round from the server, its score from the score page (asked for by kind).
+            vRun.Click(Sport + "InfoContainer/SelectItem/Item3");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Score + "ScoreA") == "101", 20), "the score did not show");
+            Assert.Equal(new[] { "Harbor Hawks", "River Owls", "99", "Final" }, new[] { "TeamA", "TeamB", "ScoreB", "Time" }.Select(n => vRun.Label(Score + n)));
+            Assert.Contains(vRun.WebAsked, a => a.StartsWith("/DC_Slot/NBA.aspx?Kind=1&PlayerID=1&"));
+            // The saved picks: today's from the picks page, as the list shows them.
+            vRun.Click(Sport + "InfoContainer/SelectItem/Item5");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Saved + "ActID") == "7", 10), "the saved picks did not show");
+            Assert.Equal(new[] { "Harbor Hawks - River Owls", "200", "主\n(-3.5)", "1.950", "--" }, new[] { "Game", "Money", "PlayType", "Rate", "Result" }.Select(n => vRun.Label(Saved + n)));
+            Assert.Contains(vRun.WebAsked, a => a.StartsWith("/DC_Slot/Sport.aspx?PlayerID=1&DateFrom=2025-01-01&"));
         }
     }
 
@@ -240,6 +355,38 @@ public class OtherGameTests
             Assert.Equal("01", Body(vRun, 41, 1));
             PlayLittleRound(vRun, "UI_Root/Item_Root/MainCamera/UI_AskGod/Panel_AskGod", "/UI_02/02/01", "01");
         }
+    }
+
+    /// <summary>Auto play asked for with 500 coins at the price of 1000: the game's own message, and no round starts.</summary>
+    static void RefuseAutoPlay(string vReplies, int vGame, string vPanel, string vAuto)
+    {
+        const string Picker = Box + "UI_SlotAuto/Panel_SlotAuto/";
+        using (GameRun vRun = new GameRun(vReplies))
+        {
+            EnterLittleGame(vRun, "0000", vGame);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, vPanel) && Shows(vRun, Welcome), 10), "the game did not open");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(vPanel + "/PlayerMoney/MoneyValue") == "500", 5), "the coins did not show");
+            vRun.Click(vPanel + vAuto);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Picker + "Button_Confirm"), 5), "no auto-play picker");
+            vRun.Click(Picker + "Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "金錢不足"), 5), "no message for too few coins");
+            Assert.False(vRun.Sent(41, 3));
+            // The buttons are back for the player.
+            Assert.True(Shows(vRun, vPanel + vAuto));
+        }
+    }
+
+    [Fact]
+    public void AskGodRefusesAutoPlayWithFewerCoinsThanItsPrice()
+    {
+        RefuseAutoPlay("other-askgod-poor.json", 202, "UI_Root/Item_Root/MainCamera/UI_AskGod/Panel_AskGod", "/UI_02/02/02");
+    }
+
+    [Fact]
+    public void BasketballRefusesAutoPlayWithFewerCoinsThanItsPrice()
+    {
+        RefuseAutoPlay("other-basketball-poor.json", 203, "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball", "/UI_01/Button04");
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The slot games reached from the lobby: Hero, Raltalio, Fruit, Ocean, TS Girls, Flower, Treasure.</summary>
+/// <summary>The slot games Hero, Raltalio, Flower and Treasure from the lobby (SlotTests3 uses the helpers for Fruit, Ocean, TS Girls).</summary>
 public class SlotTests1
 {
     const string Root = "UI_Root/Item_Root/MainCamera/";
@@ -12,9 +12,11 @@ public class SlotTests1
     const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
     const string QuitTip = Box + "UI_QuitTip/Panel_MessageBox/Button_Confirm";
     const string GameList = Root + "UI_Game/Panel_Game/Panel_List";
+    const string Auto = Box + "UI_SlotAuto/Panel_SlotAuto/";
+    const string PhoneAsk = Box + "UI_HaveBtnMsg/Panel_MessageBox/Text";
 
     /// <summary>The path of the lobby's tile that opens the game (Game01/Game02 of an OUIGameInfoDG item).</summary>
-    static string Tile(int vGameType)
+    internal static string Tile(int vGameType)
     {
         OUIGameInfoDG vItem = GameObject.Find(GameList).GetComponentsInChildren<OUIGameInfoDG>()
             .First(i => i.InfoAry.Any(g => g.GameType == vGameType));
@@ -24,7 +26,7 @@ public class SlotTests1
     }
 
     /// <summary>From the lobby: the tile (its pack downloaded first), the tile again, until the game's screen is up.</summary>
-    static void Enter(GameRun vRun, int vGameType, eUI vUI)
+    internal static void Enter(GameRun vRun, int vGameType, eUI vUI)
     {
         vRun.LoginToLobby();
         vRun.Wait(1);
@@ -38,14 +40,14 @@ public class SlotTests1
     }
 
     /// <summary>The last body of the request (main, sub) in the server's log, as hex.</summary>
-    static string Body(GameRun vRun, int vMain, int vSub)
+    internal static string Body(GameRun vRun, int vMain, int vSub)
     {
         string vLine = vRun.ServerLog.Last(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
         return vLine.Substring(vLine.IndexOf("bytes: ") + 7);
     }
 
     /// <summary>The game's exit, the quit tip's confirm, until the lobby is back.</summary>
-    static void Quit(GameRun vRun, string vExit, int vMain)
+    internal static void Quit(GameRun vRun, string vExit, int vMain)
     {
         vRun.Click(vExit);
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(QuitTip) != null, 5), "no quit tip");
@@ -54,59 +56,129 @@ public class SlotTests1
         Assert.True(vRun.Sent(vMain, 4));
     }
 
+    /// <summary>The auto button, a limit of the given spins typed in the picker: that many spins leave, then the picker is back.</summary>
+    static void AutoSpins(GameRun vRun, string vAutoButton, int vMain, int vSpins)
+    {
+        System.Func<int> vStarts = () => vRun.ServerLog.Count(l => l.Contains("<- (" + vMain + ",5)"));
+        int vBefore = vStarts();
+        vRun.Click(vAutoButton);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") != null, 5), "no auto-spin picker");
+        vRun.Click(Auto + "Button_Turnnum");
+        vRun.Type(Auto + "Button_Turnnum/Item_Input/Input", vSpins.ToString());
+        vRun.Click(Auto + "Button_Confirm");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") == null, 5), "the picker did not close");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") != null, 60), "auto-spin did not stop");
+        Assert.Equal(vBefore + vSpins, vStarts());
+        vRun.Click(Auto + "Button_Back");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Back") == null, 5), "the picker did not close");
+    }
+
+    /// <summary>The info button opens the game's settings, their info button the game's info screen, which closes.</summary>
+    static void InfoScreen(GameRun vRun, string vInfoButton)
+    {
+        vRun.Click(vInfoButton);
+        // Its buttons' labels are set just before their handlers.
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info/Label") == "[FFFFFF]" + Const_Common.GetDataString(40063), 5), "no settings");
+        vRun.Click(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close") != null, 5), "no info screen");
+        Assert.Null(vRun.Find(Box + "UI_SlotSetting"));
+        vRun.Click(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo") == null, 5), "the info screen did not close");
+    }
+
+    static bool BubbleSays(GameRun vRun, string vText)
+    {
+        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0" + i) ?? "").Contains(vText));
+    }
+
     [Fact]
-    public void HeroSpinsWithTheServersCoins()
+    public void HeroPlaysItsBonusAutoSpinsAndQuitsToLobby()
     {
         const string Slot = Root + "UI_HeroSlot/";
+        const string Coin = Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num";
+        const string Bonus = Slot + "Item_HeroSlot/Movie/Panel_Bonus/";
         using (GameRun vRun = new GameRun("slot-hero.json"))
         {
             Enter(vRun, 110, eUI.HeroSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.True(vRun.Sent(37, 10));
             Assert.Equal("40", vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/TotalCycle/Num"));
+            // The entry's reply: the machine is in its big bonus, whose panel shows the bonus's count and money.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bonus + "Count/Num") == "3", 5), "the bonus panel does not show");
+            Assert.Equal("1000", vRun.Label(Bonus + "Money/Num"));
             vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
             Assert.Equal("00000000", Body(vRun, 37, 7));
+            // A press bets, the next starts, one press each stops a reel (a second apart).
             Thread.Sleep(1100);
             vRun.Click(Slot + "Item_HeroSlot");
             Thread.Sleep(1100);
             vRun.Click(Slot + "Item_HeroSlot");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 5), 5), "the spin request did not leave");
             vRun.Wait(1);
-            Assert.Equal("4700", vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num"));
+            Assert.Equal("4700", vRun.Label(Coin));
             for (int i = 0; i < 3; i++) { Thread.Sleep(1100); vRun.Click(Slot + "Item_HeroSlot"); vRun.Wait(0.5f); }
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 6), 5), "the stop request did not leave");
-            Assert.Equal("00", Body(vRun, 37, 6));
-            // The stop's reply: the coins held after the prize.
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num") == "4900", 10), "the result's coins do not show");
+            // The prize that the stopped reels show, as the client reads them: the start's melon (5).
+            Assert.Equal("05", Body(vRun, 37, 6));
+            // The stop's reply: the coins held after the prize; the bonus goes on, its money adds the win.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4900", 10), "the result's coins do not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bonus + "Money/Num") == "1200", 5), "the bonus's money does not add the win");
+            Assert.Equal("2", vRun.Label(Bonus + "Count/Num"));
+            AutoSpins(vRun, Slot + "Panel_HeroSlot/InfoContainer/Button_Auto", 37, 2);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bonus + "Money/Num") == "1600", 5), "the auto-spins' wins do not add up");
+            // The player's picture (the info button) asks a trial player to verify the phone first.
+            vRun.Click(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Model/Background");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(PhoneAsk) == "[FFFFFF]" + Const_Common.GetDataString(60220), 5), "no phone question");
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(PhoneAsk) == null, 5), "the question did not close");
+            Quit(vRun, Slot + "Panel_HeroSlot/InfoContainer/Button_Quit", 37);
         }
     }
 
     [Fact]
-    public void RaltalioSpinsWithTheServersCoinsAndQuitsToLobby()
+    public void RaltalioBetsSpinsAutoSpinsShowsInfoRefusesMaxBetAndQuitsToLobby()
     {
         const string Slot = Root + "UI_RaltalioSlot/Panel_RaltalioSlot/";
+        const string Coin = Slot + "InfoContainer/SlotInfo/Coin/Num";
         using (GameRun vRun = new GameRun("slot-raltalio.json"))
         {
             Enter(vRun, 111, eUI.RaltalioSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.True(vRun.Sent(15, 10));
             vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "90", 5), "the changed coins do not show");
+            // The bet step: 2 x 8, taken from the coins shown.
+            vRun.Click(Slot + "SlotContainer/Button_04");
+            Assert.Equal("16", vRun.Label(Slot + "InfoContainer/SlotInfo/Bet/Num"));
+            Assert.Equal("74", vRun.Label(Coin));
             vRun.Click(Slot + "SlotContainer/Button_01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(15, 6), 5), "the spin did not leave");
-            Assert.Equal("01", Body(vRun, 15, 5));
-            // The coins after the bet, then, once the wheels stop, the coins and the win of the result.
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "5100", 10), "the result's coins do not show");
-            Assert.Equal("200", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
+            Assert.Equal("02", Body(vRun, 15, 5));
+            // Once the wheels stop: the coins and the win of the result, each wheel on its symbol of the reply.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the result's coins do not show");
+            Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
+            int[] vSymbols = { 3, 1, 4, 1, 5, 9, 2, 6, 11 };
+            for (int i = 0; i < 9; i++)
+                Assert.True(Quaternion.Angle(Quaternion.Euler((vSymbols[i] - 1) * 360f / 11, 0, 0),
+                    vRun.Find(Root + "UI_RaltalioSlot/Item_RaltalioSlot/whell_01h_" + (i + 1)).transform.localRotation) < 1, "wheel " + (i + 1));
+            AutoSpins(vRun, Slot + "InfoContainer/Button_Auto", 15, 2);
+            InfoScreen(vRun, Slot + "InfoContainer/SlotInfo/Button_Info");
+            // The maximum bet (10 x 8) is more than the 78 coins: a trial player is asked to verify the phone.
+            vRun.Click(Slot + "SlotContainer/Button_03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(PhoneAsk) != null, 5), "no message for too few coins");
+            Assert.Equal("[FFFFFF]" + Const_Common.GetDataString(60220), vRun.Label(PhoneAsk));
+            Assert.Equal("16", vRun.Label(Slot + "InfoContainer/SlotInfo/Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             Quit(vRun, GameRun.TopBar + "/GameExit", 15);
         }
     }
 
     [Fact]
-    public void FlowerSpinsWithTheServersCoinsAndQuitsToLobby()
+    public void FlowerEndsItsBonusAutoSpinsShowsInfoAndQuitsToLobby()
     {
         const string Slot = Root + "UI_FlowerSlot/";
+        const string Coin = Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num";
         using (GameRun vRun = new GameRun("slot-flower.json"))
         {
             Enter(vRun, 115, eUI.FlowerSlot);
@@ -114,54 +186,69 @@ public class SlotTests1
             Assert.True(vRun.Sent(24, 10));
             Assert.Equal("40", vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/TotalCycle/Num"));
             vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
             // A press bets, the next starts (each a second after the last), one press on each reel stops it.
             Thread.Sleep(1100); vRun.Click(Slot + "Panel_FlowerSlot/UI/F05");
             Thread.Sleep(1100); vRun.Click(Slot + "Panel_FlowerSlot/UI/F05");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(24, 5), 5), "the spin did not leave");
             vRun.Wait(0.5f);
-            Assert.Equal("4700", vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num"));
+            Assert.Equal("4700", vRun.Label(Coin));
             for (int i = 1; i <= 3; i++) { Thread.Sleep(1100); vRun.Click(Slot + "Item_FlowerSlot/Bar" + i); vRun.Wait(0.5f); }
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(24, 6), 5), "the stop did not leave");
-            Assert.Equal(2, Body(vRun, 24, 6).Length);   // the round's prize, one byte
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num") == "4900", 10), "the result's coins do not show");
+            // The prize that the stopped reels show, as the client reads them: the start's big bonus (8), three red flowers in the middle.
+            Assert.Equal("08", Body(vRun, 24, 6));
+            // The entry's big bonus ends with this round: its summary shows the bonus's win, then the coins held.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/BonusMoney/Number") == "200", 10), "no bonus summary");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4900", 10), "the result's coins do not show");
             Assert.Equal("4900", vRun.Label(Slot + "Panel_FlowerSlot/UI/F_numeral/CREDIT"));
+            AutoSpins(vRun, Slot + "Panel_FlowerSlot/InfoContainer/Button_Auto", 24, 2);
+            InfoScreen(vRun, Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Button_Info");
             Quit(vRun, GameRun.TopBar + "/GameExit", 24);
         }
     }
 
     [Fact]
-    public void TreasureSpinsWithTheServersCoins()
+    public void TreasureBetsSpinsGuessesTheBoxAutoSpinsAndQuitsToLobby()
     {
-        const string Slot = Root + "UI_TreasureSlot/";
+        const string Slot = Root + "UI_TreasureSlot/Panel_TreasureSlot/";
+        const string Coin = Slot + "InfoContainer/SlotInfo/Coin/Num";
+        const string Buttons = Slot + "UI_GOLD/UI_01/01/Button_01/";
         using (GameRun vRun = new GameRun("slot-treasure.json"))
         {
             Enter(vRun, 116, eUI.TreasureSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.True(vRun.Sent(26, 10));
             vRun.Click(Welcome);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_TreasureSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
-            vRun.Click(Slot + "Panel_TreasureSlot/UI_GOLD/UI_01/01/Button_01/ALL");
-            vRun.Click(Slot + "Panel_TreasureSlot/UI_GOLD/UI_01/01/Button_01/STAR");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
+            // The bets: one on each of the nine (ALL), one more on the first; the coins shown drop by them.
+            vRun.Click(Buttons + "ALL");
+            vRun.Click(Slot + "UI_GOLD/UI_01/01/Button_02/01");
+            Assert.Equal("10", vRun.Label(Slot + "InfoContainer/SlotInfo/BetPoint/Num"));
+            Assert.Equal("4990", vRun.Label(Coin));
+            vRun.Click(Buttons + "STAR");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(26, 6), 5), "the spin did not leave");
-            // Nine bets of the ALL button, one byte each; the stop's reply brings the coins held.
-            Assert.Equal(18, Body(vRun, 26, 5).Length);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_TreasureSlot/InfoContainer/SlotInfo/Coin/Num") == "4950", 10), "the result's coins do not show");
-        }
-    }
-
-    /// <summary>These three open from the lobby (their packs downloaded first); their machines wait on art the placeholders lack.</summary>
-    [Theory]
-    [InlineData("fruit", 112, eUI.FruitSlot)]
-    [InlineData("ocean", 113, eUI.OceanSlot)]
-    [InlineData("tsgirls", 114, eUI.TsGirlsSlot)]
-    public void GameOpensFromTheLobby(string vGame, int vType, eUI vUI)
-    {
-        using (GameRun vRun = new GameRun("slot-" + vGame + ".json"))
-        {
-            Enter(vRun, vType, vUI);
-            Assert.Equal(vType.ToString("X2"), Body(vRun, 14, 6));
-            Assert.NotNull(vRun.Find(Root + "UI_" + vUI.ToString().Replace("TsGirls", "TSGirls")));
+            Assert.Equal("020101010101010101", Body(vRun, 26, 5));
+            // The stop's reply: the coins held, then the round's win of 50 once the lights stop.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4950", 10), "the result's coins do not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/GetPoint/Num") == "50", 20), "the win does not show");
+            // A win may be staked on a box: the reply's right guess shows its 100; the start button then ends the round with it paid.
+            vRun.Click(Buttons + "RBOX_L");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(26, 11), 5), "the guess did not leave");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/GetPoint/Num") == "100", 10), "the guess's win does not show");
+            GameRun.Assert(vRun.RunUntil(() => ((TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot)).Slot.TreasureStatus == eTreasureStatus.END, 10), "the guess did not end");
+            vRun.Click(Buttons + "STAR");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5050", 10), "the round's end does not pay");
+            AutoSpins(vRun, Slot + "InfoContainer/Button_Auto", 26, 2);
+            Assert.Equal("020101010101010101", Body(vRun, 26, 5));
+            // No bet at all: the start shows the game's own message and nothing leaves.
+            vRun.Click(Buttons + "CLEAR");
+            Assert.Equal("0", vRun.Label(Slot + "InfoContainer/SlotInfo/BetPoint/Num"));
+            int vStarts = vRun.ServerLog.Count(l => l.Contains("<- (26,5)"));
+            vRun.Click(Buttons + "STAR");
+            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, Const_Common.GetDataString(60161)), 5), "no message for no bet");
+            Assert.Equal(vStarts, vRun.ServerLog.Count(l => l.Contains("<- (26,5)")));
+            InfoScreen(vRun, Slot + "InfoContainer/SlotInfo/Button_Info");
+            Quit(vRun, GameRun.TopBar + "/GameExit", 26);
         }
     }
 }

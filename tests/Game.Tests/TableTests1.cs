@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using LanmeLor.Memory;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -23,9 +24,9 @@ public class TableTests1
     const string BJChips = "UI_Root/Item_Root/MainCamera/UI_BlackJack/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
 
     /// <summary>The lobby's game tile, its table list, the table's confirm dialog: up to the welcome message.</summary>
-    internal static void SitAtTable(GameRun vRun, string vTile, int vKind)
+    internal static void SitAtTable(GameRun vRun, string vTile, int vKind, bool vLogin = true)
     {
-        vRun.LoginToLobby();
+        if (vLogin) vRun.LoginToLobby();
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(Games + vTile) != null, 10), "no game tile");
         vRun.Click(Games + vTile);    // the first click downloads the game's packs
         GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vKind), 10), "the game's packs did not download");
@@ -53,13 +54,13 @@ public class TableTests1
     }
 
     [Fact]
-    public void BlackJackTableBetHitResultAndLeave()
+    public void BlackJackTableBetHitAndLeave()
     {
         using (GameRun vRun = new GameRun("table-blackjack.json"))
         {
             SitAtTable(vRun, "0000/Game01", 10);
             Assert.True(vRun.Sent(18, 18) && vRun.Sent(18, 19) && vRun.Sent(18, 10));
-            Assert.Contains("(18,19) serial 6 session 1, 1 bytes: 03", string.Join("\n", vRun.ServerLog));   // the table's ID
+            Assert.Equal("03", Body(vRun, 18, 19));   // the table's ID
             OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
             Assert.Equal("123456", vRun.Label(BJSeat + "Money/Value"));
             GameRun.Assert(vRun.RunUntil(() => vBJ.CanStartBet, 10), "betting did not open");
@@ -73,25 +74,127 @@ public class TableTests1
             vRun.Click(BJChips + "0000");
             vRun.Click(BJChips + "0000");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "7/17", 10), "the dealt A,6 did not show 7/17");
-            Assert.Contains("<- (18,4) serial 9 session 1, 6 bytes: 030164000000", string.Join("\n", vRun.ServerLog));  // table 3, seat 1, 100
+            Assert.Equal("030164000000", Body(vRun, 18, 4));  // table 3, seat 1, 100
             Assert.Equal("123356", vRun.Label(BJSeat + "Money/Value"));
             Assert.Equal("100", vRun.Label(BJSeat + "BetValue"));
 
             vRun.Wait(1);
             vRun.Click(BJ + "BJContainer/CommandContainer/Button_04");   // hit
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "17", 10), "the hit K did not make a hard 17");
-            Assert.Contains("(18,7) serial 10 session 1, 4 bytes: 01030101", string.Join("\n", vRun.ServerLog));  // seat, table, deck 1, hit
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Money/Value") == "123556", 10), "the result's money did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "12", 10), "the hit 5 did not make a hard 12");
+            Assert.Equal("01030101", Body(vRun, 18, 7));  // seat, table, deck 1, hit
 
             LeaveToLobby(vRun, 18);
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.BlackJack));
         }
     }
 
+    const string BJCommand = BJ + "BJContainer/CommandContainer/Button_0";   // 1 split, 2 double, 3 stand, 4 hit
+
+    /// <summary>The request's body as the server stand-in logged it (hex).</summary>
+    static string Body(GameRun vRun, int vMain, int vSub)
+    {
+        string vLine = vRun.ServerLog.LastOrDefault(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
+        return vLine == null ? null : vLine.Substring(vLine.IndexOf("bytes: ") + 7).Trim();
+    }
+
+    /// <summary>Sits at the BlackJack table, bets 100 and runs until the player's turn with the dealt points shown.</summary>
+    static OBlackJack BJDealt(GameRun vRun, string vPoint)
+    {
+        SitAtTable(vRun, "0000/Game01", 10);
+        OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
+        GameRun.Assert(vRun.RunUntil(() => vBJ.CanStartBet, 10), "betting did not open");
+        vRun.Click(BJChips + "0000");
+        vRun.Click(BJChips + "0000");
+        if (vPoint != null)
+            GameRun.Assert(vRun.RunUntil(() => vBJ.CanAction && vBJ.BJStage == Const_BlackJack.BJStage.BJActKind_Player_Hit
+                && vRun.Label(BJSeat + "Deck1/Point") == vPoint, 10), "the player's turn did not come with " + vPoint);
+        return vBJ;
+    }
+
+    static bool Enabled(GameRun vRun, string vPath)
+    {
+        return vRun.Find(vPath).GetComponent<UIButton>().isEnabled;
+    }
+
+    [Fact]
+    public void BlackJackInsuranceThenStand()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack-insure.json"))
+        {
+            BJDealt(vRun, null);
+            // The banker shows an ace: the insurance offer; buying it sends seat, table, yes.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(BJ + "BJContainer/InsuranceMsgBox") != null, 10), "no insurance offer");
+            vRun.Click(BJ + "BJContainer/InsuranceMsgBox/Button_Yes");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 5), 10), "the insurance request did not leave");
+            Assert.Equal("010301", Body(vRun, 18, 5));
+            // The half stake is taken and shown lost when the players open.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[E93EFF]-50", 10), "the insurance's -50 did not show");
+            Assert.Equal("123306", vRun.Label(BJSeat + "Money/Value"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "18", 10), "the 10 and 8 did not show 18");
+
+            vRun.Click(BJCommand + "3");   // stand on 18
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the stand did not leave");
+            Assert.Equal("01030100", Body(vRun, 18, 7));   // seat, table, deck 1, stand
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[00DDDD]+200", 10), "the win did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJ + "InfoContainer/Bank/Point") == "17", 10), "the banker's A,6 did not show 17");
+            Assert.Equal("123506", vRun.Label(BJSeat + "Money/Value"));
+            Assert.NotNull(vRun.Find(BJSeat + "Deck1/WinArt"));
+        }
+    }
+
+    [Fact]
+    public void BlackJackInsuranceWithoutTheMoneyShowsTheGamesMessage()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack-insure-poor.json"))   // 140 on the table: 40 left for a 50 insurance
+        {
+            BJDealt(vRun, null);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(BJ + "BJContainer/InsuranceMsgBox") != null, 10), "no insurance offer");
+            vRun.Click(BJ + "BJContainer/InsuranceMsgBox/Button_Yes");
+            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)));
+            Assert.False(vRun.Sent(18, 5));
+            Assert.Equal("40", vRun.Label(BJSeat + "Money/Value"));
+        }
+    }
+
+    [Fact]
+    public void BlackJackDouble()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack-double.json"))
+        {
+            BJDealt(vRun, "11");
+            Assert.True(Enabled(vRun, BJCommand + "2"));
+            Assert.False(Enabled(vRun, BJCommand + "1"));   // 5 and 6: no split
+            vRun.Click(BJCommand + "2");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the double did not leave");
+            Assert.Equal("01030102", Body(vRun, 18, 7));   // seat, table, deck 1, double
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "21", 10), "the doubled card did not make 21");
+            Assert.Equal("200", vRun.Label(BJSeat + "BetValue"));
+            Assert.Equal("123256", vRun.Label(BJSeat + "Money/Value"));   // the second 100 taken
+        }
+    }
+
+    [Fact]
+    public void BlackJackSplit()
+    {
+        using (GameRun vRun = new GameRun("table-blackjack-split.json"))
+        {
+            BJDealt(vRun, "16");
+            Assert.True(Enabled(vRun, BJCommand + "1"));   // two 8s
+            vRun.Click(BJCommand + "1");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the split did not leave");
+            Assert.Equal("01030103", Body(vRun, 18, 7));   // seat, table, deck 1, split
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "11" && vRun.Label(BJSeat + "Deck2/Point") == "18", 10),
+                "the split decks 8,3 and 8,Q did not show 11 and 18");
+            Assert.Equal("100", vRun.Label(BJSeat + "Deck1/BetValue_Split"));
+            Assert.Equal("100", vRun.Label(BJSeat + "Deck2/BetValue_Split"));
+            Assert.Equal("123256", vRun.Label(BJSeat + "Money/Value"));
+        }
+    }
+
     const string Bct = "UI_Root/Item_Root/MainCamera/UI_Baccarat/Panel_Baccarat/InfoContainer/";
 
     [Fact]
-    public void BaccaratTableBetOnPlayerResultAndLeave()
+    public void BaccaratTableBetCardsResultAndLeave()
     {
         using (GameRun vRun = new GameRun("table-baccarat.json"))
         {
@@ -102,10 +205,21 @@ public class TableTests1
             Assert.Equal("2000", vRun.Label(Bct + "Table/Rule/Label1"));   // the table's limit from the list
             GameRun.Assert(vRun.RunUntil(() => vBCT.CanStartBet, 10), "betting did not open");
 
+            // The 1k chip on the tie is over its limit (a fifth of the table's 2000): the game's own message, nothing sent.
+            string vChips = "UI_Root/Item_Root/MainCamera/UI_Baccarat/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
+            vRun.Click(vChips + "0002");
+            vRun.Click(Bct + "Table/Background/TieArea");
+            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50655)));
+            Assert.False(vRun.Sent(19, 4));
+
+            vRun.Click(vChips + "0000");
             vRun.Click(Bct + "Table/Background/PlayerArea");
+            // The player's 9 and K open after the deal: 9 points as the client counts them; then the result's money.
+            string vUnit = GameInfo.DataMgr.Data_String.GetTextByID(50656) ?? "";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerCard/Point") == "9" + vUnit, 10), "the player's points did not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerInfo4/Player/MoneyChange") == "[00DDDD]+200", 10), "the result did not show");
             // table 5, seat 2, then the five areas' amounts: 100 on the player (area 3)
-            Assert.Contains("<- (19,4) serial 9 session 1, 22 bytes: 05020000000000000000640000000000000000000000", string.Join("\n", vRun.ServerLog));
+            Assert.Equal("05020000000000000000640000000000000000000000", Body(vRun, 19, 4));
             Assert.Equal("100", vRun.Label(Bct + "Table/Background/PlayerArea/BetMoney"));
             Assert.Equal("123556", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));
 
@@ -116,8 +230,14 @@ public class TableTests1
 
     const string SB = "UI_Root/Item_Root/MainCamera/UI_SicBo/Panel_SicBo/";
 
+    static string Sprite(GameRun vRun, string vPath)
+    {
+        GameObject vObject = vRun.Find(vPath);
+        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
+    }
+
     [Fact]
-    public void SicBoTableBetAndLeave()
+    public void SicBoTableBetDiceResultAndLeave()
     {
         using (GameRun vRun = new GameRun("table-sicbo.json"))
         {
@@ -129,19 +249,46 @@ public class TableTests1
             vRun.Click(SB + "SBContainer/BetContainer/BetKind_1");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(SB + "SBContainer/BetContainer/BetKind_1/BetNum/BetNumLabel") == "100", 10), "the bet did not show");
             // table 7, seat 3, one kind: kind 1, 100
-            Assert.Contains("<- (20,4) serial 9 session 1, 8 bytes: 0703010164000000", string.Join("\n", vRun.ServerLog));
+            Assert.Equal("0703010164000000", Body(vRun, 20, 4));
             Assert.Equal("123356", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
             Assert.Equal("100", vRun.Label(SB + "InfoContainer/PlayerInfo4/BetMoney/Value"));
+
+            // The dice 1, 1, 2 open: the faces, the total 4 and "small" as the client picks them; then the prize and money.
+            string vDice = SB + "InfoContainer/Stage/OpenDice/";
+            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, vDice + "Dice_2D/Dice3") == "2d_dice_2", 15), "the dice did not show");
+            Assert.Equal("2d_dice_1", Sprite(vRun, vDice + "Dice_2D/Dice1"));
+            Assert.Equal("point_4", Sprite(vRun, vDice + "Point/Point_1"));
+            Assert.Equal("game_5", Sprite(vRun, vDice + "Point/word"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(SB + "InfoContainer/PlayerInfo4/PrizeMoney") == "[00DDDD]+6100", 20), "the prize did not show");
+            Assert.Equal("129456", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
 
             LeaveToLobby(vRun, 20, SB + "InfoContainer/Button_Quit");
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.SicBo));
         }
     }
 
+    [Fact]
+    public void SicBoBetOverTheAreaLimitShowsTheGamesMessage()
+    {
+        using (GameRun vRun = new GameRun("table-sicbo-limit.json"))
+        {
+            // SicBo keeps the chips of the table played before (here BlackJack's 100..5000).
+            SitAtTable(vRun, "0000/Game01", 10);
+            LeaveToLobby(vRun, 18);
+            SitAtTable(vRun, "0001/Game01", 12, false);
+            vRun.Wait(2);   // the wager stage's title
+            // At level 1 a total's area takes 200 at most: the 1k chip is refused with the game's own message.
+            vRun.Click("UI_Root/Item_Root/MainCamera/UI_SicBo/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/0002");
+            vRun.Click(SB + "SBContainer/BetContainer/BetKind_1");
+            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50606)));
+            Assert.False(vRun.Sent(20, 4));
+        }
+    }
+
     const string NN = "UI_Root/Item_Root/MainCamera/UI_NiuNiu/";
 
     [Fact]
-    public void NiuNiuTableBetAndLeave()
+    public void NiuNiuTableBetDoubleResultAndLeave()
     {
         using (GameRun vRun = new GameRun("table-niuniu.json"))
         {
@@ -160,6 +307,19 @@ public class TableTests1
             vRun.Click(vChips + "0000");
             vRun.Click(vChips + "0000");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(22, 3), 10), "the bet did not leave");
+
+            // Dealt, the game offers the double: yes sends table, seat, one time more.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(NN + "Panel_NiuNiu/Container/DoubleMsgBox") != null, 10), "no double offer");
+            vRun.Click(NN + "Panel_NiuNiu/Container/DoubleMsgBox/Button_Yes");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(22, 4), 10), "the double did not leave");
+            Assert.Equal("090201", Body(vRun, 22, 4));
+            string vSeat = NN + "Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo3/";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(vSeat + "BetValue") == "200", 10), "the doubled bet did not show");
+            Assert.Equal("123256", vRun.Label(vSeat + "Money/Value"));
+            // The hands as the server ranks them (banker niu 3, the player niu 7), then the win of 400.
+            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, vSeat + "Points/Num") == "7", 10), "the hand's points did not show");
+            Assert.Equal("3", Sprite(vRun, NN + "Panel_NiuNiu/InfoContainer/Bank/Points/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(vSeat + "Deck1/MoneyChange") == "[00DDDD]+400", 10), "the win did not show");
 
             LeaveToLobby(vRun, 22);
             Assert.True(vRun.Sent(22, 2));

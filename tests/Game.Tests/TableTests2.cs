@@ -11,6 +11,9 @@ public class TableTests2
     const string Welcome = "UI_Root/Item_Root/BoxCamera/UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
     const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content";
     const string RedDog = "UI_Root/Item_Root/MainCamera/UI_RedDog/Panel_RedDog/";
+    const string MjSelect = "UI_Root/Item_Root/BoxCamera/UI_MahjongSelect/Panel_MahjongSelect/Panel_Main/Panel_List/0/Slot01";
+    const string MjInfo = "UI_Root/Item_Root/MainCamera/UI_Mahjong/Panel_Mahjong/InfoContainer/";
+    const string MjCards = "UI_Root/Item_Root/MainCamera/UI_Mahjong/Panel_Mahjong/CardContainer/PlayerInfo/";
 
     /// <summary>The lobby tile of the game kind (tiles hold two games each).</summary>
     static string Tile(GameRun vRun, int vKind)
@@ -54,6 +57,30 @@ public class TableTests2
         return false;
     }
 
+    static string Sprite(GameRun vRun, string vPath)
+    {
+        GameObject vObject = vRun.Find(vPath);
+        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
+    }
+
+    /// <summary>Whether the object is in place (the games hide art by moving it to y 10000).</summary>
+    static bool Shown(GameRun vRun, string vPath)
+    {
+        GameObject vObject = vRun.Find(vPath);
+        return vObject != null && vObject.transform.localPosition.y < 5000;
+    }
+
+    /// <summary>Taps RedDog's bet area until the n-th bet has left (taps before the bets open do nothing).</summary>
+    static void Bet(GameRun vRun, int vCount)
+    {
+        GameRun.Assert(vRun.RunUntil(() =>
+        {
+            if (vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) < vCount) vRun.Click(RedDog + "Container/BetContainer");
+            vRun.Wait(0.2f);
+            return vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) == vCount;
+        }, 10), "bet " + vCount + " did not leave");
+    }
+
     [Fact]
     public void RedDogTableBetDoubleThirdCardWinAndLeave()
     {
@@ -70,8 +97,7 @@ public class TableTests2
             ClickWhenShown(vRun, Welcome);                        // exchanges chips
             Assert.True(vRun.RunUntil(() => vRun.Label(RedDog + "InfoContainer/PlayerInfo/Money/MoneyValue") == "5000", 10));
 
-            vRun.Wait(1);                                         // the round's bets open
-            vRun.Click(RedDog + "Container/BetContainer");        // one chip of 100
+            Bet(vRun, 1);                                         // one chip of 100, once the round's bets open
             Assert.True(vRun.RunUntil(() => vRun.Find(RedDog + "Container/DoubleMsgBox") != null, 10));
             Assert.Equal("02076400" + "0000", Body(vRun, 31, 4));
             Assert.Equal("4900", vRun.Label(RedDog + "InfoContainer/PlayerInfo/Money/MoneyValue"));
@@ -89,11 +115,38 @@ public class TableTests2
     }
 
     [Fact]
-    public void PushDotsTableChipsOverLimitBetAndLeave()
+    public void RedDogBetsUpToTheLevelsLimit()
+    {
+        const string Money = RedDog + "InfoContainer/PlayerInfo/Money/MoneyValue";
+        using (GameRun vRun = new GameRun("table-reddog-limit.json"))
+        {
+            OpenGame(vRun, 15);
+            Assert.True(vRun.RunUntil(() => vRun.Label(TableList + "/Table02/ID") == "007", 10));
+            vRun.Click(TableList + "/Table02");
+            ClickWhenShown(vRun, Confirm);
+            ClickWhenShown(vRun, Welcome);
+            Assert.True(vRun.RunUntil(() => vRun.Label(Money) == "5000", 10));
+            // Chips of 100, one a bet answered; level 1 may stake 1000 in a round.
+            for (int i = 1; i <= 10; i++)
+            {
+                Bet(vRun, i);
+                Assert.True(vRun.RunUntil(() => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
+            }
+            vRun.Click(RedDog + "Container/BetContainer");
+            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
+            vRun.Wait(0.5f);
+            Assert.Equal(10, vRun.ServerLog.Count(l => l.Contains("<- (31,4)")));
+            Assert.Equal("4000", vRun.Label(Money));
+        }
+    }
+
+    [Fact]
+    public void PushDotsTableChipsOverLimitBetDealOpenClearingAndLeave()
     {
         const string Game = "UI_Root/Item_Root/MainCamera/UI_PushDots/Panel_PushDots/";
         const string Chips = "UI_Root/Item_Root/MainCamera/UI_PushDots/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
-        const string South = Game + "players/Player-1/";
+        const string Players = Game + "players/";
+        const string South = Players + "Player-1/";
         using (GameRun vRun = new GameRun("table-pushdots.json"))
         {
             OpenGame(vRun, 17);
@@ -116,6 +169,32 @@ public class TableTests2
             Assert.Equal("0164000000", Body(vRun, 33, 2));       // south, 100
             Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
 
+            // Bets close, the wall turns and the deal (status 2) gives each seat its left tile, face up.
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
+            Assert.Equal(new[] { "Mahjong_06", "Mahjong_10", "Mahjong_05" }, new[] { "1", "2", "3" }.Select(p => Sprite(vRun, Players + "Player-" + p + "/Mahjong_L/01/Mahjong")));
+            Assert.Equal("Mahjong_Back", Sprite(vRun, South + "Mahjong_R/01/Mahjong"));
+            // The stand-in answers requests only: the player's banker application (a pick, then confirm)
+            // carries the server's next messages, the open (status 3) and the clearing (status 4).
+            vRun.Click(Game + "InfoContainer/ButtonContainer/Button3");
+            vRun.Click(Game + "UI_M/05/Btn_Select02");
+            vRun.Click(Game + "UI_M/05/Button01");
+            Assert.True(vRun.RunUntil(() => vRun.Sent(33, 4), 5));
+            Assert.Equal("02", Body(vRun, 33, 4));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "InfoContainer/ButtonContainer/Label_Order") == string.Format(GameInfo.DataMgr.Data_String.GetTextByID(50957), 2), 5));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3100", 5));
+            Assert.Equal(new[] { "X2", "200", "", "-100", "", "0", "100", "0", "0" }, Enumerable.Range(1, 9).Select(i => vRun.Label(Game + "UI_M/04/" + i.ToString("00"))));
+            // The right tiles turn; the client ranks each pair: banker 2+2 a pair, south 6+4 ten, west 10+7 "7", north 5+8 "3".
+            Assert.True(vRun.RunUntil(() => Shown(vRun, Players + "Player-4/EF/EF01"), 20));
+            Assert.Equal("Mahjong_02", Sprite(vRun, Players + "Player-4/EF/EF01/A02/01"));
+            Assert.True(Shown(vRun, South + "EF/EF02") && Shown(vRun, Players + "Player-2/EF/EF03") && Shown(vRun, Players + "Player-3/EF/EF06"));
+            Assert.False(Shown(vRun, South + "EF/EF06") || Shown(vRun, Players + "Player-2/EF/EF06") || Shown(vRun, Players + "Player-3/EF/EF03"));
+            Assert.Equal("a-7", Sprite(vRun, Players + "Player-2/EF/EF03/A01/01"));
+            Assert.Equal("a-3", Sprite(vRun, Players + "Player-3/EF/EF06/A01/01"));
+            Assert.Equal("Mahjong_08", Sprite(vRun, Players + "Player-3/Mahjong_R/01/Mahjong"));
+            // The server's results: south wins, west loses, north ties.
+            Assert.True(vRun.RunUntil(() => Shown(vRun, South + "P01/Win"), 10));
+            Assert.True(Shown(vRun, Players + "Player-2/P01/Lose") && Shown(vRun, Players + "Player-3/P01/Tie") && !Shown(vRun, South + "P01/Lose"));
+
             vRun.Click(Game + "InfoContainer/Button_Quit");
             ClickWhenShown(vRun, Confirm);
             Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.PushDots) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 10));
@@ -123,11 +202,22 @@ public class TableTests2
         }
     }
 
-    [Fact]
-    public void MahjongTableSitCoinsAndLeave()
+    /// <summary>A tap as NGUI delivers it: a press, then its release.</summary>
+    static void Tap(GameRun vRun, string vPath)
     {
-        const string Select = "UI_Root/Item_Root/BoxCamera/UI_MahjongSelect/Panel_MahjongSelect/Panel_Main/Panel_List/0/Slot01";
-        const string Info = "UI_Root/Item_Root/MainCamera/UI_Mahjong/Panel_Mahjong/InfoContainer/";
+        GameObject vObject = vRun.Find(vPath);
+        UICamera.Notify(vObject, "OnPress", true);
+        vRun.Wait(0.1f);
+        UICamera.Notify(vObject, "OnPress", false);
+        vRun.Wait(0.3f);
+    }
+
+    static UISprite HandTile(GameRun vRun, string vPath) { return vRun.Find(vPath).GetComponent<UISprite>(); }
+
+    [Fact]
+    public void MahjongTableSitCoinsRoundAndLeave()
+    {
+        const string Select = MjSelect, Info = MjInfo, Cards = MjCards;
         using (GameRun vRun = new GameRun("table-mahjong.json"))
         {
             OpenGame(vRun, 18);
@@ -142,9 +232,79 @@ public class TableTests2
             Assert.Equal("1000", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate0"));
             Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
 
-            vRun.Click(Info + "StageKind/Button_Exit");
+            // The seating names the others from this seat round the table; the dice give seat 1 (this one) the east.
+            Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
+            Assert.Equal(new[] { "Bob", "Ann" }, new[] { 1, 2 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/Name")));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
+            // The stand-in answers requests only: the player's face (a real click) carries the deal and the turn.
+            vRun.Click(Info + "Button_Face");
+            vRun.Click(Info + "FaceSelect/Face/1");
+            Assert.True(vRun.RunUntil(() => vRun.Sent(34, 11), 5));
+            Assert.Equal("0100", Body(vRun, 34, 11));
+            Assert.True(vRun.RunUntil(() => vRun.Find(Cards + "Player0/Face/Face0") != null, 5));
+            // The dealt 17 tiles show face up, sorted by the client; the others get 16 backs.
+            string[] vSorted = { "Million1", "Million2", "Million3", "Million5", "Million5", "Cylinder2", "Cylinder3", "Cylinder4", "Cylinder7",
+                "Cylinder8", "Strip1", "Strip2", "Strip3", "East", "East", "East", "Center" };
+            Assert.True(vRun.RunUntil(() => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
+            Assert.Equal("56", vRun.Label(Info + "PlayerInfo/Player0/Info/LastCard"));
+
+            // Must drop: the tile tapped up, then tapped again, is thrown (action 6, the Center 35).
+            Assert.True(vRun.RunUntil(() => { Tap(vRun, Cards + "Player0/HandCard/Hand16"); return vRun.Sent(34, 3); }, 10));
+            Assert.Equal("0623", Body(vRun, 34, 3));
+            // Bob wins on it: his hand shows; the round's score and the final table follow.
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player1/HandCard/Hand16") == "Center", 10));
+            Assert.Equal("Cylinder1", Sprite(vRun, Cards + "Player1/HandCard/Hand0"));
+            Assert.True(!HandTile(vRun, Cards + "Player0/HandCard/Hand16").enabled && Sprite(vRun, Cards + "Player0/ThrowCard/Throw0") == "Center");
+            Assert.True(vRun.RunUntil(() => vRun.Find(Info + "TotalSub") != null, 10));
+            // The round's score (closed again when the final table opens): the items' counts and their sum, 1 + 2.
+            Transform vSub = vRun.Find(Info + "TotalSub").transform.parent.Find("SubTable");
+            Assert.Equal("3", vSub.Find("Table/Score/Score0").GetComponent<UISprite>().spriteName);
+            Assert.False(vSub.Find("Table/Score/Score1").GetComponent<UISprite>().enabled);
+            Assert.Equal(new[] { "1", "2" }.Select(c => c + Const_Common.GetDataString(51002)), new[] { 0, 1 }.Select(i => vSub.Find("Table/WinItem/Item/" + i + "/WinCount").GetComponent<UILabel>().text));
+            Assert.Equal(new[] { "-19850", "19850" }, new[] { 0, 1 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/TotalMoney")));
+            Assert.Equal("150", vRun.Label(Info + "PlayerInfo/Player0/Info/Money"));
+            // The final table, sorted by what each won; 150 left is under twice the table's 100 (the row says so).
+            Assert.Equal(new[] { "Bob 49850 +19850 ", "Ann 25000 0 ", "Cid 15000 0 ", "Tester 150 -19850 " + Const_Common.GetDataString(51001) }, Enumerable.Range(1, 4)
+                .Select(r => string.Join(" ", new[] { "Name", "Money", "SubMoney", "ExitStage" }.Select(n => vRun.Label(Info + "TotalSub/0" + r + "/" + n)))));
+            // Another round needs more than twice 100: the game's own message, and no request.
+            vRun.Click(Info + "TotalSub/Button_Again");
+            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
+            Assert.False(vRun.Sent(34, 6));
+
+            vRun.Click(Info + "TotalSub/Button_Exit");
             Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Mahjong) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 10));
             Assert.True(vRun.Sent(34, 10));
+        }
+    }
+
+    [Fact]
+    public void MahjongEatOffersTheRunsTheHandHolds()
+    {
+        using (GameRun vRun = new GameRun("table-mahjong-eat.json"))
+        {
+            OpenGame(vRun, 18);
+            Assert.True(vRun.RunUntil(() => vRun.Label(MjSelect + "/Rate1") == "1000", 10));
+            vRun.Click(MjSelect);
+            Assert.True(vRun.RunUntil(() => vRun.Label(MjInfo + "PlayerInfo/Player3/Info/Name") == "Cid", 20));
+            vRun.Click(MjInfo + "Button_Face");                   // the stand-in's tick: the deal, then Cid drops a Million5
+            vRun.Click(MjInfo + "FaceSelect/Face/1");
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 10));
+            // The hand 3 4 6 7 wan can take the 5 three ways: the client lists each run.
+            vRun.Click(MjInfo + "PlayerInfo/Player0/SelectButton/Eat");
+            Assert.True(vRun.RunUntil(() => vRun.Find(MjCards + "Player0/EatSelect/Eat2") != null, 5));
+            Assert.Equal(new[] { "Million5 Million6 Million7", "Million4 Million5 Million6", "Million3 Million4 Million5" },
+                Enumerable.Range(0, 3).Select(e => string.Join(" ", Enumerable.Range(0, 3).Select(u => Sprite(vRun, MjCards + "Player0/EatSelect/Eat" + e + "/Unit" + u)))));
+            Assert.False(vRun.Sent(34, 3));
+            vRun.Click(MjCards + "Player0/EatSelect/Eat1");       // 4-5-6: action 1, the tile, run 2
+            Assert.True(vRun.RunUntil(() => vRun.Sent(34, 3), 5));
+            Assert.Equal("010502", Body(vRun, 34, 3));
+            // The server's eat of run 2 lays 4-5-6 down; the 4 and the 6 leave the hand.
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/PairCard/Pair0/Card2") == "Million6", 5));
+            Assert.Equal(new[] { "Million4", "Million5" }, new[] { 0, 1 }.Select(c => Sprite(vRun, MjCards + "Player0/PairCard/Pair0/Card" + c)));
+            // The 14 left close up to the right, sorted (the empty slots lead).
+            Assert.Equal(new[] { false, false, false, true }, Enumerable.Range(0, 4).Select(i => HandTile(vRun, MjCards + "Player0/HandCard/Hand" + i).enabled));
+            Assert.Equal(new[] { "Million3", "Million7", "Cylinder1", "Center" }, new[] { 3, 4, 5, 16 }.Select(i => Sprite(vRun, MjCards + "Player0/HandCard/Hand" + i)));
         }
     }
 }

@@ -1,0 +1,195 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The slot games Fruit, Ocean and TS Girls reached from the lobby (the helpers are SlotTests1's).</summary>
+public class SlotTests3
+{
+    const string Root = "UI_Root/Item_Root/MainCamera/";
+    const string Box = "UI_Root/Item_Root/BoxCamera/";
+    const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
+    const string Auto = Box + "UI_SlotAuto/Panel_SlotAuto/";
+    const string HaveBtnMsg = Box + "UI_HaveBtnMsg/Panel_MessageBox/Text";
+
+    static int Count(GameRun vRun, int vMain, int vSub)
+    {
+        return vRun.ServerLog.Count(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
+    }
+
+    /// <summary>The names of the materials that the renderer at the path shows.</summary>
+    static string[] Mats(GameRun vRun, string vPath)
+    {
+        return vRun.Find(vPath).GetComponent<MeshRenderer>().materials.Select(m => m.name).ToArray();
+    }
+
+    /// <summary>From the auto panel: the cycle limit checked, its count (at least 10) one step up to 20, confirmed.</summary>
+    static void StartAuto(GameRun vRun)
+    {
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") != null, 10), "no auto panel");
+        vRun.Click(Auto + "Button_Turnnum");
+        vRun.Click(Auto + "Button_Turnnum/Item_Input/Input/Button_UP");
+        Assert.Equal("20", vRun.Find(Auto + "Button_Turnnum/Item_Input/Input").GetComponent<UIInput>().value);
+        vRun.Click(Auto + "Button_Confirm");
+    }
+
+    [Fact]
+    public void FruitSpinsAutoSpinsAndQuits()
+    {
+        const string Slot = Root + "UI_FruitSlot/Panel_FruitSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-fruit.json"))
+        {
+            SlotTests1.Enter(vRun, 112, eUI.FruitSlot);
+            Assert.Equal("70", SlotTests1.Body(vRun, 14, 6));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            Assert.Equal("1000", vRun.Label(Info + "BellPrize/Num"));
+            Assert.Equal("40", vRun.Label(Info + "TotalCycle1/Num"));
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "36", 5), "the changed coins do not show");
+            // One step up of the bet: 2x of 8, shown on the bet and the lines, taken from the coins shown.
+            vRun.Click(Slot + "SlotContainer/Button_04");
+            Assert.Equal("16", vRun.Label(Info + "Bet/Num"));
+            Assert.Equal("2", vRun.Label(Slot + "SlotContainer/font_b1"));
+            Assert.Equal("20", vRun.Label(Info + "Coin/Num"));
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(16, 6), 5), "the stop did not leave");
+            Assert.Equal("02", SlotTests1.Body(vRun, 16, 5));
+            // The top row of fives is a line: its win shows, the wheel shows the lit five, then the coins count up.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "16", 15), "the win does not show");
+            Assert.Contains("slot_wheel_05_fl", Mats(vRun, Root + "UI_FruitSlot/Item_FruitSlot/whell_01h_1"));
+            Assert.Contains("slot_wheel_down_03_fl", Mats(vRun, Root + "UI_FruitSlot/Item_FruitSlot/whell_01h_4"));
+            Assert.NotNull(vRun.Find(Root + "UI_FruitSlot/Effect_Line_Blue/1"));
+            Assert.Null(vRun.Find(Root + "UI_FruitSlot/Effect_Line_Blue/2"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "36", 10), "the result's coins do not show");
+            // Auto-spin for the chosen count (20): twenty more spins leave, then the auto panel comes back.
+            vRun.Click(Slot + "InfoContainer/Button_Auto");
+            StartAuto(vRun);
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 16, 5) == 21 && vRun.Find(Auto + "Button_Confirm") != null, 120), "the auto-spins did not run: " + Count(vRun, 16, 5));
+            vRun.Wait(3);
+            Assert.Equal(21, Count(vRun, 16, 5));
+            vRun.Click(Auto + "Button_Back");
+            // The info screen through the settings.
+            vRun.Click(Info + "Button_Info");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info") != null, 10), "no settings");
+            vRun.Click(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo/Panel_SlotDataInfo") != null, 10), "no info screen");
+            vRun.Click(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
+            // The most bet (10x8) is more than the 36 coins held: a trial player is asked to verify the phone.
+            vRun.Click(Slot + "SlotContainer/Button_03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
+            Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
+            Assert.Equal("16", vRun.Label(Info + "Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            SlotTests1.Quit(vRun, GameRun.TopBar + "/GameExit", 16);
+        }
+    }
+
+    [Fact]
+    public void TsGirlsSpinsAutoSpinsAndQuits()
+    {
+        const string Slot = Root + "UI_TSGirlsSlot/Panel_TsSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        const string Reels = Root + "UI_TSGirlsSlot/Item_TsSlot/UI_TS01/";
+        using (GameRun vRun = new GameRun("slot-tsgirls.json"))
+        {
+            SlotTests1.Enter(vRun, 114, eUI.TsGirlsSlot);
+            Assert.Equal("72", SlotTests1.Body(vRun, 14, 6));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "60", 5), "the changed coins do not show");
+            // One step up of the bet: 2x on each of the 9 lines, taken from the coins shown.
+            vRun.Click(Slot + "UI_TS00/01/Button03");
+            Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
+            Assert.Equal("2", vRun.Label(Slot + "UI_TS00/01/Bet/RI01/L01"));
+            Assert.Equal("42", vRun.Label(Info + "Coin/Num"));
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(23, 6), 5), "the stop did not leave");
+            Assert.Equal("02", SlotTests1.Body(vRun, 23, 5));
+            // Three 3s from the left of the top row: line 1 lights, the other cells dim, the client's win (2 x 5) counts up.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Reels + "P/Line/Line_k/Line1_k") != null, 30), "the line does not show");
+            Assert.Null(vRun.Find(Reels + "P/Line/Line_k/Line2_k"));
+            GameRun.Assert(vRun.RunUntil(() => Mats(vRun, Reels + "Item_TS/whell/whell_01h_4").Contains("UI_Ts_01b_mat"), 5), "the cell off the line is not dimmed");
+            Assert.DoesNotContain("UI_Ts_03b_mat", Mats(vRun, Reels + "Item_TS/whell/whell_01h_1"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "10", 10), "the win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "52", 10), "the result's coins do not show");
+            // Auto-spin for the chosen count (20): twenty more spins leave, then the auto panel comes back.
+            vRun.Click(Slot + "UI_TS00/Button_Auto");
+            StartAuto(vRun);
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 23, 5) == 21 && vRun.Find(Auto + "Button_Confirm") != null, 120), "the auto-spins did not run: " + Count(vRun, 23, 5));
+            vRun.Wait(3);
+            Assert.Equal(21, Count(vRun, 23, 5));
+            vRun.Click(Auto + "Button_Back");
+            // The head picture opens the player's info: a trial player is asked to verify the phone first.
+            vRun.Click(Info + "Model/Background");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(HaveBtnMsg) == null, 5), "the message stays");
+            // The most bet (10x9) is more than the 52 coins held: a trial player is asked to verify the phone.
+            vRun.Click(Slot + "UI_TS00/01/Button04");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
+            Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
+            Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            SlotTests1.Quit(vRun, Slot + "InfoContainer/Button_Quit", 23);
+        }
+    }
+
+    [Fact]
+    public void OceanSpinsAutoSpinsAndQuits()
+    {
+        const string Slot = Root + "UI_OceanSlot/Panel_OceanSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        const string Fish = Root + "UI_OceanSlot/Item_OceanSlot/Panel_Fish/Ocean_Fish";
+        using (GameRun vRun = new GameRun("slot-ocean.json"))
+        {
+            SlotTests1.Enter(vRun, 113, eUI.OceanSlot);
+            Assert.Equal("71", SlotTests1.Body(vRun, 14, 6));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            Assert.Equal("40", vRun.Label(Info + "TotalCycle1/Num"));
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "40", 5), "the changed coins do not show");
+            // One step up of the bet: 2x on each of the 9 lines, taken from the coins shown.
+            vRun.Click(Slot + "SlotContainer/Button_03");
+            Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
+            Assert.Equal("22", vRun.Label(Info + "Coin/Num"));
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 5), 5), "the spin did not leave");
+            Assert.Equal("02", SlotTests1.Body(vRun, 21, 5));
+            // The board of the reply, reel by reel (fish 4 a reel): kind 2 shows fish09, kind 8 fish01; the
+            // three kind-5 fish of the bottom line link, and the client's win (2 x 5) counts up.
+            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Fish + "03/Fish") == "fish05_link_a00", 15), "the line does not link");
+            Assert.Equal("fish05_link_a00", Sprite(vRun, Fish + "11/Fish"));
+            Assert.Equal("fish09_a00", Sprite(vRun, Fish + "01/Fish"));
+            Assert.Equal("fish01_a00", Sprite(vRun, Fish + "02/Fish"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "10", 10), "the win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "32", 10), "the result's coins do not show");
+            Assert.Equal("41", vRun.Label(Info + "TotalCycle1/Num"));
+            // Auto-spin for the chosen count (20): twenty more spins leave, then the auto panel comes back.
+            vRun.Click(Slot + "InfoContainer/Button_Auto");
+            StartAuto(vRun);
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 21, 5) == 21 && vRun.Find(Auto + "Button_Confirm") != null, 120), "the auto-spins did not run: " + Count(vRun, 21, 5));
+            vRun.Wait(3);
+            Assert.Equal(21, Count(vRun, 21, 5));
+            vRun.Click(Auto + "Button_Back");
+            // The info screen through the settings.
+            vRun.Click(Info + "Button_Info");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info") != null, 10), "no settings");
+            vRun.Click(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo/Panel_SlotDataInfo") != null, 10), "no info screen");
+            vRun.Click(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
+            // The most bet (10x9) is more than the 32 coins held: a trial player is asked to verify the phone.
+            vRun.Click(Slot + "SlotContainer/Button_02");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
+            Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
+            Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            SlotTests1.Quit(vRun, GameRun.TopBar + "/GameExit", 21);
+        }
+    }
+
+    static string Sprite(GameRun vRun, string vPath)
+    {
+        GameObject vObject = vRun.Find(vPath);
+        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
+    }
+}
