@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the luck effect (head picture) table; EvolutionID is the effect it evolves from (0 none).
+/// One row of the luck effect (head picture) table; EvolutionID is the effect it evolves into (0 none).
 /// </summary>
 public class rLuckEffect
 {

@@ -16,8 +16,9 @@
 //              { "main": 254, "sub": 1, "fields": [ ["ushort", 5], ["ustring", "Tester"] ] } ] }
 // A key "main,sub#N" answers only the N-th time that request comes (counted from the server's start),
 // in place of "main,sub". "note" is optional and only logged; "delay" (seconds, optional) waits
-// before that message is sent, as a server's later step of a round would come. Each field is [kind, value], written in order as the client's
-// ByteArrayBuffer reads it (little-endian; text UTF-16LE, lengths in characters):
+// before that message is sent, as a server's later step of a round would come; from there on the
+// reply is sent in the background, so the connection goes on answering (the client's pings).
+// Each field is [kind, value], written in order as the client's ByteArrayBuffer reads it (little-endian; text UTF-16LE, lengths in characters):
 //   byte, bool, short, ushort, int, uint, long, ulong, float, double
 //   date      a date-time text (e.g. "2024-01-02T03:04:05"), as an OLE date double (ReadDateTime)
 //   bstring   a byte count, then the characters (ReadStringByByte)
@@ -191,13 +192,24 @@ namespace GameServer
                                 Log("#" + vId + "    (" + vHead.MainNo + "," + vHead.SubNo + ") is not in the reply file: no answer");
                                 continue;
                             }
-                            foreach (Reply r in vList)
+                            int vFirstDelay = vList.FindIndex(r => r.Delay > 0);
+                            Action<List<Reply>> vSend = l =>
                             {
-                                if (r.Delay > 0) Thread.Sleep(TimeSpan.FromSeconds(r.Delay));
-                                byte[] vPacket = vFrame.Pack(r.MainNo, r.SubNo, 0, 0, r.Body);
-                                s.Write(vPacket, 0, vPacket.Length);
-                                Log("#" + vId + " -> (" + r.MainNo + "," + r.SubNo + ")" + (r.Note != null ? " [" + r.Note + "]" : "") + ", " + r.Body.Length + " bytes: " + Convert.ToHexString(r.Body));
-                            }
+                                foreach (Reply r in l)
+                                {
+                                    if (r.Delay > 0) Thread.Sleep(TimeSpan.FromSeconds(r.Delay));
+                                    lock (vFrame)
+                                    {
+                                        byte[] vPacket = vFrame.Pack(r.MainNo, r.SubNo, 0, 0, r.Body);
+                                        s.Write(vPacket, 0, vPacket.Length);
+                                    }
+                                    Log("#" + vId + " -> (" + r.MainNo + "," + r.SubNo + ")" + (r.Note != null ? " [" + r.Note + "]" : "") + ", " + r.Body.Length + " bytes: " + Convert.ToHexString(r.Body));
+                                }
+                            };
+                            if (vFirstDelay < 0) { vSend(vList); continue; }
+                            vSend(vList.GetRange(0, vFirstDelay));
+                            List<Reply> vLater = vList.GetRange(vFirstDelay, vList.Count - vFirstDelay);
+                            System.Threading.Tasks.Task.Run(() => { try { vSend(vLater); } catch (Exception e) when (e is IOException || e is ObjectDisposedException) { } });
                         }
                     }
                 }

@@ -68,11 +68,10 @@ public sealed class GameRun : IDisposable
     public bool RunUntil(Func<bool> vDone, float vSeconds = 20)
     {
         Stopwatch vWatch = Stopwatch.StartNew();
-        while (!vDone())
+        for (int n = 1; !vDone(); n++)
         {
             if (vWatch.Elapsed.TotalSeconds > vSeconds) return false;
-            Application.RunFrame(1f / 30f);
-            Thread.Sleep(1);
+            Frame(vWatch, n);
         }
         return true;
     }
@@ -80,7 +79,17 @@ public sealed class GameRun : IDisposable
     /// <summary>Runs frames for the given game time.</summary>
     public void Wait(float vSeconds)
     {
-        for (float t = 0; t < vSeconds; t += 1f / 30f) { Application.RunFrame(1f / 30f); Thread.Sleep(1); }
+        Stopwatch vWatch = Stopwatch.StartNew();
+        for (int n = 1; n <= vSeconds * 30; n++) Frame(vWatch, n);
+    }
+
+    /// <summary>One frame, game time kept at most twelve times real time: the table games count their connection
+    /// check (20 s) in game time between the pings, which go once a real second.</summary>
+    static void Frame(Stopwatch vWatch, int n)
+    {
+        Application.RunFrame(1f / 30f);
+        double vAhead = n / 360.0 - vWatch.Elapsed.TotalSeconds;
+        Thread.Sleep(vAhead > 0.001 ? TimeSpan.FromSeconds(vAhead) : TimeSpan.FromMilliseconds(1));
     }
 
     public void Click(string vPath) { Program.Click(vPath); Application.RunFrame(1f / 30f); }

@@ -41,7 +41,7 @@ public class OtherGameTests
     }
 
     [Fact]
-    public void ScratchRefusesASoldOutCardBuysOneRevealsItsPrizeAndLeaves()
+    public void ScratchRefusesASoldOutCardBuysOneRevealsItsPrizeRefusesTheNextWithoutCoinsAndLeaves()
     {
         const string Select = Box + "UI_ScratchSelect/Panel_ScratchSelect/Panel_Main/";
         const string Card = "UI_Root/Item_Root/MainCamera/UI_Scratch/Panel_Scratch/";
@@ -67,6 +67,20 @@ public class OtherGameTests
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(25, 3), 5), "the coins were not asked for");
             Assert.True(vRun.Find(Card + "InfoContainer/ScratchCardTrue").activeSelf);
             Assert.True(vRun.RunUntil(() => ((TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch)).BonusMoney.Value == 500, 5));
+            // The next card is bought on the spot; its price leaves 50 coins, and scratched it wins nothing.
+            TUI_Scratch vUI = (TUI_Scratch)GameInfo.UIMgr.GetUI(eUI.Scratch);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Card + "ButtonContainer/BtnMgr/Next") && vUI.Next, 10), "no next card button");
+            vRun.Click(Card + "ButtonContainer/BtnMgr/Next");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Card + "InfoContainer/GameUnit/CardNum/Number") == "000124" && Shows(vRun, Card + "ButtonContainer/BtnMgr/Duijiang"), 10), "the next card did not open");
+            Assert.Equal("50", vRun.Label(Card + "InfoContainer/Money/MoneyValue"));
+            vRun.Click(Card + "ButtonContainer/BtnMgr/Duijiang");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Card + "ButtonContainer/BtnMgr/Next") && vUI.Next, 5), "the losing card did not show");
+            Assert.True(vRun.Find(Card + "InfoContainer/ScratchCardGray").activeSelf && vRun.Find(Card + "InfoContainer/BonusMoney/Title2").activeSelf);
+            // 50 coins don't pay the next card of 100: the game's message, and no purchase leaves.
+            vRun.Click(Card + "ButtonContainer/BtnMgr/Next");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Box + "UI_HaveBtnMsg/Panel_MessageBox/Text")?.EndsWith(GameInfo.DataMgr.Data_String.GetTextByID(50857)) == true, 5), "no message for too few coins");
+            Assert.Equal(2, vRun.ServerLog.Count(l => l.Contains("<- (25,2)")));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             // The card is scratched: leaving goes straight back to the lobby.
             vRun.Click(Card + "ButtonContainer/EixtButton");
             Assert.True(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Scratch) == null && GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 5));
@@ -204,16 +218,26 @@ public class OtherGameTests
             vRun.Click(Race + "UI_01/A01/06/F01");
             vRun.Click(Bets + "B03");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(40, 4), 5), "the bet did not leave");
-            // The stand-in can't wait out the race: the round's end comes right after its start, in the bet's reply.
+            // The server starts the race; its end comes once the horses are in, as the race's result.
+            OHorseRace vHorses = ((TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace)).HorseRace;
+            GameRun.Assert(vRun.RunUntil(() => vHorses.HorseStatus.All(h => h.RunEnd), 60), "the horses did not finish");
             // The result table names the server's winner (horse 3, its name from the table) and its pairs, and
             // shows the server's rate, bet and money for the win.
-            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Info + "Win0/Rate"), 10), "the result did not show");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Info + "Win0/Rate"), 20), "the result did not show");
             Assert.Equal(new[] { "3", "Maple", "3", "1 - 3", "2.2", "100" },
                 new[] { "HorseData/Number", "HorseData/Name", "Win0/Score", "Win1/Score", "Win0/Rate", "Win0/BetMoney" }.Select(n => vRun.Label(Info + n)));
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Info + "Win0/GetMoney").GetComponent<OUINum>().Value == 220, 10), "no money for the win");
             // The total follows, then the coins count up to the server's 270.
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Info + "TotalMoney").GetComponent<OUINum>().Value == 220, 10), "no total");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(RaceCoins) == "270", 15), "the payout did not reach the coins");
+            // The next round: the result closes, the bets clear, the new rates show, and the past results, asked
+            // for again, start with the race just run.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bets + "B01/W02") == "3.1", 15), "the next round did not open");
+            Assert.False(Shows(vRun, Info + "Win0/Rate"));
+            Assert.Equal(new[] { "0", "5.8" }, new[] { "B03/W03", "B28/W02" }.Select(n => vRun.Label(Bets + n)));
+            vRun.Click(Race + "UI_01/A01/06/F02");
+            GameRun.Assert(vRun.RunUntil(() => vSprite("H01/2-01") == "UIH_N2_3", 5), "the past results did not follow");
+            Assert.Equal(new[] { "UIH_N3_1", "UIH_N4_2", "UIH_N2_2" }, new[] { "H01/2-02", "H01/2-03", "H02/2-01" }.Select(vSprite));
         }
     }
 

@@ -86,23 +86,30 @@ public class SlotTests1
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo") == null, 5), "the info screen did not close");
     }
 
+    /// <summary>Presses on a machine that takes one press a second (bet, start, a stop a reel).</summary>
+    static void Presses(GameRun vRun, params string[] vPaths)
+    {
+        foreach (string vPath in vPaths) { Thread.Sleep(1100); vRun.Click(vPath); vRun.Wait(0.5f); }
+    }
+
     static bool BubbleSays(GameRun vRun, string vText)
     {
         return Enumerable.Range(0, 7).Any(i => (vRun.Label(Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0" + i) ?? "").Contains(vText));
     }
 
     [Fact]
-    public void HeroPlaysItsBonusAutoSpinsAndQuitsToLobby()
+    public void HeroPlaysItsBonusAutoSpinsStopsWithoutCoinsAndQuitsToLobby()
     {
         const string Slot = Root + "UI_HeroSlot/";
         const string Coin = Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num";
         const string Bonus = Slot + "Item_HeroSlot/Movie/Panel_Bonus/";
+        const string Item = Slot + "Item_HeroSlot";
         using (GameRun vRun = new GameRun("slot-hero.json"))
         {
             Enter(vRun, 110, eUI.HeroSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.True(vRun.Sent(37, 10));
-            Assert.Equal("40", vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/TotalCycle/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/TotalCycle/Num") == "40", 5), "the entry's cycles do not show");
             // The entry's reply: the machine is in its big bonus, whose panel shows the bonus's count and money.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bonus + "Count/Num") == "3", 5), "the bonus panel does not show");
             Assert.Equal("1000", vRun.Label(Bonus + "Money/Num"));
@@ -110,14 +117,10 @@ public class SlotTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
             Assert.Equal("00000000", Body(vRun, 37, 7));
             // A press bets, the next starts, one press each stops a reel (a second apart).
-            Thread.Sleep(1100);
-            vRun.Click(Slot + "Item_HeroSlot");
-            Thread.Sleep(1100);
-            vRun.Click(Slot + "Item_HeroSlot");
+            Presses(vRun, Item, Item);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 5), 5), "the spin request did not leave");
-            vRun.Wait(1);
-            Assert.Equal("4700", vRun.Label(Coin));
-            for (int i = 0; i < 3; i++) { Thread.Sleep(1100); vRun.Click(Slot + "Item_HeroSlot"); vRun.Wait(0.5f); }
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4700", 5), "the start's coins do not show");
+            Presses(vRun, Item, Item, Item);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 6), 5), "the stop request did not leave");
             // The prize that the stopped reels show, as the client reads them: the start's melon (5).
             Assert.Equal("05", Body(vRun, 37, 6));
@@ -132,12 +135,22 @@ public class SlotTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(PhoneAsk) == "[FFFFFF]" + Const_Common.GetDataString(60220), 5), "no phone question");
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(PhoneAsk) == null, 5), "the question did not close");
+            // A last round (the 4th stop's reply): the big bonus ends, its summary shows the bonus's money; 250 coins are left.
+            Presses(vRun, Item, Item, Item, Item, Item);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/BonusMoney/Number") == "1800", 10), "no bonus summary");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/BonusMoney") == null, 10), "the summary did not close");
+            Assert.Equal("250", vRun.Label(Coin));
+            // Less than a bet (3 x 100): the press bets nothing and a trial player is asked to verify the phone.
+            Presses(vRun, Item);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(PhoneAsk) == "[FFFFFF]" + Const_Common.GetDataString(60220), 5), "no message for too few coins");
+            Assert.Equal(4, vRun.ServerLog.Count(l => l.Contains("<- (37,5)")));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             Quit(vRun, Slot + "Panel_HeroSlot/InfoContainer/Button_Quit", 37);
         }
     }
 
     [Fact]
-    public void RaltalioBetsSpinsAutoSpinsShowsInfoRefusesMaxBetAndQuitsToLobby()
+    public void RaltalioBetsSpinsAutoSpinsShowsInfoRefusesMaxBetPlaysBonusAndQuitsToLobby()
     {
         const string Slot = Root + "UI_RaltalioSlot/Panel_RaltalioSlot/";
         const string Coin = Slot + "InfoContainer/SlotInfo/Coin/Num";
@@ -170,30 +183,42 @@ public class SlotTests1
             Assert.Equal("[FFFFFF]" + Const_Common.GetDataString(60220), vRun.Label(PhoneAsk));
             Assert.Equal("16", vRun.Label(Slot + "InfoContainer/SlotInfo/Bet/Num"));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            // The 4th stop's reply leaves 10 coins and starts a bonus: the next spin is free, it leaves with 10 coins
+            // below the bet and takes none; its result (78 coins, won 4) ends the bonus.
+            System.Func<int> vStops = () => vRun.ServerLog.Count(l => l.Contains("<- (15,6)"));
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vStops() == 4 && vRun.Label(Coin) == "10", 10), "the bonus's start does not show");
+            ORaltalioSlot vSlot = ((TUI_RaltalioSlot)GameInfo.UIMgr.GetUI(eUI.RaltalioSlot)).Slot;
+            GameRun.Assert(vRun.RunUntil(() => vSlot.SendandRcv == 0, 10), "the wheels did not stop");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vStops() == 5, 5), "the free spin did not leave");
+            Assert.Equal("10", vRun.Label(Coin));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the free spin's result does not show");
+            Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
             Quit(vRun, GameRun.TopBar + "/GameExit", 15);
         }
     }
 
     [Fact]
-    public void FlowerEndsItsBonusAutoSpinsShowsInfoAndQuitsToLobby()
+    public void FlowerEndsItsBonusAutoSpinsShowsInfoStopsWithoutCoinsAndQuitsToLobby()
     {
         const string Slot = Root + "UI_FlowerSlot/";
         const string Coin = Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num";
+        const string Press = Slot + "Panel_FlowerSlot/UI/F05";
+        string[] Reels = { Slot + "Item_FlowerSlot/Bar1", Slot + "Item_FlowerSlot/Bar2", Slot + "Item_FlowerSlot/Bar3" };
         using (GameRun vRun = new GameRun("slot-flower.json"))
         {
             Enter(vRun, 115, eUI.FlowerSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.True(vRun.Sent(24, 10));
-            Assert.Equal("40", vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/TotalCycle/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/TotalCycle/Num") == "40", 5), "the entry's cycles do not show");
             vRun.Click(Welcome);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
             // A press bets, the next starts (each a second after the last), one press on each reel stops it.
-            Thread.Sleep(1100); vRun.Click(Slot + "Panel_FlowerSlot/UI/F05");
-            Thread.Sleep(1100); vRun.Click(Slot + "Panel_FlowerSlot/UI/F05");
+            Presses(vRun, Press, Press);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(24, 5), 5), "the spin did not leave");
-            vRun.Wait(0.5f);
-            Assert.Equal("4700", vRun.Label(Coin));
-            for (int i = 1; i <= 3; i++) { Thread.Sleep(1100); vRun.Click(Slot + "Item_FlowerSlot/Bar" + i); vRun.Wait(0.5f); }
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4700", 5), "the start's coins do not show");
+            Presses(vRun, Reels);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(24, 6), 5), "the stop did not leave");
             // The prize that the stopped reels show, as the client reads them: the start's big bonus (8), three red flowers in the middle.
             Assert.Equal("08", Body(vRun, 24, 6));
@@ -203,6 +228,15 @@ public class SlotTests1
             Assert.Equal("4900", vRun.Label(Slot + "Panel_FlowerSlot/UI/F_numeral/CREDIT"));
             AutoSpins(vRun, Slot + "Panel_FlowerSlot/InfoContainer/Button_Auto", 24, 2);
             InfoScreen(vRun, Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Button_Info");
+            // A last round (the 4th stop's reply) leaves 250 coins, less than a bet (3 x 100): the press bets nothing
+            // and a trial player is asked to verify the phone.
+            Presses(vRun, Press, Press);
+            Presses(vRun, Reels);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "250", 10), "the last round's coins do not show");
+            Presses(vRun, Press);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(PhoneAsk) == "[FFFFFF]" + Const_Common.GetDataString(60220), 5), "no message for too few coins");
+            Assert.Equal(4, vRun.ServerLog.Count(l => l.Contains("<- (24,5)")));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             Quit(vRun, GameRun.TopBar + "/GameExit", 24);
         }
     }
@@ -228,14 +262,16 @@ public class SlotTests1
             vRun.Click(Buttons + "STAR");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(26, 6), 5), "the spin did not leave");
             Assert.Equal("020101010101010101", Body(vRun, 26, 5));
-            // The stop's reply: the coins held, then the round's win of 50 once the lights stop.
+            // The stop's reply: the coins held; the three reels stop on its symbol (5); the win shown adds its lights' 50 and symbols' 20.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4950", 10), "the result's coins do not show");
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/GetPoint/Num") == "50", 20), "the win does not show");
+            OTreasureSlot vSlot = ((TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot)).Slot;
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/GetPoint/Num") == "70", 20), "the win does not show");
+            Assert.All(new[] { vSlot.TreasureBar, vSlot.TreasureBar1, vSlot.TreasureBar2 }, b => Assert.Equal(5, b.BarPrizeKind));
             // A win may be staked on a box: the reply's right guess shows its 100; the start button then ends the round with it paid.
             vRun.Click(Buttons + "RBOX_L");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(26, 11), 5), "the guess did not leave");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/GetPoint/Num") == "100", 10), "the guess's win does not show");
-            GameRun.Assert(vRun.RunUntil(() => ((TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot)).Slot.TreasureStatus == eTreasureStatus.END, 10), "the guess did not end");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.TreasureStatus == eTreasureStatus.END, 10), "the guess did not end");
             vRun.Click(Buttons + "STAR");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5050", 10), "the round's end does not pay");
             AutoSpins(vRun, Slot + "InfoContainer/Button_Auto", 26, 2);

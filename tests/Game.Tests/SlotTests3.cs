@@ -68,17 +68,26 @@ public class SlotTests3
             vRun.Wait(3);
             Assert.Equal(21, Count(vRun, 16, 5));
             vRun.Click(Auto + "Button_Back");
+            // The last auto-spin's stop lost: 10 coins are left, fewer than the bet of 16.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "10", 10), "the lost spin's coins do not show");
             // The info screen through the settings.
             vRun.Click(Info + "Button_Info");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info") != null, 10), "no settings");
             vRun.Click(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo/Panel_SlotDataInfo") != null, 10), "no info screen");
             vRun.Click(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
-            // The most bet (10x8) is more than the 36 coins held: a trial player is asked to verify the phone.
+            // The most bet (10x8) is more than the 10 coins held: a trial player is asked to verify the phone.
             vRun.Click(Slot + "SlotContainer/Button_03");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
             Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
             Assert.Equal("16", vRun.Label(Info + "Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(HaveBtnMsg) == null, 5), "the message stays");
+            // A spin at the last bet (16) is more than the 10 coins: the same message, and no spin leaves.
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message at the spin");
+            vRun.Wait(1);
+            Assert.Equal(21, Count(vRun, 16, 5));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             SlotTests1.Quit(vRun, GameRun.TopBar + "/GameExit", 16);
         }
@@ -119,16 +128,26 @@ public class SlotTests3
             vRun.Wait(3);
             Assert.Equal(21, Count(vRun, 23, 5));
             vRun.Click(Auto + "Button_Back");
+            // One more spin, whose reply leaves 10 coins, fewer than the bet of 18.
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "10", 20), "the last spin's coins do not show");
             // The head picture opens the player's info: a trial player is asked to verify the phone first.
             vRun.Click(Info + "Model/Background");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(HaveBtnMsg) == null, 5), "the message stays");
-            // The most bet (10x9) is more than the 52 coins held: a trial player is asked to verify the phone.
+            // The most bet (10x9) is more than the 10 coins held: a trial player is asked to verify the phone.
             vRun.Click(Slot + "UI_TS00/01/Button04");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
             Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
             Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(HaveBtnMsg) == null, 5), "the message stays");
+            // A spin at the bet of 18 is more than the 10 coins: the same message, and no spin leaves.
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message at the spin");
+            vRun.Wait(1);
+            Assert.Equal(22, Count(vRun, 23, 5));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             SlotTests1.Quit(vRun, Slot + "InfoContainer/Button_Quit", 23);
         }
@@ -171,19 +190,151 @@ public class SlotTests3
             vRun.Wait(3);
             Assert.Equal(21, Count(vRun, 21, 5));
             vRun.Click(Auto + "Button_Back");
+            // One more spin, whose reply leaves 10 coins, fewer than the bet of 18.
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "10", 20), "the last spin's coins do not show");
             // The info screen through the settings.
             vRun.Click(Info + "Button_Info");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info") != null, 10), "no settings");
             vRun.Click(Box + "UI_SlotSetting/Panel_SlotSetting/Button_Info");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_SlotDataInfo/Panel_SlotDataInfo") != null, 10), "no info screen");
             vRun.Click(Box + "UI_SlotDataInfo/Panel_SlotDataInfo/Button_Close");
-            // The most bet (10x9) is more than the 32 coins held: a trial player is asked to verify the phone.
+            // The most bet (10x9) is more than the 10 coins held: a trial player is asked to verify the phone.
             vRun.Click(Slot + "SlotContainer/Button_02");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message");
             Assert.Equal("[FFFFFF]Verify your phone to use this feature?", vRun.Label(HaveBtnMsg));
             Assert.Equal("18", vRun.Label(Info + "Bet/Num"));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(HaveBtnMsg) == null, 5), "the message stays");
+            // A spin at the bet of 18 is more than the 10 coins: the same message, and no spin leaves.
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(HaveBtnMsg) != null, 5), "no message at the spin");
+            vRun.Wait(1);
+            Assert.Equal(22, Count(vRun, 21, 5));
+            vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             SlotTests1.Quit(vRun, GameRun.TopBar + "/GameExit", 21);
+        }
+    }
+
+    /// <summary>
+    /// Fruit: a stop whose reply turns the game into Rush (3 bonus spins, nine diamonds) shows the bonus banner
+    /// with its count, then the count above the reels; a Rush spin (2 left, won 8) counts down and adds to the
+    /// bonus money; the stop that returns to a normal game (won 16) shows the Rush's whole win and pays it out.
+    /// Then a stop into RT: its reveal, banner and count; the RT spin that ends it shows its end banner and win.
+    /// </summary>
+    [Fact]
+    public void FruitRushAndRt()
+    {
+        const string Slot = Root + "UI_FruitSlot/Panel_FruitSlot/";
+        const string Bar = Slot + "SlotContainer/";
+        using (GameRun vRun = new GameRun("slot-fruit-bonus.json"))
+        {
+            SlotTests1.Enter(vRun, 112, eUI.FruitSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "36", 5), "the changed coins do not show");
+            OFruitSlot vSlot = ((TUI_FruitSlot)GameInfo.UIMgr.GetUI(eUI.FruitSlot)).Slot;
+            vRun.Click(Bar + "Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "Bonus/Number") == "3" && vRun.Find(Bar + "Bonus").transform.localScale.x > 0, 15), "no Rush banner");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "NowBonusCount/Number") == "3" && vRun.Find(Bar + "Bonus").transform.localScale.x == 0, 10), "the Rush's count does not show");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.CheckCanStartup(), 10), "the Rush spin cannot start");
+            vRun.Click(Bar + "Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "NowBonusCount/Number") == "2" && vRun.Label(Bar + "BonusMoney/Number") == "8", 15), "the Rush spin does not count");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.CheckCanStartup(), 10), "the last Rush spin cannot start");
+            vRun.Click(Bar + "Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "GetMoneyArt/Number") == "24", 15), "the Rush's win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "52", 15), "the Rush's win is not paid");
+            // A stop whose reply turns the game into RT (2 rounds, nine 9s): after the reveal, the RT banner and count.
+            GameRun.Assert(vRun.RunUntil(() => vSlot.CheckCanStartup(), 10), "no spin after the Rush");
+            vRun.Click(Bar + "Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "RTBonus/Number") == "2" && vRun.Find(Bar + "RTBonus").transform.localScale.x > 0, 30), "no RT banner");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.CheckCanStartup(), 10), "the RT spin cannot start");
+            Assert.Equal("2", vRun.Label(Bar + "NowRTCount/Number"));
+            // The RT spin whose reply returns to a normal game (won 16): the RT's end banner, its win, the coins.
+            vRun.Click(Bar + "Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Bar + "RTBonusEnd").transform.localScale.x > 0, 15), "no RT end banner");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bar + "GetMoneyArt/Number") == "16", 15), "the RT's win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "60", 15), "the RT's win is not paid");
+            Assert.Equal(5, Count(vRun, 16, 5));
+        }
+    }
+
+    /// <summary>
+    /// Ocean: a spin whose reply has a next board (bonus 1) links its line, then asks for the next board; that
+    /// stop's reply names Chance: the Chance art shows the boards' prize (10), then the five boxes come up; the
+    /// box picked asks for the jackpot, whose reply (500) shows on the opened box and the win, then the coins.
+    /// </summary>
+    [Fact]
+    public void OceanBoardsChanceAndBox()
+    {
+        const string Slot = Root + "UI_OceanSlot/Panel_OceanSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        const string Boxes = Slot + "SlotContainer/GoldBox/";
+        using (GameRun vRun = new GameRun("slot-ocean-bonus.json"))
+        {
+            SlotTests1.Enter(vRun, 113, eUI.OceanSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "40", 5), "the changed coins do not show");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 6), 20), "the next board was not asked for");
+            Assert.Equal("5", vRun.Label(Info + "Get/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Boxes).transform.localPosition.y == 0, 20), "the boxes do not come up");
+            Assert.Equal("10", vRun.Label(Slot + "SlotContainer/GetMoneyArt/Number"));
+            Assert.Equal(Vector3.one, vRun.Find(Slot + "SlotContainer/PrizePic/Choose").transform.localScale);
+            vRun.Click(Boxes + "Box03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 13), 5), "the box's request did not leave");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "SlotContainer/GetMoneyArt/Number") == "500", 10), "the jackpot does not show");
+            Assert.Equal("database_30h", vRun.Find(Boxes + "Box03").GetComponent<UIButton>().normalSprite);
+            Assert.Equal("database_00h", vRun.Find(Boxes + "Box02").GetComponent<UIButton>().normalSprite);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "505", 5), "the jackpot is not added to the win");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "541", 20), "the coins do not show the jackpot");
+            Assert.Equal(1, Count(vRun, 21, 5));
+        }
+    }
+
+    /// <summary>
+    /// TS Girls: a stop whose reply names the card game (mode 2) over three 9s closes the door into it; a picked
+    /// card asks the server: that card shows the reply's prize (10, picture 05) and is a hit; the last pick (mode 1, 20)
+    /// ends it with the bonus total (30). Then a stop naming the attack game (mode 3) opens it; an attack's reply
+    /// (15) adds damage, the last one (mode 1) ends it, and the reels come back with the reply's coins.
+    /// </summary>
+    [Fact]
+    public void TsGirlsCardAndAttackGames()
+    {
+        const string Slot = Root + "UI_TSGirlsSlot/Panel_TsSlot/";
+        const string Art = Slot + "UI_TS00/";
+        const string Item = Root + "UI_TSGirlsSlot/Item_TsSlot/";
+        using (GameRun vRun = new GameRun("slot-tsgirls-bonus.json"))
+        {
+            SlotTests1.Enter(vRun, 114, eUI.TsGirlsSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "60", 5), "the changed coins do not show");
+            OTSGrilsSlot vSlot = ((TUI_TSGirlsSlot)GameInfo.UIMgr.GetUI(eUI.TsGirlsSlot)).Slot;
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.BS1_Start, 30), "the card game does not open");
+            Assert.NotNull(vRun.Find(Item + "UI_TS02/CARD/2"));
+            Assert.Null(vRun.Find(Item + "UI_TS01"));
+            vRun.Click(Item + "UI_TS02/CARD/2");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Art + "BonusMoneyArt/Number") == "10", 15), "the card's prize is not added");
+            Assert.Equal("05", Sprite(vRun, Item + "UI_TS02/CARD/2/I/01"));
+            Assert.Equal("1", vRun.Label(Art + "BonusMoneyArt/HITS/Number"));
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.BS1_Start, 15), "no second pick");
+            vRun.Click(Item + "UI_TS02/CARD/4");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Art + "GetMoneyArt/Number") == "30", 15), "the card game's total does not show");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.IDLE && vRun.Find(Item + "UI_TS01") != null, 20), "the reels do not come back");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "81", 10), "the card game's coins do not show");
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.BS2_Start, 30), "the attack game does not open");
+            Assert.NotNull(vRun.Find(Item + "UI_TS03"));
+            vRun.Click(Item + "UI_TS03/Buttn/Image Button");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Art + "Damage/Number") == "15", 15), "the attack's damage does not show");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.BS2_Start, 15), "no second attack");
+            vRun.Click(Item + "UI_TS03/Buttn/Image Button");
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.IDLE && vRun.Find(Item + "UI_TS01") != null, 30), "the reels do not come back after the attacks");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "InfoContainer/SlotInfo/Coin/Num") == "87", 10), "the attack game's coins do not show");
+            Assert.Equal(6, Count(vRun, 23, 6));
         }
     }
 

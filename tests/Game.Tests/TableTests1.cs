@@ -103,8 +103,7 @@ public class TableTests1
         SitAtTable(vRun, "0000/Game01", 10);
         OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
         GameRun.Assert(vRun.RunUntil(() => vBJ.CanStartBet, 10), "betting did not open");
-        vRun.Click(BJChips + "0000");
-        vRun.Click(BJChips + "0000");
+        vRun.Click(BJChips + "0000");   // the 100 chip, selected already: one bet
         if (vPoint != null)
             GameRun.Assert(vRun.RunUntil(() => vBJ.CanAction && vBJ.BJStage == Const_BlackJack.BJStage.BJActKind_Player_Hit
                 && vRun.Label(BJSeat + "Deck1/Point") == vPoint, 10), "the player's turn did not come with " + vPoint);
@@ -170,6 +169,11 @@ public class TableTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "21", 10), "the doubled card did not make 21");
             Assert.Equal("200", vRun.Label(BJSeat + "BetValue"));
             Assert.Equal("123256", vRun.Label(BJSeat + "Money/Value"));   // the second 100 taken
+            // The turn ends; the banker's 10,9 makes 19: the doubled stake of 200 pays 400.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[00DDDD]+400", 10), "the win did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJ + "InfoContainer/Bank/Point") == "19", 10), "the banker's 10,9 did not show 19");
+            Assert.Equal("123656", vRun.Label(BJSeat + "Money/Value"));
+            Assert.NotNull(vRun.Find(BJSeat + "Deck1/WinArt"));
         }
     }
 
@@ -178,7 +182,7 @@ public class TableTests1
     {
         using (GameRun vRun = new GameRun("table-blackjack-split.json"))
         {
-            BJDealt(vRun, "16");
+            OBlackJack vBJ = BJDealt(vRun, "16");
             Assert.True(Enabled(vRun, BJCommand + "1"));   // two 8s
             vRun.Click(BJCommand + "1");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the split did not leave");
@@ -188,6 +192,23 @@ public class TableTests1
             Assert.Equal("100", vRun.Label(BJSeat + "Deck1/BetValue_Split"));
             Assert.Equal("100", vRun.Label(BJSeat + "Deck2/BetValue_Split"));
             Assert.Equal("123256", vRun.Label(BJSeat + "Money/Value"));
+
+            // Deck 1 takes a 9 (20) and stands; deck 2 stands on 18: each sends its deck.
+            Func<bool> vMyTurn = () => vBJ.CanAction && !(bool)Field(vBJ, "mIsCommanding");   // the commands armed again
+            GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 1's turn did not come");
+            vRun.Click(BJCommand + "4");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "20", 10), "the hit 9 did not make 20");
+            Assert.Equal("01030101", Body(vRun, 18, 7));
+            GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 1's turn did not come back");
+            vRun.Click(BJCommand + "3");
+            GameRun.Assert(vRun.RunUntil(() => Body(vRun, 18, 7) == "01030100", 10), "deck 1's stand did not leave");
+            GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 2's turn did not come");
+            vRun.Click(BJCommand + "3");
+            GameRun.Assert(vRun.RunUntil(() => Body(vRun, 18, 7) == "01030200", 10), "deck 2's stand did not leave");
+            // The banker's 19: deck 1 wins 200, deck 2 loses.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[00DDDD]+200", 10), "deck 1's win did not show");
+            Assert.Equal("123456", vRun.Label(BJSeat + "Money/Value"));
+            Assert.NotNull(vRun.Find(BJSeat + "Deck2/LoseArt"));
         }
     }
 
@@ -212,11 +233,17 @@ public class TableTests1
             Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50655)));
             Assert.False(vRun.Sent(19, 4));
 
+            Assert.Null(vRun.Find(Bct + "PlayerCard/Card1"));   // no cards before the deal
             vRun.Click(vChips + "0000");
             vRun.Click(Bct + "Table/Background/PlayerArea");
-            // The player's 9 and K open after the deal: 9 points as the client counts them; then the result's money.
+            // The deal brings both hands' two cards; each hand opens at its turn and shows its points as the client
+            // counts them (the player's 9,K: 9; the banker's 3,A: 4), before the result's money.
             string vUnit = GameInfo.DataMgr.Data_String.GetTextByID(50656) ?? "";
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Bct + "PlayerCard/Card2") != null && vRun.Find(Bct + "BankerCard/Card2") != null, 10), "the deal did not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerCard/Point") == "9" + vUnit, 10), "the player's points did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "BankerCard/Point") == "4" + vUnit, 10), "the banker's points did not show");
+            Assert.Equal("9" + vUnit, vRun.Label(Bct + "PlayerCard/Point"));
+            Assert.Equal("123356", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));   // the result is yet to come
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerInfo4/Player/MoneyChange") == "[00DDDD]+200", 10), "the result did not show");
             // table 5, seat 2, then the five areas' amounts: 100 on the player (area 3)
             Assert.Equal("05020000000000000000640000000000000000000000", Body(vRun, 19, 4));

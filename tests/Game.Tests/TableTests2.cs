@@ -70,13 +70,29 @@ public class TableTests2
         return vObject != null && vObject.transform.localPosition.y < 5000;
     }
 
+    /// <summary>Runs frames at the engine's own pace (a thirtieth of a second each) until the condition holds. While the
+    /// server holds a delayed message back it answers no ping, and the client drops the link after 20 s of game time
+    /// without one (OBaseTableGame.DoDisConnectReciprocal): a round with delays runs paced, from a fresh ping on.</summary>
+    static bool Paced(GameRun vRun, System.Func<bool> vDone, float vSeconds)
+    {
+        System.Diagnostics.Stopwatch vWatch = System.Diagnostics.Stopwatch.StartNew();
+        for (; !vDone(); System.Threading.Thread.Sleep(33))
+        {
+            if (vWatch.Elapsed.TotalSeconds > vSeconds) return false;
+            Application.RunFrame(1f / 30f);
+        }
+        return true;
+    }
+
+    static void Pace(GameRun vRun, float vSeconds) { Paced(vRun, () => false, vSeconds); }
+
     /// <summary>Taps RedDog's bet area until the n-th bet has left (taps before the bets open do nothing).</summary>
     static void Bet(GameRun vRun, int vCount)
     {
-        GameRun.Assert(vRun.RunUntil(() =>
+        GameRun.Assert(Paced(vRun, () =>
         {
             if (vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) < vCount) vRun.Click(RedDog + "Container/BetContainer");
-            vRun.Wait(0.2f);
+            Pace(vRun, 0.2f);
             return vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) == vCount;
         }, 10), "bet " + vCount + " did not leave");
     }
@@ -126,17 +142,23 @@ public class TableTests2
             ClickWhenShown(vRun, Confirm);
             ClickWhenShown(vRun, Welcome);
             Assert.True(vRun.RunUntil(() => vRun.Label(Money) == "5000", 10));
-            // Chips of 100, one a bet answered; level 1 may stake 1000 in a round.
+            // Chips of 100, one a bet answered; level 1 may stake 1000 in a round (the 10th answer ends it, later).
             for (int i = 1; i <= 10; i++)
             {
                 Bet(vRun, i);
-                Assert.True(vRun.RunUntil(() => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
+                Assert.True(Paced(vRun, () => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
             }
             vRun.Click(RedDog + "Container/BetContainer");
-            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
-            vRun.Wait(0.5f);
+            Assert.True(Paced(vRun, () => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
+            Pace(vRun, 0.5f);
             Assert.Equal(10, vRun.ServerLog.Count(l => l.Contains("<- (31,4)")));
             Assert.Equal("4000", vRun.Label(Money));
+            // The next round opens with the server's corrected coins, 50: a chip of 100 is more than that.
+            Assert.True(Paced(vRun, () => vRun.Label(Money) == "50", 10));
+            vRun.Click(RedDog + "Container/BetContainer");
+            Assert.True(Paced(vRun, () => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
+            Pace(vRun, 0.5f);
+            Assert.Equal(10, vRun.ServerLog.Count(l => l.Contains("<- (31,4)")));
         }
     }
 
@@ -163,27 +185,20 @@ public class TableTests2
             vRun.Click(Game + "players/BetArea/D_South");
             Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60087)), 5));
             Assert.False(vRun.Sent(33, 2));
+            // The bet's answer starts the round; the open (status 3) follows when the deal is done, as the server times it.
+            Pace(vRun, 1.1f);
             vRun.Click(Chips + "0000");
             vRun.Click(Game + "players/BetArea/D_South");
-            Assert.True(vRun.RunUntil(() => vRun.Sent(33, 2), 5));
+            Assert.True(Paced(vRun, () => vRun.Sent(33, 2), 5));
             Assert.Equal("0164000000", Body(vRun, 33, 2));       // south, 100
-            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
+            Assert.True(Paced(vRun, () => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
 
             // Bets close, the wall turns and the deal (status 2) gives each seat its left tile, face up.
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
+            Assert.True(Paced(vRun, () => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
             Assert.Equal(new[] { "Mahjong_06", "Mahjong_10", "Mahjong_05" }, new[] { "1", "2", "3" }.Select(p => Sprite(vRun, Players + "Player-" + p + "/Mahjong_L/01/Mahjong")));
             Assert.Equal("Mahjong_Back", Sprite(vRun, South + "Mahjong_R/01/Mahjong"));
-            // The stand-in answers requests only: the player's banker application (a pick, then confirm)
-            // carries the server's next messages, the open (status 3) and the clearing (status 4).
-            vRun.Click(Game + "InfoContainer/ButtonContainer/Button3");
-            vRun.Click(Game + "UI_M/05/Btn_Select02");
-            vRun.Click(Game + "UI_M/05/Button01");
-            Assert.True(vRun.RunUntil(() => vRun.Sent(33, 4), 5));
-            Assert.Equal("02", Body(vRun, 33, 4));
-            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "InfoContainer/ButtonContainer/Label_Order") == string.Format(GameInfo.DataMgr.Data_String.GetTextByID(50957), 2), 5));
-            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3100", 5));
-            Assert.Equal(new[] { "X2", "200", "", "-100", "", "0", "100", "0", "0" }, Enumerable.Range(1, 9).Select(i => vRun.Label(Game + "UI_M/04/" + i.ToString("00"))));
             // The right tiles turn; the client ranks each pair: banker 2+2 a pair, south 6+4 ten, west 10+7 "7", north 5+8 "3".
+            Assert.True(Paced(vRun, () => Sprite(vRun, South + "Mahjong_R/01/Mahjong") == "Mahjong_04", 15));
             Assert.True(vRun.RunUntil(() => Shown(vRun, Players + "Player-4/EF/EF01"), 20));
             Assert.Equal("Mahjong_02", Sprite(vRun, Players + "Player-4/EF/EF01/A02/01"));
             Assert.True(Shown(vRun, South + "EF/EF02") && Shown(vRun, Players + "Player-2/EF/EF03") && Shown(vRun, Players + "Player-3/EF/EF06"));
@@ -194,6 +209,17 @@ public class TableTests2
             // The server's results: south wins, west loses, north ties.
             Assert.True(vRun.RunUntil(() => Shown(vRun, South + "P01/Win"), 10));
             Assert.True(Shown(vRun, Players + "Player-2/P01/Lose") && Shown(vRun, Players + "Player-3/P01/Tie") && !Shown(vRun, South + "P01/Lose"));
+            // The open takes the client ~12 s; the server's clearing would follow it, but a held message stops the
+            // stand-in's ping answers and the client drops the link after 20 s without one: the player's banker
+            // application (a pick, then confirm) carries the clearing (status 4).
+            vRun.Click(Game + "InfoContainer/ButtonContainer/Button3");
+            vRun.Click(Game + "UI_M/05/Btn_Select02");
+            vRun.Click(Game + "UI_M/05/Button01");
+            Assert.True(vRun.RunUntil(() => vRun.Sent(33, 4), 5));
+            Assert.Equal("02", Body(vRun, 33, 4));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "InfoContainer/ButtonContainer/Label_Order") == string.Format(GameInfo.DataMgr.Data_String.GetTextByID(50957), 2), 5));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3100", 5));
+            Assert.Equal(new[] { "X2", "200", "", "-100", "", "0", "100", "0", "0" }, Enumerable.Range(1, 9).Select(i => vRun.Label(Game + "UI_M/04/" + i.ToString("00"))));
 
             vRun.Click(Game + "InfoContainer/Button_Quit");
             ClickWhenShown(vRun, Confirm);
@@ -224,29 +250,31 @@ public class TableTests2
             Assert.True(vRun.RunUntil(() => vRun.Label(Select + "/Rate1") == "1000", 10));
             Assert.Equal("100", vRun.Label(Select + "/Rate0"));
             Assert.Equal("2", vRun.Label(Select + "/PeopleCount"));
+            // The coins' answer seats the table and throws the dice; the deal follows as the server times it.
+            Pace(vRun, 1.1f);
             vRun.Click(Select);
-            Assert.True(vRun.RunUntil(() => vRun.Sent(34, 4), 20));  // sits, then brings coins to table 3
+            Assert.True(Paced(vRun, () => vRun.Sent(34, 4), 20));  // sits, then brings coins to table 3
             Assert.Equal("01", Body(vRun, 34, 1));
             Assert.Equal("0300", Body(vRun, 34, 4));
             Assert.Equal("100", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate1"));
             Assert.Equal("1000", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate0"));
-            Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
+            Assert.True(Paced(vRun, () => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
 
             // The seating names the others from this seat round the table; the dice give seat 1 (this one) the east.
-            Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
+            Assert.True(Paced(vRun, () => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
             Assert.Equal(new[] { "Bob", "Ann" }, new[] { 1, 2 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/Name")));
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
-            // The stand-in answers requests only: the player's face (a real click) carries the deal and the turn.
+            Assert.True(Paced(vRun, () => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
+            // The dealt 17 tiles show face up, sorted by the client; the others get 16 backs.
+            string[] vSorted = { "Million1", "Million2", "Million3", "Million5", "Million5", "Cylinder2", "Cylinder3", "Cylinder4", "Cylinder7",
+                "Cylinder8", "Strip1", "Strip2", "Strip3", "East", "East", "East", "Center" };
+            Assert.True(Paced(vRun, () => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
+            // The player's face shows at the seat.
             vRun.Click(Info + "Button_Face");
             vRun.Click(Info + "FaceSelect/Face/1");
             Assert.True(vRun.RunUntil(() => vRun.Sent(34, 11), 5));
             Assert.Equal("0100", Body(vRun, 34, 11));
             Assert.True(vRun.RunUntil(() => vRun.Find(Cards + "Player0/Face/Face0") != null, 5));
-            // The dealt 17 tiles show face up, sorted by the client; the others get 16 backs.
-            string[] vSorted = { "Million1", "Million2", "Million3", "Million5", "Million5", "Cylinder2", "Cylinder3", "Cylinder4", "Cylinder7",
-                "Cylinder8", "Strip1", "Strip2", "Strip3", "East", "East", "East", "Center" };
-            Assert.True(vRun.RunUntil(() => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
             Assert.Equal("56", vRun.Label(Info + "PlayerInfo/Player0/Info/LastCard"));
 
             // Must drop: the tile tapped up, then tapped again, is thrown (action 6, the Center 35).
@@ -257,11 +285,13 @@ public class TableTests2
             Assert.Equal("Cylinder1", Sprite(vRun, Cards + "Player1/HandCard/Hand0"));
             Assert.True(!HandTile(vRun, Cards + "Player0/HandCard/Hand16").enabled && Sprite(vRun, Cards + "Player0/ThrowCard/Throw0") == "Center");
             Assert.True(vRun.RunUntil(() => vRun.Find(Info + "TotalSub") != null, 10));
-            // The round's score (closed again when the final table opens): the items' counts and their sum, 1 + 2.
+            // The round's score (closed again when the final table opens): the items' names from the
+            // MahjongScoringData table (IDs 3, 4), their counts and their sum, 1 + 2.
             Transform vSub = vRun.Find(Info + "TotalSub").transform.parent.Find("SubTable");
             Assert.Equal("3", vSub.Find("Table/Score/Score0").GetComponent<UISprite>().spriteName);
             Assert.False(vSub.Find("Table/Score/Score1").GetComponent<UISprite>().enabled);
             Assert.Equal(new[] { "1", "2" }.Select(c => c + Const_Common.GetDataString(51002)), new[] { 0, 1 }.Select(i => vSub.Find("Table/WinItem/Item/" + i + "/WinCount").GetComponent<UILabel>().text));
+            Assert.Equal(new[] { "Dealer", "Dragon set" }, new[] { 0, 1 }.Select(i => vSub.Find("Table/WinItem/Item/" + i + "/Name").GetComponent<UILabel>().text));
             Assert.Equal(new[] { "-19850", "19850" }, new[] { 0, 1 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/TotalMoney")));
             Assert.Equal("150", vRun.Label(Info + "PlayerInfo/Player0/Info/Money"));
             // The final table, sorted by what each won; 150 left is under twice the table's 100 (the row says so).
@@ -285,11 +315,10 @@ public class TableTests2
         {
             OpenGame(vRun, 18);
             Assert.True(vRun.RunUntil(() => vRun.Label(MjSelect + "/Rate1") == "1000", 10));
+            // The coins' answer seats the table; the deal follows the dice, then Cid drops a Million5.
+            Pace(vRun, 1.1f);
             vRun.Click(MjSelect);
-            Assert.True(vRun.RunUntil(() => vRun.Label(MjInfo + "PlayerInfo/Player3/Info/Name") == "Cid", 20));
-            vRun.Click(MjInfo + "Button_Face");                   // the stand-in's tick: the deal, then Cid drops a Million5
-            vRun.Click(MjInfo + "FaceSelect/Face/1");
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 10));
+            Assert.True(Paced(vRun, () => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 20));
             // The hand 3 4 6 7 wan can take the 5 three ways: the client lists each run.
             vRun.Click(MjInfo + "PlayerInfo/Player0/SelectButton/Eat");
             Assert.True(vRun.RunUntil(() => vRun.Find(MjCards + "Player0/EatSelect/Eat2") != null, 5));
