@@ -56,7 +56,8 @@ public sealed class GameRun : IDisposable
         int vGamePort = StartServer(Path.Combine(AppContext.BaseDirectory, "Data", vReplyFile));
 
         new GameObject("OMgr").AddComponent<OMgr>();
-        Assert(RunUntil(() => Find(Login + "/Version/Label") != null, 120), "the login screen did not open");
+        // A start that fails leaves nothing behind for the next test.
+        if (!RunUntil(() => Find(Login + "/Version/Label") != null, 120)) { Dispose(); Assert(false, "the login screen did not open"); }
         // The server list's web address names 127.0.0.1:8080 as the shipped setting does: this run's web server instead.
         ((TUI_Login)GameInfo.UIMgr.GetUI(eUI.Login)).WebIP = "127.0.0.1:" + vWebPort;
         // The client's port is fixed in TNetMgr; this run's server listens on a free one.

@@ -150,6 +150,43 @@ public class SlotTests1
     }
 
     [Fact]
+    public void HeroPlaysNormalRoundsToTheirEndAndQuitsToLobby()
+    {
+        const string Slot = Root + "UI_HeroSlot/";
+        const string Coin = Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num";
+        const string Item = Slot + "Item_HeroSlot";
+        using (GameRun vRun = new GameRun("slot-hero-normal.json"))
+        {
+            Enter(vRun, 110, eUI.HeroSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
+            ONewHeroSlot vSlot = ((TUI_NewHeroSlot)GameInfo.UIMgr.GetUI(eUI.HeroSlot)).HeroSlot;
+            // Two rounds of the entry's normal mode (A): each ends with the clip of its story's third stop
+            // (the two stories take turns), and the machine takes the next bet.
+            string[] vCoins = { "4700", "4900", "4600", "4600" }, vPrizes = { "05", "00" }, vClips = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                Presses(vRun, Item, Item);
+                GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == vCoins[2 * i], 5), "the start's coins do not show");
+                Presses(vRun, Item, Item, Item);
+                GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (37,6)")) == i + 1, 5), "the stop request did not leave");
+                // The prize that the stopped reels show, as the client reads them: the start's prize.
+                Assert.Equal(vPrizes[i], Body(vRun, 37, 6));
+                GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == vCoins[2 * i + 1], 10), "the result's coins do not show");
+                GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == eHeroSlotStage.None, 10), "the round did not end");
+                vClips[i] = vSlot.Movie.Name;
+            }
+            Assert.Equal(new[] { "Stop3_14", "Stop3_15" }, vClips.OrderBy(c => c));
+            Assert.Equal(2, vRun.ServerLog.Count(l => l.Contains("<- (37,5)")));
+            // Each start counts a cycle (the entry's 12 and 40 of all).
+            Assert.Equal("14", vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/Cycle/Num"));
+            Assert.Equal("42", vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/TotalCycle/Num"));
+            Quit(vRun, Slot + "Panel_HeroSlot/InfoContainer/Button_Quit", 37);
+        }
+    }
+
+    [Fact]
     public void RaltalioBetsSpinsAutoSpinsShowsInfoRefusesMaxBetPlaysBonusAndQuitsToLobby()
     {
         const string Slot = Root + "UI_RaltalioSlot/Panel_RaltalioSlot/";
@@ -191,8 +228,10 @@ public class SlotTests1
             ORaltalioSlot vSlot = ((TUI_RaltalioSlot)GameInfo.UIMgr.GetUI(eUI.RaltalioSlot)).Slot;
             GameRun.Assert(vRun.RunUntil(() => vSlot.SendandRcv == 0, 10), "the wheels did not stop");
             vRun.Click(Slot + "SlotContainer/Button_01");
-            GameRun.Assert(vRun.RunUntil(() => vStops() == 5, 5), "the free spin did not leave");
-            Assert.Equal("10", vRun.Label(Coin));
+            // Until the spin is in, the coins shown stay at 10 (or already the result's 78).
+            bool vTaken = false;
+            GameRun.Assert(vRun.RunUntil(() => { vTaken |= vRun.Label(Coin) != "10" && vRun.Label(Coin) != "78"; return vStops() == 5; }, 5), "the free spin did not leave");
+            Assert.False(vTaken);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the free spin's result does not show");
             Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
             Quit(vRun, GameRun.TopBar + "/GameExit", 15);

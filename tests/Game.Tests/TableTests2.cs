@@ -70,30 +70,13 @@ public class TableTests2
         return vObject != null && vObject.transform.localPosition.y < 5000;
     }
 
-    /// <summary>Runs frames at the engine's own pace (a thirtieth of a second each) until the condition holds. While the
-    /// server holds a delayed message back it answers no ping, and the client drops the link after 20 s of game time
-    /// without one (OBaseTableGame.DoDisConnectReciprocal): a round with delays runs paced, from a fresh ping on.</summary>
-    static bool Paced(GameRun vRun, System.Func<bool> vDone, float vSeconds)
-    {
-        System.Diagnostics.Stopwatch vWatch = System.Diagnostics.Stopwatch.StartNew();
-        for (; !vDone(); System.Threading.Thread.Sleep(33))
-        {
-            if (vWatch.Elapsed.TotalSeconds > vSeconds) return false;
-            Application.RunFrame(1f / 30f);
-        }
-        return true;
-    }
-
-    static void Pace(GameRun vRun, float vSeconds) { Paced(vRun, () => false, vSeconds); }
-
     /// <summary>Taps RedDog's bet area until the n-th bet has left (taps before the bets open do nothing).</summary>
     static void Bet(GameRun vRun, int vCount)
     {
-        GameRun.Assert(Paced(vRun, () =>
+        GameRun.Assert(vRun.RunUntil(() =>
         {
-            if (vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) < vCount) vRun.Click(RedDog + "Container/BetContainer");
-            Pace(vRun, 0.2f);
-            return vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) == vCount;
+            vRun.Click(RedDog + "Container/BetContainer");
+            return vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) == vCount, 0.2f);
         }, 10), "bet " + vCount + " did not leave");
     }
 
@@ -146,19 +129,17 @@ public class TableTests2
             for (int i = 1; i <= 10; i++)
             {
                 Bet(vRun, i);
-                Assert.True(Paced(vRun, () => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
+                Assert.True(vRun.RunUntil(() => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
             }
             vRun.Click(RedDog + "Container/BetContainer");
-            Assert.True(Paced(vRun, () => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
-            Pace(vRun, 0.5f);
-            Assert.Equal(10, vRun.ServerLog.Count(l => l.Contains("<- (31,4)")));
+            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
+            Assert.False(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) > 10, 0.5f));   // no bet leaves
             Assert.Equal("4000", vRun.Label(Money));
             // The next round opens with the server's corrected coins, 50: a chip of 100 is more than that.
-            Assert.True(Paced(vRun, () => vRun.Label(Money) == "50", 10));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Money) == "50", 10));
             vRun.Click(RedDog + "Container/BetContainer");
-            Assert.True(Paced(vRun, () => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
-            Pace(vRun, 0.5f);
-            Assert.Equal(10, vRun.ServerLog.Count(l => l.Contains("<- (31,4)")));
+            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
+            Assert.False(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) > 10, 0.5f));   // no bet leaves
         }
     }
 
@@ -186,19 +167,18 @@ public class TableTests2
             Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60087)), 5));
             Assert.False(vRun.Sent(33, 2));
             // The bet's answer starts the round; the open (status 3) follows when the deal is done, as the server times it.
-            Pace(vRun, 1.1f);
             vRun.Click(Chips + "0000");
             vRun.Click(Game + "players/BetArea/D_South");
-            Assert.True(Paced(vRun, () => vRun.Sent(33, 2), 5));
+            Assert.True(vRun.RunUntil(() => vRun.Sent(33, 2), 5));
             Assert.Equal("0164000000", Body(vRun, 33, 2));       // south, 100
-            Assert.True(Paced(vRun, () => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
 
             // Bets close, the wall turns and the deal (status 2) gives each seat its left tile, face up.
-            Assert.True(Paced(vRun, () => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
             Assert.Equal(new[] { "Mahjong_06", "Mahjong_10", "Mahjong_05" }, new[] { "1", "2", "3" }.Select(p => Sprite(vRun, Players + "Player-" + p + "/Mahjong_L/01/Mahjong")));
             Assert.Equal("Mahjong_Back", Sprite(vRun, South + "Mahjong_R/01/Mahjong"));
             // The right tiles turn; the client ranks each pair: banker 2+2 a pair, south 6+4 ten, west 10+7 "7", north 5+8 "3".
-            Assert.True(Paced(vRun, () => Sprite(vRun, South + "Mahjong_R/01/Mahjong") == "Mahjong_04", 15));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, South + "Mahjong_R/01/Mahjong") == "Mahjong_04", 15));
             Assert.True(vRun.RunUntil(() => Shown(vRun, Players + "Player-4/EF/EF01"), 20));
             Assert.Equal("Mahjong_02", Sprite(vRun, Players + "Player-4/EF/EF01/A02/01"));
             Assert.True(Shown(vRun, South + "EF/EF02") && Shown(vRun, Players + "Player-2/EF/EF03") && Shown(vRun, Players + "Player-3/EF/EF06"));
@@ -209,17 +189,16 @@ public class TableTests2
             // The server's results: south wins, west loses, north ties.
             Assert.True(vRun.RunUntil(() => Shown(vRun, South + "P01/Win"), 10));
             Assert.True(Shown(vRun, Players + "Player-2/P01/Lose") && Shown(vRun, Players + "Player-3/P01/Tie") && !Shown(vRun, South + "P01/Lose"));
-            // The open takes the client ~12 s; the server's clearing would follow it, but a held message stops the
-            // stand-in's ping answers and the client drops the link after 20 s without one: the player's banker
-            // application (a pick, then confirm) carries the clearing (status 4).
+            // The server's clearing (status 4) follows the open: the money and the bill.
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3100", 10));
+            Assert.Equal(new[] { "X2", "200", "", "-100", "", "0", "100", "0", "0" }, Enumerable.Range(1, 9).Select(i => vRun.Label(Game + "UI_M/04/" + i.ToString("00"))));
+            // The banker application (a pick, then confirm): the queue's place shows.
             vRun.Click(Game + "InfoContainer/ButtonContainer/Button3");
             vRun.Click(Game + "UI_M/05/Btn_Select02");
             vRun.Click(Game + "UI_M/05/Button01");
             Assert.True(vRun.RunUntil(() => vRun.Sent(33, 4), 5));
             Assert.Equal("02", Body(vRun, 33, 4));
             Assert.True(vRun.RunUntil(() => vRun.Label(Game + "InfoContainer/ButtonContainer/Label_Order") == string.Format(GameInfo.DataMgr.Data_String.GetTextByID(50957), 2), 5));
-            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3100", 5));
-            Assert.Equal(new[] { "X2", "200", "", "-100", "", "0", "100", "0", "0" }, Enumerable.Range(1, 9).Select(i => vRun.Label(Game + "UI_M/04/" + i.ToString("00"))));
 
             vRun.Click(Game + "InfoContainer/Button_Quit");
             ClickWhenShown(vRun, Confirm);
@@ -251,23 +230,22 @@ public class TableTests2
             Assert.Equal("100", vRun.Label(Select + "/Rate0"));
             Assert.Equal("2", vRun.Label(Select + "/PeopleCount"));
             // The coins' answer seats the table and throws the dice; the deal follows as the server times it.
-            Pace(vRun, 1.1f);
             vRun.Click(Select);
-            Assert.True(Paced(vRun, () => vRun.Sent(34, 4), 20));  // sits, then brings coins to table 3
+            Assert.True(vRun.RunUntil(() => vRun.Sent(34, 4), 20));  // sits, then brings coins to table 3
             Assert.Equal("01", Body(vRun, 34, 1));
             Assert.Equal("0300", Body(vRun, 34, 4));
             Assert.Equal("100", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate1"));
             Assert.Equal("1000", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate0"));
-            Assert.True(Paced(vRun, () => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
 
             // The seating names the others from this seat round the table; the dice give seat 1 (this one) the east.
-            Assert.True(Paced(vRun, () => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
+            Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
             Assert.Equal(new[] { "Bob", "Ann" }, new[] { 1, 2 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/Name")));
-            Assert.True(Paced(vRun, () => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
             // The dealt 17 tiles show face up, sorted by the client; the others get 16 backs.
             string[] vSorted = { "Million1", "Million2", "Million3", "Million5", "Million5", "Cylinder2", "Cylinder3", "Cylinder4", "Cylinder7",
                 "Cylinder8", "Strip1", "Strip2", "Strip3", "East", "East", "East", "Center" };
-            Assert.True(Paced(vRun, () => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
+            Assert.True(vRun.RunUntil(() => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
             Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
             // The player's face shows at the seat.
             vRun.Click(Info + "Button_Face");
@@ -316,9 +294,8 @@ public class TableTests2
             OpenGame(vRun, 18);
             Assert.True(vRun.RunUntil(() => vRun.Label(MjSelect + "/Rate1") == "1000", 10));
             // The coins' answer seats the table; the deal follows the dice, then Cid drops a Million5.
-            Pace(vRun, 1.1f);
             vRun.Click(MjSelect);
-            Assert.True(Paced(vRun, () => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 20));
+            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 20));
             // The hand 3 4 6 7 wan can take the 5 three ways: the client lists each run.
             vRun.Click(MjInfo + "PlayerInfo/Player0/SelectButton/Eat");
             Assert.True(vRun.RunUntil(() => vRun.Find(MjCards + "Player0/EatSelect/Eat2") != null, 5));
