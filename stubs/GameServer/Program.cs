@@ -57,7 +57,7 @@ namespace GameServer
     {
         static readonly object LogLock = new object();
         static Dictionary<string, List<Reply>> sReplies;
-        static readonly Dictionary<int, int> sAsked = new Dictionary<int, int>();
+        static readonly Dictionary<string, int> sAsked = new Dictionary<string, int>();
         static ushort sHeadCode = 29112;
         static int sCompressSize = 1000;
         static int sConnCount;
@@ -104,9 +104,10 @@ namespace GameServer
             JObject vRoot = JObject.Parse(File.ReadAllText(vPath));
             foreach (JProperty vReq in vRoot.Properties())
             {
-                string[] vPair = vReq.Name.Split(',', '#');
-                if (vPair.Length != 2 && (vPair.Length != 3 || !vReq.Name.Contains('#'))) throw new FormatException("key \"" + vReq.Name + "\" is not \"main,sub\" or \"main,sub#N\"");
-                string vKey = byte.Parse(vPair[0].Trim()) + "," + byte.Parse(vPair[1].Trim()) + (vPair.Length == 3 ? "#" + int.Parse(vPair[2].Trim()) : "");
+                string[] vTime = vReq.Name.Split('#');
+                string[] vPair = vTime[0].Split(',');
+                if (vPair.Length != 2 || vTime.Length > 2) throw new FormatException("key \"" + vReq.Name + "\" is not \"main,sub\" or \"main,sub#N\"");
+                string vKey = byte.Parse(vPair[0].Trim()) + "," + byte.Parse(vPair[1].Trim()) + (vTime.Length == 2 ? "#" + int.Parse(vTime[1].Trim()) : "");
                 List<Reply> vList = new List<Reply>();
                 foreach (JObject vMsg in (JArray)vReq.Value)
                 {
@@ -186,7 +187,7 @@ namespace GameServer
                             List<Reply> vList;
                             string vKey = vHead.MainNo + "," + vHead.SubNo;
                             int vTime;
-                            lock (sAsked) sAsked[vHead.MainNo << 8 | vHead.SubNo] = vTime = sAsked.GetValueOrDefault(vHead.MainNo << 8 | vHead.SubNo) + 1;
+                            lock (sAsked) sAsked[vKey] = vTime = sAsked.GetValueOrDefault(vKey) + 1;
                             if (!sReplies.TryGetValue(vKey + "#" + vTime, out vList) && !sReplies.TryGetValue(vKey, out vList))
                             {
                                 Log("#" + vId + "    (" + vHead.MainNo + "," + vHead.SubNo + ") is not in the reply file: no answer");
