@@ -98,6 +98,27 @@ public sealed class GameRun : IDisposable
     public string Screen() { return Program.Show(); }
     public GameObject Find(string vPath) { return GameObject.Find(vPath); }
 
+    /// <summary>The body in hex of the request's last sending, as the server logged it, or null where it wasn't sent.</summary>
+    public string Body(int vMain, int vSub)
+    {
+        string vLine = ServerLog.LastOrDefault(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
+        return vLine == null ? null : vLine.Substring(vLine.IndexOf("bytes: ") + 7).Trim();
+    }
+
+    /// <summary>Whether one of the bubble messages (OUIBubble's seven slots) says the text.</summary>
+    public bool BubbleSays(string vText)
+    {
+        return Enumerable.Range(0, 7).Any(i => (Label("UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0" + i) ?? "").Contains(vText));
+    }
+
+    /// <summary>The sprite's name at the path, or null where there is none.</summary>
+    public string Sprite(string vPath)
+    {
+        GameObject vObject = Find(vPath);
+        UISprite vSprite = vObject == null ? null : vObject.GetComponent<UISprite>();
+        return vSprite == null ? null : vSprite.spriteName;
+    }
+
     /// <summary>The label's text at the path, or null where there is none.</summary>
     public string Label(string vPath)
     {

@@ -47,13 +47,13 @@ public class LobbyChatRankSettingTests
                 vRun.LoginToLobby();
                 Assert.True(GameInfo.GameMgr.IsMusic && GameInfo.GameMgr.IsSound);
                 vRun.Click(Top + "/Setting");
-                GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Music + "/Background") == "switch_open", 10), "the settings did not open");
+                GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Music + "/Background") == "switch_open", 10), "the settings did not open");
                 Assert.Equal("tester", vRun.Label(Setting + "/Panel_GameSetting/Container/Account/Value"));
                 vRun.Click(Music);
                 vRun.Click(Sound);
                 vRun.Click(Sound);
-                Assert.Equal("switch_close", Sprite(vRun, Music + "/Background"));
-                Assert.Equal("switch_open", Sprite(vRun, Sound + "/Background"));
+                Assert.Equal("switch_close", vRun.Sprite(Music + "/Background"));
+                Assert.Equal("switch_open", vRun.Sprite(Sound + "/Background"));
                 vRun.Click(Setting + "/Button_Back");
                 GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Setting) == null, 5), "the settings did not close");
             }
@@ -63,9 +63,9 @@ public class LobbyChatRankSettingTests
                 Assert.True(GameInfo.GameMgr.IsSound);
                 vRun.LoginToLobby();
                 vRun.Click(Top + "/Setting");
-                GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Music + "/Background") != null, 10), "the settings did not open");
-                Assert.Equal("switch_close", Sprite(vRun, Music + "/Background"));
-                Assert.Equal("switch_open", Sprite(vRun, Sound + "/Background"));
+                GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Music + "/Background") != null, 10), "the settings did not open");
+                Assert.Equal("switch_close", vRun.Sprite(Music + "/Background"));
+                Assert.Equal("switch_open", vRun.Sprite(Sound + "/Background"));
             }
         }
         finally { Directory.Delete(vKept, true); }
@@ -152,7 +152,7 @@ public class LobbyChatRankSettingTests
             GameRun.Assert(vRun.RunUntil(() => ((TUI_Roule)GameInfo.UIMgr.GetUI(eUI.Roule))?.InitFinish == true, 10), "the wheel did not open");
             Assert.Equal("Lucky wheel", vRun.Label(Wheel + "/Title"));
             Assert.Equal("500\nCoins", vRun.Label(Wheel + "/BaseBoard/Prize/Prize01/PrizeName"));
-            Assert.Equal("30001", Sprite(vRun, Wheel + "/BaseBoard/Prize/Prize02"));
+            Assert.Equal("30001", vRun.Sprite(Wheel + "/BaseBoard/Prize/Prize02"));
             // Before the spin the wheel holds the player: back does not close it.
             vRun.Click(Wheel + "/Button_Back");
             Assert.NotNull(GameInfo.UIMgr.GetUI(eUI.Roule));
@@ -244,7 +244,6 @@ public class LobbyChatRankSettingTests
     {
         const string Item = "UI_Root/Item_Root/BoxCamera/UI_Item/Panel_Item/";
         const string Row = Item + "Panel_Main/Panel_List/Container/0000/Item01";
-        const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0";
         // In the lobby only kind-9 items send (TUI_Item.Button_Use); in Raltalio (111) its own cat food 104 is usable.
         // The player's head is lucky cat 1 of the served LuckEffect table, which grows into 2. The use is answered:
         // used, the head (role kind 28) is now 2, and the notice to all (8,10) that effect 1 grew.
@@ -259,7 +258,7 @@ public class LobbyChatRankSettingTests
             // The body: the item ID (int) and no time-limited index.
             Assert.Contains(vRun.ServerLog, l => l.Contains("<- (8,1)") && l.EndsWith("bytes: 6800000000"));
             string vUsed = GameInfo.DataMgr.Data_String.GetTextByID(60046);
-            GameRun.Assert(vRun.RunUntil(() => Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + i) ?? "").Contains(vUsed)), 5), "no used message");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(vUsed), 5), "no used message");
             // The head now is effect 1's next step: the top bar's symbol loads row 2's model (Lobby/Pets/Pet_002).
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Top + "/Symbol/Pos/Pet_002") != null, 10), "the golden cat's model did not show");
             Assert.Equal(2, GameInfo.RoleMgr.HeadID);
@@ -267,10 +266,4 @@ public class LobbyChatRankSettingTests
         }
     }
 
-    static string Sprite(GameRun vRun, string vPath)
-    {
-        UnityEngine.GameObject vObject = vRun.Find(vPath);
-        UISprite vSprite = vObject == null ? null : vObject.GetComponent<UISprite>();
-        return vSprite == null ? null : vSprite.spriteName;
-    }
 }

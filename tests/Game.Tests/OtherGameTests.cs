@@ -9,7 +9,6 @@ public class OtherGameTests
 {
     const string Tile = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container/0000/Game01";
     const string Box = "UI_Root/Item_Root/BoxCamera/";
-    const string Bubble = Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/";
 
     /// <summary>The lobby's only tile, clicked as a player does: the first click downloads the game's packs, the next enters.</summary>
     static void EnterFromLobby(GameRun vRun, int vGame)
@@ -27,11 +26,6 @@ public class OtherGameTests
     const string QuitTip = Box + "UI_QuitTip/Panel_MessageBox/Button_Confirm";
 
     static bool Shows(GameRun vRun, string vPath) { return vRun.Find(vPath) != null; }
-
-    static bool BubbleSays(GameRun vRun, string vText)
-    {
-        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + "Content0" + i) ?? "").Contains(vText));
-    }
 
     /// <summary>The body in hex of the request's first sending, as the server logged it.</summary>
     static string Body(GameRun vRun, int vMain, int vSub)
@@ -54,7 +48,7 @@ public class OtherGameTests
             Assert.Equal("Scratch2", vRun.Find(Select + "Panel_List/0/01/Background").GetComponent<UISprite>().spriteName);
             Assert.Equal(GameInfo.DataMgr.Data_String.GetTextByID(50855), vRun.Label(Select + "Panel_List/0/01/Label"));
             vRun.Click(Select + "Panel_List/0/01");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50864)), 5), "no sold-out message");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50864)), 5), "no sold-out message");
             Assert.False(vRun.Sent(25, 2));
             // Card 1, confirmed: the purchase names the card type and number; the card shows its number.
             vRun.Click(Select + "Panel_List/0/02");
@@ -176,7 +170,7 @@ public class OtherGameTests
             EnterHorseTable(vRun);
             // All of horse 1's row costs more than the 150 coins: the game's message, and nothing leaves.
             vRun.Click(Race + "UI_01/A01/04/D01");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "金額不足"), 5), "no message for too few coins");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays("金額不足"), 5), "no message for too few coins");
             Assert.False(vRun.Sent(40, 4));
             // A chip of 100 on horse 1 to win leaves as cell 1; the server's answer shows on the cell.
             vRun.Click(Bets + "B01");
@@ -265,7 +259,7 @@ public class OtherGameTests
             Assert.Equal("可下注金幣 : 250", vRun.Label(Sport + "InfoContainer/PlayerCoin/Money"));
             // Buying with no pick: the game's own message, and no bet leaves.
             vRun.Click(Sport + "GameContainer/Button_Enter");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "尚未點選場次"), 5), "no message for a missing pick");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays("尚未點選場次"), 5), "no message for a missing pick");
             // The round opens its lines; the home side of the handicap is picked and the buy box shows it.
             vRun.Click(Round.TrimEnd('/'));
             Assert.Equal(new[] { "讓分", "1.950", "主 ( -3.5 )" }, new[] { "Type", "Odds0", "TypeScore0" }.Select(n => vRun.Label(Round + "Select0/" + n)));
@@ -277,7 +271,7 @@ public class OtherGameTests
             // Two units of 100 fit the 250 coins; a third doesn't: the game's message, and the count stays.
             vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
             vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50857)), 5), "no message for too few coins");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50857)), 5), "no message for too few coins");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "the total did not follow");
             Assert.False(vRun.Sent(39, 5));
             // Confirmed: the odds are asked for again and, unchanged, the bet leaves: round 7, home side (2), handicap (1), 200.
@@ -394,7 +388,7 @@ public class OtherGameTests
             vRun.Click(vPanel + vAuto);
             GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Picker + "Button_Confirm"), 5), "no auto-play picker");
             vRun.Click(Picker + "Button_Confirm");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, "金錢不足"), 5), "no message for too few coins");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays("金錢不足"), 5), "no message for too few coins");
             Assert.False(vRun.Sent(41, 3));
             // The buttons are back for the player.
             Assert.True(Shows(vRun, vPanel + vAuto));

@@ -39,13 +39,6 @@ public class SlotTests1
         GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(vUI) != null && vRun.Find(Root + "UI_Game") == null, 20), "the game did not open");
     }
 
-    /// <summary>The last body of the request (main, sub) in the server's log, as hex.</summary>
-    internal static string Body(GameRun vRun, int vMain, int vSub)
-    {
-        string vLine = vRun.ServerLog.Last(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
-        return vLine.Substring(vLine.IndexOf("bytes: ") + 7);
-    }
-
     /// <summary>The game's exit, the quit tip's confirm, until the lobby is back.</summary>
     internal static void Quit(GameRun vRun, string vExit, int vMain)
     {
@@ -92,11 +85,6 @@ public class SlotTests1
         foreach (string vPath in vPaths) { Thread.Sleep(1100); vRun.Click(vPath); vRun.Wait(0.5f); }
     }
 
-    static bool BubbleSays(GameRun vRun, string vText)
-    {
-        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0" + i) ?? "").Contains(vText));
-    }
-
     [Fact]
     public void HeroPlaysItsBonusAutoSpinsStopsWithoutCoinsAndQuitsToLobby()
     {
@@ -115,7 +103,7 @@ public class SlotTests1
             Assert.Equal("1000", vRun.Label(Bonus + "Money/Num"));
             vRun.Click(Welcome);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
-            Assert.Equal("00000000", Body(vRun, 37, 7));
+            Assert.Equal("00000000", vRun.Body(37, 7));
             // A press bets, the next starts, one press each stops a reel (a second apart).
             Presses(vRun, Item, Item);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 5), 5), "the spin request did not leave");
@@ -123,7 +111,7 @@ public class SlotTests1
             Presses(vRun, Item, Item, Item);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(37, 6), 5), "the stop request did not leave");
             // The prize that the stopped reels show, as the client reads them: the start's melon (5).
-            Assert.Equal("05", Body(vRun, 37, 6));
+            Assert.Equal("05", vRun.Body(37, 6));
             // The stop's reply: the coins held after the prize; the bonus goes on, its money adds the win.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4900", 10), "the result's coins do not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bonus + "Money/Num") == "1200", 5), "the bonus's money does not add the win");
@@ -172,7 +160,7 @@ public class SlotTests1
                 Presses(vRun, Item, Item, Item);
                 GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (37,6)")) == i + 1, 5), "the stop request did not leave");
                 // The prize that the stopped reels show, as the client reads them: the start's prize.
-                Assert.Equal(vPrizes[i], Body(vRun, 37, 6));
+                Assert.Equal(vPrizes[i], vRun.Body(37, 6));
                 GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == vCoins[2 * i + 1], 10), "the result's coins do not show");
                 GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == eHeroSlotStage.None, 10), "the round did not end");
                 vClips[i] = vSlot.Movie.Name;
@@ -204,7 +192,7 @@ public class SlotTests1
             Assert.Equal("74", vRun.Label(Coin));
             vRun.Click(Slot + "SlotContainer/Button_01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(15, 6), 5), "the spin did not leave");
-            Assert.Equal("02", Body(vRun, 15, 5));
+            Assert.Equal("02", vRun.Body(15, 5));
             // Once the wheels stop: the coins and the win of the result, each wheel on its symbol of the reply.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the result's coins do not show");
             Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
@@ -260,7 +248,7 @@ public class SlotTests1
             Presses(vRun, Reels);
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(24, 6), 5), "the stop did not leave");
             // The prize that the stopped reels show, as the client reads them: the start's big bonus (8), three red flowers in the middle.
-            Assert.Equal("08", Body(vRun, 24, 6));
+            Assert.Equal("08", vRun.Body(24, 6));
             // The entry's big bonus ends with this round: its summary shows the bonus's win, then the coins held.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/BonusMoney/Number") == "200", 10), "no bonus summary");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4900", 10), "the result's coins do not show");
@@ -300,7 +288,7 @@ public class SlotTests1
             Assert.Equal("4990", vRun.Label(Coin));
             vRun.Click(Buttons + "STAR");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(26, 6), 5), "the spin did not leave");
-            Assert.Equal("020101010101010101", Body(vRun, 26, 5));
+            Assert.Equal("020101010101010101", vRun.Body(26, 5));
             // The stop's reply: the coins held; the three reels stop on its symbol (5); the win shown adds its lights' 50 and symbols' 20.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4950", 10), "the result's coins do not show");
             OTreasureSlot vSlot = ((TUI_TreasureSlot)GameInfo.UIMgr.GetUI(eUI.TreasureSlot)).Slot;
@@ -314,13 +302,13 @@ public class SlotTests1
             vRun.Click(Buttons + "STAR");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5050", 10), "the round's end does not pay");
             AutoSpins(vRun, Slot + "InfoContainer/Button_Auto", 26, 2);
-            Assert.Equal("020101010101010101", Body(vRun, 26, 5));
+            Assert.Equal("020101010101010101", vRun.Body(26, 5));
             // No bet at all: the start shows the game's own message and nothing leaves.
             vRun.Click(Buttons + "CLEAR");
             Assert.Equal("0", vRun.Label(Slot + "InfoContainer/SlotInfo/BetPoint/Num"));
             int vStarts = vRun.ServerLog.Count(l => l.Contains("<- (26,5)"));
             vRun.Click(Buttons + "STAR");
-            GameRun.Assert(vRun.RunUntil(() => BubbleSays(vRun, Const_Common.GetDataString(60161)), 5), "no message for no bet");
+            GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(Const_Common.GetDataString(60161)), 5), "no message for no bet");
             Assert.Equal(vStarts, vRun.ServerLog.Count(l => l.Contains("<- (26,5)")));
             InfoScreen(vRun, Slot + "InfoContainer/SlotInfo/Button_Info");
             Quit(vRun, GameRun.TopBar + "/GameExit", 26);

@@ -31,15 +31,8 @@ public class SlotTests2
         GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vGameType), 20), "the game's pack did not download");
         vRun.Click(Tile(vGameType));
         GameRun.Assert(vRun.RunUntil(() => vRun.Sent(vMain, vSub), 5), "the entry request did not leave");
-        if (vMain == 14) Assert.Equal(vGameType.ToString("X2"), Body(vRun, 14, 6));
+        if (vMain == 14) Assert.Equal(vGameType.ToString("X2"), vRun.Body(14, 6));
         GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(vUI) != null && vRun.Find(Root + "UI_Game") == null, 20), "the game did not open");
-    }
-
-    /// <summary>The last body of the request (main, sub) in the server's log, as hex.</summary>
-    static string Body(GameRun vRun, int vMain, int vSub)
-    {
-        string vLine = vRun.ServerLog.Last(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
-        return vLine.Substring(vLine.IndexOf("bytes: ") + 7);
     }
 
     /// <summary>The top bar's exit, the quit tip's confirm: the quit leaves, the lobby comes back.</summary>
@@ -86,7 +79,7 @@ public class SlotTests2
         GameRun.Assert(vRun.RunUntil(() => vRun.Label(vCredit) == "4970", 5), "the bet coins do not show");
         for (int i = 1; i <= 3 && !vRun.Sent(vMain, 6); i++) { Thread.Sleep(1100); vRun.Click(vStart); vRun.Wait(0.5f); }
         GameRun.Assert(vRun.RunUntil(() => vRun.Sent(vMain, 6), 5), "the stop did not leave");
-        Assert.Equal(vPrize, Body(vRun, vMain, 6));
+        Assert.Equal(vPrize, vRun.Body(vMain, 6));
         GameRun.Assert(vRun.RunUntil(() => vRun.Label(vCredit) == "5070", 10), "the won coins do not show");
         Assert.Equal("100", vRun.Label(vSlot + "Panel_" + vName + "/" + vWin));
     }
@@ -130,7 +123,7 @@ public class SlotTests2
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5000", 5), "the changed coins do not show");
             vRun.Click(Slot + "InfoContainer/Button/03/B03");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(35, 5), 5), "the spin request did not leave");
-            Assert.Equal("02", Body(vRun, 35, 5));
+            Assert.Equal("02", vRun.Body(35, 5));
             // The start's reply sends the stop at once; its reply's 15 symbols turn the reels.
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(35, 6), 5), "the stop request did not leave");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "5010", 10), "the stop's coins do not show");
@@ -169,7 +162,7 @@ public class SlotTests2
             Assert.Equal("200", vRun.Label(Slot + "InfoContainer/SlotInfo/BetPoint/Num"));
             vRun.Click(Slot + "Texture/BUTTON_3");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(28, 5), 5), "the spin request did not leave");
-            Assert.Equal("01", Body(vRun, 28, 5));
+            Assert.Equal("01", vRun.Body(28, 5));
             // The start's reply sends the stop at once; its reply's coins and 15 symbols turn the reels.
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(28, 6), 5), "the stop request did not leave");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4950", 10), "the stop's coins do not show");
@@ -194,12 +187,12 @@ public class SlotTests2
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(27, 10), 5), "the guest entry did not leave");
             GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.MythSlot) != null && vRun.Find(Root + "UI_Game") == null, 20), "the game did not open");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
-            Assert.Equal("0701", Body(vRun, 27, 6));
+            Assert.Equal("0701", vRun.Body(27, 6));
             vRun.Click(Welcome);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "UI/Plear/Player/Coin") == "5000", 5), "the changed chips do not show");
             vRun.Click(Slot + "InfoContainer/BUTTON_3");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(27, 7), 5), "the spin request did not leave");
-            Assert.Equal("070101", Body(vRun, 27, 7));
+            Assert.Equal("070101", vRun.Body(27, 7));
             // The start's reply sends the stop at once; its reply's chips show when the reels are done.
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(27, 8), 5), "the stop request did not leave");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "UI/Plear/Player/Coin") == "4990", 10), "the stop's chips do not show");
@@ -287,7 +280,7 @@ public class SlotTests2
         using (GameRun vRun = new GameRun("slot-south-bonus.json"))
         {
             CabinetRound(vRun, 118, eUI.SouthSlot, 32, "SouthSlot", "UI/N03", "UI/N_CREDIT", "UI/N_WIN", "03");
-            Assert.Equal("03", Body(vRun, 32, 5));
+            Assert.Equal("03", vRun.Body(32, 5));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "UI/N_COUNT1/COUNT_A") == "8", 10), "the bonus games do not show");
             Assert.Equal("1", vRun.Label(Slot + "InfoContainer/SlotInfo/SB/Num"));
             Assert.Equal(3, Enumerable.Range(1, 3).Count(i => vRun.Find(Slot + "UI/N05/0" + i) != null));
@@ -296,7 +289,7 @@ public class SlotTests2
             Thread.Sleep(1100);
             vRun.Click(Slot + "UI/N03");
             GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (32,5)")) == 2, 5), "the bonus start did not leave");
-            Assert.Equal("01", Body(vRun, 32, 5));
+            Assert.Equal("01", vRun.Body(32, 5));
         }
     }
 
@@ -350,11 +343,11 @@ public class SlotTests2
                 if (g.Game == 123) Assert.Equal(Vector3.zero, vRun.Find(vPanel + "UI/BA/C/C1").transform.localPosition);
                 if (g.Game == 122)
                 {
-                    Assert.Equal("03", Body(vRun, 36, 5));
+                    Assert.Equal("03", vRun.Body(36, 5));
                     Thread.Sleep(1100);
                     vRun.Click(vPanel + g.Start);
                     GameRun.Assert(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (36,5)")) == 2, 5), "the bonus start did not leave");
-                    Assert.Equal("01", Body(vRun, 36, 5));
+                    Assert.Equal("01", vRun.Body(36, 5));
                 }
             }
         }

@@ -40,7 +40,7 @@ public class SlotTests3
         using (GameRun vRun = new GameRun("slot-fruit.json"))
         {
             SlotTests1.Enter(vRun, 112, eUI.FruitSlot);
-            Assert.Equal("70", SlotTests1.Body(vRun, 14, 6));
+            Assert.Equal("70", vRun.Body(14, 6));
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.Equal("1000", vRun.Label(Info + "BellPrize/Num"));
             Assert.Equal("40", vRun.Label(Info + "TotalCycle1/Num"));
@@ -53,7 +53,7 @@ public class SlotTests3
             Assert.Equal("20", vRun.Label(Info + "Coin/Num"));
             vRun.Click(Slot + "SlotContainer/Button_01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(16, 6), 5), "the stop did not leave");
-            Assert.Equal("02", SlotTests1.Body(vRun, 16, 5));
+            Assert.Equal("02", vRun.Body(16, 5));
             // The top row of fives is a line: its win shows, the wheel shows the lit five, then the coins count up.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "16", 15), "the win does not show");
             Assert.Contains("slot_wheel_05_fl", Mats(vRun, Root + "UI_FruitSlot/Item_FruitSlot/whell_01h_1"));
@@ -102,7 +102,7 @@ public class SlotTests3
         using (GameRun vRun = new GameRun("slot-tsgirls.json"))
         {
             SlotTests1.Enter(vRun, 114, eUI.TsGirlsSlot);
-            Assert.Equal("72", SlotTests1.Body(vRun, 14, 6));
+            Assert.Equal("72", vRun.Body(14, 6));
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             vRun.Click(Welcome);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "60", 5), "the changed coins do not show");
@@ -113,7 +113,7 @@ public class SlotTests3
             Assert.Equal("42", vRun.Label(Info + "Coin/Num"));
             vRun.Click(Slot + "UI_TS00/01/Button01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(23, 6), 5), "the stop did not leave");
-            Assert.Equal("02", SlotTests1.Body(vRun, 23, 5));
+            Assert.Equal("02", vRun.Body(23, 5));
             // Three 3s from the left of the top row: line 1 lights, the other cells dim, the client's win (2 x 5) counts up.
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Reels + "P/Line/Line_k/Line1_k") != null, 30), "the line does not show");
             Assert.Null(vRun.Find(Reels + "P/Line/Line_k/Line2_k"));
@@ -162,7 +162,7 @@ public class SlotTests3
         using (GameRun vRun = new GameRun("slot-ocean.json"))
         {
             SlotTests1.Enter(vRun, 113, eUI.OceanSlot);
-            Assert.Equal("71", SlotTests1.Body(vRun, 14, 6));
+            Assert.Equal("71", vRun.Body(14, 6));
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
             Assert.Equal("40", vRun.Label(Info + "TotalCycle1/Num"));
             vRun.Click(Welcome);
@@ -173,13 +173,13 @@ public class SlotTests3
             Assert.Equal("22", vRun.Label(Info + "Coin/Num"));
             vRun.Click(Slot + "SlotContainer/Button_01");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 5), 5), "the spin did not leave");
-            Assert.Equal("02", SlotTests1.Body(vRun, 21, 5));
+            Assert.Equal("02", vRun.Body(21, 5));
             // The board of the reply, reel by reel (fish 4 a reel): kind 2 shows fish09, kind 8 fish01; the
             // three kind-5 fish of the bottom line link, and the client's win (2 x 5) counts up.
-            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, Fish + "03/Fish") == "fish05_link_a00", 15), "the line does not link");
-            Assert.Equal("fish05_link_a00", Sprite(vRun, Fish + "11/Fish"));
-            Assert.Equal("fish09_a00", Sprite(vRun, Fish + "01/Fish"));
-            Assert.Equal("fish01_a00", Sprite(vRun, Fish + "02/Fish"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Fish + "03/Fish") == "fish05_link_a00", 15), "the line does not link");
+            Assert.Equal("fish05_link_a00", vRun.Sprite(Fish + "11/Fish"));
+            Assert.Equal("fish09_a00", vRun.Sprite(Fish + "01/Fish"));
+            Assert.Equal("fish01_a00", vRun.Sprite(Fish + "02/Fish"));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "10", 10), "the win does not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "32", 10), "the result's coins do not show");
             Assert.Equal("41", vRun.Label(Info + "TotalCycle1/Num"));
@@ -318,7 +318,7 @@ public class SlotTests3
             Assert.Null(vRun.Find(Item + "UI_TS01"));
             vRun.Click(Item + "UI_TS02/CARD/2");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Art + "BonusMoneyArt/Number") == "10", 15), "the card's prize is not added");
-            Assert.Equal("05", Sprite(vRun, Item + "UI_TS02/CARD/2/I/01"));
+            Assert.Equal("05", vRun.Sprite(Item + "UI_TS02/CARD/2/I/01"));
             Assert.Equal("1", vRun.Label(Art + "BonusMoneyArt/HITS/Number"));
             GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == Const_TSGs.SlotStage.BS1_Start, 15), "no second pick");
             vRun.Click(Item + "UI_TS02/CARD/4");
@@ -338,9 +338,4 @@ public class SlotTests3
         }
     }
 
-    static string Sprite(GameRun vRun, string vPath)
-    {
-        GameObject vObject = vRun.Find(vPath);
-        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
-    }
 }

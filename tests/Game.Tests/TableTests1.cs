@@ -17,7 +17,6 @@ public class TableTests1
     const string Tables = Box + "UI_TableSelect/Panel_TableSelect/Panel_Main/Panel_List/Container/0000/";
     const string Confirm = Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm";
     const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
-    const string Bubble = Box + "UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content/Content0";
     const string Exit = GameRun.TopBar + "/GameExit";
     const string BJ = "UI_Root/Item_Root/MainCamera/UI_BlackJack/Panel_BlackJack/";
     const string BJSeat = BJ + "InfoContainer/PlayerInfo3/";
@@ -39,11 +38,6 @@ public class TableTests1
         vRun.Click(Welcome);
     }
 
-    static bool BubbleShows(GameRun vRun, string vText)
-    {
-        return Enumerable.Range(0, 7).Any(i => (vRun.Label(Bubble + i) ?? "").Contains(vText));
-    }
-
     static void LeaveToLobby(GameRun vRun, int vMain, string vExit = Exit)
     {
         vRun.Click(vExit);
@@ -60,7 +54,7 @@ public class TableTests1
         {
             SitAtTable(vRun, "0000/Game01", 10);
             Assert.True(vRun.Sent(18, 18) && vRun.Sent(18, 19) && vRun.Sent(18, 10));
-            Assert.Equal("03", Body(vRun, 18, 19));   // the table's ID
+            Assert.Equal("03", vRun.Body(18, 19));   // the table's ID
             OBlackJack vBJ = ((TUI_BlackJack)GameInfo.UIMgr.GetUI(eUI.BlackJack)).BJ;
             Assert.Equal("123456", vRun.Label(BJSeat + "Money/Value"));
             GameRun.Assert(vRun.RunUntil(() => vBJ.CanStartBet, 10), "betting did not open");
@@ -68,20 +62,20 @@ public class TableTests1
             // The 1k chip is over the table's limit of 800: the game's own message, nothing sent.
             vRun.Click(BJChips + "0002");
             vRun.Click(BJChips + "0002");
-            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
+            Assert.True(vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
             Assert.False(vRun.Sent(18, 4));
 
             vRun.Click(BJChips + "0000");
             vRun.Click(BJChips + "0000");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "7/17", 10), "the dealt A,6 did not show 7/17");
-            Assert.Equal("030164000000", Body(vRun, 18, 4));  // table 3, seat 1, 100
+            Assert.Equal("030164000000", vRun.Body(18, 4));  // table 3, seat 1, 100
             Assert.Equal("123356", vRun.Label(BJSeat + "Money/Value"));
             Assert.Equal("100", vRun.Label(BJSeat + "BetValue"));
 
             vRun.Wait(1);
             vRun.Click(BJ + "BJContainer/CommandContainer/Button_04");   // hit
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "12", 10), "the hit 5 did not make a hard 12");
-            Assert.Equal("01030101", Body(vRun, 18, 7));  // seat, table, deck 1, hit
+            Assert.Equal("01030101", vRun.Body(18, 7));  // seat, table, deck 1, hit
 
             LeaveToLobby(vRun, 18);
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.BlackJack));
@@ -89,13 +83,6 @@ public class TableTests1
     }
 
     const string BJCommand = BJ + "BJContainer/CommandContainer/Button_0";   // 1 split, 2 double, 3 stand, 4 hit
-
-    /// <summary>The request's body as the server stand-in logged it (hex).</summary>
-    static string Body(GameRun vRun, int vMain, int vSub)
-    {
-        string vLine = vRun.ServerLog.LastOrDefault(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
-        return vLine == null ? null : vLine.Substring(vLine.IndexOf("bytes: ") + 7).Trim();
-    }
 
     /// <summary>Sits at the BlackJack table, bets 100 and runs until the player's turn with the dealt points shown.</summary>
     static OBlackJack BJDealt(GameRun vRun, string vPoint)
@@ -125,7 +112,7 @@ public class TableTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(BJ + "BJContainer/InsuranceMsgBox") != null, 10), "no insurance offer");
             vRun.Click(BJ + "BJContainer/InsuranceMsgBox/Button_Yes");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 5), 10), "the insurance request did not leave");
-            Assert.Equal("010301", Body(vRun, 18, 5));
+            Assert.Equal("010301", vRun.Body(18, 5));
             // The half stake is taken and shown lost when the players open.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[E93EFF]-50", 10), "the insurance's -50 did not show");
             Assert.Equal("123306", vRun.Label(BJSeat + "Money/Value"));
@@ -133,7 +120,7 @@ public class TableTests1
 
             vRun.Click(BJCommand + "3");   // stand on 18
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the stand did not leave");
-            Assert.Equal("01030100", Body(vRun, 18, 7));   // seat, table, deck 1, stand
+            Assert.Equal("01030100", vRun.Body(18, 7));   // seat, table, deck 1, stand
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[00DDDD]+200", 10), "the win did not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJ + "InfoContainer/Bank/Point") == "17", 10), "the banker's A,6 did not show 17");
             Assert.Equal("123506", vRun.Label(BJSeat + "Money/Value"));
@@ -149,7 +136,7 @@ public class TableTests1
             BJDealt(vRun, null);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(BJ + "BJContainer/InsuranceMsgBox") != null, 10), "no insurance offer");
             vRun.Click(BJ + "BJContainer/InsuranceMsgBox/Button_Yes");
-            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)));
+            Assert.True(vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60093)));
             Assert.False(vRun.Sent(18, 5));
             Assert.Equal("40", vRun.Label(BJSeat + "Money/Value"));
         }
@@ -165,7 +152,7 @@ public class TableTests1
             Assert.False(Enabled(vRun, BJCommand + "1"));   // 5 and 6: no split
             vRun.Click(BJCommand + "2");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the double did not leave");
-            Assert.Equal("01030102", Body(vRun, 18, 7));   // seat, table, deck 1, double
+            Assert.Equal("01030102", vRun.Body(18, 7));   // seat, table, deck 1, double
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "21", 10), "the doubled card did not make 21");
             Assert.Equal("200", vRun.Label(BJSeat + "BetValue"));
             Assert.Equal("123256", vRun.Label(BJSeat + "Money/Value"));   // the second 100 taken
@@ -186,7 +173,7 @@ public class TableTests1
             Assert.True(Enabled(vRun, BJCommand + "1"));   // two 8s
             vRun.Click(BJCommand + "1");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(18, 7), 10), "the split did not leave");
-            Assert.Equal("01030103", Body(vRun, 18, 7));   // seat, table, deck 1, split
+            Assert.Equal("01030103", vRun.Body(18, 7));   // seat, table, deck 1, split
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "11" && vRun.Label(BJSeat + "Deck2/Point") == "18", 10),
                 "the split decks 8,3 and 8,Q did not show 11 and 18");
             Assert.Equal("100", vRun.Label(BJSeat + "Deck1/BetValue_Split"));
@@ -198,13 +185,13 @@ public class TableTests1
             GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 1's turn did not come");
             vRun.Click(BJCommand + "4");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "20", 10), "the hit 9 did not make 20");
-            Assert.Equal("01030101", Body(vRun, 18, 7));
+            Assert.Equal("01030101", vRun.Body(18, 7));
             GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 1's turn did not come back");
             vRun.Click(BJCommand + "3");
-            GameRun.Assert(vRun.RunUntil(() => Body(vRun, 18, 7) == "01030100", 10), "deck 1's stand did not leave");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Body(18, 7) == "01030100", 10), "deck 1's stand did not leave");
             GameRun.Assert(vRun.RunUntil(vMyTurn, 10), "deck 2's turn did not come");
             vRun.Click(BJCommand + "3");
-            GameRun.Assert(vRun.RunUntil(() => Body(vRun, 18, 7) == "01030200", 10), "deck 2's stand did not leave");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Body(18, 7) == "01030200", 10), "deck 2's stand did not leave");
             // The banker's 19: deck 1 wins 200, deck 2 loses.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/MoneyChange") == "[00DDDD]+200", 10), "deck 1's win did not show");
             Assert.Equal("123456", vRun.Label(BJSeat + "Money/Value"));
@@ -230,7 +217,7 @@ public class TableTests1
             string vChips = "UI_Root/Item_Root/MainCamera/UI_Baccarat/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
             vRun.Click(vChips + "0002");
             vRun.Click(Bct + "Table/Background/TieArea");
-            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50655)));
+            Assert.True(vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50655)));
             Assert.False(vRun.Sent(19, 4));
 
             Assert.Null(vRun.Find(Bct + "PlayerCard/Card1"));   // no cards before the deal
@@ -246,7 +233,7 @@ public class TableTests1
             Assert.Equal("123356", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));   // the result is yet to come
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerInfo4/Player/MoneyChange") == "[00DDDD]+200", 10), "the result did not show");
             // table 5, seat 2, then the five areas' amounts: 100 on the player (area 3)
-            Assert.Equal("05020000000000000000640000000000000000000000", Body(vRun, 19, 4));
+            Assert.Equal("05020000000000000000640000000000000000000000", vRun.Body(19, 4));
             Assert.Equal("100", vRun.Label(Bct + "Table/Background/PlayerArea/BetMoney"));
             Assert.Equal("123556", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));
 
@@ -256,12 +243,6 @@ public class TableTests1
     }
 
     const string SB = "UI_Root/Item_Root/MainCamera/UI_SicBo/Panel_SicBo/";
-
-    static string Sprite(GameRun vRun, string vPath)
-    {
-        GameObject vObject = vRun.Find(vPath);
-        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
-    }
 
     [Fact]
     public void SicBoTableBetDiceResultAndLeave()
@@ -276,16 +257,16 @@ public class TableTests1
             vRun.Click(SB + "SBContainer/BetContainer/BetKind_1");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(SB + "SBContainer/BetContainer/BetKind_1/BetNum/BetNumLabel") == "100", 10), "the bet did not show");
             // table 7, seat 3, one kind: kind 1, 100
-            Assert.Equal("0703010164000000", Body(vRun, 20, 4));
+            Assert.Equal("0703010164000000", vRun.Body(20, 4));
             Assert.Equal("123356", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
             Assert.Equal("100", vRun.Label(SB + "InfoContainer/PlayerInfo4/BetMoney/Value"));
 
             // The dice 1, 1, 2 open: the faces, the total 4 and "small" as the client picks them; then the prize and money.
             string vDice = SB + "InfoContainer/Stage/OpenDice/";
-            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, vDice + "Dice_2D/Dice3") == "2d_dice_2", 15), "the dice did not show");
-            Assert.Equal("2d_dice_1", Sprite(vRun, vDice + "Dice_2D/Dice1"));
-            Assert.Equal("point_4", Sprite(vRun, vDice + "Point/Point_1"));
-            Assert.Equal("game_5", Sprite(vRun, vDice + "Point/word"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(vDice + "Dice_2D/Dice3") == "2d_dice_2", 15), "the dice did not show");
+            Assert.Equal("2d_dice_1", vRun.Sprite(vDice + "Dice_2D/Dice1"));
+            Assert.Equal("point_4", vRun.Sprite(vDice + "Point/Point_1"));
+            Assert.Equal("game_5", vRun.Sprite(vDice + "Point/word"));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(SB + "InfoContainer/PlayerInfo4/PrizeMoney") == "[00DDDD]+6100", 20), "the prize did not show");
             Assert.Equal("129456", vRun.Label(SB + "InfoContainer/PlayerInfo4/NowMoney/Value"));
 
@@ -307,7 +288,7 @@ public class TableTests1
             // At level 1 a total's area takes 200 at most: the 1k chip is refused with the game's own message.
             vRun.Click("UI_Root/Item_Root/MainCamera/UI_SicBo/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/0002");
             vRun.Click(SB + "SBContainer/BetContainer/BetKind_1");
-            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(50606)));
+            Assert.True(vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50606)));
             Assert.False(vRun.Sent(20, 4));
         }
     }
@@ -329,7 +310,7 @@ public class TableTests1
             string vChips = NN + "Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
             vRun.Click(vChips + "0002");
             vRun.Click(vChips + "0002");      // 1k is over the table's limit of 800
-            Assert.True(BubbleShows(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
+            Assert.True(vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60109) + "800"));
             Assert.False(vRun.Sent(22, 3));
             vRun.Click(vChips + "0000");
             vRun.Click(vChips + "0000");
@@ -339,13 +320,13 @@ public class TableTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(NN + "Panel_NiuNiu/Container/DoubleMsgBox") != null, 10), "no double offer");
             vRun.Click(NN + "Panel_NiuNiu/Container/DoubleMsgBox/Button_Yes");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(22, 4), 10), "the double did not leave");
-            Assert.Equal("090201", Body(vRun, 22, 4));
+            Assert.Equal("090201", vRun.Body(22, 4));
             string vSeat = NN + "Panel_NiuNiu/InfoContainer/PlayerInfo/PlayerInfo3/";
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(vSeat + "BetValue") == "200", 10), "the doubled bet did not show");
             Assert.Equal("123256", vRun.Label(vSeat + "Money/Value"));
             // The hands as the server ranks them (banker niu 3, the player niu 7), then the win of 400.
-            GameRun.Assert(vRun.RunUntil(() => Sprite(vRun, vSeat + "Points/Num") == "7", 10), "the hand's points did not show");
-            Assert.Equal("3", Sprite(vRun, NN + "Panel_NiuNiu/InfoContainer/Bank/Points/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(vSeat + "Points/Num") == "7", 10), "the hand's points did not show");
+            Assert.Equal("3", vRun.Sprite(NN + "Panel_NiuNiu/InfoContainer/Bank/Points/Num"));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(vSeat + "Deck1/MoneyChange") == "[00DDDD]+400", 10), "the win did not show");
 
             LeaveToLobby(vRun, 22);

@@ -9,7 +9,6 @@ public class TableTests2
     const string TableList = "UI_Root/Item_Root/BoxCamera/UI_TableSelect/Panel_TableSelect/Panel_Main/Panel_List/Container/0000";
     const string Confirm = "UI_Root/Item_Root/BoxCamera/UI_HaveBtnMsg/Panel_MessageBox/Button_Confirm";
     const string Welcome = "UI_Root/Item_Root/BoxCamera/UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
-    const string Bubble = "UI_Root/Item_Root/BoxCamera/UI_CommonBox/Panel_BubbleUp/Panel_List/Item_Content";
     const string RedDog = "UI_Root/Item_Root/MainCamera/UI_RedDog/Panel_RedDog/";
     const string MjSelect = "UI_Root/Item_Root/BoxCamera/UI_MahjongSelect/Panel_MahjongSelect/Panel_Main/Panel_List/0/Slot01";
     const string MjInfo = "UI_Root/Item_Root/MainCamera/UI_Mahjong/Panel_Mahjong/InfoContainer/";
@@ -38,29 +37,10 @@ public class TableTests2
         vRun.Click(Tile(vRun, vKind));
     }
 
-    /// <summary>The body (hex) of the last request (main, sub) that the server logged.</summary>
-    static string Body(GameRun vRun, int vMain, int vSub)
-    {
-        string vLine = vRun.ServerLog.Last(l => l.Contains("<- (" + vMain + "," + vSub + ")"));
-        return vLine.Substring(vLine.IndexOf("bytes: ") + 7).Trim();
-    }
-
     static void ClickWhenShown(GameRun vRun, string vPath)
     {
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(vPath) != null, 10), vPath + " did not show");
         vRun.Click(vPath);
-    }
-
-    static bool Bubbled(GameRun vRun, string vText)
-    {
-        for (int i = 0; i < 10; i++) if ((vRun.Label(Bubble + "/Content" + i.ToString("D2")) ?? "").Contains(vText)) return true;
-        return false;
-    }
-
-    static string Sprite(GameRun vRun, string vPath)
-    {
-        GameObject vObject = vRun.Find(vPath);
-        return vObject == null ? null : vObject.GetComponent<UISprite>().spriteName;
     }
 
     /// <summary>Whether the object is in place (the games hide art by moving it to y 10000).</summary>
@@ -87,18 +67,18 @@ public class TableTests2
         {
             OpenGame(vRun, 15);
             Assert.True(vRun.RunUntil(() => vRun.Sent(31, 18) && vRun.Label(TableList + "/Table02/ID") == "007", 10));
-            Assert.Equal("02", Body(vRun, 31, 18));               // the VIP asks for the table list
+            Assert.Equal("02", vRun.Body(31, 18));               // the VIP asks for the table list
             vRun.Click(TableList + "/Table02");
             ClickWhenShown(vRun, Confirm);
             Assert.True(vRun.RunUntil(() => vRun.Sent(31, 10), 20));
-            Assert.Equal("07", Body(vRun, 31, 19));               // sits at table 7
-            Assert.Equal("0207", Body(vRun, 31, 10));             // the server's seat 2, table 7
+            Assert.Equal("07", vRun.Body(31, 19));               // sits at table 7
+            Assert.Equal("0207", vRun.Body(31, 10));             // the server's seat 2, table 7
             ClickWhenShown(vRun, Welcome);                        // exchanges chips
             Assert.True(vRun.RunUntil(() => vRun.Label(RedDog + "InfoContainer/PlayerInfo/Money/MoneyValue") == "5000", 10));
 
             Bet(vRun, 1);                                         // one chip of 100, once the round's bets open
             Assert.True(vRun.RunUntil(() => vRun.Find(RedDog + "Container/DoubleMsgBox") != null, 10));
-            Assert.Equal("02076400" + "0000", Body(vRun, 31, 4));
+            Assert.Equal("02076400" + "0000", vRun.Body(31, 4));
             Assert.Equal("4900", vRun.Label(RedDog + "InfoContainer/PlayerInfo/Money/MoneyValue"));
             vRun.Click(RedDog + "Container/DoubleMsgBox/Button_Yes");
             // The third card 7 lies between 3 and 10: the client shows the win; the clearing adds 400.
@@ -132,13 +112,13 @@ public class TableTests2
                 Assert.True(vRun.RunUntil(() => vRun.Label(Money) == (5000 - 100 * i).ToString(), 5));
             }
             vRun.Click(RedDog + "Container/BetContainer");
-            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
+            Assert.True(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60109) + "1000"), 5));
             Assert.False(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) > 10, 0.5f));   // no bet leaves
             Assert.Equal("4000", vRun.Label(Money));
             // The next round opens with the server's corrected coins, 50: a chip of 100 is more than that.
             Assert.True(vRun.RunUntil(() => vRun.Label(Money) == "50", 10));
             vRun.Click(RedDog + "Container/BetContainer");
-            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
+            Assert.True(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
             Assert.False(vRun.RunUntil(() => vRun.ServerLog.Count(l => l.Contains("<- (31,4)")) > 10, 0.5f));   // no bet leaves
         }
     }
@@ -158,34 +138,34 @@ public class TableTests2
             ClickWhenShown(vRun, Confirm);
             ClickWhenShown(vRun, Welcome);                        // exchanges chips
             Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3000", 10));
-            Assert.Equal("05", Body(vRun, 33, 1));
+            Assert.Equal("05", vRun.Body(33, 1));
             Assert.Equal("800/100", vRun.Label(Game + "UI_M/03/BetInfo"));
             Assert.Equal(new[] { "06_100", "06_500", "06_1k" }, new[] { "0000", "0001", "0002" }.Select(c => vRun.Find(Chips + c + "/Background").GetComponent<UISprite>().spriteName));
 
             vRun.Click(Chips + "0002");                           // 1000 is over the table's 800
             vRun.Click(Game + "players/BetArea/D_South");
-            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60087)), 5));
+            Assert.True(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60087)), 5));
             Assert.False(vRun.Sent(33, 2));
             // The bet's answer starts the round; the open (status 3) follows when the deal is done, as the server times it.
             vRun.Click(Chips + "0000");
             vRun.Click(Game + "players/BetArea/D_South");
             Assert.True(vRun.RunUntil(() => vRun.Sent(33, 2), 5));
-            Assert.Equal("0164000000", Body(vRun, 33, 2));       // south, 100
+            Assert.Equal("0164000000", vRun.Body(33, 2));       // south, 100
             Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "2900", 5));
 
             // Bets close, the wall turns and the deal (status 2) gives each seat its left tile, face up.
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
-            Assert.Equal(new[] { "Mahjong_06", "Mahjong_10", "Mahjong_05" }, new[] { "1", "2", "3" }.Select(p => Sprite(vRun, Players + "Player-" + p + "/Mahjong_L/01/Mahjong")));
-            Assert.Equal("Mahjong_Back", Sprite(vRun, South + "Mahjong_R/01/Mahjong"));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(Players + "Player-4/Mahjong_L/01/Mahjong") == "Mahjong_02", 15));   // the banker's comes last
+            Assert.Equal(new[] { "Mahjong_06", "Mahjong_10", "Mahjong_05" }, new[] { "1", "2", "3" }.Select(p => vRun.Sprite(Players + "Player-" + p + "/Mahjong_L/01/Mahjong")));
+            Assert.Equal("Mahjong_Back", vRun.Sprite(South + "Mahjong_R/01/Mahjong"));
             // The right tiles turn; the client ranks each pair: banker 2+2 a pair, south 6+4 ten, west 10+7 "7", north 5+8 "3".
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, South + "Mahjong_R/01/Mahjong") == "Mahjong_04", 15));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(South + "Mahjong_R/01/Mahjong") == "Mahjong_04", 15));
             Assert.True(vRun.RunUntil(() => Shown(vRun, Players + "Player-4/EF/EF01"), 20));
-            Assert.Equal("Mahjong_02", Sprite(vRun, Players + "Player-4/EF/EF01/A02/01"));
+            Assert.Equal("Mahjong_02", vRun.Sprite(Players + "Player-4/EF/EF01/A02/01"));
             Assert.True(Shown(vRun, South + "EF/EF02") && Shown(vRun, Players + "Player-2/EF/EF03") && Shown(vRun, Players + "Player-3/EF/EF06"));
             Assert.False(Shown(vRun, South + "EF/EF06") || Shown(vRun, Players + "Player-2/EF/EF06") || Shown(vRun, Players + "Player-3/EF/EF03"));
-            Assert.Equal("a-7", Sprite(vRun, Players + "Player-2/EF/EF03/A01/01"));
-            Assert.Equal("a-3", Sprite(vRun, Players + "Player-3/EF/EF06/A01/01"));
-            Assert.Equal("Mahjong_08", Sprite(vRun, Players + "Player-3/Mahjong_R/01/Mahjong"));
+            Assert.Equal("a-7", vRun.Sprite(Players + "Player-2/EF/EF03/A01/01"));
+            Assert.Equal("a-3", vRun.Sprite(Players + "Player-3/EF/EF06/A01/01"));
+            Assert.Equal("Mahjong_08", vRun.Sprite(Players + "Player-3/Mahjong_R/01/Mahjong"));
             // The server's results: south wins, west loses, north ties.
             Assert.True(vRun.RunUntil(() => Shown(vRun, South + "P01/Win"), 10));
             Assert.True(Shown(vRun, Players + "Player-2/P01/Lose") && Shown(vRun, Players + "Player-3/P01/Tie") && !Shown(vRun, South + "P01/Lose"));
@@ -197,7 +177,7 @@ public class TableTests2
             vRun.Click(Game + "UI_M/05/Btn_Select02");
             vRun.Click(Game + "UI_M/05/Button01");
             Assert.True(vRun.RunUntil(() => vRun.Sent(33, 4), 5));
-            Assert.Equal("02", Body(vRun, 33, 4));
+            Assert.Equal("02", vRun.Body(33, 4));
             Assert.True(vRun.RunUntil(() => vRun.Label(Game + "InfoContainer/ButtonContainer/Label_Order") == string.Format(GameInfo.DataMgr.Data_String.GetTextByID(50957), 2), 5));
 
             vRun.Click(Game + "InfoContainer/Button_Quit");
@@ -232,8 +212,8 @@ public class TableTests2
             // The coins' answer seats the table and throws the dice; the deal follows as the server times it.
             vRun.Click(Select);
             Assert.True(vRun.RunUntil(() => vRun.Sent(34, 4), 20));  // sits, then brings coins to table 3
-            Assert.Equal("01", Body(vRun, 34, 1));
-            Assert.Equal("0300", Body(vRun, 34, 4));
+            Assert.Equal("01", vRun.Body(34, 1));
+            Assert.Equal("0300", vRun.Body(34, 4));
             Assert.Equal("100", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate1"));
             Assert.Equal("1000", vRun.Label(Info + "PlayerInfo/Player0/Info/Rate0"));
             Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player0/Info/Money") == "20000", 10));
@@ -241,27 +221,27 @@ public class TableTests2
             // The seating names the others from this seat round the table; the dice give seat 1 (this one) the east.
             Assert.True(vRun.RunUntil(() => vRun.Label(Info + "PlayerInfo/Player3/Info/Name") == "Cid", 10));
             Assert.Equal(new[] { "Bob", "Ann" }, new[] { 1, 2 }.Select(p => vRun.Label(Info + "PlayerInfo/Player" + p + "/Info/Name")));
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(Info + "PlayerInfo/Player0/Info/DoorWind") == "East", 5));
             // The dealt 17 tiles show face up, sorted by the client; the others get 16 backs.
             string[] vSorted = { "Million1", "Million2", "Million3", "Million5", "Million5", "Cylinder2", "Cylinder3", "Cylinder4", "Cylinder7",
                 "Cylinder8", "Strip1", "Strip2", "Strip3", "East", "East", "East", "Center" };
             Assert.True(vRun.RunUntil(() => Enumerable.Range(0, 17).All(i => HandTile(vRun, Cards + "Player0/HandCard/Hand" + i).spriteName == vSorted[i]), 10));
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(Cards + "Player2/HandCard/Hand15") == "MahjongUpBack", 5));
             // The player's face shows at the seat.
             vRun.Click(Info + "Button_Face");
             vRun.Click(Info + "FaceSelect/Face/1");
             Assert.True(vRun.RunUntil(() => vRun.Sent(34, 11), 5));
-            Assert.Equal("0100", Body(vRun, 34, 11));
+            Assert.Equal("0100", vRun.Body(34, 11));
             Assert.True(vRun.RunUntil(() => vRun.Find(Cards + "Player0/Face/Face0") != null, 5));
             Assert.Equal("56", vRun.Label(Info + "PlayerInfo/Player0/Info/LastCard"));
 
             // Must drop: the tile tapped up, then tapped again, is thrown (action 6, the Center 35).
             Assert.True(vRun.RunUntil(() => { Tap(vRun, Cards + "Player0/HandCard/Hand16"); return vRun.Sent(34, 3); }, 10));
-            Assert.Equal("0623", Body(vRun, 34, 3));
+            Assert.Equal("0623", vRun.Body(34, 3));
             // Bob wins on it: his hand shows; the round's score and the final table follow.
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, Cards + "Player1/HandCard/Hand16") == "Center", 10));
-            Assert.Equal("Cylinder1", Sprite(vRun, Cards + "Player1/HandCard/Hand0"));
-            Assert.True(!HandTile(vRun, Cards + "Player0/HandCard/Hand16").enabled && Sprite(vRun, Cards + "Player0/ThrowCard/Throw0") == "Center");
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(Cards + "Player1/HandCard/Hand16") == "Center", 10));
+            Assert.Equal("Cylinder1", vRun.Sprite(Cards + "Player1/HandCard/Hand0"));
+            Assert.True(!HandTile(vRun, Cards + "Player0/HandCard/Hand16").enabled && vRun.Sprite(Cards + "Player0/ThrowCard/Throw0") == "Center");
             Assert.True(vRun.RunUntil(() => vRun.Find(Info + "TotalSub") != null, 10));
             // The round's score (closed again when the final table opens): the items' names from the
             // MahjongScoringData table (IDs 3, 4), their counts and their sum, 1 + 2.
@@ -277,7 +257,7 @@ public class TableTests2
                 .Select(r => string.Join(" ", new[] { "Name", "Money", "SubMoney", "ExitStage" }.Select(n => vRun.Label(Info + "TotalSub/0" + r + "/" + n)))));
             // Another round needs more than twice 100: the game's own message, and no request.
             vRun.Click(Info + "TotalSub/Button_Again");
-            Assert.True(vRun.RunUntil(() => Bubbled(vRun, GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
+            Assert.True(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(60093)), 5));
             Assert.False(vRun.Sent(34, 6));
 
             vRun.Click(Info + "TotalSub/Button_Exit");
@@ -295,22 +275,22 @@ public class TableTests2
             Assert.True(vRun.RunUntil(() => vRun.Label(MjSelect + "/Rate1") == "1000", 10));
             // The coins' answer seats the table; the deal follows the dice, then Cid drops a Million5.
             vRun.Click(MjSelect);
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/HandCard/Hand15") == "Center", 20));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(MjCards + "Player0/HandCard/Hand15") == "Center", 20));
             // The hand 3 4 6 7 wan can take the 5 three ways: the client lists each run.
             vRun.Click(MjInfo + "PlayerInfo/Player0/SelectButton/Eat");
             Assert.True(vRun.RunUntil(() => vRun.Find(MjCards + "Player0/EatSelect/Eat2") != null, 5));
             Assert.Equal(new[] { "Million5 Million6 Million7", "Million4 Million5 Million6", "Million3 Million4 Million5" },
-                Enumerable.Range(0, 3).Select(e => string.Join(" ", Enumerable.Range(0, 3).Select(u => Sprite(vRun, MjCards + "Player0/EatSelect/Eat" + e + "/Unit" + u)))));
+                Enumerable.Range(0, 3).Select(e => string.Join(" ", Enumerable.Range(0, 3).Select(u => vRun.Sprite(MjCards + "Player0/EatSelect/Eat" + e + "/Unit" + u)))));
             Assert.False(vRun.Sent(34, 3));
             vRun.Click(MjCards + "Player0/EatSelect/Eat1");       // 4-5-6: action 1, the tile, run 2
             Assert.True(vRun.RunUntil(() => vRun.Sent(34, 3), 5));
-            Assert.Equal("010502", Body(vRun, 34, 3));
+            Assert.Equal("010502", vRun.Body(34, 3));
             // The server's eat of run 2 lays 4-5-6 down; the 4 and the 6 leave the hand.
-            Assert.True(vRun.RunUntil(() => Sprite(vRun, MjCards + "Player0/PairCard/Pair0/Card2") == "Million6", 5));
-            Assert.Equal(new[] { "Million4", "Million5" }, new[] { 0, 1 }.Select(c => Sprite(vRun, MjCards + "Player0/PairCard/Pair0/Card" + c)));
+            Assert.True(vRun.RunUntil(() => vRun.Sprite(MjCards + "Player0/PairCard/Pair0/Card2") == "Million6", 5));
+            Assert.Equal(new[] { "Million4", "Million5" }, new[] { 0, 1 }.Select(c => vRun.Sprite(MjCards + "Player0/PairCard/Pair0/Card" + c)));
             // The 14 left close up to the right, sorted (the empty slots lead).
             Assert.Equal(new[] { false, false, false, true }, Enumerable.Range(0, 4).Select(i => HandTile(vRun, MjCards + "Player0/HandCard/Hand" + i).enabled));
-            Assert.Equal(new[] { "Million3", "Million7", "Cylinder1", "Center" }, new[] { 3, 4, 5, 16 }.Select(i => Sprite(vRun, MjCards + "Player0/HandCard/Hand" + i)));
+            Assert.Equal(new[] { "Million3", "Million7", "Cylinder1", "Center" }, new[] { 3, 4, 5, 16 }.Select(i => vRun.Sprite(MjCards + "Player0/HandCard/Hand" + i)));
         }
     }
 }
