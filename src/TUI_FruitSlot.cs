@@ -139,6 +139,11 @@ public class TUI_FruitSlot : TUI_Base
         {
             // 把Panel_Slot掛到正確的節點上
             AddToBone(mPanel_Slot);
+            mSymbol = FindChild("Panel_FruitSlot/InfoContainer/SlotInfo/Model").AddComponent<OUISymbol>();
+            mSymbol.UI = this;
+            mSymbol.GameType = GameType;
+            mSymbol.LoadHeadPic(GameInfo.RoleMgr.PlayerID);
+            mSymbol.OnUIClick(Button_Info);
             mMoney = FindChild("Panel_FruitSlot/InfoContainer/SlotInfo/Money/Value").GetComponent<UILabel>();
             mID = FindChild("Panel_FruitSlot/InfoContainer/SlotInfo/ID/Value").GetComponent<UILabel>();
             mEnergyBar = FindChild("Panel_FruitSlot/InfoContainer/SlotInfo/Money/Background2").GetComponent<UISprite>();

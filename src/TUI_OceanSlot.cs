@@ -301,6 +301,11 @@ public class TUI_OceanSlot : TUI_Base
 		if (mPanel_Slot != null)
 		{
 			AddToBone(mPanel_Slot, string.Empty, eBone.Orginal);
+			mSymbol = FindChild("Panel_OceanSlot/InfoContainer/SlotInfo/Model").AddComponent<OUISymbol>();
+			mSymbol.UI = this;
+			mSymbol.GameType = GameType;
+			mSymbol.LoadHeadPic(GameInfo.RoleMgr.PlayerID);
+			mSymbol.OnUIClick(Button_Info);
 			
 			mID = FindChild("Panel_OceanSlot/InfoContainer/SlotInfo/ID/Value").GetComponent<UILabel>();
 			mRegID = FindChild("Panel_OceanSlot/InfoContainer/SlotInfo/ID/RegID").AddComponent<OUINum>();

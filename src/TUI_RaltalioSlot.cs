@@ -142,6 +142,11 @@ public class TUI_RaltalioSlot : TUI_Base
         {
             // 傳送機台介面位置
             AddToBone(mPanel_Slot, String.Empty, eBone.Orginal);
+            mSymbol = FindChild("Panel_RaltalioSlot/InfoContainer/SlotInfo/Model").AddComponent<OUISymbol>();
+            mSymbol.UI = this;
+            mSymbol.GameType = GameType;
+            mSymbol.LoadHeadPic(GameInfo.RoleMgr.PlayerID);
+            mSymbol.OnUIClick(Button_Info);
 
             // 綁定機台介面物件
             mMoney = FindChild("Panel_RaltalioSlot/InfoContainer/SlotInfo/Money/Value").GetComponent<UILabel>();

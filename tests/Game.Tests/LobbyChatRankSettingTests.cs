@@ -240,10 +240,11 @@ public class LobbyChatRankSettingTests
     }
 
     [Fact]
-    public void CatFoodUsedInAGameGrowsTheLuckEffectAndTheTopBarShowsItsModel()
+    public void CatFoodUsedInAGameGrowsTheLuckEffectAndTheTopBarAndTheGameShowItsModel()
     {
         const string Item = "UI_Root/Item_Root/BoxCamera/UI_Item/Panel_Item/";
         const string Row = Item + "Panel_Main/Panel_List/Container/0000/Item01";
+        const string Symbol = "UI_Root/Item_Root/MainCamera/UI_RaltalioSlot/Panel_RaltalioSlot/InfoContainer/SlotInfo/Model/";
         // In the lobby only kind-9 items send (TUI_Item.Button_Use); in Raltalio (111) its own cat food 104 is usable.
         // The player's head is lucky cat 1 of the served LuckEffect table, which grows into 2. The use is answered:
         // used, the head (role kind 28) is now 2, and the notice to all (8,10) that effect 1 grew.
@@ -263,6 +264,9 @@ public class LobbyChatRankSettingTests
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Top + "/Symbol/Pos/Pet_002") != null, 10), "the golden cat's model did not show");
             Assert.Equal(2, GameInfo.RoleMgr.HeadID);
             Assert.Single(vRun.Find(Top + "/Symbol/Pos").transform.Cast<UnityEngine.Transform>());
+            // The game's own symbol, with the player's head since it opened, loads it too.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Symbol + "Pos/Pet_002") != null, 10), "the game's symbol did not show the model");
+            Assert.NotNull(vRun.Find(Symbol + "Texture").GetComponent<UITexture>().mainTexture);
         }
     }
 
