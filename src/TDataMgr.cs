@@ -1231,6 +1231,7 @@ public class TDataMgr
             mData_Achievement = new Data_Achievement();
             if (!vObject.IsErr)
                 mData_Achievement.LoadJson(vObject.Data);
+            GameInfo.AchievementMgr.DoOtherSaveData();
         }
 
         if (mData_EffortPic == null)

@@ -237,6 +237,9 @@ public class TUI_UserInfo : TUI_Base
         mPanel_Transfer = FindChild("Panel_UserInfo/Panel_Transfer");
         mOTransfer = mPanel_Transfer.AddComponent<OUITransfer>();
 
+        //--04--成就初始化
+        FindChild("Panel_UserInfo/Panel_Achievement").AddComponent<OUIAchievement>();
+
         mPerson = FindChild("Panel_UserInfo/Button_Person/Background").GetComponent<UISprite>();
         mVip = FindChild("Panel_UserInfo/Button_Vip/Background").GetComponent<UISprite>();
         mTransfer = FindChild("Panel_UserInfo/Button_Transfer/Background").GetComponent<UISprite>();

@@ -260,9 +260,10 @@ public class LobbyUserShopItemTests
     }
 
     [Fact]
-    public void ReachedAchievementFromTheServerSetsItsMarkAndShowsItsName()
+    public void ReachedAchievementFromTheServerSetsItsMarkAndShowsItsNameAndTheUserInfoPageShowsIt()
     {
         const string Achieve = Box + "UI_AchiveMsg/Panel_AchiveMessage/Container/";
+        const string Page = User + "Panel_Achievement/Container_Block/";
         // The lobby asks for the achievement marks (254,1 table 58); the reply ends with (248,1) achievement 3 reached
         // and (248,2) its prize taken: each sets its mark, the first also shows the achievement.
         using (GameRun vRun = new GameRun("lobbyA-achieve.json"))
@@ -274,6 +275,13 @@ public class LobbyUserShopItemTests
             Assert.Equal("icon_g", vRun.Find(Achieve + "Icon").GetComponent<UISprite>().spriteName);
             Assert.Equal(8, Tools.Get_ArrayMark(GameInfo.RoleMgr.OD.Effort.EffortMarK, 3));
             Assert.Equal(8, Tools.Get_ArrayMark(GameInfo.RoleMgr.OD.Effort.RewardMarK, 3));
+            // The user info's achievement page opens on kind 1's page 1 ("First steps", art Ach_00): achievement 3 is
+            // its second tile, which shows the art; the other tiles, not reached, show none.
+            vRun.Click(GameRun.TopBar + "/Symbol/Background");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Page + "Panel_Block/Container/Block02/Icon")?.GetComponent<UITexture>().mainTexture?.name == "Ach_00", 10), "the page did not show the achievement");
+            Assert.Null(vRun.Find(Page + "Panel_Block/Container/Block01/Icon"));
+            Assert.Equal("First steps", vRun.Label(Page + "Title/Value"));
+            Assert.Equal("001", vRun.Label(Page + "Num/Value"));
         }
     }
 }
