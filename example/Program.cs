@@ -1,7 +1,7 @@
 // The start: in Unity the scene holds a GameObject with OMgr and the engine calls its messages.
 // This program does that part and no more: it makes that GameObject, drives the engine stand-in's
 // frame loop and reads typed commands from standard input, one a line:
-//   click PATH | type PATH TEXT | wait SECONDS | show | quit
+//   click PATH (the rest of the line) | type PATH TEXT | wait SECONDS | show | quit
 using System;
 using System.Diagnostics;
 using System.Text;
@@ -10,7 +10,9 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    const float Frame = 1f / 30f;
+    // The game clock follows real time: each frame advances it by the real time since the last one.
+    static readonly Stopwatch sClock = Stopwatch.StartNew();
+    static double sLastFrame;
 
     public static int Main()
     {
@@ -24,14 +26,14 @@ public static class Program
             if (vArgs.Length == 0) continue;
             switch (vArgs[0])
             {
-                case "click": Click(vArgs.Length > 1 ? vArgs[1] : ""); break;
+                case "click": Click(vLine.Trim().Substring(vArgs[0].Length).Trim()); break;
                 case "type": Type(vArgs.Length > 1 ? vArgs[1] : "", vArgs.Length > 2 ? vArgs[2] : ""); break;
                 case "wait": RunFor(vArgs.Length > 1 ? float.Parse(vArgs[1], System.Globalization.CultureInfo.InvariantCulture) : 1f); break;
                 case "show": Console.Write(Show()); break;
                 case "quit": Application.Quit(); break;
                 default: Console.WriteLine("? " + vLine); break;
             }
-            Application.RunFrame(Frame);
+            Frame();
         }
         if (!Application.isQuitRequested) Application.Quit();
         return 0;
@@ -41,11 +43,17 @@ public static class Program
     public static void RunFor(float vSeconds)
     {
         Stopwatch vWatch = Stopwatch.StartNew();
-        while (vWatch.Elapsed.TotalSeconds < vSeconds && !Application.isQuitRequested)
-        {
-            Application.RunFrame(Frame);
-            System.Threading.Thread.Sleep(5);
-        }
+        while (vWatch.Elapsed.TotalSeconds < vSeconds && !Application.isQuitRequested) Frame();
+    }
+
+    /// <summary>One frame, at least a sixtieth of a second after the last; its game time is the real time since the last one.</summary>
+    static void Frame()
+    {
+        double vWait = sLastFrame + 1.0 / 60 - sClock.Elapsed.TotalSeconds;
+        if (vWait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(vWait));
+        double vNow = sClock.Elapsed.TotalSeconds;
+        Application.RunFrame((float)(vNow - sLastFrame));
+        sLastFrame = vNow;
     }
 
     static GameObject Find(string vPath)
