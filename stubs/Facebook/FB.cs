@@ -1,8 +1,10 @@
 // Stand-in for Facebook's Unity SDK (Facebook.Unity: FB, the result types and delegates). Facebook
 // is not reachable here: init completes, a login answers as a cancelled login would (Cancelled,
-// no error, no token) so that the game's own guest or account login is the way in, and the other
-// calls answer with an error. App events are dropped.
+// no error, no token) on a later frame, as the SDK does, so that the game's own guest or account
+// login is the way in, and the other calls answer with an error. App events are dropped.
+using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Facebook.Unity
 {
@@ -39,6 +41,25 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get { return null; } }
     }
 
+    /// <summary>An object of the SDK's in the scene that delivers an answer in its next Update, then goes.</summary>
+    class Answer : MonoBehaviour
+    {
+        Action mAnswer;
+
+        public static void Later(Action vAnswer)
+        {
+            new GameObject("Facebook answer").AddComponent<Answer>().mAnswer = vAnswer;
+        }
+
+        void Update()
+        {
+            Action vAnswer = mAnswer;
+            mAnswer = null;
+            Destroy(gameObject);
+            vAnswer?.Invoke();
+        }
+    }
+
     public static class FB
     {
         const string Unavailable = "Facebook is not available";
@@ -53,7 +74,7 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
-            callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
+            if (callback != null) Answer.Later(() => callback(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" }));
         }
 
         public static void LogOut()

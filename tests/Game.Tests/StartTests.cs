@@ -42,4 +42,16 @@ public class LoginTests
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.Lobby));
         }
     }
+
+    [Fact]
+    public void CancelledFacebookLoginBringsTheLoginChoicesBack()
+    {
+        using (GameRun vRun = new GameRun("login.json"))
+        {
+            // The button moves the login containers aside; the SDK's cancelled answer, a frame later, brings the choices back.
+            vRun.Click(GameRun.Login + "/Container_Select/Container/Button_Facebook");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(GameRun.Login + "/Container_Select").transform.localPosition == UnityEngine.Vector3.zero, 10), "no login choice on screen after the cancel");
+            vRun.LoginToLobby();
+        }
+    }
 }
