@@ -19,9 +19,17 @@ public static class Program
         GameObject vScene = new GameObject("OMgr");
         vScene.AddComponent<OMgr>();
         RunFor(0.5f);
-        string vLine;
-        while ((vLine = Console.ReadLine()) != null && !Application.isQuitRequested)
+        // The game runs on while a command is being typed, as it does in the engine between a player's touches.
+        var vLines = new System.Collections.Concurrent.BlockingCollection<string>();
+        new System.Threading.Thread(() =>
         {
+            string vRead;
+            while ((vRead = Console.ReadLine()) != null) vLines.Add(vRead);
+            vLines.CompleteAdding();
+        }) { IsBackground = true }.Start();
+        while (!vLines.IsCompleted && !Application.isQuitRequested)
+        {
+            if (!vLines.TryTake(out string vLine)) { Frame(); continue; }
             string[] vArgs = vLine.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (vArgs.Length == 0) continue;
             switch (vArgs[0])
