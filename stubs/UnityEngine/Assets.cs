@@ -262,7 +262,9 @@ namespace UnityEngine
         /// <summary>
         /// A placeholder bundle file may hold what the code reads of its prefab that a blank one lacks:
         /// JSON {"child/path": material count} gives the renderer at that path ("" the root) that many materials,
-        /// {"child/path": "atlas name"} the sprite at that path its atlas of that name.
+        /// {"child/path": "atlas name"} the sprite at that path its atlas of that name, {"child/path": {"atlas name":
+        /// ["sprite", ...]}} that atlas holding those sprites, {"child/path": ["item", ...]} the popup list at that path
+        /// those items, the first chosen.
         /// </summary>
         Object Describe(Object o)
         {
@@ -272,6 +274,23 @@ namespace UnityEngine
             {
                 Transform t = p.Name.Length == 0 ? go.transform : go.transform.Find(p.Name);
                 if (p.Value.Type == JTokenType.String) { ((UISprite)t.gameObject.GetComponent(typeof(UISprite))).atlas = (UIAtlas)Placeholders.Make((string)p.Value, typeof(UIAtlas)); continue; }
+                if (p.Value.Type == JTokenType.Object)
+                {
+                    foreach (var a in ((JObject)p.Value).Properties())
+                    {
+                        UIAtlas atlas = (UIAtlas)Placeholders.Make(a.Name, typeof(UIAtlas));
+                        foreach (string s in a.Value.Values<string>()) atlas.spriteList.Add(new UISpriteData { name = s });
+                        ((UISprite)t.gameObject.GetComponent(typeof(UISprite))).atlas = atlas;
+                    }
+                    continue;
+                }
+                if (p.Value.Type == JTokenType.Array)
+                {
+                    UIPopupList list = (UIPopupList)t.gameObject.GetComponent(typeof(UIPopupList));
+                    list.items.AddRange(p.Value.Values<string>());
+                    list.value = list.items[0];
+                    continue;
+                }
                 var mats = new Material[(int)p.Value];
                 for (int i = 0; i < mats.Length; i++) mats[i] = new Material { m_name = t.name + i };
                 Renderer r = t.gameObject.FindComponent(typeof(Renderer)) as Renderer ?? (Renderer)t.gameObject.AddComponent(typeof(MeshRenderer));
