@@ -105,11 +105,8 @@ public class LobbyChatRankSettingTests
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.ChatWindows));
             vRun.Click(Ask + "/Button_Confirm");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Phone + "/Button_GetAuth") != null && GameInfo.UIMgr.GetUI(eUI.HaveBtnMsg) == null, 10), "the phone screen did not open");
-            // Asking for a code with no phone number gives the screen's own notice. The country list's entries are
-            // the prefab's (art), which the placeholder lacks: the first country, chosen, as the prefab holds it.
-            UIPopupList vCountries = vRun.Find(Phone + "/CountryList").GetComponent<UIPopupList>();
-            vCountries.items.Add("1");
-            vCountries.value = "1";
+            // Asking for a code with no phone number gives the screen's own notice (the country chosen is the first
+            // of the screen's shipped list).
             vRun.Click(Phone + "/Button_GetAuth");
             GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains("[label] [FFFF00]" + Const_Common.GetDataString(45131)), 5), "no notice");
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.HaveBtnMsg));
