@@ -175,8 +175,10 @@ public class SlotTests3
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 5), 5), "the spin did not leave");
             Assert.Equal("02", vRun.Body(21, 5));
             // The board of the reply, reel by reel (fish 4 a reel): kind 2 shows fish09, kind 8 fish01; the
-            // three kind-5 fish of the bottom line link, and the client's win (2 x 5) counts up.
+            // bottom line's two kind-5 fish and the wild (kind 1) between them link, the wild twirled into a kind 5,
+            // and the client's win (2 x 5) counts up.
             GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Fish + "03/Fish") == "fish05_link_a00", 15), "the line does not link");
+            Assert.Equal("fish05_link_a00", vRun.Sprite(Fish + "07/Fish"));
             Assert.Equal("fish05_link_a00", vRun.Sprite(Fish + "11/Fish"));
             Assert.Equal("fish09_a00", vRun.Sprite(Fish + "01/Fish"));
             Assert.Equal("fish01_a00", vRun.Sprite(Fish + "02/Fish"));
