@@ -68,6 +68,9 @@ public class TableTests1
             vRun.Click(BJChips + "0000");
             vRun.Click(BJChips + "0000");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(BJSeat + "Deck1/Point") == "7/17", 10), "the dealt A,6 did not show 7/17");
+            // Their faces from the game's card pack (Mats/Mat_Card).
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(BJSeat + "Deck1/Card2") != null, 10), "the dealt cards did not show");
+            Assert.Equal(new[] { "S_01", "S_06" }, new[] { "Card1", "Card2" }.Select(c => vRun.Find(BJSeat + "Deck1/" + c).GetComponent<UITexture>().mainTexture?.name));
             Assert.Equal("030164000000", vRun.Body(18, 4));  // table 3, seat 1, 100
             Assert.Equal("123356", vRun.Label(BJSeat + "Money/Value"));
             Assert.Equal("100", vRun.Label(BJSeat + "BetValue"));
@@ -228,6 +231,8 @@ public class TableTests1
             string vUnit = GameInfo.DataMgr.Data_String.GetTextByID(50656) ?? "";
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Bct + "PlayerCard/Card2") != null && vRun.Find(Bct + "BankerCard/Card2") != null, 10), "the deal did not show");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "PlayerCard/Point") == "9" + vUnit, 10), "the player's points did not show");
+            // The player's spade 9 and heart K, their faces from the game's card pack (Mats/Mat_Card).
+            Assert.Equal(new[] { "S_09", "H_13" }, new[] { "Card1", "Card2" }.Select(c => vRun.Find(Bct + "PlayerCard/" + c).GetComponent<UITexture>().mainTexture?.name));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Bct + "BankerCard/Point") == "4" + vUnit, 10), "the banker's points did not show");
             Assert.Equal("9" + vUnit, vRun.Label(Bct + "PlayerCard/Point"));
             Assert.Equal("123356", vRun.Label(Bct + "PlayerInfo4/Player/Money/Value"));   // the result is yet to come
@@ -326,6 +331,8 @@ public class TableTests1
             Assert.Equal("123256", vRun.Label(vSeat + "Money/Value"));
             // The hands as the server ranks them (banker niu 3, the player niu 7), then the win of 400.
             GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(vSeat + "Points/Num") == "7", 10), "the hand's points did not show");
+            // The dealt spade 5 and heart 5, their faces from the game's card pack (Mats/Mat_Card).
+            Assert.Equal(new[] { "S_05", "H_05" }, new[] { "Card1", "Card2" }.Select(c => vRun.Find(vSeat + "Deck1/" + c).GetComponent<UITexture>().mainTexture?.name));
             Assert.Equal("3", vRun.Sprite(NN + "Panel_NiuNiu/InfoContainer/Bank/Points/Num"));
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(vSeat + "Deck1/MoneyChange") == "[00DDDD]+400", 10), "the win did not show");
 
