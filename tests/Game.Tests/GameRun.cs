@@ -23,7 +23,6 @@ public sealed class GameRun : IDisposable
     readonly string mTemp = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
     readonly List<string> mServerLog = new List<string>();
     readonly List<string> mWebAsked = new List<string>();
-    Newtonsoft.Json.Linq.JObject mWebPages;
     HttpListener mWeb;
     Process mServer;
 
@@ -32,12 +31,6 @@ public sealed class GameRun : IDisposable
 
     /// <summary>The paths (with queries) that the client asked the web server for.</summary>
     public string[] WebAsked { get { lock (mWebAsked) return mWebAsked.ToArray(); } }
-
-    /// <summary>The game's web pages (DC_Slot/*.aspx) that the static server answers, by page name, from a file of Data/.</summary>
-    public void WebPages(string vFile)
-    {
-        mWebPages = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", vFile)));
-    }
 
     /// <summary>Starts everything and runs until the login screen shows. A persistent folder that is given
     /// (to start again on a device's saved files) is kept.</summary>
@@ -181,8 +174,7 @@ public sealed class GameRun : IDisposable
                 try { vContext = mWeb.GetContext(); } catch (Exception) { return; }
                 lock (mWebAsked) mWebAsked.Add(vContext.Request.Url.PathAndQuery);
                 string vFile = Path.Combine(vFolder, Uri.UnescapeDataString(vContext.Request.Url.AbsolutePath).TrimStart('/'));
-                Newtonsoft.Json.Linq.JToken vPage = mWebPages?[vContext.Request.Url.Segments.Last()];
-                byte[] vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : vPage != null ? System.Text.Encoding.UTF8.GetBytes(vPage.ToString()) : null;
+                byte[] vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : null;
                 try
                 {
                     if (vData != null) vContext.Response.OutputStream.Write(vData, 0, vData.Length);

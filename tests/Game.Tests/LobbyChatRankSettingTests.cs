@@ -18,7 +18,6 @@ public class LobbyChatRankSettingTests
     {
         using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
         {
-            vRun.WebPages("lobbyB-web.json");
             vRun.LoginToLobby();
             vRun.Click(Top + "/Rank");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Rank + "/Panel_Main/Container_Info/Container_Self/Name") == "Tester", 10), "the board did not show");

@@ -145,7 +145,6 @@ public class LobbyUserShopItemTests
     {
         using (GameRun vRun = new GameRun("lobbyA-user.json"))
         {
-            vRun.WebPages("lobbyA-web.json");
             vRun.LoginToLobby();
             Opens(vRun, "UI_Root/Item_Root/MainCamera/UI_Lobby/Panel_Info/Container/Button_Gift", Gift + "Panel_List");
             const string Row = Gift + "Panel_List/Container/0000/";

@@ -295,7 +295,6 @@ public class OtherGameTests
         const string Saved = Sport + "GameContainer/Panel_Save/Container/0000/";
         using (GameRun vRun = new GameRun("other-sportgame.json"))
         {
-            vRun.WebPages("other-sportgame-web.json");
             EnterSportGame(vRun);
             // The scores tab: today's round from the server, its score from the score page (asked for by kind).
             vRun.Click(Sport + "InfoContainer/SelectItem/Item3");
