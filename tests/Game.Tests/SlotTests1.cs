@@ -30,11 +30,13 @@ public class SlotTests1
     {
         vRun.LoginToLobby();
         vRun.Wait(1);
+        // A pack already in place: the first press sends the request (the server's log of it may come later).
+        bool vHadPack = GameInfo.GameMgr.CheckGame(vGameType);
         vRun.Click(Tile(vGameType));
         vRun.Wait(0.5f);
         if (vRun.Find(Download) != null) vRun.Click(Download);
         GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(vGameType), 20), "the game's pack did not download");
-        if (!vRun.Sent(14, 6)) vRun.Click(Tile(vGameType));
+        if (!vHadPack) vRun.Click(Tile(vGameType));
         GameRun.Assert(vRun.RunUntil(() => vRun.Sent(14, 6), 5), "the guest play request did not leave");
         GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(vUI) != null && vRun.Find(Root + "UI_Game") == null, 20), "the game did not open");
     }
@@ -46,7 +48,8 @@ public class SlotTests1
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(QuitTip) != null, 5), "no quit tip");
         vRun.Click(QuitTip);
         GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 10), "the lobby did not come back");
-        Assert.True(vRun.Sent(vMain, 4));
+        // The lobby comes with the quit's reply; the server's log of the request reaches the test later.
+        GameRun.Assert(vRun.RunUntil(() => vRun.Sent(vMain, 4), 5), "the quit request did not leave");
     }
 
     /// <summary>The auto button, a limit of the given spins typed in the picker: that many spins leave, then the picker is back.</summary>
@@ -61,6 +64,7 @@ public class SlotTests1
         vRun.Click(Auto + "Button_Confirm");
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") == null, 5), "the picker did not close");
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Confirm") != null, 60), "auto-spin did not stop");
+        vRun.RunUntil(() => vStarts() >= vBefore + vSpins, 5);
         Assert.Equal(vBefore + vSpins, vStarts());
         vRun.Click(Auto + "Button_Back");
         GameRun.Assert(vRun.RunUntil(() => vRun.Find(Auto + "Button_Back") == null, 5), "the picker did not close");
@@ -183,7 +187,8 @@ public class SlotTests1
         {
             Enter(vRun, 111, eUI.RaltalioSlot);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
-            Assert.True(vRun.Sent(15, 10));
+            // The welcome opens as the request leaves; the server's log of it reaches the test later.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(15, 10), 5), "the into-scene request did not leave");
             vRun.Click(Welcome);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "90", 5), "the changed coins do not show");
             // The bet step: 2 x 8, taken from the coins shown.
@@ -191,8 +196,6 @@ public class SlotTests1
             Assert.Equal("16", vRun.Label(Slot + "InfoContainer/SlotInfo/Bet/Num"));
             Assert.Equal("74", vRun.Label(Coin));
             vRun.Click(Slot + "SlotContainer/Button_01");
-            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(15, 6), 5), "the spin did not leave");
-            Assert.Equal("02", vRun.Body(15, 5));
             // Once the wheels stop: the coins and the win of the result, each wheel on its symbol of the reply.
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the result's coins do not show");
             Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
@@ -200,6 +203,9 @@ public class SlotTests1
             for (int i = 0; i < 9; i++)
                 Assert.True(Quaternion.Angle(Quaternion.Euler((vSymbols[i] - 1) * 360f / 11, 0, 0),
                     vRun.Find(Root + "UI_RaltalioSlot/Item_RaltalioSlot/whell_01h_" + (i + 1)).transform.localRotation) < 1, "wheel " + (i + 1));
+            // The server's log of the spin may come after the game shows its result.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(15, 6), 5), "the spin did not leave");
+            Assert.Equal("02", vRun.Body(15, 5));
             AutoSpins(vRun, Slot + "InfoContainer/Button_Auto", 15, 2);
             InfoScreen(vRun, Slot + "InfoContainer/SlotInfo/Button_Info");
             // The maximum bet (10 x 8) is more than the 78 coins: a trial player is asked to verify the phone.
@@ -216,12 +222,14 @@ public class SlotTests1
             ORaltalioSlot vSlot = ((TUI_RaltalioSlot)GameInfo.UIMgr.GetUI(eUI.RaltalioSlot)).Slot;
             GameRun.Assert(vRun.RunUntil(() => vSlot.SendandRcv == 0, 10), "the wheels did not stop");
             vRun.Click(Slot + "SlotContainer/Button_01");
-            // Until the spin is in, the coins shown stay at 10 (or already the result's 78).
+            // Until the game has the spin's result (the server's log of the stop may come later), the coins shown
+            // stay at 10; the result then shows its coins less its win, counting up to them as the wheels stop.
             bool vTaken = false;
-            GameRun.Assert(vRun.RunUntil(() => { vTaken |= vRun.Label(Coin) != "10" && vRun.Label(Coin) != "78"; return vStops() == 5; }, 5), "the free spin did not leave");
+            GameRun.Assert(vRun.RunUntil(() => { if (vSlot.SendandRcv >= 3) return true; vTaken |= vRun.Label(Coin) != "10"; return false; }, 10), "the free spin's result did not come");
             Assert.False(vTaken);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "78", 10), "the free spin's result does not show");
             Assert.Equal("4", vRun.Label(Slot + "InfoContainer/SlotInfo/Get/Num"));
+            GameRun.Assert(vRun.RunUntil(() => vStops() == 5, 5), "the free spin's stop did not leave");
             Quit(vRun, GameRun.TopBar + "/GameExit", 15);
         }
     }
