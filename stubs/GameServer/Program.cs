@@ -89,6 +89,8 @@ namespace GameServer
             TcpListener vListener = new TcpListener(IPAddress.Loopback, int.Parse(vPos[0]));
             vListener.Start();
             Log("listening on 127.0.0.1:" + ((IPEndPoint)vListener.LocalEndpoint).Port + " (head code " + sHeadCode + ", compress size " + sCompressSize + ", replies for " + sReplies.Count + " requests)");
+            // A line on standard input comes back in the log as "mark: LINE": whoever reads the log then has every line before it.
+            new Thread(() => { string vLine; while ((vLine = Console.ReadLine()) != null) Log("mark: " + vLine); }) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient vClient = vListener.AcceptTcpClient();

@@ -25,9 +25,22 @@ public sealed class GameRun : IDisposable
     readonly List<string> mWebAsked = new List<string>();
     HttpListener mWeb;
     Process mServer;
+    int mMarks, mMarked;
 
     /// <summary>The lines that the server stand-in logged: "&lt;- (main,sub)" for each request.</summary>
-    public string[] ServerLog { get { lock (mServerLog) return mServerLog.ToArray(); } }
+    public string[] ServerLog { get { lock (mServerLog) { Sync(); return mServerLog.ToArray(); } } }
+
+    /// <summary>The server logs a request before it answers it, but its log comes through a pipe and may lag behind
+    /// the answer: a mark sent to the server and read back brings every line that it logged before.</summary>
+    void Sync()
+    {
+        if (mServer == null || mServer.HasExited) return;
+        int vMark = ++mMarks;
+        mServer.StandardInput.WriteLine("sync " + vMark);
+        mServer.StandardInput.Flush();
+        Stopwatch vWatch = Stopwatch.StartNew();
+        while (mMarked < vMark && vWatch.ElapsedMilliseconds < 5000) Monitor.Wait(mServerLog, 100);
+    }
 
     /// <summary>The paths (with queries) that the client asked the web server for.</summary>
     public string[] WebAsked { get { lock (mWebAsked) return mWebAsked.ToArray(); } }
@@ -193,6 +206,7 @@ public sealed class GameRun : IDisposable
         {
             RedirectStandardOutput = true,
             RedirectStandardError = true,
+            RedirectStandardInput = true,
             UseShellExecute = false,
         };
         foreach (string vArg in new[] { Path.Combine(AppContext.BaseDirectory, "GameServer.dll"), "0", vReplyFile }) vInfo.ArgumentList.Add(vArg);
@@ -202,7 +216,12 @@ public sealed class GameRun : IDisposable
         mServer.OutputDataReceived += (s, e) =>
         {
             if (e.Data == null) return;
-            lock (mServerLog) mServerLog.Add(e.Data);
+            int m = e.Data.IndexOf(" mark: sync ");
+            lock (mServerLog)
+            {
+                if (m >= 0) { mMarked = int.Parse(e.Data.Substring(m + 12)); Monitor.PulseAll(mServerLog); return; }
+                mServerLog.Add(e.Data);
+            }
             int i = e.Data.IndexOf("listening on 127.0.0.1:");
             if (i >= 0) { vPort = int.Parse(e.Data.Substring(i + 23).Split(' ')[0]); vReady.Set(); }
         };

@@ -128,6 +128,9 @@ public class SlotTests1
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(PhoneAsk) == null, 5), "the question did not close");
             // A last round (the 4th stop's reply): the big bonus ends, its summary shows the bonus's money; 250 coins are left.
+            // The machine takes the bet once the auto-spins' last round has ended.
+            ONewHeroSlot vSlot = ((TUI_NewHeroSlot)GameInfo.UIMgr.GetUI(eUI.HeroSlot)).HeroSlot;
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Stage == eHeroSlotStage.None, 10), "the round did not end");
             Presses(vRun, Item, Item, Item, Item, Item);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/BonusMoney/Number") == "1800", 10), "no bonus summary");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Slot + "Panel_HeroSlot/InfoContainer/SlotInfo/BonusMoney") == null, 10), "the summary did not close");
