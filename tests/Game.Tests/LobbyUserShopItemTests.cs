@@ -52,9 +52,9 @@ public class LobbyUserShopItemTests
         {
             vRun.LoginToLobby();
             Opens(vRun, GameRun.TopBar + "/Store/KindA/Background", ShopList + "VipContainer");
-            // The role's VIP level 2 and the stored values of kind 35 (none).
+            // The role's VIP level 2 and the stored values of kind 35 (none) against VIP 3's row of ShowMeMoney (3000).
             Assert.Equal(Const_Common.VIPLEVELICON[2], vRun.Find(ShopList + "VipContainer/Level/NowLevel").GetComponent<UISprite>().spriteName);
-            GameRun.Assert(vRun.RunUntil(() => vRun.Label(ShopList + "VipContainer/StoredData/Value") == "0 / 0", 5), "the stored values did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(ShopList + "VipContainer/StoredData/Value") == "0 / 3000", 5), "the stored values did not show");
             Closes(vRun, ShopList + "Button_Exit", eUI.ShopList);
         }
     }
@@ -151,7 +151,8 @@ public class LobbyUserShopItemTests
             const string Row = Gift + "Panel_List/Container/0000/";
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Row + "Count") == "5", 10), "the gift did not list");
             Assert.Contains(vRun.WebAsked, a => a.Contains("/DC_Slot/Gift.aspx?PlayerID=1&Action=Detail&Hash="));
-            Assert.Equal("Ticket", vRun.Label(Row + "Name"));
+            // The row shows item 101's Name column as it is (OUIGiftBoxInfo reads no GameString row for it).
+            Assert.Equal(GameInfo.DataMgr.Data_ItemData.GetDataByKey(101).Name, vRun.Label(Row + "Name"));
             Assert.True(vRun.Find(Gift + "Button_All") != null);
 
             vRun.Click(Row + "Button_Get");

@@ -92,6 +92,18 @@ public class SlotTests2
     }
 
     [Fact]
+    public void JokerTableWithAMinimumMoneyOpensWithItInTheWelcome()
+    {
+        using (GameRun vRun = new GameRun("slot-joker-smallmoney.json"))
+        {
+            // The entry's store carries SmallMoney 1000: the String table's row 40014 adds it to the introduction.
+            Enter(vRun, 120, eUI.JokerSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            Assert.Contains("Minimum money to play: 1000.", vRun.Label(Box + "UI_WelcomeMsg/Panel_MessageBox/Text"));
+        }
+    }
+
+    [Fact]
     public void SouthSpinsWithTheServersCoinsAndQuitsToLobby()
     {
         Cabinet("slot-south.json", 118, eUI.SouthSlot, 32, "SouthSlot", "UI/N03", "UI/N_CREDIT", "UI/N_WIN", "03");

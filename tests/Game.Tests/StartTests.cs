@@ -42,4 +42,16 @@ public class LoginTests
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.Lobby));
         }
     }
+
+    [Fact]
+    public void RefusedLoginWithAnotherCodeShowsTheCodeInTheMessage()
+    {
+        using (GameRun vRun = new GameRun("login-refused-code.json"))
+        {
+            vRun.AccountLogin();
+            // Codes without a message of their own format the String table's row 60023 with the code.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(GameRun.MsgText) != null, 10), "no message box");
+            Assert.Equal("[FFFFFF]Login refused (code 7).", vRun.Label(GameRun.MsgText));
+        }
+    }
 }
