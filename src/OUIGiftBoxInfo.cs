@@ -23,7 +23,7 @@ public class OUIGiftBoxInfo : OUIBaseInfo
     private void SetGift(rRcvGift vGift)
     {
         mGift = vGift;
-        mName.text = GameInfo.DataMgr.Data_ItemData.GetDataByKey(vGift.ItemID).Name;
+        mName.text = Const_Common.GetDataGameString(GameInfo.DataMgr.Data_ItemData.GetDataByKey(vGift.ItemID).Name);
         mCount.text = vGift.ItemNum.ToString();
     }
 

@@ -150,8 +150,8 @@ public class LobbyUserShopItemTests
             const string Row = Gift + "Panel_List/Container/0000/";
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Row + "Count") == "5", 10), "the gift did not list");
             Assert.Contains(vRun.WebAsked, a => a.Contains("/DC_Slot/Gift.aspx?PlayerID=1&Action=Detail&Hash="));
-            // The row shows item 101's Name column as it is (OUIGiftBoxInfo reads no GameString row for it).
-            Assert.Equal(GameInfo.DataMgr.Data_ItemData.GetDataByKey(101).Name, vRun.Label(Row + "Name"));
+            // The row shows item 101's name: the GameString row that its Name column names.
+            Assert.Equal("Ticket", vRun.Label(Row + "Name"));
             Assert.True(vRun.Find(Gift + "Button_All") != null);
 
             vRun.Click(Row + "Button_Get");
