@@ -326,6 +326,7 @@ public class OUITransfer : MonoBehaviour
     }
     void Button_Transfer(object vObject)
     {
+        Send_Transfer(mInput_Name.value, int.Parse(mInput_Money.value));
     }
     void Button_GoPhoneAuth(object vObject)
     {

@@ -244,6 +244,32 @@ public class LobbyUserShopItemTests
     }
 
     [Fact]
+    public void TransferBoxSendsTheNameAndAmountAndShowsTheAnswer()
+    {
+        const string Transfer = User + "Panel_Transfer/Container_Transfer/";
+        const string Verify = Box + "UI_Verification/Panel_Verification/";
+        using (GameRun vRun = new GameRun("lobbyA-transfer.json"))
+        {
+            vRun.LoginToLobby();
+            Opens(vRun, GameRun.TopBar + "/Symbol/Background", User + "Panel_Person");
+            vRun.Click(User + "Button_Transfer");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Transfer + "Button_GetAuth") != null, 5), "the transfer tab did not show");
+            vRun.Type(Transfer + "Name/Input", "Alice");
+            vRun.Type(Transfer + "Money/Input", "1000");
+            // The box shows the amount and its fee (VIP 2's tax of ShowMeMoney).
+            Opens(vRun, Transfer + "Button_GetAuth", Verify + "Button_Transfer");
+            Assert.Equal("1000", vRun.Label(Verify + "Money/Text_Money_Num"));
+            Assert.Equal("20", vRun.Label(Verify + "Money/Label_FeeNum"));
+            // Its transfer sends (239,1): the name (a byte count, then UTF-16) and the amount; the answer 0 shows its message.
+            vRun.Click(Verify + "Button_Transfer");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(239, 1), 5), "the transfer did not leave");
+            Assert.Equal("0541006C00690063006500E8030000", vRun.Body(239, 1));
+            string vDone = "[FFFFFF]" + GameInfo.DataMgr.Data_String.GetTextByID(60188);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(GameRun.MsgText) == vDone, 5), "the answer's message did not show");
+        }
+    }
+
+    [Fact]
     public void TransferTabOfAnUnverifiedPlayerTellsWhyAndItsButtonOpensPhoneAuth()
     {
         const string Error = User + "Panel_Transfer/Container_Error/";
