@@ -30,6 +30,23 @@ public class LoginTests
     }
 
     [Fact]
+    public void AfterTheAccountLoginASlotTileAsksForGuestPlay()
+    {
+        using (GameRun vRun = new GameRun("login.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Wait(1);
+            // The tile looks up the saved tables that the login sent (kind 18, none), then asks for guest play (VIP 0).
+            bool vHadPack = GameInfo.GameMgr.CheckGame(112);
+            vRun.Click(SlotTests1.Tile(112));
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(112), 20), "the game's pack did not download");
+            if (!vHadPack) vRun.Click(SlotTests1.Tile(112));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(14, 6), 5), "the guest play request did not leave");
+            Assert.Equal("70", vRun.Body(14, 6));
+        }
+    }
+
+    [Fact]
     public void RefusedLoginShowsTheGamesMessageAndStaysOnLogin()
     {
         using (GameRun vRun = new GameRun("login-refused.json"))
