@@ -1,0 +1,3 @@
+{
+ "Result": {"Result": 0}
+}
