@@ -28,8 +28,41 @@ public class LobbyChatRankSettingTests
             Assert.Equal("Alice", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank1/name"));
             Assert.Equal("5000", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank1/value/label"));
             Assert.Equal("", vRun.Label(Rank + "/Panel_Main/Container_Top/Rank3/name"));
+            // A trial player (VIP 0) tapping Alice on the podium asks for her info at once, with no player box.
+            vRun.Click(Rank + "/Panel_Main/Container_Top/Rank1/Model/Background");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(254, 2), 5), "the player's info was not asked for");
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (254,2)") && l.EndsWith("bytes: 07000000"));
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Watch));
             vRun.Click(Rank + "/Button_Back");
             GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Rank) == null, 5), "the rank screen did not close");
+        }
+    }
+
+    [Fact]
+    public void RankPodiumPlayerOpensThePlayerBoxWhoseWatchAsksForTheInfoAndAddAsksFriendAspx()
+    {
+        const string Podium = Rank + "/Panel_Main/Container_Top/Rank1/Model/Background";
+        const string Watch = "UI_Root/Item_Root/BoxCamera/UI_Watch/Panel_Watch";
+        // The player is VIP 2: Alice (7) on the podium opens the player box.
+        using (GameRun vRun = new GameRun("lobbyB-community.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(Top + "/Rank");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Rank + "/Panel_Main/Container_Top/Rank1/name") == "Alice", 10), "the board did not show");
+            vRun.Click(Podium);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Watch + "/Text") == "What do you want to do with Alice?", 5), "the player box did not open");
+            Assert.Equal("Watch", vRun.Label(Watch + "/Button_Watch/Label"));
+            vRun.Click(Watch + "/Button_Watch");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label("UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Value") == "Alice", 10), "the player's info did not show");
+            Assert.Contains(vRun.ServerLog, l => l.Contains("<- (254,2)") && l.EndsWith("bytes: 07000000"));
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.Watch));
+            vRun.Click("UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Button_Back");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.UserInfo) == null, 5), "the info did not close");
+            vRun.Click(Podium);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Watch + "/Button_Add") != null, 5), "the player box did not open again");
+            vRun.Click(Watch + "/Button_Add");
+            GameRun.Assert(vRun.RunUntil(() => vRun.WebAsked.Any(u => u == "/DC_Slot/Friend.aspx?PlayerID=1&ToPlayerID=7&ToPlayerName=Alice&Action=Request&Hash=" + "1RequestSERVER_KEY_PLACEHOLDER".ToMD5()), 10), "Friend.aspx was not asked");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Watch) == null, 5), "the player box did not close");
         }
     }
 
@@ -93,8 +126,9 @@ public class LobbyChatRankSettingTests
     }
 
     [Fact]
-    public void UnverifiedPlayerOpeningChatGetsThePhoneQuestionWhichOpensPhoneAuth()
+    public void UnverifiedPlayerOpeningChatGetsThePhoneQuestionWhichOpensPhoneAuthThatSendsTheCode()
     {
+        const string Code = "UI_Root/Item_Root/BoxCamera/UI_PhoneAuth/Panel_PhoneAuth/AuthCode";
         using (GameRun vRun = new GameRun("lobbyB-lobby.json"))
         {
             vRun.LoginToLobby();
@@ -109,6 +143,18 @@ public class LobbyChatRankSettingTests
             vRun.Click(Phone + "/Button_GetAuth");
             GameRun.Assert(vRun.RunUntil(() => vRun.Screen().Contains("[label] [FFFF00]" + Const_Common.GetDataString(45131)), 5), "no notice");
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.HaveBtnMsg));
+            // A Taiwan number: asked first, then PhoneCheckNew.aspx (Action=Get, the number with its country code) answers
+            // Result 0 and the code panel slides in, its back button held for the wait.
+            vRun.Type(Phone + "/Input_Phone", "0912345678");
+            vRun.Click(Phone + "/Button_GetAuth");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Ask + "/Text") == "[FFFFFF]Send the code to (+886) 0912345678?", 5), "no question");
+            vRun.Click(Ask + "/Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Code + "/Button_Back/Label")?.StartsWith(Const_Common.GetDataString(45129) + "(") == true, 10), "the code panel did not open");
+            Assert.Contains(vRun.WebAsked, u => u == "/DC_Slot/PhoneCheckNew.aspx?PlayerID=1&PhoneNum=8860912345678&Action=Get&AuthCode=&Hash=" + "18860912345678GetYOUR_HASH_SALT".ToMD5());
+            Assert.False(vRun.Find(Code + "/Button_Back").GetComponent<UIButton>().isEnabled);
+            vRun.Type(Code + "/Input_AuthCode", "123456");
+            vRun.Click(Code + "/Button_SendAuth");
+            GameRun.Assert(vRun.RunUntil(() => vRun.WebAsked.Any(u => u.StartsWith("/DC_Slot/PhoneCheckNew.aspx?PlayerID=1&PhoneNum=0912345678&Action=Check&AuthCode=123456&")), 10), "the code was not sent");
         }
     }
 
