@@ -963,6 +963,9 @@ public class TRoleMgr {
                 case 2 :
                     Tools.Set_ArrayMark (ref mOD.Effort.RewardMarK, vData.Effort_Mark, 1);
                     TUI_UserInfo vUI = (TUI_UserInfo)GameInfo.UIMgr.GetUI (eUI.UserInfo);
+                    if (vUI != null) {
+                        GameInfo.CoroutineMgr.StartCoroutine (vUI.OAchievement.GetAchievementPrize (vData.Effort_Mark), null);
+                    }
                     break;
             }
         } else {

@@ -25,6 +25,7 @@ public class TUI_UserInfo : TUI_Base
     private OUIPerson mOPerson;
     private OUIVip mOVip;
     private OUITransfer mOTransfer;
+    private OUIAchievement mOAchievement;
     public Vector3 mHidePosition = new Vector3(2000, 1000, 0);//隱藏位置
 
     /// <summary>
@@ -67,6 +68,9 @@ public class TUI_UserInfo : TUI_Base
     /// <summary> 轉帳面板 </summary>
     public OUITransfer OTransfer { get { return mOTransfer; } }
 
+    /// <summary> 成就面板 </summary>
+    public OUIAchievement OAchievement { get { return mOAchievement; } }
+
     /// <summary>
     /// All references are cleared before the base close, so no button handler should run after this
     /// point.
@@ -88,6 +92,7 @@ public class TUI_UserInfo : TUI_Base
         mOPerson = null;
         mOVip = null;
         mOTransfer = null;
+        mOAchievement = null;
 
         base.CloseUI();
     }
@@ -238,7 +243,7 @@ public class TUI_UserInfo : TUI_Base
         mOTransfer = mPanel_Transfer.AddComponent<OUITransfer>();
 
         //--04--成就初始化
-        FindChild("Panel_UserInfo/Panel_Achievement").AddComponent<OUIAchievement>();
+        mOAchievement = FindChild("Panel_UserInfo/Panel_Achievement").AddComponent<OUIAchievement>();
 
         mPerson = FindChild("Panel_UserInfo/Button_Person/Background").GetComponent<UISprite>();
         mVip = FindChild("Panel_UserInfo/Button_Vip/Background").GetComponent<UISprite>();

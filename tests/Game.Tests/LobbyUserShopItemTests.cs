@@ -284,4 +284,32 @@ public class LobbyUserShopItemTests
             Assert.Equal("001", vRun.Label(Page + "Num/Value"));
         }
     }
+
+    [Fact]
+    public void ClaimedAchievementShowsItsPrizeWindowAndItsTakenIconAndThePageStillTurns()
+    {
+        const string Page = User + "Panel_Achievement/Container_Block/";
+        const string Tile = Page + "Panel_Block/Container/Block02";
+        const string Prize = Box + "UI_GetAchPrize/Panel_GetAchPrize/";
+        // Achievement 3, kind 1's page 1's second tile, is reached and its prize not taken: the tile shows New. A click
+        // claims it, (248,2) with its ID; the server's (248,2) answer hands the claim to the page.
+        using (GameRun vRun = new GameRun("lobbyA-achieve-claim.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Click(GameRun.TopBar + "/Symbol/Background");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Page + "Panel_Block/Container/Block01/New") == null && vRun.Find(Tile + "/New") != null, 10), "the reached tile did not show");
+            vRun.Click(Tile);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Prize + "goal") != null, 10), "the prize window did not show");
+            Assert.Equal("0300", vRun.Body(248, 2));
+            Assert.Equal("[99DD00]Reach level 5", vRun.Label(Prize + "AchMethod/Value"));
+            Assert.Equal("[FFFF00]Ticket", vRun.Label(Prize + "Prize/Prize01/Name"));
+            Assert.NotNull(vRun.Find(Tile + "/Icon"));
+            Assert.Null(vRun.Find(Tile + "/New"));
+            Closes(vRun, Prize + "Button_Confirm", eUI.GetAchPrize);
+            // The claim has ended: Button_R slides the page out again.
+            Transform vContainer = vRun.Find(Page + "Panel_Block/Container").transform;
+            vRun.Click(Page + "Button_R");
+            GameRun.Assert(vRun.RunUntil(() => vContainer.localPosition.x != 0.0f, 5), "the page did not turn");
+        }
+    }
 }
