@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The slot games Hero, Raltalio, Flower and Treasure from the lobby (SlotTests3 uses the helpers for Fruit, Ocean, TS Girls).</summary>
+/// <summary>The slot games Hero, Raltalio, Flower (also a VIP player's table list, leaving and keeping) and Treasure from the lobby (SlotTests3 uses the helpers for Fruit, Ocean, TS Girls).</summary>
 public class SlotTests1
 {
     const string Root = "UI_Root/Item_Root/MainCamera/";
@@ -276,6 +276,119 @@ public class SlotTests1
             Assert.Equal(4, vRun.ServerLog.Count(l => l.Contains("<- (24,5)")));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             Quit(vRun, GameRun.TopBar + "/GameExit", 24);
+        }
+    }
+
+    const string Select = Box + "UI_Select/Panel_Select/Panel_Main/";
+    const string FlowerTable7 = Select + "Panel_List/Container/0000/Slot01";
+
+    /// <summary>From the lobby as a VIP player: the Flower tile (its pack downloaded first), the tile again, until the
+    /// table list (slot-vip-flower.json: tables 2-007 and 2-008) shows.</summary>
+    static void OpenFlowerTables(GameRun vRun)
+    {
+        vRun.LoginToLobby();
+        vRun.Wait(1);
+        vRun.Click(Tile(115));
+        GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(115), 20), "the game's pack did not download");
+        vRun.Click(Tile(115));
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(FlowerTable7 + "/ID") == "007", 10), "the table list does not show");
+    }
+
+    /// <summary>The table list, table 2-007 and its enter button, until the Flower machine has taken the welcome's coins.</summary>
+    static void SitAtFlowerTable(GameRun vRun)
+    {
+        OpenFlowerTables(vRun);
+        vRun.Click(FlowerTable7);
+        vRun.Click(Select + "Info/Button_Enter");
+        GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 20), "the game did not open");
+        vRun.Click(Welcome);
+        GameRun.Assert(vRun.RunUntil(() => vRun.Label(Root + "UI_FlowerSlot/Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+    }
+
+    [Fact]
+    public void FlowerVipPicksATableFromTheListAndEntersIt()
+    {
+        using (GameRun vRun = new GameRun("slot-vip-flower.json"))
+        {
+            OpenFlowerTables(vRun);
+            // A VIP player asks the list of the first room (115, reg 1), not guest play.
+            Assert.Equal("730100", vRun.Body(14, 4));
+            Assert.False(vRun.Sent(14, 6));
+            Assert.Equal("1:1", vRun.Label(Select + "Panel_Popup/Button_Rate1/Label"));
+            Assert.Equal("5:1", vRun.Label(Select + "Panel_Popup/Button_Rate2/Label"));
+            Assert.Null(vRun.Find(Select + "Panel_Popup/Button_Rate3"));
+            Assert.Equal("UI_choseMachine_machine-play", vRun.Sprite(Select + "Panel_List/Container/0000/Slot02/Status"));
+            // A room's button asks that room's list.
+            vRun.Click(Select + "Panel_Popup/Button_Rate2");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Body(14, 4) == "730200", 5), "the room's list was not asked");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Select + "Panel_Popup/Button_Rate2").GetComponent<UIButton>().isEnabled, 5), "the room's list did not come");
+            // A taken table names its player and can't be entered.
+            vRun.Click(Select + "Panel_List/Container/0000/Slot02");
+            Assert.Equal("02 - 008", vRun.Label(Select + "Info/ID/Value"));
+            Assert.Equal("Other", vRun.Label(Select + "Info/Name/Value"));
+            Assert.False(vRun.Find(Select + "Info/Button_Enter").GetComponent<UIButton>().isEnabled);
+            // A free one shows its counts; its enter button asks that table.
+            vRun.Click(FlowerTable7);
+            Assert.Equal("02 - 007", vRun.Label(Select + "Info/ID/Value"));
+            Assert.Equal(new[] { "[FFD700]40", "[FFD700]12", "[FFD700]1", "[FFD700]2" }, Enumerable.Range(1, 4).Select(i => vRun.Label(Select + "Info/Value" + i + "/Value")));
+            Assert.True(vRun.Find(Select + "Info/Button_Enter").GetComponent<UIButton>().isEnabled);
+            vRun.Click(Select + "Info/Button_Enter");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.FlowerSlot) != null && vRun.Find(Box + "UI_Select") == null, 20), "the game did not open");
+            // Game 115, reg 2, table 7, no saved table to give up (3).
+            Assert.Equal("730200070003", vRun.Body(14, 5));
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Root + "UI_FlowerSlot/Panel_FlowerSlot/InfoContainer/SlotInfo/TotalCycle/Num") == "40", 10), "the entry's cycles do not show");
+        }
+    }
+
+    [Fact]
+    public void FlowerVipLeavesAfterARoundThroughTheClearingBoxToLobby()
+    {
+        const string Press = Root + "UI_FlowerSlot/Panel_FlowerSlot/UI/F05";
+        const string Reels = Root + "UI_FlowerSlot/Item_FlowerSlot/Bar";
+        const string Clearing = Box + "UI_SlotClearing/Panel_SlotClearing/";
+        using (GameRun vRun = new GameRun("slot-vip-flower.json"))
+        {
+            SitAtFlowerTable(vRun);
+            Presses(vRun, Press, Press, Reels + "1", Reels + "2", Reels + "3");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Root + "UI_FlowerSlot/Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num") == "4900", 10), "the round's coins do not show");
+            OFlowerSlot vSlot = ((TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot)).Slot;
+            GameRun.Assert(vRun.RunUntil(() => vSlot.Status == eFlowerStatus.IDLE, 10), "the round did not end");
+            // VIP 3 may keep the table (Yes) or leave it (No).
+            vRun.Click(GameRun.TopBar + "/GameExit");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel") != null, 5), "no quit tip");
+            vRun.Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Clearing + "Button_Confirm") != null, 10), "no clearing box");
+            Assert.True(vRun.Sent(24, 4));
+            Assert.Equal(Const_Common.GetDataString(40007), vRun.Label(Clearing + "Title"));
+            // A table left, not kept: no keep time.
+            Assert.Null(vRun.Find(Clearing + "Label_Keep"));
+            vRun.Click(Clearing + "Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Lobby) != null, 10), "the lobby did not come back");
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.FlowerSlot));
+            Assert.Null(vRun.Find(Box + "UI_SlotClearing"));
+        }
+    }
+
+    [Fact]
+    public void FlowerVipKeepsItsTableAndSeesTheKeepTime()
+    {
+        const string Clearing = Box + "UI_SlotClearing/Panel_SlotClearing/";
+        using (GameRun vRun = new GameRun("slot-vip-flower.json"))
+        {
+            SitAtFlowerTable(vRun);
+            vRun.Click(GameRun.TopBar + "/GameExit");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(QuitTip) != null, 5), "no quit tip");
+            vRun.Click(QuitTip);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Clearing + "Label_Keep") != null, 10), "no keep time");
+            Assert.True(vRun.Sent(24, 9));
+            // From the leaving (the keep's reply) to the saved table's end (its role update).
+            System.DateTime vLeft = new System.DateTime(2025, 1, 1, 12, 5, 0), vEnd = new System.DateTime(2025, 1, 1, 12, 15, 0);
+            Assert.Equal("1/1 " + vLeft.ToShortTimeString() + " -> 1/1 " + vEnd.ToShortTimeString(), vRun.Label(Clearing + "Label_Keep"));
+            vRun.Click(Clearing + "Button_Confirm");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.Lobby) != null && vRun.Find(GameList) != null, 10), "the lobby did not come back");
+            Assert.Null(GameInfo.UIMgr.GetUI(eUI.FlowerSlot));
+            // The lobby's tile marks the kept table.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Tile(115) + "/KeepSlot") != null, 5), "the tile does not mark the kept table");
         }
     }
 
