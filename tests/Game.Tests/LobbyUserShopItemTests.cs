@@ -324,6 +324,11 @@ public class LobbyUserShopItemTests
             vRun.LoginToLobby();
             vRun.Click(GameRun.TopBar + "/Symbol/Background");
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Page + "Panel_Block/Container/Block01/New") == null && vRun.Find(Tile + "/New") != null, 10), "the reached tile did not show");
+            // The first tile, not reached, only shows its progress (level 1 of 10) and claims nothing.
+            vRun.Click(Page + "Panel_Block/Container/Block01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Prize + "AchMethod/Value") == "[99DD00]Reach level 10 [FFFFFF](1/10)", 10), "the progress box did not show");
+            Closes(vRun, Prize + "Button_Confirm", eUI.GetAchPrize);
+            Assert.False(vRun.Sent(248, 2));
             vRun.Click(Tile);
             GameRun.Assert(vRun.RunUntil(() => vRun.Find(Prize + "goal") != null, 10), "the prize window did not show");
             Assert.Equal("0300", vRun.Body(248, 2));
