@@ -327,6 +327,7 @@ public class OUITransfer : MonoBehaviour
     void Button_Transfer(object vObject)
     {
         Send_Transfer(mInput_Name.value, int.Parse(mInput_Money.value));
+        SaveTransData(mInput_Name.value);
     }
     void Button_GoPhoneAuth(object vObject)
     {
@@ -479,5 +480,6 @@ public class OUITransfer : MonoBehaviour
     {
         if (mLabel_Name == null) return;
         mLabel_Name.text = vName;
+        mInput_Name.value = vName;
     }
 }

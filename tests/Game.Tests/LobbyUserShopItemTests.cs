@@ -216,7 +216,7 @@ public class LobbyUserShopItemTests
         const string Row = List + "Panel_Main/Panel_List/Container/";
         using (GameRun vRun = new GameRun("lobbyA-transfer.json"))
         {
-            // The device's saved recipients of player 1 (nothing in this code adds to them: OUITransfer.SaveTransData has no caller).
+            // The device's saved recipients of player 1 (a transfer adds its recipient).
             string vSave = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/";
             Tools.Save(vSave, "1TransRecord.txt", System.Text.Encoding.UTF8.GetBytes("[{\"PlayerName\":\"Alice\"},{\"PlayerName\":\"Bob\"}]"));
             vRun.LoginToLobby();
@@ -240,6 +240,7 @@ public class LobbyUserShopItemTests
             vRun.Click(List + "Panel_Main/Button_Submit");
             GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.TransferList) == null, 5), "the list did not close");
             Assert.Equal("Alice", vRun.Label(Transfer + "Name/Input/Label"));
+            Assert.Equal("Alice", vRun.Find(Transfer + "Name/Input").GetComponent<UIInput>().value);
         }
     }
 
@@ -266,6 +267,8 @@ public class LobbyUserShopItemTests
             Assert.Equal("0541006C00690063006500E8030000", vRun.Body(239, 1));
             string vDone = "[FFFFFF]" + GameInfo.DataMgr.Data_String.GetTextByID(60188);
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(GameRun.MsgText) == vDone, 5), "the answer's message did not show");
+            // The recipient joins the device's saved list of player 1.
+            Assert.Contains("\"PlayerName\":\"Alice\"", System.IO.File.ReadAllText(Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/1TransRecord.txt"));
         }
     }
 
