@@ -193,6 +193,9 @@ public class OUIPerson : MonoBehaviour
         mSymbol.UI = mUI;
         mSymbol.GameType = GameInfo.RoleMgr.GameKind;
 
+        mPersonList = mUI.FindChild("Panel_UserInfo/Panel_Person/Container_List/Panel_List").AddComponent<OUIPersonList>();
+        mPersonList.Item = mUI.FindChild("Panel_UserInfo/Item_Person");
+
         mButton_Phone = mContainer_Person.transform.FindChild("DataInfo/Button_Phone").gameObject;
 
         mButton_Phone.SetActive(true);
@@ -253,6 +256,8 @@ public class OUIPerson : MonoBehaviour
 
     void SetPersonAry(rPerson[] vPersonAry)
     {
+        mPersonAry = vPersonAry;
+        mPersonList.PersonAry = vPersonAry;
     }
 
     void SetName(string vName)

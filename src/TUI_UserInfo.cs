@@ -145,6 +145,8 @@ public class TUI_UserInfo : TUI_Base
                 // The generic value is cast to rAllRecordType several times. Any other T throws an
                 // invalid cast here and also in the earlier ID test.
                 Initial(GetPersonInfo((rAllRecordType)value), ((rAllRecordType)value).NickName, ((rAllRecordType)value).PlayerID, false);
+                mOPerson.Level = (ushort)((rAllRecordType)value).Lv;
+                mOPerson.GoldNum = (int)((rAllRecordType)value).GMoney;
             }
         }
         //加入底圖，防止滑鼠誤觸
@@ -226,8 +228,9 @@ public class TUI_UserInfo : TUI_Base
         mOPerson = mPanel_Person.AddComponent<OUIPerson>();
         mOPerson.Name = iName;
         mOPerson.PlayerID = iPlayerID;
-        // Level, gold, login time, VIP and points always come from the local role, even when iName
-        // and iPlayerID belong to another player.
+        // Level and gold come from the local role here; for another player BuildUI<T> sets them from
+        // the record afterwards. Login time, VIP and points always come from the local role.
+        mOPerson.PersonAry = iPersonAy;
         mOPerson.Level = GameInfo.RoleMgr.LV;
         mOPerson.GoldNum = GameInfo.RoleMgr.GMoney;
         mOPerson.LastLoginTime = GameInfo.RoleMgr.PlayerLoginTime.ToString("yyyy-MM-dd HH:mm");

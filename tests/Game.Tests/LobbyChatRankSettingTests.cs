@@ -56,6 +56,12 @@ public class LobbyChatRankSettingTests
             GameRun.Assert(vRun.RunUntil(() => vRun.Label("UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Panel_Person/Container_Person/Name/Value") == "Alice", 10), "the player's info did not show");
             Assert.Contains(vRun.ServerLog, l => l.Contains("<- (254,2)") && l.EndsWith("bytes: 07000000"));
             Assert.Null(GameInfo.UIMgr.GetUI(eUI.Watch));
+            // The header and the rows are Alice's record (Lv 31, gold 880000, weekly max and income, 1530 minutes online), not the player's own.
+            const string Person = "UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Panel_Person/";
+            Assert.Equal("等級：31", vRun.Label(Person + "Container_Person/Name/Level"));
+            Assert.Equal("金幣：880000", vRun.Label(Person + "Container_Person/Name/Gold"));
+            Assert.Equal(new[] { "[6ADCEC]31", "[FFFF00]880000", "120000", "45000", "1d 1h 30min" },
+                Enumerable.Range(0, 5).Select(i => vRun.Label(Person + "Container_List/Panel_List/Container/000" + i + "/Text")));
             vRun.Click("UI_Root/Item_Root/BoxCamera/UI_UserInfo/Panel_UserInfo/Button_Back");
             GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.UserInfo) == null, 5), "the info did not close");
             vRun.Click(Podium);

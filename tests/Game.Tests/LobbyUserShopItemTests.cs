@@ -36,6 +36,9 @@ public class LobbyUserShopItemTests
             Opens(vRun, GameRun.TopBar + "/Symbol/Background", User + "Panel_Person");
             Assert.Equal("Tester", vRun.Label(Person + "Name/Value"));
             Assert.Equal("金幣：123456", vRun.Label(Person + "Name/Gold"));
+            // The rows are the player's own: ID, level, gold.
+            Assert.Equal(new[] { "1", "[6ADCEC]1", "[FFFF00]123456" },
+                Enumerable.Range(0, 3).Select(i => vRun.Label(User + "Panel_Person/Container_List/Panel_List/Container/000" + i + "/Text")));
             Assert.Equal("1", vRun.Label(Person + "DataInfo/Label_PlayerID"));
             // No month card: the String table's "this month only" row.
             Assert.Equal(GameInfo.DataMgr.Data_String.GetTextByID(45035), vRun.Label(Person + "DataInfo/Label_MD"));
