@@ -12,18 +12,18 @@ public class Data_Exchange : TLoader<rExchange>
     /// </summary>
     public rExchange GetDataBySerialID(int vSerialID)
     {
-        // On a miss this returns the last row scanned, not an empty record.
+        // On a miss this returns an empty record.
         for (int i = 0; i < Count; i++)
         {
             vData = GetDataByIndex(i);
 
             if (vData.Serial == vSerialID)
             {
-                break;
+                return vData;
             }
         }
 
-        return vData;
+        return default(rExchange);
     }
 
     /// <summary>
@@ -38,11 +38,11 @@ public class Data_Exchange : TLoader<rExchange>
 
             if (vData.ItemID == vItemID)
             {
-                break;
+                return vData;
             }
         }
 
-        return vData;
+        return default(rExchange);
     }
     #endregion
 }
