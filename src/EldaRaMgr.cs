@@ -1854,11 +1854,12 @@ public class EldaRaMgr
 
     public void CheckBunndle()
 	{
-        // When a reset is needed, every game in GAMESET is unmarked in memory only. Save_Game is
-        // not called here, and no files are deleted.
+        // When a reset is needed, every game in GAMESET is unmarked and the downloaded list is
+        // saved. No files are deleted.
         if(!(CheckNeedResetAllGame()))
         {
             ReMoveGame();
+            Save_Game(mLang);
             SaveBundleCheck();
             GameInfo.UIMgr.OpenUI<rUI_OneBtnMsg>(eUI.OneBtnMsg, new rUI_OneBtnMsg(string.Empty, "因調整遊戲版本，所有遊戲的下載資料將被清除，請玩家重新下載遊戲後，再進行遊玩！", "確定", Button_RemoveAllVes, false, 0f, null));
         }
