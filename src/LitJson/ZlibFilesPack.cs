@@ -366,10 +366,17 @@ public class ZlibFilesPack
             }break;
 
         case HttpDownloadState.Done:
-            DoFinish();
             res._downloadLen=htd.downloadedSize;
             ended=true;
             res._error=null;
+            try
+            {
+                DoFinish();
+            }
+            catch(Exception e)
+            {
+                res._error=e.Message;
+            }
         break;
 
         case HttpDownloadState.Error:
