@@ -217,7 +217,7 @@ public class OAskGod : OBaseTableGame {
             break;
 
         // The step stays at 4 and the timer is set to 10 s, so the prize request is sent again
-        // every 10 s until Rcv_DoChangePrize moves the step to 5.
+        // every 10 s until Rcv_DoChangePrize moves the step to 5, or to 0 on an error.
         case 4: {
             this.mChangeStatusTimer = 10f;
             var bbo = new ByteArrayBuffer();
@@ -781,6 +781,7 @@ public class OAskGod : OBaseTableGame {
         }
 
         GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[b]), "[FFFF00]", 1f);
+        this.mAutoMode = false;
         this.mBtn_CancelAuto.SetActive(false);
         this.mPanel_Button.SetActive(true);
     }
@@ -805,8 +806,8 @@ public class OAskGod : OBaseTableGame {
 
     /// <summary>
     /// Prize reply. It always clears the manager status. On success it reads the coins, the
-    /// consecutive count and the round-finished flag, then moves to step 5. On failure only the
-    /// buttons come back.
+    /// consecutive count and the round-finished flag, then moves to step 5. On failure the step goes
+    /// back to 0, auto play ends and the buttons come back.
     /// </summary>
     public void Rcv_DoChangePrize(ByteArrayBuffer vMsg) {
         var b = vMsg.ReadByte();
@@ -872,6 +873,9 @@ public class OAskGod : OBaseTableGame {
             this.mLastResult = flag;
         }
         else {
+            this.mStatusKind = 0;
+            this.mChangeStatusTimer = 0f;
+            this.mAutoMode = false;
             this.mBtn_CancelAuto.SetActive(false);
             this.mPanel_Button.SetActive(true);
         }
