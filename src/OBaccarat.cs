@@ -2111,6 +2111,7 @@ public class OBaccarat : OBaseTableGame {
             mCard[i].Card_Value[1] = vMsg.ReadByte();
             SetPokeCard((byte)i, 0, mCard[i].Card_Value[0]);
             mCard[i].Card_Num = 2;
+            mCardMoveAct[i] = 0f;
             mCardStage[i] = 1;
         }
     }
@@ -2273,9 +2274,11 @@ public class OBaccarat : OBaseTableGame {
         mPlayerData[vPlayerIdx].SeatIdx = vPlayerIdx;
         mPlayerData[vPlayerIdx].Money = vMoney;
         SetGameSeatIdx(vPlayerIdx);
-        mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].Name_Label.text = vNickName;
+        if (vPlayerIdx != MineSeatIdx)
+            mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].Name_Label.text = vNickName;
         mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].PlayerInfo_Obj.SetActive(true);
-        mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].EmptySeat.SetActive(false);
+        if (vPlayerIdx != MineSeatIdx)
+            mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].EmptySeat.SetActive(false);
         mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].Money_Label.text = vMoney.ToString();
         mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].BetMoney_Label.text = string.Empty;
         if (vPlayerIdx != MineSeatIdx) {
