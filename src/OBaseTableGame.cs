@@ -301,7 +301,9 @@ public abstract class OBaseTableGame : MonoBehaviour
         byte vChipnum = (byte)(vMoney / mBetChipKind);
         if (vChipnum > 0)
         {
-            if (mBetChipKind / 1000 > 0)
+            if (mBetChipKind == 100)
+                vChipName = "07_" + mBetChipKind.ToString();
+            else if (mBetChipKind / 1000 > 0)
                 vChipName = "07_" + (mBetChipKind / 1000).ToString() + "k";
             else
                 vChipName = "07_" + mBetChipKind.ToString() + "k";
@@ -349,6 +351,9 @@ public abstract class OBaseTableGame : MonoBehaviour
         // shows the 1k chip.
         for (int i = vChipListCount - 1; i >= 0; i--)
         {
+            if (vChipKindList[i] <= 0)
+                continue;
+
             // 碼子摜數
             byte vChipnum = (byte)(vMoney / vChipKindList[i]);
             if (vChipnum > 0)
@@ -587,16 +592,16 @@ public abstract class OBaseTableGame : MonoBehaviour
                 {
                     if (bIsNeat)
                     {
-                        TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x, vEndPos.y + (j * 6), vEndPos.y));
+                        TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x, vEndPos.y + (j * 6), vEndPos.z));
                     }
                     else
                     {
-                        TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x + (-2 + (j % 2) * 4), vEndPos.y + (j * 6), vEndPos.y));
+                        TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x + (-2 + (j % 2) * 4), vEndPos.y + (j * 6), vEndPos.z));
                     }
                 }
                 else
                 {
-                    TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x + Random.Range(-vRange, vRange), vEndPos.y + Random.Range(-vRange, vRange), vEndPos.y));
+                    TweenPosition.Begin(vSpriteList[j].gameObject, 0.2f, new Vector3(vEndPos.x + Random.Range(-vRange, vRange), vEndPos.y + Random.Range(-vRange, vRange), vEndPos.z));
                 }
 
                 if (vIsPlayAud && Aud_SingleBet != null)
