@@ -175,7 +175,7 @@ public class OBasketball : OBaseTableGame
             case (byte)4:
                 // State 4 does not move on by itself. It sends the request and re-arms the timer,
                 // so without a reply the same request is sent again every Time4 seconds.
-                // Rcv_DoChangePrize ends this loop by setting state 5.
+                // Rcv_DoChangePrize ends this loop by setting state 5, or 0 on an error.
                 mChangeStatusTimer = 10.0f;
                 mChangeStatusTimer = Time4;
                 ByteArrayBuffer send = new ByteArrayBuffer();
@@ -878,6 +878,7 @@ public class OBasketball : OBaseTableGame
         else
         {
             GameInfo.BubbleMsgMgr.AddMsg(Const_Common.GetDataString(Const_Common.TableGameErrMsg1[result]), "[FFFF00]", 1f);
+            mAutoMode = false;
             mBtn_CancelAuto.SetActive(false);
             mBtn_Auto.SetActive(true);
             mBtn_Start.SetActive(true);
@@ -977,6 +978,9 @@ public class OBasketball : OBaseTableGame
         }
         else
         {
+            mStatusKind = (byte)0;
+            mChangeStatusTimer = 0.0f;
+            mAutoMode = false;
             mBtn_CancelAuto.SetActive(false);
             mBtn_Start.SetActive(true);
             mBtn_Auto.SetActive(true);
