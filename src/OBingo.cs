@@ -2434,6 +2434,7 @@ public class OBingo : MonoBehaviour
 
 	private void SetAutoStop()
 	{
+		mIsAuto = false;
 		mAutoBg.spriteName = "Button_01" + GameInfo.RoleMgr.LanguageString;
 		mAutoBox.enabled = true;
 	}
