@@ -95,7 +95,7 @@ public class OBingoCard : MonoBehaviour
 	
 	void UpdateCardFlash()
 	{
-	    if (mUI == null) return ;
+	    if (mUI == null || mFlash == null) return ;
 	    
 	    if (mUI.Stage == Const_Bingo.Stage.Bingo)
 	    {
@@ -105,8 +105,7 @@ public class OBingoCard : MonoBehaviour
 	    
 	    if (mUI.mIsMovePage == true)
 	    {
-	        // mFlash is dereferenced here and below without a null check, unlike Clear and
-	        // StopFlash.
+	        // mFlash is known to be non-null here and below, checked at the top of this method.
 	        mFlash.SetActive(false);
 	        return ;
 	    }
