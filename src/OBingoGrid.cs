@@ -240,9 +240,9 @@ public class OBingoGrid : MonoBehaviour
         if (mAnim == null) return ;
         
         mAnim.Stop();
-        // mEffect is only assigned when child "P" exists, yet it is used here whenever an
-        // Animation component is present.
-        mEffect.SetActive(false);
+        // mEffect is only assigned when child "P" exists, so it is checked before use.
+        if (mEffect != null)
+            mEffect.SetActive(false);
     }
     
     void SetWillBingo(bool value)
