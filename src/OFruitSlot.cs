@@ -3563,6 +3563,7 @@ public class OFruitSlot : OBaseSlot
 				{
 					DebugStartSlot();
 				}
+				return;
 			}
 			
 			if (iKind != 2 && !CheckCanStartup())
