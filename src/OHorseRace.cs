@@ -366,6 +366,7 @@ public class OHorseRace : OBaseTableGame
         UpdateStartTimer();
         CheckUseRePlay();
         UseChangeTopRank();
+        ChangeLookSpeed();
     }
     //改變TopRank
     private void UseChangeTopRank()
