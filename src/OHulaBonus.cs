@@ -80,6 +80,8 @@ public class OHulaBonus : MonoBehaviour
 	
 	private int mOneceTotal;
 	
+	private bool mBlinkRunning;
+	
 	protected void Awake()
 	{
 		mUI = GameInfo.UIMgr.GetUI(eUI.HulaSlot);
@@ -533,11 +535,15 @@ public class OHulaBonus : MonoBehaviour
 		else if(mShowStep == 4)
 		{
 			// Step 4 is reached only when the prize rate is 0. With kind 0 the coroutine is
-			// started every frame until it sets step 5 after 0.8 s.
+			// started once and sets step 5 after 0.8 s.
 			if(BaseUI.Slot.PrizeResult.PrizeKind == 0)
 			{
 				//閃爍特效
-				StartCoroutine(SetSSTimes());
+				if(!mBlinkRunning)
+				{
+					mBlinkRunning = true;
+					StartCoroutine(SetSSTimes());
+				}
 			}
 			else
 			{
@@ -612,6 +618,7 @@ public class OHulaBonus : MonoBehaviour
 		mTimes.gameObject.SetActive(false);							
 		yield return new WaitForSeconds(0.2f);
 		mTimes.gameObject.SetActive(true);							
+		mBlinkRunning = false;
 		mShowStep = 5;
 		yield break;
 	}
@@ -619,6 +626,7 @@ public class OHulaBonus : MonoBehaviour
 	public void ReNewRound()
 	{
 		mShowStep = 0;
+		mBlinkRunning = false;
 		if(!mTimes.gameObject.activeSelf)		
 			mTimes.gameObject.SetActive(true);
 		mTimes.Value = BaseUI.Slot.GameCount;
