@@ -1100,7 +1100,7 @@ public class OMahjongPlayerAction : MonoBehaviour
             mCount = mCount / 10;
             // Once fewer than 10 remain, it goes straight to the last digit. For 305 the digits
             // come out as 3, 0, 5.
-            if(num < 10)
+            if(num < 10 && i < mNumCount - 1)
             {
                 mNumber[mNumCount - 1] = num;
                 break;
