@@ -160,15 +160,15 @@ public class OMythBoss : MonoBehaviour
     public void BossBefall()
     {
         BossHide();
-        // Kinds of 0 or less only hide the bosses; the check on mKind tests the previous kind, not
-        // the new one.
+        // Kinds of 0 or less only hide the bosses; bonus kinds above 7 are stored but not shown.
         if (BaseUI.Slot.BossInfo.Kind <= 0)
             return;
+
+        mKind = BaseUI.Slot.BossInfo.Kind;
 
         if (mKind > 7)
             return;
 
-        mKind = BaseUI.Slot.BossInfo.Kind;
         mBosses[mKind - 1].gameObject.SetActive(true);
         PlayAnim(B_Start);
     }
@@ -179,10 +179,11 @@ public class OMythBoss : MonoBehaviour
         if (BaseUI.Slot.BossInfo.Kind <= 0)
             return;
 
+        mKind = BaseUI.Slot.BossInfo.Kind;
+
         if (mKind > 7)
             return;
 
-        mKind = BaseUI.Slot.BossInfo.Kind;
         mBosses[mKind - 1].gameObject.SetActive(true);
         PlayAnim(B_Idle);
         mBossesTrans[mKind - 1].localPosition = mBossesPos[mKind - 1];
@@ -270,7 +271,7 @@ public class OMythBoss : MonoBehaviour
                 mPlayingTime = 2;
 
                 // sound: Boss消失
-                BaseUI.Slot.mAud_BossDie[mKind - 1].Free();
+                BaseUI.Slot.mAud_BossDie[mKind - 1].Play();
                 break;
 
             default:
