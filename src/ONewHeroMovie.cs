@@ -461,7 +461,10 @@ public class ONewHeroMovie : MonoBehaviour
         // name is already current, which stops repeated reloads.
         if (!File.Exists(vPath + vName + ".ogv"))
         {
-            DoPlay("none", false);
+            if (vName != "none")
+            {
+                DoPlay("none", false);
+            }
             yield break;
         }
         TResObject vObj = new TResObject();
