@@ -233,6 +233,7 @@ public class ONewMachine : MonoBehaviour
                 mMat_Num_Top[5] = mMat_Num2[vNumStr[2] - '0'];
                 mMat_Num_Top[6] = mMat_Num2[vNumStr[1] - '0'];
                 mMat_Num_Top[7] = mMat_Num2[vNumStr[0] - '0'];
+                this.transform.Find("Top").GetComponent<Renderer>().materials = mMat_Num_Top;
                 break;
             case 2:
                 vNumStr = vNum.ToString("D2");
