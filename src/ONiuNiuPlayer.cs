@@ -179,15 +179,17 @@ public class ONiuNiuPlayer : MonoBehaviour
 	/// are.
 	/// </summary>
 	protected virtual void Start() {
-		// Start runs after Awake, so if Direction was set before this, SetDirection already used
-		// mDiffPosX = 0 for the deal, collect and pot positions.
+		// Direction is set before Start, when mDiffPosX was still 0, so SetDirection runs again
+		// after the shift for the deal, collect and pot positions.
 		if(GameInfo.UIMgr.GameScreenSize.x > 960) {
 			if(Direction == 1 || Direction == 2) {
 				mDiffPosX = (GameInfo.UIMgr.GameScreenSize.x - 960) / 2;
 				transform.localPosition += new Vector3(-mDiffPosX, 0, 0);
+				SetDirection(mDirection);
 			} else if(Direction == 4 || Direction == 5) {
 				mDiffPosX = -(GameInfo.UIMgr.GameScreenSize.x - 960) / 2;
 				transform.localPosition += new Vector3(-mDiffPosX, 0, 0);
+				SetDirection(mDirection);
 			}
 		}
 	}
