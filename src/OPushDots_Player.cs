@@ -339,6 +339,10 @@ public class OPushDots_Player : MonoBehaviour
         // Result 3 is reached only when one tile is 10 and the other is not. For example, 10 and 7
         // give number 7 and sound index 14.
         int number = (mMahjong_L_Point + mMahjong_R_Point) - 10;
+        if (number > 10)
+        {
+            number -= 10;
+        }
         int sound_Idx = number * 2;
         if (mSound[sound_Idx] != null)
         {
