@@ -710,7 +710,7 @@ public class ORedDog : OBaseTableGame//OBaseGame
                 }
             }
         }
-        mTex_Card[13].mainTexture = vObject.Objs[53] as Texture;//牌底
+        mTex_Card[0].mainTexture = vObject.Objs[53] as Texture;//牌底
         vObject.Dispose();
         vObject = null;
 
@@ -1174,6 +1174,10 @@ public class ORedDog : OBaseTableGame//OBaseGame
         }
         else
         {
+            if (!bBetContinue)
+            {
+                mTempBetData.TotalMoney -= BetChipKind;
+            }
             Debug.Log("RedDogError1:" + vOK);
         }
     }
@@ -1210,6 +1214,10 @@ public class ORedDog : OBaseTableGame//OBaseGame
         }
         int vSeatBetCoin = FindSeatBetCoin(vIdx);
         StartCoroutine(SetChipObj_ChipClick(mBetCoin.Sp_Bet[vSeatBetCoin], 0, new Vector3(0, 80.0f, 0), Vector3.zero, true, false, true, 20.0f));
+        if (vSeatBetCoin != 0)
+        {
+            mBetCoin.SeatIdx[vSeatBetCoin] = 0;
+        }
     }
 
 
@@ -1360,6 +1368,7 @@ public class ORedDog : OBaseTableGame//OBaseGame
                     if (RedDogAutoStop.bAutoDouble && RedDogAutoStop.bCanDouble)
                     {
                         Button_DoubleYes(null);
+                        RedDogAutoStop.bCanDouble = false;
                     }
                 }
                 break;
@@ -2532,8 +2541,8 @@ public class ORedDog : OBaseTableGame//OBaseGame
        _AnimationState.speed = 0.5f;
        _AnimationState.time = 0.0f;
        _Animation.Play("UIB_Win");
-       Animation _Animation2 = mWinEffect.GetComponent<Animation>();
-       AnimationState _AnimationState2 = _Animation["UIB_Lost"];
+       Animation _Animation2 = mLoseEffect.GetComponent<Animation>();
+       AnimationState _AnimationState2 = _Animation2["UIB_Lost"];
        _AnimationState2.speed = 0.5f;
        _AnimationState2.time = 0.0f;
        _Animation2.Play("UIB_Lost");
