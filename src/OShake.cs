@@ -47,18 +47,21 @@ public class OShake : MonoBehaviour {
 
 
 
+        StopAllCoroutines();
         StartCoroutine(Shake(vTime));
     }
 
 	IEnumerator Shake (float vTime) {
 
-        mOriginal = transform.localPosition;
+        if (!mSwitch) {
+            mOriginal = transform.localPosition;
+        }
         mSwitch = true;
 
         yield return new WaitForSeconds(vTime);
 
         mSwitch = false;
-        // Restores the position captured when this shake started.
+        // Restores the position captured when shaking started.
         transform.localPosition = mOriginal;
 
     }
