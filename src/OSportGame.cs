@@ -1041,8 +1041,7 @@ public class OSportGame : OBaseTableGame
 
         }
 
-        if (vData.Length == 0)
-            mReapper = true;
+        mReapper = true;
     }
 
     int GetDataIndex(rSendRoundDataToGS vData)
