@@ -528,7 +528,7 @@ public class OTSGrilsSlot : OBaseSlot
 		mLottery = new rTSGsLottery(true);
 		mOldLottery = new rTSGsLottery(true);
 		mWheelVal = new byte[15][];
-		mLinkKind = new bool[10];
+		mLinkKind = new bool[11];
 
 		mGameMode = 1;
 
@@ -1027,6 +1027,7 @@ public class OTSGrilsSlot : OBaseSlot
 
 		if (IsOffLine == true)
 		{
+			mIsOpen = true;
 			mBonusIdx = UnityEngine.Random.Range(1, 9);
 			Card_Open();
 		}
@@ -1736,7 +1737,7 @@ public class OTSGrilsSlot : OBaseSlot
 		mGsGirls = vMsg.ReadByte();
 
 		// Entering a bonus counts toward the auto-play bonus limit.
-		if (mNextMode != 1)
+		if (mNextMode != 1 && mGameMode == 1)
 		{
 			DoAutoStopInfo(1);
 		}
