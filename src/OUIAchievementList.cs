@@ -100,8 +100,8 @@ public class OUIAchievementList : OUIBaseList
     //----------------------------------------
     private void SetSelectIndex(int vSelectIndex)
     {
-        // The old row is cleared only when the held item shows a different row. mSelected is not
-        // set here, so SetSelected later falls back to mSelectIndex.
+        // The old row is cleared when it differs from the new one. mSelected is set below only when
+        // an item shows the new row; otherwise SetSelected later falls back to mSelectIndex.
         if ((mSelected != null) &&
             (mSelected.Index != vSelectIndex))
         {
@@ -112,11 +112,28 @@ public class OUIAchievementList : OUIBaseList
             mSelected.IsSelect               = false;
             mSelected                        = null;
         }
+        else if ((mSelected == null) && (mSelectIndex != -1) && (mSelectIndex != vSelectIndex))
+        {
+            rAchievementBtn dAchievementBtn = (rAchievementBtn)mInfo[mSelectIndex];
+            dAchievementBtn.IsSelect        = false;
+            mInfo[mSelectIndex]             = dAchievementBtn;
+        }
 
         // vSelectIndex must be a valid row index.
         rAchievementBtn dAchievementBtn2 = (rAchievementBtn)mInfo[vSelectIndex];
         dAchievementBtn2.IsSelect          = true;
         mInfo[vSelectIndex]                = dAchievementBtn2;
+
+        for (int i = 0; i < Container.Count; ++i)
+        {
+            var dAchievementInfo = Container[i].GetComponent<OUIAchievementInfo>();
+            if (dAchievementInfo.Index == vSelectIndex)
+            {
+                dAchievementInfo.IsSelect = true;
+                mSelected                 = dAchievementInfo;
+                break;
+            }
+        }
 
         mSelectIndex                       = vSelectIndex;
     }
@@ -134,7 +151,7 @@ public class OUIAchievementList : OUIBaseList
         }
         else if (mSelectIndex != -1)
         {
-            // Covers a selection made through SelectIndex, which records only the index and no
+            // Covers a selection made through SelectIndex, which may record only the index and no
             // item.
             rAchievementBtn dAchievementBtn2 = (rAchievementBtn)mInfo[mSelectIndex];
             dAchievementBtn2.IsSelect        = false;
