@@ -707,7 +707,8 @@ public class OUIActivity : MonoBehaviour
         if (Index > 0 && Index <= mActivityNow.Count)
         {
             string Input = mActivityNow[Index - 1].Name;
-            Input = "\n\n" + mActivityNow[Index - 1].Detail;
+            Input += "\n\n" + mActivityNow[Index - 1].Detail;
+            mLabel_DetailInfo.text = Input;
 
             DateTime vNowTime = GameInfo.GameMgr.ServerTime;
             // The confirm button is placed on screen only for activities with GameKind above 0
