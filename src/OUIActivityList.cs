@@ -119,6 +119,7 @@ public class OUIActivityList : OUIBaseList
         if (dActivityInfo != null)
         {
             dActivityInfo.Index      = realIndex;
+            dActivityInfo.IsSelect   = (realIndex == mSelectIndex);
 
             dActivityInfo.Name        = dItem.Name;
             dActivityInfo.StartTime   = dItem.StartTime;
@@ -164,7 +165,11 @@ public class OUIActivityList : OUIBaseList
     {
         // -1 means nothing is selected yet, so there is nothing to clear.
         if (mSelectIndex != -1)
-            mActivityInfo[mSelectIndex].IsSelect = false;
+        {
+            var dOldInfo = GetActivityInfo(mSelectIndex);
+            if (dOldInfo != null)
+                dOldInfo.IsSelect = false;
+        }
 
         mSelectIndex = vSelectIndex;
 
@@ -172,9 +177,25 @@ public class OUIActivityList : OUIBaseList
         UI.Panel_Info.transform.FindChild("Panel_Comment").GetComponent<UIScrollView>().ResetPosition();
 
         //Change picture
-        mActivityInfo[mSelectIndex].UpdatePic(mActivityInfo[mSelectIndex].PicName);
+        var dInfo = GetActivityInfo(mSelectIndex);
+        if (dInfo != null)
+        {
+            dInfo.UpdatePic(dInfo.PicName);
 
-        mActivityInfo[mSelectIndex].IsSelect = true;
+            dInfo.IsSelect = true;
+        }
+    }
+
+    //----------------------------------------
+    private OUIActivityInfo GetActivityInfo(int vIndex)
+    {
+        for (int i = 0; i < mActivityInfo.Count; ++i)
+        {
+            if (mActivityInfo[i].Index == vIndex)
+                return mActivityInfo[i];
+        }
+
+        return null;
     }
 
     //----------------------------------------
@@ -208,7 +229,7 @@ public class OUIActivityList : OUIBaseList
         dActivityInfo.Detail      = vInfo.Detail;
 
         // Only rows that get their own item are appended to mActivityInfo, in the order added.
-        // SetSelectIndex indexes it by row.
+        // SetSelectIndex looks an entry up by the row Index it shows.
         mActivityInfo.Add(dActivityInfo);
 
         Add(dActivityInfo, vIsSort);
