@@ -148,6 +148,12 @@ public class OUIBetChipList : OUIBaseList
             this.mSelected.IsSelect = false;
             this.mSelected = null;
         }
+        else if (this.mSelected == null && this.mSelectIndex != -1 && this.mSelectIndex != vSelectIndex)
+        {
+            mInfo = (rChipBtn)this.mInfo[this.mSelectIndex];
+            mInfo.IsSelect = false;
+            this.mInfo[this.mSelectIndex] = mInfo;
+        }
 
         mInfo = (rChipBtn)this.mInfo[vSelectIndex];
         mInfo.IsSelect = true;
