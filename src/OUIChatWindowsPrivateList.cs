@@ -603,8 +603,14 @@ public class OUIChatWindowsPrivateList : OUIBaseList
 
         UISprite Bg = vObj.transform.FindChild(Closered + "Icon/Background").GetComponent<UISprite>();
 
-        // A new OUISymbol is added on every call, including when a row is reused.
-        OUISymbol mOUI = HeadIcon.AddComponent<OUISymbol>();
+        // An OUISymbol is added on the first call only; a reused row keeps its existing one and
+        // drops the previous sender's picture load.
+        OUISymbol mOUI = HeadIcon.GetComponent<OUISymbol>();
+        if (mOUI == null)
+        {
+            mOUI = HeadIcon.AddComponent<OUISymbol>();
+        }
+        mOUI.StopPic();
         mOUI.UI = UI;
         mOUI.LoadHeadPic(vChat.PlayerID1, false);
     }
@@ -889,7 +895,8 @@ public class OUIChatWindowsPrivateList : OUIBaseList
     {
         mPlayerID = vPlayerID;
         bLoadTime = false;
-        if (CheckAddPlayer(vPlayerID))
+        bool vNewPlayer = CheckAddPlayer(vPlayerID);
+        if (vNewPlayer)
         {
             //Record Info
             sPlayerInfo pInfo = new sPlayerInfo(vPlayerID, mScrollBar.value, bSpring, id);
@@ -926,6 +933,8 @@ public class OUIChatWindowsPrivateList : OUIBaseList
                 if (mPlayerID == playerInfo[i].playerID)
                 {
                     mScrollBar.value = playerInfo[i].lastValue;
+                    // A contact shown before keeps its saved place; a new one still moves down.
+                    bMoveDown = vNewPlayer;
 
 
 
