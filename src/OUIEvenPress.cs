@@ -112,20 +112,20 @@ public class OUIEvenPress : UIEventListener {
     }
 //-----------------------------------------------------------------------------
     private void CheckValue() {
-        if (mInterval < mOriginalInterval / 2) {
-            mValue = 10;
-        }
-        else if (mInterval < mOriginalInterval / 3) {
-            mValue = 20;
-        }
-        else if (mInterval < mOriginalInterval / 4) {
-            mValue = 30;
+        if (mInterval < mOriginalInterval / 6) {
+            mValue = 100;
         }
         else if (mInterval < mOriginalInterval / 5) {
             mValue = 50;
         }
-        else if (mInterval < mOriginalInterval / 6) {
-            mValue = 100;
+        else if (mInterval < mOriginalInterval / 4) {
+            mValue = 30;
+        }
+        else if (mInterval < mOriginalInterval / 3) {
+            mValue = 20;
+        }
+        else if (mInterval < mOriginalInterval / 2) {
+            mValue = 10;
         }
     }
 //-----------------------------------------------------------------------------
