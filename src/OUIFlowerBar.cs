@@ -368,14 +368,14 @@ public class OUIFlowerBar : MonoBehaviour
 				tBBarPic = mSlot.FBarIII.GetBarPic();
 				break;
 			case 2:
-				tABarPic = mSlot.FBarI.GetBarPic();
-				tBarPic = GetBarPic(vAngle);
+				tBarPic = mSlot.FBarI.GetBarPic();
+				tABarPic = GetBarPic(vAngle);
 				tBBarPic = mSlot.FBarIII.GetBarPic();
 				break;
 			case 3:
-				tABarPic = mSlot.FBarI.GetBarPic();
-				tBBarPic = mSlot.FBarII.GetBarPic();
-				tBarPic = GetBarPic(vAngle);
+				tBarPic = mSlot.FBarI.GetBarPic();
+				tABarPic = mSlot.FBarII.GetBarPic();
+				tBBarPic = GetBarPic(vAngle);
 				break;
 		}
 
@@ -406,9 +406,8 @@ public class OUIFlowerBar : MonoBehaviour
 
 		bool tSetTrue = false;
 		Vector3 tTmpAngle = Vector3.zero;
-		// The case 2 and case 3 branches below overwrite tABarPic and tBBarPic, which hold bar I's
-		// and bar II's pictures for those reels, not this reel's. So the positions tried are
-		// pictures placed in another reel's slot of GetPrize.
+		// tBarPic, tABarPic and tBBarPic hold reels I, II and III in GetPrize's order; each branch
+		// below replaces this reel's entry with the pictures at each stop position in turn.
 		for (int i = 1; i < Const_Flower.MAX_BARPIC + 1; i++)
 		{
 			switch (mBarID)
@@ -648,7 +647,7 @@ public class OUIFlowerBar : MonoBehaviour
 	
 	private bool BarIGetAngle(int vIndex)
 	{
-		if (Slot.NowMode == eFlowerGameKind.FGMKind_BigBonusJC || Slot.NowMode == eFlowerGameKind.FGMKind_BigBonusJC)
+		if (Slot.NowMode == eFlowerGameKind.FGMKind_JaCinBonus || Slot.NowMode == eFlowerGameKind.FGMKind_BigBonusJC)
 		{
 			return true;
 		}
