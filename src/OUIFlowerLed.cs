@@ -108,6 +108,7 @@ public class OUIFlowerLed : MonoBehaviour
             {
                IsLoop = false;
                 mIsFinish = true;
+                mLEDStatus.IsPowerSet = false;
             }
             else
             {
