@@ -63,7 +63,7 @@ public class OUIFreePrizeQnAList : OUIBaseList
 
                 if (chars[i].ToString() == "[") // 判斷字串 [ ffffff ]
                 {
-                    if (chars[i + 7].ToString() == "]")
+                    if (i + 7 < chars.Length && chars[i + 7].ToString() == "]")
                     {
                         tmpColor = NGUIText.ParseColor24(QnAList[row], i + 1);
                         if (NGUIText.EncodeColor24(tmpColor) == QnAList[row].Substring(i + 1, 6).ToUpper())
@@ -73,6 +73,8 @@ public class OUIFreePrizeQnAList : OUIBaseList
                             msg.Msg += "[" + NGUIText.EncodeColor24(tmpColor) + "]";
                             i += 7 + 1;
                             LastLen += 7 + 1; // 除顏色標籤後的字數要增加
+                            if (i >= chars.Length)
+                                break;
                         }
                     }
                     charByte = Encoding.Default.GetBytes(chars[i].ToString()).Length;
