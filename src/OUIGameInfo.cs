@@ -627,9 +627,9 @@ public class OUIGameInfo : OUIBaseInfo
 
     private void LoadEffect(string vEffectName, EVT_SetModel vCallback)
     {
-        // Any current effect is destroyed before the guard below, so a call that then returns
-        // early still leaves the tile with no effect.
-        if ((UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
+        // Any current effect is destroyed before the guard below, unless it is already set and
+        // kept.
+        if (!this.mIsSetEffect && (UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
             this.mEffectObj = (GameObject)null;
@@ -645,10 +645,11 @@ public class OUIGameInfo : OUIBaseInfo
         this.mNowEffectNmae = this.mEffectName;
         this.mLoading3.IsLoading = true;
         string vPath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/UIs/Effects/";
-        // An inactive tile keeps mLoading3 set without starting a load, which blocks later calls
-        // until the flag is cleared.
+        // An inactive tile clears mLoading3 without starting a load, so OnEnable can request it
+        // again.
         if (!this.gameObject.activeSelf)
         {
+            this.mLoading3.IsLoading = false;
             return;
         }
         GameInfo.CoroutineMgr.StartCoroutine(this.LoadEffect2(vPath, vEffectName, vCallback), (EVT_Coroutine)null);
