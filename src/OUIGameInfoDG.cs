@@ -518,15 +518,17 @@ public class OUIGameInfoDG : OUIBaseInfo {
     private void SetTwoGame(bool vShowSec = true) {
         int tIndex = 0;
         mGameAry[tIndex].transform.localPosition = new Vector3(0, 95);
-        // The collider set inside !vShowSec is then overwritten to 215x235 after SetGameObj.
+        // The collider is set to 215x235 on the tile's centre after SetGameObj, and !vShowSec then
+        // stretches it.
         mDownloadBar[tIndex].transform.localScale = new Vector3(1f, 1.5f);
+        SetGameObj(2, tIndex);
+        mGameBoxCollider[tIndex].size = new Vector3(215, 235);
+        mGameBoxCollider[tIndex].center = new Vector3(0, 0);
         if (!vShowSec)
         {
             mGameBoxCollider[tIndex].size = new Vector3(240,1000);
             mGameBoxCollider[tIndex].center = new Vector3(0, -200);
         }
-        SetGameObj(2, tIndex);
-        mGameBoxCollider[tIndex].size = new Vector3(215, 235);
 
         tIndex = 1;
         mGameAry[tIndex].SetActive(vShowSec);
@@ -938,6 +940,7 @@ public class OUIGameInfoDG : OUIBaseInfo {
     {
         // The first matching saved table that is still valid wins; expired or zero-time entries
         // are skipped.
+        if (GameInfo.RoleMgr.SaveTable == null) return false;
         for (int i = 0; i < GameInfo.RoleMgr.SaveTable.Length; i++)
         {
             if (vGameType == GameInfo.RoleMgr.SaveTable[i].SaveTableGameKind)
