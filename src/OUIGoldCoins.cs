@@ -407,12 +407,13 @@ public class OUIGoldCoins : MonoBehaviour {
     //-----------------------------------------------------------------------------
     public void ReSetAmount(int vNum) {
         if (vNum == mRealTotal) {
+            mCoinTotal = mRealTotal;
             return;
         }
         Stop();
 
         // Shrinking only lowers the active count and keeps the extra objects and arrays, so a
-        // later grow back up to mRealTotal returns at once.
+        // later grow back up to mRealTotal only restores the count.
         if (vNum < mRealTotal) {
             mCoinTotal = vNum;
             return;
