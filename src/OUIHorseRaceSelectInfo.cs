@@ -104,6 +104,7 @@ public class OUIHorseRaceSelectInfo : OUIBaseInfo
         // name such as "N10".
         int mCoin;
         mMinBetValue = vLimitMinCoin;
+        mMinBet[2].enabled = true;
         // At 1000 and above the display switches to thousands with a "k" sprite in slot 0. For
         // example, 25000 gives mCo=25, so the slots read "N11","N5","N2". Anything under 1000 is
         // dropped, so 1500 shows as 1k.
@@ -139,6 +140,7 @@ public class OUIHorseRaceSelectInfo : OUIBaseInfo
     {
         int mCoin;
         mMaxBetValue = vLimitMaxCoin;
+        mMaxBet[2].enabled = true;
         // Same digit layout as SetMinData, applied to the max-bet sprites.
         if (vLimitMaxCoin >= 1000)  //金額超過1000 就分百+千
         {
@@ -172,6 +174,7 @@ public class OUIHorseRaceSelectInfo : OUIBaseInfo
     {
         // Counts of 100 or more yield a tens sprite of "N10" or higher, since only two slots
         // exist.
+        mPeopleCount[1].enabled = true;
         if (vPeopleCount >= 10)    //人數超過10 就分十+個
         {
             mPeopleCount[0].spriteName = "N" + (vPeopleCount / 10);     //十
@@ -189,6 +192,7 @@ public class OUIHorseRaceSelectInfo : OUIBaseInfo
     {
         // The slot order is the reverse of SetPeopleCount. Here slot 0 holds the ones digit and
         // slot 1 the tens digit.
+        mLv[1].enabled = true;
         if (vLimitLevel >= 10)    //等級超過10 就分十+個
         {
             mLv[0].spriteName = "N" + (vLimitLevel % 10);     //個
