@@ -223,7 +223,7 @@ public class OUILuckyList : OUIBaseList
 
         mInfo[tIndex] = tInfo;
 
-        OUILuckyInfo tItemTemp = mSelected.GetComponent<OUILuckyInfo>();
+        OUILuckyInfo tItemTemp = mSelected != null ? mSelected.GetComponent<OUILuckyInfo>() : null;
 
         if (tItemTemp != null)
         {
