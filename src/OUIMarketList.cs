@@ -133,6 +133,12 @@ public class OUIMarketList : OUIBaseList
             mSelected.IsSelect = false;
             mSelected = null;
         }
+        else if (mSelected == null && mSelectIndex != -1 && mSelectIndex != vSelectIndex)
+        {
+            rMarketSet tInfo = (rMarketSet)mInfo[mSelectIndex];
+            tInfo.IsSelect = false;
+            mInfo[mSelectIndex] = tInfo;
+        }
 
         rMarketSet tItem = (rMarketSet)mInfo[vSelectIndex];
         tItem.IsSelect = true;
