@@ -605,9 +605,8 @@ public class OUIMowCowBar : MonoBehaviour
     /// <returns></returns>
     private bool BarIGetAngle(int vIndex)
     {
-        // Both conditions test the same mode, so JaCinBonus mode still goes through the cherry
-        // check.
-        if (Slot.NowMode == eMowCowGameKind.FGMKind_BigBonusJC || Slot.NowMode == eMowCowGameKind.FGMKind_BigBonusJC)
+        // In the bonus modes the cherry check is skipped.
+        if (Slot.NowMode == eMowCowGameKind.FGMKind_JaCinBonus || Slot.NowMode == eMowCowGameKind.FGMKind_BigBonusJC)
         {
             return true;
         }
