@@ -270,6 +270,8 @@ public class OUIPerson : MonoBehaviour
 
     void SetLevel(ushort vLevel)
     {
+        mLevelNum = vLevel;
+
         if (mLevel != null)
         {
             mLevel.text = string.Format("等級：{0}", vLevel);
@@ -278,6 +280,8 @@ public class OUIPerson : MonoBehaviour
 
     void SetGold(int vGold)
     {
+        mGoldNum = vGold;
+
         if (mGold != null)
         {
             mGold.text = string.Format("金幣：{0}", vGold);
