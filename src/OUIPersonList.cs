@@ -36,8 +36,8 @@ public class OUIPersonList : OUIBaseList
     /// <param name="realIndex">實際遊標</param>
     protected override void OnUpdateItem(GameObject go, int wrapIndex, int realIndex)
     {
-        // The recycled row does not get ColorCode here, so rebound rows keep the colour code set
-        // when the row was created.
+        // The recycled row gets ColorCode here too, so rebound rows show the colour code of
+        // the record they are bound to.
         base.OnUpdateItem(go, wrapIndex, realIndex);
 
         rPerson vInfo = this.GetInfo<rPerson>(realIndex);
@@ -45,6 +45,7 @@ public class OUIPersonList : OUIBaseList
         if (vItem != null)
         {
             vItem.Index = realIndex;
+            vItem.ColorCode = vInfo.ColorCode;
             vItem.Title = vInfo.Title;
             vItem.Text = vInfo.Text;
             vItem.Value = vInfo.Value;
