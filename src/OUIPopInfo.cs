@@ -8,6 +8,7 @@ public class OUIPopInfo : OUIBaseInfo
     private const int MAX_ITEM = 3;
 
     private GameObject[] mObj;
+    private Vector3[] mPos;
     private UITexture[] mIcon;
     private UILabel[] mCount;
     private UILabel[] mText;
@@ -39,10 +40,12 @@ public class OUIPopInfo : OUIBaseInfo
         if (mObj == null)
         {
             mObj = new GameObject[MAX_ITEM];
+            mPos = new Vector3[MAX_ITEM];
             for (int i = 0; i < MAX_ITEM; i++)
             {
                 // Slot paths use two-digit indices, so index 1 becomes "Gift01".
                 mObj[i] = transform.Find("Gift" + i.ToString("D2")).gameObject;
+                mPos[i] = mObj[i].transform.localPosition;
             }
         }
 
@@ -132,6 +135,12 @@ public class OUIPopInfo : OUIBaseInfo
     {
         int num = vInfo.Length;
         mItemCount = vInfo.Length;
+        // A rebound row shows again the slots that a shorter row hid or moved.
+        for (int i = 0; i < MAX_ITEM; i++)
+        {
+            mObj[i].SetActive(true);
+            mObj[i].transform.localPosition = mPos[i];
+        }
         // A single gift uses the middle slot, and the two side slots are hidden instead of moving
         // slot 0.
         if (num == 1)

@@ -42,13 +42,13 @@ public class OUIPopList : OUIBaseList
     {
         base.OnUpdateItem(go, wrapIndex, realIndex);
 
-        // Only the index is updated on rebinding, so a recycled row keeps the gifts it was created
-        // with.
+        // On rebinding, the row's index and gifts are updated from the data at realIndex.
         TManItem[] vInfo = this.GetInfo<TManItem[]>(realIndex);
         OUIPopInfo vItem = go.GetComponent<OUIPopInfo>();
         if (vItem != null)
         {
             vItem.Index = realIndex;
+            vItem.SetItemInfo(vInfo);
         }
     }
 
