@@ -137,7 +137,7 @@ public class OUIPress : UIEventListener
 
     bool CheckShow()
     {
-        if (mIsPress == false) { return false; }
+        if (mIsPress == false || mIsShow) { return false; }
 
         if (mEVT_PressCheck != null && (mEVT_PressCheck() == false)) {return false; }
 
