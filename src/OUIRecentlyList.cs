@@ -62,6 +62,7 @@ public class OUIRecentlyList : OUIBaseList
             vInfo.Password =vData.Password;
             vInfo.IsPost = vData.IsPost;
             vInfo.RowID = vData.RowID;
+            vInfo.ObjID = 0;
             for (var i = 0; i < UI.ExchangeList.Count; i++)
             {
                 rSendClientData vPrizeData = UI.ExchangeList[i];
@@ -71,6 +72,12 @@ public class OUIRecentlyList : OUIBaseList
                     vInfo.SerialID = vPrizeData.Serial;
                     break;
                 }
+            }
+            if (vInfo.ObjID == 0)
+            {
+                rExchange vExchange = GameInfo.DataMgr.Data_Exchange.GetDataByItemID(vData.ObjID);
+                vInfo.ObjID = vExchange.ItemID;
+                vInfo.SerialID = vExchange.Serial;
             }
         }
     }
