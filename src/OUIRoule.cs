@@ -276,6 +276,7 @@ public class OUIRoule : MonoBehaviour
 		}
 		else
 		{
+			mEffectName.text = string.Empty;
 			mGetPrizePic.spriteName = vGiftID.ToString();
 		}
 		int count = GameInfo.DataMgr.Data_TrunSlot.Count;
