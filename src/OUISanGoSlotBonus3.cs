@@ -544,11 +544,11 @@ public class OUISanGoSlotBonus3 : MonoBehaviour
                
                 if(mAccordind == 0)
                 {
-                    ReturnRandomNum((byte)eDoor_Cricle.IN, CyclePosition[vIndex][(int)eCyclePosition.X], 0);
+                    ReturnRandomNum((byte)eDoor_Cricle.IN, CyclePosition[vIndex][(int)eCyclePosition.X], 360);
                 }
                 else
                 {
-                    ReturnRandomNum((byte)eDoor_Cricle.IN, 360, CyclePosition[vIndex][(int)eCyclePosition.XX]);
+                    ReturnRandomNum((byte)eDoor_Cricle.IN, 0, CyclePosition[vIndex][(int)eCyclePosition.XX]);
                 }
 
             }
