@@ -517,7 +517,7 @@ public class OUISouthBar : MonoBehaviour
     /// <returns></returns>
     private bool BarIGetAngle(int vIndex)
     {
-        if (Slot.NowMode == eSouthGameKind.FGMKind_BigBonusJC || Slot.NowMode == eSouthGameKind.FGMKind_BigBonusJC) return true;
+        if (Slot.NowMode == eSouthGameKind.FGMKind_JaCinBonus || Slot.NowMode == eSouthGameKind.FGMKind_BigBonusJC) return true;
 
         if (Slot.Prize == eSouthPrize.CHERRY) return true;
 
