@@ -340,7 +340,7 @@ public class OUISouthMachine : MonoBehaviour
     public void SetPrizeAnimation(byte vIndex)
     {
         // vIndex is used directly as the array index, and 0 is rejected.
-        if ((vIndex <= 0) || (vIndex > Const_South.PrizeAnimation.Length))
+        if ((vIndex <= 0) || (vIndex >= Const_South.PrizeAnimation.Length))
             return;
 
         if (mPrizeAni == null) return;
