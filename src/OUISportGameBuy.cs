@@ -199,6 +199,7 @@ public class OUISportGameBuy : MonoBehaviour
         {
             return false;
         }
+        mBuyCount = mLbl_BuyCount.text.ToInt();
         if (mBuyCount <= 1)
         {
             return false;
@@ -217,6 +218,7 @@ public class OUISportGameBuy : MonoBehaviour
         {
             return false;
         }
+        mBuyCount = mLbl_BuyCount.text.ToInt();
         if (mBuyCount >= 99)
         {
             return false;
@@ -272,7 +274,7 @@ public class OUISportGameBuy : MonoBehaviour
             mLbl_TotalMoney.text = "0 金幣";
             return false;
         }
-        if (mLbl_BuyCount.text.ToInt() == 0)
+        if (mLbl_BuyCount.text.ToInt() <= 0)
         {
             mLbl_BuyCount.text = "1";
         }
