@@ -92,6 +92,9 @@ public class OUISymbol : MonoBehaviour
 		
 		if (mCoroutineLoadWeb != null)
 			mCoroutineLoadWeb.Stop();
+		
+		if (mLoading != null)
+			mLoading.IsLoading = false;
 	}
 	
 	void OnDestroy()
@@ -358,12 +361,15 @@ public class OUISymbol : MonoBehaviour
         vTex = mObject.Obj as Texture;
 		if (vTex != null)
         {
-			// Only successful loads enter the pool; a failed load leaves IsLoading set, so later
-			// icon and model loads keep returning early.
+			// Only successful loads enter the pool; a failed load just clears IsLoading.
 			mTexPool.Add(new rTex(vName, vTex));
             if (vCallback != null)
                 vCallback(vTex);
         }
+		else
+		{
+			mLoading.IsLoading = false;
+		}
 
 		mObject.Dispose();
         mObject = null;
@@ -383,6 +389,8 @@ public class OUISymbol : MonoBehaviour
 		if (vModel != null)
 			if (vCallback != null)
 				vCallback(vModel);
+		if (vModel == null)
+			mLoading.IsLoading = false;
 
 		mObject.Dispose();
         mObject = null;
