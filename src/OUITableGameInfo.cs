@@ -391,11 +391,13 @@ public class OUITableGameInfo : OUIBaseInfo
                     if (mInfoAry[i].TableKind == 3)
                     {
                         mVIPRule[i].SetActive(true);
+                        mLVRule[i].SetActive(false);
                     }
                     // 等級顯示
                     else
                     {
                         mLVRule[i].SetActive(true);
+                        mVIPRule[i].SetActive(false);
 
                         // 配置數字 / 最大值-1
                         ushort aLevelValue = mInfoAry[i].LimitLevel;
