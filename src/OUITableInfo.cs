@@ -244,17 +244,11 @@ public class OUITableInfo : OUIBaseInfo
                     if (this.BaseUI.GameType == 117)
                     {
                         TMythInfo tMythInfo = (TMythInfo)this.mInfoAry[i];
-                        // Turns on one person icon per player now at the table, stopping at
-                        // PeopleMAX. Icons are only switched on here, never off, so they rely on
-                        // Awake starting them disabled.
-                        for (int j = 0; j < tMythInfo.PeopleNow; j++)
+                        // Shows one person icon per player now at the table, stopping at
+                        // PeopleMAX, and hides the rest of the six icons.
+                        for (int j = 0; j < 6; j++)
                         {
-                            if (j >= tMythInfo.PeopleMAX)
-                            {
-                                break;
-                            }
-
-                            this.mSlotPeople[i].NumPeople[j].enabled = true;
+                            this.mSlotPeople[i].NumPeople[j].enabled = j < tMythInfo.PeopleNow && j < tMythInfo.PeopleMAX;
                         }
                     }
                     else
@@ -385,9 +379,9 @@ public class OUITableInfo : OUIBaseInfo
         int gameType = ((OUITableList)this.mList).GameType;
         int num = (int)vObject;
         // vTableID keeps the last table this item showed, so a second click on the same table does
-        // nothing. A table with the same number clicked in another item still refreshes, because
-        // each item keeps its own vTableID.
-        if (this.vTableID == this.mInfoAry[num].TableID)
+        // nothing while this item is still selected. A table with the same number clicked in
+        // another item still refreshes, because each item keeps its own vTableID.
+        if (this.mIsSelect && this.vTableID == this.mInfoAry[num].TableID)
         {
             return;
         }
