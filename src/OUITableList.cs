@@ -474,6 +474,8 @@ public class OUITableList : OUIBaseList
     {
         // The flag blocks Sort from re-entering while Clear and Add fire change events.
         this.mIsSorting = true;
+        this.mSelectIndex = -1;
+        this.mSelected = null;
         this.Clear();
         TUI_Select tUI_Select = ((TUI_Select)aee);
         TBaseInfo[] tBaseInfoAry = null;
