@@ -357,9 +357,28 @@ public class OUITransferListList : OUIBaseList
     /// <param name="vIndex"></param>
     public void DeleteInfo(int vIndex)
     {
+        if (vIndex == mSelectIndex)
+        {
+            if (mSelected != null)
+                mSelected.IsSelect = false;
+            mSelectIndex = -1;
+        }
+        else if (vIndex < mSelectIndex)
+        {
+            mSelectIndex--;
+        }
+        mSelected = null;
         mPlayerNameList.RemoveAt(vIndex);
         Del(vIndex, true);
         Reset();
+        if (mSelectIndex != -1)
+        {
+            foreach (OUITransferListInfo tItem in GetComponentsInChildren<OUITransferListInfo>())
+            {
+                if (tItem.Index == mSelectIndex)
+                    mSelected = tItem;
+            }
+        }
         SaveTransData();
     }
 }
