@@ -47,6 +47,13 @@ public static class TActivityMgr
             if (vActNum != mActivity.ActNum)
                 continue;
 
+            // Weekly and daily activities are recomputed; the others keep the table's times.
+            if (mActivity.RankCycle == 2 || mActivity.RankCycle == 3)
+            {
+                mActivity.StartTime = GetStartTime(mActivity);
+                mActivity.EndTime = GetEndTime(mActivity);
+            }
+
             DateTime dateValue10 = mActivity.StartTime.ToDateTime();
             DateTime dateValue11 = mActivity.EndTime.ToDateTime();
 
