@@ -402,6 +402,8 @@ public class TChatMgr
         // mParagraphHistory.
         if (mCommonList.Count >= mParagraphHistory)
         {
+            if (mCommonList[0].ChannelID < mChannelCount.Length)
+                mChannelCount[mCommonList[0].ChannelID]--;
             mCommonList.RemoveAt(0);
         }
         if (vChat.ChannelID >= mChannelCount.Length)
@@ -416,6 +418,7 @@ public class TChatMgr
             {
                 mCommonList.RemoveAt(i);
                 mChannelCount[vChat.ChannelID]--;
+                break;
             }
         }
 
@@ -527,6 +530,7 @@ public class TChatMgr
             mPlayerList.Clear();
         if (mCommonList != null)
             mCommonList.Clear();
+        Array.Clear(mChannelCount, 0, mChannelCount.Length);
         if (mPrivateList != null)
             mPrivateList.Clear();
         if (mChatPlayerList != null)
