@@ -137,7 +137,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", zPlayerID, "Request", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Request", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Request", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
@@ -168,7 +168,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", zPlayerID, "Delete", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Delete", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Delete", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
@@ -199,7 +199,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", vPlayerID, "Agree", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Agree", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Agree", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
@@ -230,7 +230,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", vPlayerID, "Reject", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Reject", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Reject", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
@@ -261,7 +261,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", vPlayerID, "Send", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Send", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Send", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
@@ -292,7 +292,7 @@ public class TCommunityMgr
 		int        zPlayerID			= GameInfo.RoleMgr.PlayerID;
 		string     vHash				= string.Format("{0}{1}{2}", vPlayerID, "Get", "SERVER_KEY_PLACEHOLDER");
 		string     vPath				= string.Format("http://{0}/DC_Slot/Friend.aspx?PlayerID={1}&ToPlayerID={2}&ToPlayerName={3}&Action={4}&Hash={5}",
-			vIP, zPlayerID, vPlayerID, vName, "Get", Extension.ToMD5(vHash)
+			vIP, zPlayerID, vPlayerID, Uri.EscapeDataString(vName), "Get", Extension.ToMD5(vHash)
 		);
 
 		IEnumerator vEnumerator = Tools.Poster(vPath, vObject);
