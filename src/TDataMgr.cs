@@ -809,7 +809,9 @@ public class TDataMgr
         {
             yield return GameInfo.CoroutineMgr.StartCoroutine(LoadBundle(vPath, "Word_Chinese01", vObject), null);
             // Obj is null when LoadBundle fails, so the cast then gives null.
-            GameInfo.GameMgr.Word_Chinese01 = (vObject.Obj as GameObject).GetComponent<UIFont>();
+            GameObject zFont = vObject.Obj as GameObject;
+            if (zFont != null)
+                GameInfo.GameMgr.Word_Chinese01 = zFont.GetComponent<UIFont>();
         }
         
         GameInfo.DebugMsg("DataMgr Init!");
@@ -1370,15 +1372,19 @@ public class TDataMgr
         if (GameInfo.GameMgr.Word_Chinese02 == null)
         {
             yield return GameInfo.CoroutineMgr.StartCoroutine(LoadBundle(vPath, "Word_Chinese02", vObject), null);
-            // If the bundle fails, vObject.Obj is null and the cast gives null, so GetComponent is
-            // called on null here.
-            GameInfo.GameMgr.Word_Chinese02 = (vObject.Obj as GameObject).GetComponent<UIFont>();
+            // If the bundle fails, vObject.Obj is null and the cast gives null, so the font is
+            // left unset.
+            GameObject zFont02 = vObject.Obj as GameObject;
+            if (zFont02 != null)
+                GameInfo.GameMgr.Word_Chinese02 = zFont02.GetComponent<UIFont>();
         }
 
         if (GameInfo.GameMgr.Word_Symbol == null)
         {
             yield return GameInfo.CoroutineMgr.StartCoroutine(LoadBundle(vPath, "Word_Symbol", vObject), null);
-            GameInfo.GameMgr.Word_Symbol = (vObject.Obj as GameObject).GetComponent<UIFont>();
+            GameObject zSymbol = vObject.Obj as GameObject;
+            if (zSymbol != null)
+                GameInfo.GameMgr.Word_Symbol = zSymbol.GetComponent<UIFont>();
         }
 
         vPath = Const_Common.GetLobbyBundle(eBundleKind.None);
@@ -1390,8 +1396,9 @@ public class TDataMgr
                 continue;
             yield return GameInfo.CoroutineMgr.StartCoroutine(LoadAtlas(vPath, Const_UI.ATLASMAP[i], vObject), null);
             GameObject vAtlas = vObject.Obj as GameObject;
-            // A failed atlas load leaves Obj null, and GetComponent on that null object is reached
-            // here.
+            // A failed atlas load leaves Obj null, and that atlas is skipped.
+            if (vAtlas == null)
+                continue;
             UIAtlas zAtlas = vAtlas.GetComponent<UIAtlas>();
             // The bundle kept in vObject.Bundle by LoadAtlas is not unloaded in this loop; the
             // next LoadAtlas call clears vObject, so the atlas object stays usable.
