@@ -586,7 +586,7 @@ public class THTTPMgr
                 vEVT_Error(vKind);
             }
         }
-        else
+        else if (!mIsCancel)
         {
             GameInfo.GameMgr.Add_Game(vLang, vKind);
             if (vEVT_Finish != null)
@@ -983,6 +983,14 @@ public class THTTPMgr
                             continue;
                         }
 
+                        // 目錄項目
+                        if (vZipEntry.IsDirectory)
+                        {
+                            Directory.CreateDirectory(zPath);
+                            continue;
+                        }
+                        Directory.CreateDirectory(System.IO.Path.GetDirectoryName(zPath));
+
                         // 檔案存在
                         if (System.IO.File.Exists(zPath))
                         {
@@ -1144,7 +1152,7 @@ public class THTTPMgr
         }
         while (mMultiLineDL > 0)
         {
-            if (mNowSize >= TotalSize)
+            if (mNowSize >= TotalSize || mIsCancel)
             {
                 break;
             }
