@@ -552,8 +552,8 @@ public class TLittleGameMgr
             vName = "HighPrizeRecords.txt";
         }
 
-        string vPath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + this.GetPath() + "Save/";
-        string vFullPath = GameInfo.RoleMgr.Base.PlayerID + vName;
+        string vPath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + Const_Common.GetResFilePath((eResData)this.mGameKind) + "Save/";
+        string vFullPath = string.Format(Const_Common.Langeage_Name[(int)GameInfo.LangKind] + GameInfo.RoleMgr.Base.PlayerID + vName);
 
         string vSaveData = string.Empty;
         if (vKind == 0)
@@ -685,6 +685,7 @@ public class TLittleGameMgr
     {
         mPrizeList.Clear();
         mHighPrize = new rSlotPrizeRecord();
+        mHighCount = 0;
     }
 
     /**
