@@ -266,13 +266,15 @@ public partial class TProtocolMgr
         else
         {
             // Code 8 stops auto spin and forces the slot back to idle. Any other nonzero code
-            // leaves Stage as it was, so the slot can stay in its spinning state.
+            // just goes idle so the slot does not stay in its spinning state.
             if (8 == vErr)
             {
                 GameInfo.UIMgr.OpenUI<rUI_Msg>(eUI.Msg, new rUI_Msg(string.Empty, Const_Common.GetDataString(60009)));
                 UI.Slot.DoSetStopAuto();
                 UI.Slot.Stage = Const_Ocean.SlotStage.Ocean_IDLE;
             }
+            else
+                UI.Slot.Stage = Const_Ocean.SlotStage.Ocean_IDLE;
         }
     }
     /// <summary>
