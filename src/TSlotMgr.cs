@@ -132,14 +132,14 @@ public class TSlotMgr
     }
 
     /// <summary>
-    /// Sets StartCount back to true, but mSubCount is not reset here; LoadHistoryRecord overwrites
-    /// it afterwards.
+    /// Sets StartCount back to true and resets mSubCount.
     /// </summary>
     public void ClearRecord()
     {
         mNowGameType = 0;
         mWaitFlag = 0;
         mWaitTime = 0f;
+        mSubCount = 0;
 
         mStartCount = true;
         mSlotRecordList.Clear();
@@ -154,7 +154,7 @@ public class TSlotMgr
     {
         if (SavePrizeRecord(vRecord))
         {
-            mSubCount++;
+            mSubCount = Math.Min(mSubCount + 1, mSlotRecordList.Count);
             mWaitFlag = 1;
             mWaitTime = mWaitRenewSec;
         }
@@ -169,8 +169,8 @@ public class TSlotMgr
     {
         for (int i = mSubCount; i > 0; i--)
         {
-            // If more wins were saved than the 50-record cap keeps, mSubCount exceeds Count and
-            // this index goes negative.
+            // mSubCount never exceeds Count, because ToSaveRecord caps it at the number of records
+            // the 50-record cap keeps.
             int vIndex = mSlotRecordList.Count - i;
             rSlotPrizeData vRecord = mSlotRecordList[vIndex];
             DateTime vDateTime = vRecord.RecTime.ToDateTime();
