@@ -309,6 +309,7 @@ public class TUIMgr
 
             //改變字典索引順序
             this.mUIMap.Remove(vKey);
+            this.mUIMap = new Dictionary<string, TUI_Base>(this.mUIMap);
             this.mUIMap.Add(vKey, vValue);
         }
     }
@@ -387,6 +388,7 @@ public class TUIMgr
 
             //改變字典索引順序
             this.mUIMap.Remove(vKey);
+            this.mUIMap = new Dictionary<string, TUI_Base>(this.mUIMap);
             this.mUIMap.Add(vKey, vValue);
         }
     }
