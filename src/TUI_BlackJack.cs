@@ -166,12 +166,13 @@ public class TUI_BlackJack : TUI_Base
 
     // Polls once per frame end. The welcome message and the enter-scene message wait for
     // OBlackJack to finish its init.
-    while( !mBJ.IsInitFinish )
+    while( mBJ != null && !mBJ.IsInitFinish )
       yield return new WaitForEndOfFrame();
 
     mUIMgr.HideLoading( mShell );
     // Reads the seat and table from BJ, so it must run after the model is set up.
-    Send_IntoScene();
+    if( mBJ != null )
+      Send_IntoScene();
 
     zObject.Dispose();
     zObject = null;
