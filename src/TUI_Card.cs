@@ -113,7 +113,7 @@ public class TUI_Card : TUI_Base
     private void SetData()
     {
         // Draw settings come from the shop screen; if it is not open they keep their defaults, and
-        // MarketData stays null, which the effect and button handlers then dereference.
+        // MarketData stays null, so the effect skips the price and offers only the return button.
         TUI_Shop zUI = (TUI_Shop)mUIMgr.GetUI(eUI.Shop);
         if (zUI == null)
             return;
@@ -135,6 +135,8 @@ public class TUI_Card : TUI_Base
             vObj.transform.Find("Card_1/Card_1_P/2").gameObject.SetActive(false);
         else
             vObj.transform.Find("Card_1/Card_1_P/3").gameObject.SetActive(false);
+        if (MarketData == null)
+            return;
         UITexture vTex = vObj.transform.Find("Card_1/Card_d").GetComponent<UITexture>();
         mUIMgr.Mono.StartCoroutine(LoadBagPackage(vTex,MarketData.Bags,"Mat_Market"));
         vTex = vObj.transform.Find("Card_1/Card_u").GetComponent<UITexture>();
@@ -199,6 +201,12 @@ public class TUI_Card : TUI_Base
         // screen behind the buttons.
         yield return mUIMgr.Mono.StartCoroutine(LoadEffect(0f,vEffectName,SetItemPic));
         yield return new WaitForSeconds(1.5f);
+        if(MarketData == null)
+        {
+            mCancelBtn.SetActive(true);
+            mTitle.SetActive(true);
+            yield break;
+        }
         // Only RequireObj 41006 is priced in diamonds; every other value is labelled as gold. The
         // shown price is the unit price times the draw count, for example 50 per draw with
         // RaffleTime 5 gives 250.
