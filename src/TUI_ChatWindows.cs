@@ -626,6 +626,7 @@ public class TUI_ChatWindows : TUI_Base
         // Tabs are switched by moving panels to x -2000 off screen rather than deactivating them,
         // so their lists keep their state.
         this.mPanel_Private.transform.localPosition = new Vector3(-2000, 0, 0);
+        this.mPanel_Common2.transform.localPosition = new Vector3(-2000f, 0f, 0f);
         this.mPanel_Common.transform.localPosition = new Vector3(0f, 0f, 0f);
         this.mPanel_ButtonMgr.transform.localPosition = new Vector3(0f, 0f, 0f);
         this.mTag = 1;
