@@ -360,8 +360,8 @@ public class TUI_FlowerSlot : TUI_Base
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
         // Hiding the loading screen waits for the machine's own setup. If the machine model failed
-        // to load, Slot is null and this check throws.
-        while (!Slot.IsInitFinish)
+        // to load, Slot is null and there is nothing to wait for.
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -376,7 +376,7 @@ public class TUI_FlowerSlot : TUI_Base
 
         // The welcome message button triggers the coin exchange, so no exchange happens until the
         // player dismisses it.
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         vObject.Dispose();
         vObject = null;
@@ -524,10 +524,14 @@ public class TUI_FlowerSlot : TUI_Base
     /// </summary>
     void SetInfoListPosition(GameObject[] m_InfoList)
     {
+        if (m_InfoList[0] == null)
+            return;
         Vector3 firstPosition = m_InfoList[0].transform.localPosition;
         int addHeight = 0;
         for (int i = 0; i < m_InfoList.Length; i++)
         {
+            if (m_InfoList[i] == null)
+                continue;
             Vector3 thisPos = m_InfoList[i].transform.localPosition;
             if (i != 0)
             {
