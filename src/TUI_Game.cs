@@ -161,7 +161,7 @@ public class TUI_Game : TUI_Base
 
         // mGameEffectList is never assigned in this class, so it stays null here. Returns null
         // when no effect has that name.
-        for (int i = 0; i < mGameEffectList.Length; i++)
+        for (int i = 0; mGameEffectList != null && i < mGameEffectList.Length; i++)
         {
             if (vName == mGameEffectList[i].name)
             {
