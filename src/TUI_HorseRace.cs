@@ -308,7 +308,7 @@ public class TUI_HorseRace : TUI_Base
     {
         if (mHorseRace != null)
         {
-            if (GameInfo.ChatMgr.Chat != null)
+            if (GameInfo.ChatMgr != null && GameInfo.ChatMgr.Chat != null)
             {
                 GameInfo.ChatMgr.Chat.Clear();
             }
