@@ -43,8 +43,9 @@ public class TUI_HorseRaceSelect : TUI_Base
     {
         mPanel_HorseRaceSelect = null;
 
-        // Throws if the panel never loaded, because mInfo is created only when it does.
-        mInfo.Clear();
+        // mInfo is created only when the panel loads, so it may be null here.
+        if (mInfo != null)
+            mInfo.Clear();
         mInfo = null;
 
         base.CloseUI();
