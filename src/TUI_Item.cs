@@ -432,6 +432,7 @@ public class TUI_Item : TUI_Base
         mTOther.text = Const_Common.GetDataString(45503);
         mTLimite.text = "限時道具";
         SetFontColor(eItemButtonKind.Limite);
+        mItemList.GameType = (int)vObject;
         mLimiteItemList.GameType = (int)vObject;
         mLimiteItemList.Reset();
     }
