@@ -100,6 +100,8 @@ public class TUI_LittleGameList : TUI_Base
         // mTexList is nulled too, so a reopened screen builds a fresh list.
         mPanel_LittleGameList = null;
         mGameList = null;
+        mLoadIndex = 1;
+        mLoadTexEnd = false;
         if (mTexList != null)
         {
             mTexList.Clear();
