@@ -844,9 +844,10 @@ public class TUI_LoginPrize : TUI_Base
                 mPLoading[i].gameObject.SetActive(true);
             }
 
-            if (vData[i].Name == null || vData[i].Name == string.Empty || vData[i].Name == "None")
+            string tIcon = vData[i].Icon;
+            if (tIcon == null || tIcon == string.Empty || tIcon == "None")
             {
-                vData[i].Name = "slot_00000";
+                tIcon = "slot_00000";
             }
 
             if (vData[i].Mat == null || vData[i].Mat == string.Empty || vData[i].Mat == "None")
@@ -854,7 +855,7 @@ public class TUI_LoginPrize : TUI_Base
                 vData[i].Mat = "Mat_Object";
             }
 
-            yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(vPath, vData[i].Mat, vData[i].Icon, vObject));
+            yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(vPath, vData[i].Mat, tIcon, vObject));
 
             if (vObject.Obj != null)
             {
