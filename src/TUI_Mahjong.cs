@@ -172,7 +172,7 @@ public class TUI_Mahjong : TUI_Base
 
         // Loading stays visible until OMahjong reports init done. mMahjong is only created when
         // the panel loaded.
-        while (!mMahjong.IsInitFinish)
+        while (mMahjong != null && !mMahjong.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
