@@ -270,8 +270,8 @@ public class TUI_NewHeroSlot : TUI_Base
         SetDepth(mShell);
 
         // Waits one frame at a time until the machine finishes its setup. If the item failed to
-        // load, mHeroSlot is null and this throws.
-        while (!mHeroSlot.InitFinish)
+        // load, mHeroSlot is null and there is nothing to wait for.
+        while (mHeroSlot != null && !mHeroSlot.InitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -286,7 +286,7 @@ public class TUI_NewHeroSlot : TUI_Base
 
         //開啟歡迎訊息
         GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg,
-                new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mHeroSlot.ShopIntroduction +Const_Common.GetDataString(50007), Button_WelcomeMsg));
+                new rUI_WelcomeMsg(Const_Common.GetDataString(40010), zData_Slot.Introduction +Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         // Releases the shared load holder only after every load that uses it has finished.
         vObject.Dispose();
