@@ -173,8 +173,8 @@ public class TUI_PushDots:TUI_Base
 		SetDepth(mShell);
 
 		// Polls once per frame until the model reports init done, with the loading overlay still
-		// up. If Item_PushDots failed to load, mPushDots is null and this throws.
-		while(!mPushDots.IsInitFinish)
+		// up. If Item_PushDots failed to load, mPushDots is null and the wait is skipped.
+		while(mPushDots!=null&&!mPushDots.IsInitFinish)
 		{
 			yield return new WaitForEndOfFrame();
 		}
