@@ -190,6 +190,20 @@ public class TUI_SanGoSlot : TUI_Base
 
         if (mTexture != null)
         {
+            RenderTexture vRenderTexture = mTexture.mainTexture as RenderTexture;
+            if (vRenderTexture != null)
+            {
+                foreach (Camera camera in Camera.allCameras)
+                {
+                    if (camera.targetTexture == vRenderTexture)
+                    {
+                        camera.targetTexture = null;
+                    }
+                }
+                mTexture.mainTexture = null;
+                vRenderTexture.Release();
+                GameObject.Destroy(vRenderTexture);
+            }
             GameObject.Destroy(mTexture);
             mTexture = null;
         }
