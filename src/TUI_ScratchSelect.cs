@@ -116,15 +116,16 @@ public class TUI_ScratchSelect : TUI_Base
 		this.mUIMgr.HideLoading(this.mShell);
 		vObject.Dispose();
 		vObject = null;
-		// mData has one slot per card on sale. Each matched table row keeps its table index, and
-		// rows not on sale stay at the default value.
+		// mData has one slot per card on sale. Matched table rows are stored from the start in
+		// table order, and unused slots stay at the default value.
 		this.mData = new rScratch[(int)this.mCount];
+		int vFilled = 0;
 		for (int i = 0; i < GameInfo.DataMgr.Data_Scratch.GetCount(); i++)
 		{
 			rScratch vData = GameInfo.DataMgr.Data_Scratch.GetDataByIndex(i);
 			if (this.CheckNeedAdd(vData.ID))
 			{
-				this.mData[i] = vData;
+				this.mData[vFilled++] = vData;
 			}
 		}
 		this.SetCardList();
