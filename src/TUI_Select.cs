@@ -287,7 +287,7 @@ public class TUI_Select : TUI_Base
 
             OnUIClick("Panel_Select/Panel_Main/Button_Back", Button_Back);
 			// 比率按鈕
-			for (int i = 0; i < 4; ++i)
+			for (int i = 0; i < mButton_Rate.Length; ++i)
 			{
 				OnUIClick("Panel_Select/Panel_Main/Panel_Popup/Button_Rate" + (i+1), Button_Rate, i);
 			}
@@ -461,8 +461,8 @@ public class TUI_Select : TUI_Base
 			return;
 		}
 
-		// The index comes from the click registration, which binds only indices 0–3, so the fifth
-		// button (index 4) has no handler.
+		// The index comes from the click registration, which binds one index to each rate
+		// button.
 		int iIndex = (int)vObject;
 
 		// button失效
