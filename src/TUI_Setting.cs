@@ -132,10 +132,13 @@ public class TUI_Setting : TUI_Base
 		SetWords();
       }
 
-      // Init runs even when the bundle failed to load. In that case the tab fields are still null,
-      // and the ButtonClick call inside Init touches them.
-      Init();
-      SetEventMask(mPanel_Setting);
+      // Init and the event mask run only when the bundle loaded, because the tab fields and the
+      // panel are otherwise still null, and both touch them.
+      if(mPanel_Setting != null)
+      {
+        Init();
+        SetEventMask(mPanel_Setting);
+      }
       SetDepth(mShell);
       mUIMgr.HideLoading(mShell);
 
