@@ -53,8 +53,7 @@ public class TUI_ShopList : TUI_Base
 
         rUI_Shop vData = (rUI_Shop)(object)vValue;
         
-        // The loading indicator is hidden again further down, inside the branch that runs once the
-        // panel loads.
+        // The loading indicator is hidden again further down, whether or not the panel loads.
         mUIMgr.ShowLoading(mShell);
 		//-----------------------------------
 		TResObject vObject = new TResObject();
@@ -155,6 +154,10 @@ public class TUI_ShopList : TUI_Base
             }
 
 		}
+		else
+		{
+			mUIMgr.HideLoading(mShell);
+		}
 	}
 	
 	//------------------------------------------
@@ -235,6 +238,12 @@ public class TUI_ShopList : TUI_Base
 	/// </summary>
 	public void Finish_QueryInventory(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 	{
+		// The screen may have closed while the query ran; then only the loading indicator is left.
+		if (mShell == null)
+		{
+			GameInfo.UIMgr.HideUI("UI_Loading");
+			return;
+		}
 		
 		if (skus != null)
 		{
