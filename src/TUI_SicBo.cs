@@ -162,16 +162,26 @@ public class TUI_SicBo : TUI_Base
 
 		// Send_IntoScene reads SB, so this loop waits for OSicBo to report IsInitFinish, checking
 		// once per frame.
-		while (mSB.IsInitFinish == false)
+		while (mSB != null && mSB.IsInitFinish == false)
 		{
 			yield return new WaitForEndOfFrame();
+		}
+
+		// A screen closed during the wait has nothing left to show or enter.
+		if (mShell == null)
+		{
+			vObject.Dispose();
+			yield break;
 		}
 		
 		mUIMgr.HideLoading(mShell);
 
 		// Sending happens only after initialisation, so the server gets the final seat index and
 		// table id.
-		Send_IntoScene();
+		if (mSB != null)
+		{
+			Send_IntoScene();
+		}
 		
 		vObject.Dispose();
         vObject = null;
