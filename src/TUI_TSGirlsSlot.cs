@@ -208,15 +208,25 @@ public class TUI_TSGirlsSlot : TUI_Base
             this.mSlot.ShopIntroduction = ((rUI_SlotData)zValue).Introduction;
             // VIP level 0 sees the trial table label. Other players see the exchange rate as
             // "rate:1", so a rate of 100 shows "100:1".
-            if ((int)GameInfo.RoleMgr.VIPLevel == 0)
-                this.mAuthObj.text = "[FFFF00]試玩機台[-]";
-            else
-                this.mAuthObj.text = string.Concat((object)this.mSlot.ExchengRate) + ":1";
+            if ((UnityEngine.Object)this.mAuthObj != (UnityEngine.Object)null)
+            {
+                if ((int)GameInfo.RoleMgr.VIPLevel == 0)
+                    this.mAuthObj.text = "[FFFF00]試玩機台[-]";
+                else
+                    this.mAuthObj.text = string.Concat((object)this.mSlot.ExchengRate) + ":1";
+            }
         }
         // Depth is set only after all three AddToBone calls. The model panel then copies the slot
         // panel's depth so both draw on one layer, which needs both loads to have produced an
         // object.
         this.SetDepth(mShell);
+        if ((UnityEngine.Object)this.mPanel_Slot == (UnityEngine.Object)null || (UnityEngine.Object)this.mModel_Slot == (UnityEngine.Object)null)
+        {
+            this.mUIMgr.HideLoading(mShell);
+            vObject.Dispose();
+            vObject = (TResObject)null;
+            yield break;
+        }
         UIPanel uiPanel1 = ((Component)this.mPanel_Slot.transform).GetComponent<UIPanel>();
         UIPanel uiPanel2 = ((Component)this.mModel_Slot.transform).GetComponent<UIPanel>();
         uiPanel2.depth = uiPanel1.depth;
