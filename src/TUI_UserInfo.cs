@@ -161,9 +161,11 @@ public class TUI_UserInfo : TUI_Base
         vObject = null;
         // This chooses the opening tab. Your own record opens the transfer tab, which passes the
         // nickname string as the unused click argument and still runs the VIP and level check, so
-        // the message may pop up on open. Another player opens the person tab.
+        // the message may pop up on open; the person tab is set first and stays when it does.
+        // Another player opens the person tab.
         if (GameInfo.RoleMgr.PlayerID == ((rAllRecordType)value).PlayerID)
         {
+            Button_Person(null);
             Button_Transfer(((rAllRecordType)value).NickName);
         }
         else
@@ -355,6 +357,7 @@ public class TUI_UserInfo : TUI_Base
         vInfoValue.Title = iTitle;
         vInfoValue.IconName = iIconName;
         vInfoValue.Kind = iKind;
+        vInfoValue.Text = iText;
 
         switch (iKind)
         {
@@ -453,10 +456,9 @@ public class TUI_UserInfo : TUI_Base
                     string.Empty,
                     Const_Common.PERSON_KEEPER[i].IconName, Const_Common.PERSON_KEEPER[i].Kind);
                 // Entries whose text comes back empty are dropped, so the result can be shorter
-                // than the source table. GetInfoValue never leaves Text empty except when a lookup
-                // such as GetKeeperName returns an empty string. In the STOREPOINT and BETPOINT
-                // cases with no VIPStoredValue, the iText argument (string.Empty) is never copied
-                // in, so Text stays default.
+                // than the source table. GetInfoValue leaves Text empty when a lookup such as
+                // GetKeeperName returns an empty string. In the STOREPOINT and BETPOINT cases with
+                // no VIPStoredValue, Text keeps the iText argument (string.Empty).
                 if (vInfo.Text.Length != 0)
                 {
                     vInfoAry_Caption.Add(vInfo);
