@@ -118,6 +118,10 @@ public static class Tools {
         vTex2D.ReadPixels(vRect, 0, 0);
         vTex2D.Apply();
         RenderTexture.active = vCurrentRT;
+        RenderTexture vTargetRT = vCamera.targetTexture;
+        vCamera.targetTexture = null;
+        vTargetRT.Release();
+        UnityEngine.Object.Destroy(vTargetRT);
         byte[] vData = vTex2D.EncodeToPNG();
         Save(vPath, vFileName, vData);
         // The temporary camera object is destroyed only after the file has been written.
