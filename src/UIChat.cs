@@ -638,9 +638,9 @@ public class OUIChat : MonoBehaviour
     /// </summary>
     void Start()
     {
-        for (int intIDX = 1; intIDX < 3; intIDX++)
+        for (int intIDX = 1; intIDX <= 3; intIDX++)
         {
-            // Click handlers are registered by path for Line1 and Line2 only.
+            // Click handlers are registered by path for Line1, Line2 and Line3.
             this.mUI.OnUIClick("Panel_Chat/Container/Chat/Line" + intIDX, this.OpenChatWindows);
         }
 
