@@ -416,4 +416,22 @@ public class OtherGameTests
             PlayLittleRound(vRun, "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball", "/UI_01/Button03", "02");
         }
     }
+
+    /// <summary>The prize request refused: Start comes back, and the next Start plays a round (its price taken).</summary>
+    [Fact]
+    public void BasketballPlaysOnAfterItsPrizeRequestIsRefused()
+    {
+        const string Panel = "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball";
+        using (GameRun vRun = new GameRun("other-basketball-prizeerror.json"))
+        {
+            EnterLittleGame(vRun, "0000", 203);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Panel) && Shows(vRun, Welcome), 10), "the game did not open");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Panel + "/PlayerMoney/MoneyValue") == "123456", 5), "the coins did not show");
+            vRun.Click(Panel + "/UI_01/Button03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(41, 4) && Shows(vRun, Panel + "/UI_01/Button03"), 20), "Start did not come back");
+            vRun.Click(Panel + "/UI_01/Button03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Panel + "/PlayerMoney/MoneyValue") == "121456", 5), "the next round did not start");
+        }
+    }
 }

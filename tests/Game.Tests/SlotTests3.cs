@@ -93,6 +93,27 @@ public class SlotTests3
         }
     }
 
+    /// <summary>Fruit: Start after a small win (which it may skip) sends one spin, not two.</summary>
+    [Fact]
+    public void FruitStartAfterASmallWinSendsOneSpin()
+    {
+        const string Slot = Root + "UI_FruitSlot/Panel_FruitSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-fruit.json"))
+        {
+            SlotTests1.Enter(vRun, 112, eUI.FruitSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "36", 5), "the changed coins do not show");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "16", 15), "the win does not show");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 16, 5) >= 2, 5), "the second spin did not leave");
+            vRun.Wait(1);
+            Assert.Equal(2, Count(vRun, 16, 5));
+        }
+    }
+
     [Fact]
     public void TsGirlsSpinsAutoSpinsAndQuits()
     {
