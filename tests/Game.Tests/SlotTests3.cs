@@ -175,6 +175,25 @@ public class SlotTests3
     }
 
     [Fact]
+    public void TsGirlsLineOfFiveWildsPaysIt()
+    {
+        const string Slot = Root + "UI_TSGirlsSlot/Panel_TsSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-tsgirls-wild.json"))
+        {
+            SlotTests1.Enter(vRun, 114, eUI.TsGirlsSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "60", 5), "the changed coins do not show");
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(23, 6), 5), "the stop did not leave");
+            // Five wilds (symbol 10) fill the top row: line 1 pays its 500 at the bet of 1x, and the result's coins show.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "500", 30), "the win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "551", 10), "the result's coins do not show");
+        }
+    }
+
+    [Fact]
     public void OceanSpinsAutoSpinsAndQuits()
     {
         const string Slot = Root + "UI_OceanSlot/Panel_OceanSlot/";

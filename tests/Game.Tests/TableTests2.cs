@@ -187,6 +187,28 @@ public class TableTests2
         }
     }
 
+    [Fact]
+    public void PushDotsTenAndElevenShowThePointOfTheEleven()
+    {
+        const string Game = "UI_Root/Item_Root/MainCamera/UI_PushDots/Panel_PushDots/";
+        const string Chips = "UI_Root/Item_Root/MainCamera/UI_PushDots/Panel_PokerBet/Container_ChipButton/ButtonContent/Container/";
+        const string West = Game + "players/Player-2/";
+        using (GameRun vRun = new GameRun("table-pushdots-eleven.json"))
+        {
+            OpenGame(vRun, 17);
+            Assert.True(vRun.RunUntil(() => vRun.Label(TableList + "/Table01/ID") == "100-2K", 10));
+            vRun.Click(TableList + "/Table01");
+            ClickWhenShown(vRun, Confirm);
+            ClickWhenShown(vRun, Welcome);
+            Assert.True(vRun.RunUntil(() => vRun.Label(Game + "UI_M/UI_Money/NowMoney/Value") == "3000", 10));
+            vRun.Click(Chips + "0000");
+            vRun.Click(Game + "players/BetArea/D_South");
+            // West's 10 and 11 (sum 21): the ten's result shows the eleven's point, 1.
+            Assert.True(vRun.RunUntil(() => Shown(vRun, West + "EF/EF03"), 40));
+            Assert.Equal("a-1", vRun.Sprite(West + "EF/EF03/A01/01"));
+        }
+    }
+
     /// <summary>A tap as NGUI delivers it: a press, then its release.</summary>
     static void Tap(GameRun vRun, string vPath)
     {
