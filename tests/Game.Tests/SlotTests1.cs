@@ -264,6 +264,9 @@ public class SlotTests1
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/BonusMoney/Number") == "200", 10), "no bonus summary");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Coin) == "4900", 10), "the result's coins do not show");
             Assert.Equal("4900", vRun.Label(Slot + "Panel_FlowerSlot/UI/F_numeral/CREDIT"));
+            // The bonus's end stops the lamps' loop: its number stays hidden.
+            vRun.Wait(0.2f);
+            Assert.Null(vRun.Find(Slot + "Panel_FlowerSlot/UI/F_L/LEDNUM"));
             AutoSpins(vRun, Slot + "Panel_FlowerSlot/InfoContainer/Button_Auto", 24, 2);
             InfoScreen(vRun, Slot + "Panel_FlowerSlot/InfoContainer/SlotInfo/Button_Info");
             // A last round (the 4th stop's reply) leaves 250 coins, less than a bet (3 x 100): the press bets nothing
