@@ -274,6 +274,10 @@ public class OtherGameTests
             GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50857)), 5), "no message for too few coins");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "the total did not follow");
             Assert.False(vRun.Sent(39, 5));
+            // A count typed in is the one that plus checks and raises: 1 typed, plus gives 2 again.
+            vRun.Type(Buy + "BuyInfo/Item_Input/Input", "1");
+            vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "plus did not raise the typed count");
             // Confirmed: the odds are asked for again and, unchanged, the bet leaves: round 7, home side (2), handicap (1), 200.
             vRun.Click(Buy + "Button_Confirm");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(39, 5), 5), "the bet did not leave");
