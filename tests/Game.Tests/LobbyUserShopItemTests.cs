@@ -276,6 +276,31 @@ public class LobbyUserShopItemTests
     }
 
     [Fact]
+    public void TransferTabsCommonListKeepsThePickedPlayerWhenARowAboveIsDeleted()
+    {
+        const string Transfer = User + "Panel_Transfer/Container_Transfer/";
+        const string List = Box + "UI_TransferList/Panel_TransferList/";
+        const string Row = List + "Panel_Main/Panel_List/Container/";
+        using (GameRun vRun = new GameRun("lobbyA-transfer.json"))
+        {
+            string vSave = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/Save/";
+            Tools.Save(vSave, "1TransRecord.txt", System.Text.Encoding.UTF8.GetBytes("[{\"PlayerName\":\"Alice\"},{\"PlayerName\":\"Bob\"},{\"PlayerName\":\"Carol\"}]"));
+            vRun.LoginToLobby();
+            Opens(vRun, GameRun.TopBar + "/Symbol/Background", User + "Panel_Person");
+            vRun.Click(User + "Button_Transfer");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Transfer + "Button_CommonList") != null, 5), "the transfer tab did not show");
+            Opens(vRun, Transfer + "Button_CommonList", Row + "0002/Player/Name/label");
+            // Bob picked, then Alice deleted: Bob moves up a row and stays the one picked.
+            vRun.Click(Row + "0001");
+            vRun.Click(Row + "0000/Player/Button_Delete");
+            Assert.Equal("Bob", vRun.Label(Row + "0000/Player/Name/label"));
+            vRun.Click(List + "Panel_Main/Button_Submit");
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.UIMgr.GetUI(eUI.TransferList) == null, 5), "the list did not close");
+            Assert.Equal("Bob", vRun.Label(Transfer + "Name/Input/Label"));
+        }
+    }
+
+    [Fact]
     public void TransferTabOfAnUnverifiedPlayerTellsWhyAndItsButtonOpensPhoneAuth()
     {
         const string Error = User + "Panel_Transfer/Container_Error/";

@@ -258,6 +258,26 @@ public class SlotTests3
         }
     }
 
+    [Fact]
+    public void OceanSpinRefusedByTheServerLeavesTheSlotReadyToSpinAgain()
+    {
+        const string Slot = Root + "UI_OceanSlot/Panel_OceanSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-ocean-refused.json"))
+        {
+            SlotTests1.Enter(vRun, 113, eUI.OceanSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "40", 5), "the changed coins do not show");
+            // The first spin's reply refuses it (code 5): the slot goes back to idle and the next spin leaves.
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 5), 5), "the spin did not leave");
+            vRun.Wait(1);
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 21, 5) == 2, 5), "the slot stays in its spin");
+        }
+    }
+
     /// <summary>
     /// Fruit: a stop whose reply turns the game into Rush (3 bonus spins, nine diamonds) shows the bonus banner
     /// with its count, then the count above the reels; a Rush spin (2 left, won 8) counts down and adds to the
