@@ -315,8 +315,8 @@ public class TUI_MowCowSLot : TUI_Base
         this.SetDepth(mShell);
 
         // Waits until the slot model reports ready; if the model failed to load, Slot is null and
-        // this throws.
-        while (Slot.IsInitFinish == false)
+        // there is nothing to wait for.
+        while (Slot != null && Slot.IsInitFinish == false)
         {
             yield return new WaitForEndOfFrame();
         }			            
@@ -327,7 +327,7 @@ public class TUI_MowCowSLot : TUI_Base
         GameInfo.RoleMgr.GameKind = ((rUI_SlotData)zValue).GameType;
         GameInfo.SlotMgr.LoadHistoryRecord();
         Send_IntoScene();
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
         // Free Memory
         vObject.Dispose();
         vObject = null;
