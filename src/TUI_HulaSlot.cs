@@ -224,7 +224,7 @@ public class TUI_HulaSlot : TUI_Base
         // slot model bone.
         this.FindChild("Panel_HulaSlot").transform.localPosition = new Vector3(0, 0, 11);
 
-        while (!Slot.IsInitFinish) yield return new WaitForEndOfFrame();
+        while (Slot != null && !Slot.IsInitFinish) yield return new WaitForEndOfFrame();
 
         mUIMgr.HideLoading(mShell);
         // GameKind is set before IntoScene is sent and before the welcome message, so handlers for
@@ -234,7 +234,7 @@ public class TUI_HulaSlot : TUI_Base
         this.Send_IntoScene();
         // Closing this welcome message calls Button_WelcomeMsg, which opens the coin change, so
         // coin exchange always comes after the welcome text.
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), zValue.Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         vObject.Dispose();
         vObject = null;
