@@ -276,7 +276,7 @@ public class TUI_FruitSlot : TUI_Base
         SetDepth(mShell);
 
         // 等待遊戲初始化完成
-        while (!Slot.IsInitFinish)
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -292,7 +292,7 @@ public class TUI_FruitSlot : TUI_Base
         // 開啟歡迎訊息
         GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, 
                                               new rUI_WelcomeMsg(   Const_Common.GetDataString(40010),
-                                                                    mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+                                                                    ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007),
                                                                     Button_WelcomeMsg )
                                               );
         vObject.Dispose();
