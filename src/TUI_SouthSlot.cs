@@ -390,13 +390,13 @@ public class TUI_SouthSlot : TUI_Base
     SetDepth(mShell);
 
     //=========================================================
-    while (!Slot.IsInitFinish)
+    while (Slot != null && !Slot.IsInitFinish)
     {
       yield return new WaitForEndOfFrame();
     }
 
     /// 台幣10 埃及幣不顯示 JPBar
-    if (mSlot.ExchengRate == 50)
+    if (mSlot != null && mSlot.ExchengRate == 50)
     {
       mSlot.JPPrizeObj.SetActive(false);
     }
@@ -413,7 +413,7 @@ public class TUI_SouthSlot : TUI_Base
     Send_IntoScene();
     // The welcome text is the shop introduction followed by a fixed string. Its button changes
     // coin and then closes the message.
-    GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+    GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
     // The holder is released only after the last of the three loads.
     vObject.Dispose();
     vObject = null;
