@@ -397,7 +397,7 @@ public class TUI_OceanSlot : TUI_Base
 		
 		SetDepth(mShell);
 		
-		while (!Slot.IsInitFinish)
+		while (Slot != null && !Slot.IsInitFinish)
 		{
 			yield return new WaitForEndOfFrame();
 		}
@@ -407,7 +407,7 @@ public class TUI_OceanSlot : TUI_Base
 		GameInfo.SlotMgr.LoadHistoryRecord();
 		Send_IntoScene();
 
-		GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+		GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), zValue.Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 		
 		vObject.Dispose();
 		vObject = null;
