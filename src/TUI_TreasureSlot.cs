@@ -331,8 +331,8 @@ public class TUI_TreasureSlot: TUI_Base
         SetDepth(mShell);
 
         // Waits frame by frame until the machine reports init done before the loading screen is
-        // hidden; this never ends if the slot model failed to load.
-        while (!Slot.IsInitFinish)
+        // hidden; if the slot model failed to load there is nothing to wait for.
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -349,7 +349,7 @@ public class TUI_TreasureSlot: TUI_Base
         // The welcome text puts the machine's introduction before a fixed string; closing it
         // through Button_WelcomeMsg starts the coin exchange.
         GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010),
-            mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+            vData.Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         vObject.Dispose();
         vObject = null;
