@@ -319,9 +319,9 @@ public class TUI_JokerSlot : TUI_Base
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
 
-        // Blocks until the slot model finishes its own setup; this loop assumes the slot model was
-        // loaded, so Slot must be non-null here.
-        while (Slot.IsInitFinish == false)
+        // Blocks until the slot model finishes its own setup; if the slot model failed to load,
+        // Slot is null and there is nothing to wait for.
+        while (Slot != null && Slot.IsInitFinish == false)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -334,7 +334,7 @@ public class TUI_JokerSlot : TUI_Base
         Send_IntoScene();
 
         // Closing the welcome message triggers the coin change through Button_WelcomeMsg.
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
 
         vObject.Dispose();
         vObject = null;
