@@ -262,9 +262,9 @@ public class TUI_RaltalioSlot : TUI_Base
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
 
-        // Waits one frame at a time until the machine reports it is ready; this reads Slot
-        // directly, so a missing model makes it throw.
-        while (!Slot.IsInitFinish)
+        // Waits one frame at a time until the machine reports it is ready; with a missing model
+        // there is nothing to wait for.
+        while (Slot != null && !Slot.IsInitFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -279,7 +279,7 @@ public class TUI_RaltalioSlot : TUI_Base
 
         // The welcome message's button callback triggers the coin change and then closes the
         // message.
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007), Button_WelcomeMsg));
         
         vObject.Dispose();
         vObject = null;
