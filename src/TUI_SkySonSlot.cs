@@ -328,9 +328,9 @@ public class TUI_SkySonSlot : TUI_Base {
         SetInfoListPosition(mInfoList);
         SetDepth(mShell);
 
-        // Waits each frame until the machine model is ready; Slot is read without a null check, so
-        // a failed model load stops the build here.
-        while (!Slot.IsFinish)
+        // Waits each frame until the machine model is ready; after a failed model load Slot is null
+        // and there is nothing to wait for.
+        while (Slot != null && !Slot.IsFinish)
         {
             yield return new WaitForEndOfFrame();
         }
@@ -343,12 +343,13 @@ public class TUI_SkySonSlot : TUI_Base {
 
         Send_IntoScene();
 
-        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), mSlot.ShopIntroduction + Const_Common.GetDataString(50007),
+        GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), ((rUI_SlotData)zValue).Introduction + Const_Common.GetDataString(50007),
                                                           Button_WelcomeMsg));
         
         // Auto-spin is enabled only at the end of the build; before this, Button_Auto returns
         // straight away.
-        mSlot.IsOpenAuto = true;
+        if (mSlot != null)
+            mSlot.IsOpenAuto = true;
 
         // The shared load holder is released only after all three loads have been read.
         vObject.Dispose();
