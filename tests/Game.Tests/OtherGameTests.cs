@@ -82,6 +82,19 @@ public class OtherGameTests
     }
 
     [Fact]
+    public void ScratchListsTheOnlyCardOnSaleThatIsTheTablesSecondRow()
+    {
+        const string Select = Box + "UI_ScratchSelect/Panel_ScratchSelect/Panel_Main/";
+        using (GameRun vRun = new GameRun("other-scratch-one.json"))
+        {
+            EnterFromLobby(vRun, 14);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Select + "Panel_List/0/01/Background") == "Scratch2", 10), "the card list did not show card 2");
+            vRun.Click(Select + "Panel_List/0/01");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Box + "UI_BuyMsg/Panel_BuyMessage/Button_Confirm"), 5), "no buy box");
+        }
+    }
+
+    [Fact]
     public void BingoIgnoresCardsOverTheCoinsBuysTwoMarksTheBallsAndLeaves()
     {
         const string Select = Box + "UI_BingoSelect/Panel_BingoSelect/Panel_Main/";
