@@ -82,6 +82,19 @@ public class OtherGameTests
     }
 
     [Fact]
+    public void ScratchListsTheOnlyCardOnSaleThatIsTheTablesSecondRow()
+    {
+        const string Select = Box + "UI_ScratchSelect/Panel_ScratchSelect/Panel_Main/";
+        using (GameRun vRun = new GameRun("other-scratch-one.json"))
+        {
+            EnterFromLobby(vRun, 14);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sprite(Select + "Panel_List/0/01/Background") == "Scratch2", 10), "the card list did not show card 2");
+            vRun.Click(Select + "Panel_List/0/01");
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Box + "UI_BuyMsg/Panel_BuyMessage/Button_Confirm"), 5), "no buy box");
+        }
+    }
+
+    [Fact]
     public void BingoIgnoresCardsOverTheCoinsBuysTwoMarksTheBallsAndLeaves()
     {
         const string Select = Box + "UI_BingoSelect/Panel_BingoSelect/Panel_Main/";
@@ -274,6 +287,10 @@ public class OtherGameTests
             GameRun.Assert(vRun.RunUntil(() => vRun.BubbleSays(GameInfo.DataMgr.Data_String.GetTextByID(50857)), 5), "no message for too few coins");
             GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "the total did not follow");
             Assert.False(vRun.Sent(39, 5));
+            // A count typed in is the one that plus checks and raises: 1 typed, plus gives 2 again.
+            vRun.Type(Buy + "BuyInfo/Item_Input/Input", "1");
+            vRun.Click(Buy + "BuyInfo/Item_Input/Input/Button_UP");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Buy + "BuyInfo/Item_Input/Input/TotalMoney") == "200 金幣", 5), "plus did not raise the typed count");
             // Confirmed: the odds are asked for again and, unchanged, the bet leaves: round 7, home side (2), handicap (1), 200.
             vRun.Click(Buy + "Button_Confirm");
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(39, 5), 5), "the bet did not leave");
@@ -414,6 +431,24 @@ public class OtherGameTests
             EnterLittleGame(vRun, "0000", 203);
             Assert.Equal("02", Body(vRun, 41, 1));
             PlayLittleRound(vRun, "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball", "/UI_01/Button03", "02");
+        }
+    }
+
+    /// <summary>The prize request refused: Start comes back, and the next Start plays a round (its price taken).</summary>
+    [Fact]
+    public void BasketballPlaysOnAfterItsPrizeRequestIsRefused()
+    {
+        const string Panel = "UI_Root/Item_Root/MainCamera/UI_Basketball/Panel_Basketball";
+        using (GameRun vRun = new GameRun("other-basketball-prizeerror.json"))
+        {
+            EnterLittleGame(vRun, "0000", 203);
+            GameRun.Assert(vRun.RunUntil(() => Shows(vRun, Panel) && Shows(vRun, Welcome), 10), "the game did not open");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Panel + "/PlayerMoney/MoneyValue") == "123456", 5), "the coins did not show");
+            vRun.Click(Panel + "/UI_01/Button03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(41, 4) && Shows(vRun, Panel + "/UI_01/Button03"), 20), "Start did not come back");
+            vRun.Click(Panel + "/UI_01/Button03");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Panel + "/PlayerMoney/MoneyValue") == "121456", 5), "the next round did not start");
         }
     }
 }

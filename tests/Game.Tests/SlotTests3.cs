@@ -93,6 +93,27 @@ public class SlotTests3
         }
     }
 
+    /// <summary>Fruit: Start after a small win (which it may skip) sends one spin, not two.</summary>
+    [Fact]
+    public void FruitStartAfterASmallWinSendsOneSpin()
+    {
+        const string Slot = Root + "UI_FruitSlot/Panel_FruitSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-fruit.json"))
+        {
+            SlotTests1.Enter(vRun, 112, eUI.FruitSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "36", 5), "the changed coins do not show");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "16", 15), "the win does not show");
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 16, 5) >= 2, 5), "the second spin did not leave");
+            vRun.Wait(1);
+            Assert.Equal(2, Count(vRun, 16, 5));
+        }
+    }
+
     [Fact]
     public void TsGirlsSpinsAutoSpinsAndQuits()
     {
@@ -150,6 +171,25 @@ public class SlotTests3
             Assert.Equal(22, Count(vRun, 23, 5));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             SlotTests1.Quit(vRun, Slot + "InfoContainer/Button_Quit", 23);
+        }
+    }
+
+    [Fact]
+    public void TsGirlsLineOfFiveWildsPaysIt()
+    {
+        const string Slot = Root + "UI_TSGirlsSlot/Panel_TsSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-tsgirls-wild.json"))
+        {
+            SlotTests1.Enter(vRun, 114, eUI.TsGirlsSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "60", 5), "the changed coins do not show");
+            vRun.Click(Slot + "UI_TS00/01/Button01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(23, 6), 5), "the stop did not leave");
+            // Five wilds (symbol 10) fill the top row: line 1 pays its 500 at the bet of 1x, and the result's coins show.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Get/Num") == "500", 30), "the win does not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "551", 10), "the result's coins do not show");
         }
     }
 
@@ -215,6 +255,26 @@ public class SlotTests3
             Assert.Equal(22, Count(vRun, 21, 5));
             vRun.Click(Box + "UI_HaveBtnMsg/Panel_MessageBox/Button_Cancel");
             SlotTests1.Quit(vRun, GameRun.TopBar + "/GameExit", 21);
+        }
+    }
+
+    [Fact]
+    public void OceanSpinRefusedByTheServerLeavesTheSlotReadyToSpinAgain()
+    {
+        const string Slot = Root + "UI_OceanSlot/Panel_OceanSlot/";
+        const string Info = Slot + "InfoContainer/SlotInfo/";
+        using (GameRun vRun = new GameRun("slot-ocean-refused.json"))
+        {
+            SlotTests1.Enter(vRun, 113, eUI.OceanSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Info + "Coin/Num") == "40", 5), "the changed coins do not show");
+            // The first spin's reply refuses it (code 5): the slot goes back to idle and the next spin leaves.
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(21, 5), 5), "the spin did not leave");
+            vRun.Wait(1);
+            vRun.Click(Slot + "SlotContainer/Button_01");
+            GameRun.Assert(vRun.RunUntil(() => Count(vRun, 21, 5) == 2, 5), "the slot stays in its spin");
         }
     }
 
