@@ -146,9 +146,9 @@ public class OAskGod : OBaseTableGame {
 
     private void Awake() {
         // mTotalResult and the UI lookup must exist before Init runs, since Init fills the array
-        // and finds every widget through aea.
+        // and finds every widget through mTableUI.
         base.Awake();
-        this.aea = (TUI_AskGod)GameInfo.UIMgr.GetUI(eUI.AskGod);
+        this.mTableUI = (TUI_AskGod)GameInfo.UIMgr.GetUI(eUI.AskGod);
         this.mTotalResult = new GameObject[Const_AskGod.ReslutCount];
         this.AudioInit();
         base.StartCoroutine(this.Init());
@@ -159,14 +159,14 @@ public class OAskGod : OBaseTableGame {
     }
 
     private void AudioInit() {
-        this.mAud_Background1 = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Background1"), eAudio.Music);
-        this.mAud_Start = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Start"), eAudio.Sound);
-        this.mAud_Switch = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Switch"), eAudio.Sound);
-        this.mAud_Bua1 = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Bua1"), eAudio.Sound);
-        this.mAud_Bua2 = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Bua2"), eAudio.Sound);
-        this.mAud_Win = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Win"), eAudio.Sound);
-        this.mAud_Lose = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_Lose"), eAudio.Sound);
-        this.mAud_GetMoney = GameInfo.AudioMgr.Add(this.aea.FindChild("Panel_AskGod/AudioContainer/Aud_GetMoney"), eAudio.Sound);
+        this.mAud_Background1 = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Background1"), eAudio.Music);
+        this.mAud_Start = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Start"), eAudio.Sound);
+        this.mAud_Switch = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Switch"), eAudio.Sound);
+        this.mAud_Bua1 = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Bua1"), eAudio.Sound);
+        this.mAud_Bua2 = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Bua2"), eAudio.Sound);
+        this.mAud_Win = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Win"), eAudio.Sound);
+        this.mAud_Lose = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_Lose"), eAudio.Sound);
+        this.mAud_GetMoney = GameInfo.AudioMgr.Add(this.mTableUI.FindChild("Panel_AskGod/AudioContainer/Aud_GetMoney"), eAudio.Sound);
     }
 
     /// <summary>
@@ -271,7 +271,7 @@ public class OAskGod : OBaseTableGame {
     }
 
     private TUI_AskGod GetUI() {
-        return (TUI_AskGod)this.aea;
+        return (TUI_AskGod)this.mTableUI;
     }
 
     private void SetPlayerCoin(int vMoney) {
@@ -290,49 +290,49 @@ public class OAskGod : OBaseTableGame {
         for (var i = 0; i < this.mTotalResult.Length; i++) {
             // Result widgets are named W00, W01 and onward by index. Their count must match
             // Const_AskGod.ReslutCount, and PlayResultAni reaches up to index 6.
-            this.mTotalResult[i] = this.aea.FindChild("Panel_AskGod/UI_04/W0" + i.ToString());
+            this.mTotalResult[i] = this.mTableUI.FindChild("Panel_AskGod/UI_04/W0" + i.ToString());
             this.mTotalResult[i].SetActive(false);
         }
 
-        this.mBtn_CancelAuto = this.aea.FindChild("Panel_AskGod/UI_02/03/01");
+        this.mBtn_CancelAuto = this.mTableUI.FindChild("Panel_AskGod/UI_02/03/01");
         this.mBtn_CancelAuto.SetActive(false);
-        this.mBtn_Continue = this.aea.FindChild("Panel_AskGod/UI_02/03/02");
+        this.mBtn_Continue = this.mTableUI.FindChild("Panel_AskGod/UI_02/03/02");
         this.mBtn_Continue.SetActive(false);
-        this.mStartAni = this.aea.FindChild("Panel_AskGod/UI_01/A01");
+        this.mStartAni = this.mTableUI.FindChild("Panel_AskGod/UI_01/A01");
         this.mStartAni.SetActive(false);
-        this.mAskGodAni.Base = this.aea.FindChild("Panel_AskGod/UI_01/A02");
-        this.mAskGodAni.BaseAni = this.aea.FindChild("Panel_AskGod/UI_01/A02").GetComponent<Animation>();
+        this.mAskGodAni.Base = this.mTableUI.FindChild("Panel_AskGod/UI_01/A02");
+        this.mAskGodAni.BaseAni = this.mTableUI.FindChild("Panel_AskGod/UI_01/A02").GetComponent<Animation>();
         this.mAskGodAni.Base.SetActive(false);
-        this.mWinCount.Base = this.aea.FindChild("Panel_AskGod/UI_04/W05");
-        this.mWinCount.Number0 = this.aea.FindChild("Panel_AskGod/UI_04/W05/W06").GetComponent<UISprite>();
-        this.mWinCount.Number1 = this.aea.FindChild("Panel_AskGod/UI_04/W05/W05").GetComponent<UISprite>();
+        this.mWinCount.Base = this.mTableUI.FindChild("Panel_AskGod/UI_04/W05");
+        this.mWinCount.Number0 = this.mTableUI.FindChild("Panel_AskGod/UI_04/W05/W06").GetComponent<UISprite>();
+        this.mWinCount.Number1 = this.mTableUI.FindChild("Panel_AskGod/UI_04/W05/W05").GetComponent<UISprite>();
         this.mWinCount.Base.SetActive(false);
-        this.mPanel_Bonus = this.aea.FindChild("Panel_AskGod/BonusMoney");
-        this.mBonusMoney = this.aea.FindChild("Panel_AskGod/BonusMoney/Number").AddComponent<OUINum>();
+        this.mPanel_Bonus = this.mTableUI.FindChild("Panel_AskGod/BonusMoney");
+        this.mBonusMoney = this.mTableUI.FindChild("Panel_AskGod/BonusMoney/Number").AddComponent<OUINum>();
         this.mBonusMoney.Init(string.Empty, eNumKind.HIDE, 2, 0);
         this.mPanel_Bonus.SetActive(false);
-        this.mPanel_Button = this.aea.FindChild("Panel_AskGod/UI_02/02");
-        this.mPanel_AwardList = this.aea.FindChild("Panel_AskGod/AwardComment/AwardList");
-        this.mPanel_PlayContent = this.aea.FindChild("Panel_AskGod/PlayContent/Text");
+        this.mPanel_Button = this.mTableUI.FindChild("Panel_AskGod/UI_02/02");
+        this.mPanel_AwardList = this.mTableUI.FindChild("Panel_AskGod/AwardComment/AwardList");
+        this.mPanel_PlayContent = this.mTableUI.FindChild("Panel_AskGod/PlayContent/Text");
         this.mPanel_PlayContent.SetActive(false);
-        this.mPlayerCoin = this.aea.FindChild("Panel_AskGod/PlayerMoney/MoneyValue").GetComponent<UILabel>();
-        this.mSp_PlayComment = this.aea.FindChild("Panel_AskGod/UI_02/04/Background").GetComponent<UISprite>();
-        this.mSp_PrizeComment = this.aea.FindChild("Panel_AskGod/UI_02/01/Background").GetComponent<UISprite>();
-        this.mPanel_BonusTotalMoney = this.aea.FindChild("Panel_AskGod/UI_04/W07");
-        this.mTotalBonusMoney = this.aea.FindChild("Panel_AskGod/UI_04/W07/Number").AddComponent<OUINum>();
+        this.mPlayerCoin = this.mTableUI.FindChild("Panel_AskGod/PlayerMoney/MoneyValue").GetComponent<UILabel>();
+        this.mSp_PlayComment = this.mTableUI.FindChild("Panel_AskGod/UI_02/04/Background").GetComponent<UISprite>();
+        this.mSp_PrizeComment = this.mTableUI.FindChild("Panel_AskGod/UI_02/01/Background").GetComponent<UISprite>();
+        this.mPanel_BonusTotalMoney = this.mTableUI.FindChild("Panel_AskGod/UI_04/W07");
+        this.mTotalBonusMoney = this.mTableUI.FindChild("Panel_AskGod/UI_04/W07/Number").AddComponent<OUINum>();
         this.mTotalBonusMoney.Init(string.Empty, eNumKind.HIDE, 2, 0);
         this.mPanel_BonusTotalMoney.SetActive(false);
         this.mSp_PrizeComment.spriteName = "UI_D_B1";
         this.mSp_PrizeComment.MakePixelPerfect();
-        this.mLbl_JP = this.aea.FindChild("Panel_AskGod/UI_01/A03/Money").GetComponent<UILabel>();
+        this.mLbl_JP = this.mTableUI.FindChild("Panel_AskGod/UI_01/A03/Money").GetComponent<UILabel>();
         this.JP = GameInfo.JPMgr.LittleGamePrize;
         this.SetShader();
-        this.aea.OnUIClick("Panel_AskGod/UI_02/02/01", Button_Start, null);
-        this.aea.OnUIClick("Panel_AskGod/UI_02/02/02", Button_Auto, null);
-        this.aea.OnUIClick("Panel_AskGod/UI_02/03/01", Button_CancelAuto, null);
-        this.aea.OnUIClick(this.mSp_PlayComment.gameObject, Button_PlayComment, null);
-        this.aea.OnUIClick(this.mSp_PrizeComment.gameObject, Button_PrizeComment, null);
-        this.aea.OnUIClick(this.mBtn_Continue, Button_Continue, null);
+        this.mTableUI.OnUIClick("Panel_AskGod/UI_02/02/01", Button_Start, null);
+        this.mTableUI.OnUIClick("Panel_AskGod/UI_02/02/02", Button_Auto, null);
+        this.mTableUI.OnUIClick("Panel_AskGod/UI_02/03/01", Button_CancelAuto, null);
+        this.mTableUI.OnUIClick(this.mSp_PlayComment.gameObject, Button_PlayComment, null);
+        this.mTableUI.OnUIClick(this.mSp_PrizeComment.gameObject, Button_PrizeComment, null);
+        this.mTableUI.OnUIClick(this.mBtn_Continue, Button_Continue, null);
         // Carries over the prize money that the manager already holds, so a run that is resumed
         // keeps its total.
         this.mTotalMoney = GameInfo.LittleGameMgr.GetPrizeMoney;

@@ -139,30 +139,30 @@ public class OBaccarat : OBaseTableGame {
         transform.localPosition = new Vector3(0f, 0f, -10f);
         transform.localEulerAngles = new Vector3(0f, 0f, 0f);
         transform.localScale = new Vector3(1f, 1f, 1f);
-        aea = GameInfo.UIMgr.GetUI(eUI.Baccarat);
-        Aud_SingleBet = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_SingleBet"), eAudio.Sound);
-        Aud_Command = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Command"), eAudio.Sound);
-        mAud_Deal = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Deal"), eAudio.Sound);
-        mAud_Stage = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Stage"), eAudio.Sound);
-        mAud_Player = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player"), eAudio.Sound);
-        mAud_Banker = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker"), eAudio.Sound);
-        mAud_Player_Hit = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_Hit"), eAudio.Sound);
-        mAud_Banker_Hit = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_Hit"), eAudio.Sound);
-        mAud_Player_Win = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_Win"), eAudio.Sound);
-        mAud_Banker_Win = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_Win"), eAudio.Sound);
-        mAud_Tie = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Tie"), eAudio.Sound);
-        mAud_Bell = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Bell"), eAudio.Sound);
-        mAud_FinalTime = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_FinalTime"), eAudio.Sound);
+        mTableUI = GameInfo.UIMgr.GetUI(eUI.Baccarat);
+        Aud_SingleBet = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_SingleBet"), eAudio.Sound);
+        Aud_Command = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Command"), eAudio.Sound);
+        mAud_Deal = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Deal"), eAudio.Sound);
+        mAud_Stage = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Stage"), eAudio.Sound);
+        mAud_Player = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player"), eAudio.Sound);
+        mAud_Banker = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker"), eAudio.Sound);
+        mAud_Player_Hit = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_Hit"), eAudio.Sound);
+        mAud_Banker_Hit = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_Hit"), eAudio.Sound);
+        mAud_Player_Win = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_Win"), eAudio.Sound);
+        mAud_Banker_Win = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_Win"), eAudio.Sound);
+        mAud_Tie = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Tie"), eAudio.Sound);
+        mAud_Bell = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Bell"), eAudio.Sound);
+        mAud_FinalTime = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_FinalTime"), eAudio.Sound);
         mAud_Point_Player = new TAudio[10];
         mAud_Point_Banker = new TAudio[10];
         for (int i = 0; i < 10; i++) {
-            mAud_Point_Player[i] = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_" + i), eAudio.Sound);
-            mAud_Point_Banker[i] = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_" + i), eAudio.Sound);
+            mAud_Point_Player[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Player_" + i), eAudio.Sound);
+            mAud_Point_Banker[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Banker_" + i), eAudio.Sound);
         }
-        mAud_BetMusic = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_BetMusic"), eAudio.Music);
-        mAud_Compare = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Compare"), eAudio.Music);
-        mAud_Clearing = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Clearing"), eAudio.Music);
-        mAud_WaitNewGame = GameInfo.AudioMgr.Add(aea.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_WaitNewGame"), eAudio.Music);
+        mAud_BetMusic = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_BetMusic"), eAudio.Music);
+        mAud_Compare = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Compare"), eAudio.Music);
+        mAud_Clearing = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_Clearing"), eAudio.Music);
+        mAud_WaitNewGame = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_Baccarat/InfoContainer/Audios/Aud_WaitNewGame"), eAudio.Music);
         StartCoroutine(Init());
     }
     protected override void Start() {
@@ -251,7 +251,7 @@ public class OBaccarat : OBaseTableGame {
         for (int i = 1; i < mMaxPlayerNum + 1; i++) {
             mPlayerInfo[i] = new rPlayerObj_BCT();
             mPlayerData[i] = new rJoinTablePlayer_BCT();
-            mPlayerInfo[i].PlayerInfo_Obj = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerInfo" + i + "/Player").gameObject;
+            mPlayerInfo[i].PlayerInfo_Obj = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerInfo" + i + "/Player").gameObject;
             mPlayerInfo[i].PlayerInfo_Obj.SetActive(false);
             // Slot 4 is the local player's own panel. It has no icon, name or empty-seat object,
             // and its banker and player top icons sit directly under the panel.
@@ -259,7 +259,7 @@ public class OBaccarat : OBaseTableGame {
                 mPlayerInfo[i].Icon = mPlayerInfo[i].PlayerInfo_Obj.transform.FindChild("Icon").gameObject;
                 mPlayerInfo[i].Icon.gameObject.AddComponent<OUISymbol>();
                 mPlayerInfo[i].Name_Label = mPlayerInfo[i].PlayerInfo_Obj.transform.FindChild("Name").GetComponent<UILabel>();
-                mPlayerInfo[i].EmptySeat = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerInfo" + i + "/EmptySeat").gameObject;
+                mPlayerInfo[i].EmptySeat = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerInfo" + i + "/EmptySeat").gameObject;
                 mPlayerInfo[i].BetTopIcon[0] = mPlayerInfo[i].PlayerInfo_Obj.transform.FindChild("Icon/BankerIcon").gameObject;
                 mPlayerInfo[i].BetTopIcon[1] = mPlayerInfo[i].PlayerInfo_Obj.transform.FindChild("Icon/PlayerIcon").gameObject;
             }
@@ -273,10 +273,10 @@ public class OBaccarat : OBaseTableGame {
             mPlayerInfo[i].MoneyChange_Label = mPlayerInfo[i].PlayerInfo_Obj.transform.FindChild("MoneyChange").GetComponent<UILabel>();
             mPlayerInfo[i].MoneyChange_Label.text = string.Empty;
             for (int j = 1; j < mMaxBetAreaNum + 1; j++) {
-                mPlayerInfo[i].BetAreaChip_All[j] = aea.FindChild("Panel_Baccarat/InfoContainer/" + Const_Baccarat.POKER_BCT_BETAREANAME[j] + "Chip/Chip" + i);
+                mPlayerInfo[i].BetAreaChip_All[j] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/" + Const_Baccarat.POKER_BCT_BETAREANAME[j] + "Chip/Chip" + i);
                 for (int k = 0; k < mMaxBetChipNum; k++) {
                     vPath = "Panel_Baccarat/InfoContainer/" + Const_Baccarat.POKER_BCT_BETAREANAME[j] + "Chip/Chip" + i + "/Chip_" + (k + 1);
-                    mPlayerInfo[i].BetAreaChip[j][k] = aea.FindChild(vPath).GetComponent<UISprite>();
+                    mPlayerInfo[i].BetAreaChip[j][k] = mTableUI.FindChild(vPath).GetComponent<UISprite>();
                     mPlayerInfo[i].BetAreaChip[j][k].transform.localScale = new Vector3(0.6f, 0.6f, 1f);
                     mPlayerInfo[i].BetAreaChip[j][k].gameObject.SetActive(false);
                 }
@@ -288,19 +288,19 @@ public class OBaccarat : OBaseTableGame {
         for (int i = 0; i < mMaxDeckNum; i++) {
             if (i == 0) {
                 for (int j = 0; j < mMaxCardNum; j++) {
-                    mCard[i].Card_Tex[j] = aea.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Card" + (j + 1)).GetComponent<UITexture>();
+                    mCard[i].Card_Tex[j] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Card" + (j + 1)).GetComponent<UITexture>();
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
                 }
-                mCard[i].Card_Point = aea.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Point").GetComponent<UILabel>();
+                mCard[i].Card_Point = mTableUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Point").GetComponent<UILabel>();
                 mCard[i].Card_Point.text = string.Empty;
-                mCard[i].Card_LookCard = aea.FindChild("Item_Baccarat/Bankerpoker");
+                mCard[i].Card_LookCard = mTableUI.FindChild("Item_Baccarat/Bankerpoker");
                 mCard[i].Card_LookCard.SetActive(false);
-                mCard[i].Card_LookBG = aea.FindChild("Panel_Baccarat/InfoContainer/BankerCard/LookBackground");
+                mCard[i].Card_LookBG = mTableUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/LookBackground");
                 mCard[i].Card_LookBG.SetActive(false);
                 mCard[i].Card_Mesh = mCard[i].Card_LookCard.transform.FindChild("poker").GetComponent<SkinnedMeshRenderer>();
-                mCard[i].Card_LookCardName = aea.FindChild("Panel_Baccarat/InfoContainer/Table/BankerName").GetComponent<UILabel>();
+                mCard[i].Card_LookCardName = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/BankerName").GetComponent<UILabel>();
                 mCard[i].Card_LookCardName.text = string.Empty;
-                mCard[i].Card_Arrow = aea.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Arrow");
+                mCard[i].Card_Arrow = mTableUI.FindChild("Panel_Baccarat/InfoContainer/BankerCard/Arrow");
                 mCard[i].Card_Arrow.SetActive(false);
                 // A copy of the banker mesh material becomes the shared "no value" material that
                 // both decks later reuse while squeezing.
@@ -312,19 +312,19 @@ public class OBaccarat : OBaseTableGame {
             }
             else {
                 for (int j = 0; j < mMaxCardNum; j++) {
-                    mCard[i].Card_Tex[j] = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Card" + (j + 1)).GetComponent<UITexture>();
+                    mCard[i].Card_Tex[j] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Card" + (j + 1)).GetComponent<UITexture>();
                     mCard[i].Card_Tex[j].gameObject.SetActive(false);
                 }
-                mCard[i].Card_Point = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Point").GetComponent<UILabel>();
+                mCard[i].Card_Point = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Point").GetComponent<UILabel>();
                 mCard[i].Card_Point.text = string.Empty;
-                mCard[i].Card_LookCard = aea.FindChild("Item_Baccarat/Playerpoker");
+                mCard[i].Card_LookCard = mTableUI.FindChild("Item_Baccarat/Playerpoker");
                 mCard[i].Card_LookCard.SetActive(false);
-                mCard[i].Card_LookBG = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/LookBackground");
+                mCard[i].Card_LookBG = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/LookBackground");
                 mCard[i].Card_LookBG.SetActive(false);
                 mCard[i].Card_Mesh = mCard[i].Card_LookCard.transform.FindChild("poker").GetComponent<SkinnedMeshRenderer>();
-                mCard[i].Card_LookCardName = aea.FindChild("Panel_Baccarat/InfoContainer/Table/PlayerName").GetComponent<UILabel>();
+                mCard[i].Card_LookCardName = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/PlayerName").GetComponent<UILabel>();
                 mCard[i].Card_LookCardName.text = string.Empty;
-                mCard[i].Card_Arrow = aea.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Arrow");
+                mCard[i].Card_Arrow = mTableUI.FindChild("Panel_Baccarat/InfoContainer/PlayerCard/Arrow");
                 mCard[i].Card_Arrow.SetActive(false);
                 // A copy of the player mesh material becomes the shared "value" material that
                 // shows the opened face for either deck.
@@ -341,56 +341,56 @@ public class OBaccarat : OBaseTableGame {
             mCard[i].Card_AniStage.wrapMode = WrapMode.ClampForever;
         }
         for (int i = 0; i < mMaxTrendNum; i++) {
-            mTrend_Data.Main_Kind[i] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1)).GetComponent<UISprite>();
+            mTrend_Data.Main_Kind[i] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1)).GetComponent<UISprite>();
             mTrend_Data.Main_Kind[i].gameObject.SetActive(false);
             // Lays out the trend grid in columns of three, top to bottom. For example, i = 4 is
             // column 1, row 1, giving x = -98.5 + 18 = -80.5 and y = 17.5 - 18 = -0.5.
             mTrend_Data.Main_Kind[i].transform.localPosition = new Vector3(-98.5f + i / 3 * 18f, 17.5f - i % 3 * 18f, 0f);
-            mTrend_Data.BankerPair[i] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1) + "/BankerPair");
-            mTrend_Data.PlayerPair[i] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1) + "/PlayerPair");
+            mTrend_Data.BankerPair[i] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1) + "/BankerPair");
+            mTrend_Data.PlayerPair[i] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Grid/GridInfo" + (i + 1) + "/PlayerPair");
         }
-        mTrend_Data.PlayerWin_Label = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Player/Value").GetComponent<UILabel>();
+        mTrend_Data.PlayerWin_Label = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Player/Value").GetComponent<UILabel>();
         mTrend_Data.PlayerWin_Label.text = "0";
-        mTrend_Data.BankerWin_Label = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Banker/Value").GetComponent<UILabel>();
+        mTrend_Data.BankerWin_Label = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Banker/Value").GetComponent<UILabel>();
         mTrend_Data.BankerWin_Label.text = "0";
-        mTrend_Data.Tie_Label = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Tie/Value").GetComponent<UILabel>();
+        mTrend_Data.Tie_Label = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Tie/Value").GetComponent<UILabel>();
         mTrend_Data.Tie_Label.text = "0";
         for (int i = 1; i < mMaxBetAreaNum + 1; i++) {
             vPath = "Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i];
-            mBetArea[i].Area_Frame = aea.FindChild(vPath + "/Frame").gameObject;
+            mBetArea[i].Area_Frame = mTableUI.FindChild(vPath + "/Frame").gameObject;
             mBetArea[i].Area_Frame.SetActive(false);
-            mBetArea[i].Area_TotalMoney_Label = aea.FindChild(vPath + "/TotalMoney").GetComponent<UILabel>();
+            mBetArea[i].Area_TotalMoney_Label = mTableUI.FindChild(vPath + "/TotalMoney").GetComponent<UILabel>();
             mBetArea[i].Area_TotalMoney_Label.text = string.Empty;
-            mBetArea[i].Area_BetMoney_Label = aea.FindChild(vPath + "/BetMoney").GetComponent<UILabel>();
+            mBetArea[i].Area_BetMoney_Label = mTableUI.FindChild(vPath + "/BetMoney").GetComponent<UILabel>();
             mBetArea[i].Area_BetMoney_Label.text = string.Empty;
         }
-        mTime_Obj = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Time").gameObject;
+        mTime_Obj = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time").gameObject;
         mTime_Obj.transform.localPosition = new Vector3(0f, 140f, 0f);
-        mTime_Num[0] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
-        mTime_Num[1] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
+        mTime_Num[0] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_0").GetComponent<UISprite>();
+        mTime_Num[1] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Time/Num_1").GetComponent<UISprite>();
         mTime_Obj.SetActive(false);
-        mGameInfo = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo");
-        aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Button").SetActive(false);
-        mStageKind = aea.FindChild("Panel_Baccarat/InfoContainer/Table/StageKind").GetComponent<UISprite>();
+        mGameInfo = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo");
+        mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Button").SetActive(false);
+        mStageKind = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/StageKind").GetComponent<UISprite>();
         mStageKind.gameObject.SetActive(false);
 
-        StageKind_Sprite = aea.FindChild("Panel_Baccarat/InfoContainer/Table/WaitNewGame").GetComponent<UISprite>();
+        StageKind_Sprite = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/WaitNewGame").GetComponent<UISprite>();
         StageKind_Sprite.spriteName = "WaitStart" + GameInfo.RoleMgr.LanguageString;
         for (int i = 0; i < 3; i++) {
-            StagePoint[i] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/WaitNewGame/StagePoint" + (i + 1));
+            StagePoint[i] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/WaitNewGame/StagePoint" + (i + 1));
             StagePoint[i].SetActive(false);
         }
 
-        mWinEffect[0] = aea.FindChild("Item_Baccarat/Baker" + GameInfo.RoleMgr.LanguageString);
+        mWinEffect[0] = mTableUI.FindChild("Item_Baccarat/Baker" + GameInfo.RoleMgr.LanguageString);
         mWinEffect[0].SetActive(false);
-        mWinEffect[1] = aea.FindChild("Item_Baccarat/Player" + GameInfo.RoleMgr.LanguageString);
+        mWinEffect[1] = mTableUI.FindChild("Item_Baccarat/Player" + GameInfo.RoleMgr.LanguageString);
         mWinEffect[1].SetActive(false);
-        mWinEffect[2] = aea.FindChild("Item_Baccarat/Tie" + GameInfo.RoleMgr.LanguageString);
+        mWinEffect[2] = mTableUI.FindChild("Item_Baccarat/Tie" + GameInfo.RoleMgr.LanguageString);
         mWinEffect[2].SetActive(false);
-        mWinOrLoseEffect[0] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/WinArt");
+        mWinOrLoseEffect[0] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/WinArt");
         mWinOrLoseEffect[0].transform.FindChild("WIN/UIB_ef_01").gameObject.GetComponent<Renderer>().sortingOrder = 1;
         mWinOrLoseEffect[0].SetActive(false);
-        mWinOrLoseEffect[1] = aea.FindChild("Panel_Baccarat/InfoContainer/Table/LoseArt");
+        mWinOrLoseEffect[1] = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/LoseArt");
         mWinOrLoseEffect[1].transform.FindChild("Lost/UIB_ef_04").gameObject.GetComponent<Renderer>().sortingOrder = 1;
         mWinOrLoseEffect[1].SetActive(false);
         // Starts the win and lose animations at half speed while the objects are still inactive,
@@ -405,20 +405,20 @@ public class OBaccarat : OBaseTableGame {
             vState.time = 0f;
             vAni.Play(vPlayName);
         }
-        aea.OnUIClick(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01", Button_ContinueBet);
-        aea.OnUIClick(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_02", Button_ClearBet);
+        mTableUI.OnUIClick(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01", Button_ContinueBet);
+        mTableUI.OnUIClick(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_02", Button_ClearBet);
         for (int i = 1; i < mMaxBetAreaNum + 1; i++)
-            aea.OnUIClick("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i], Button_Chip_Click, (byte)i);
-        aea.OnUIClick("Panel_Baccarat/InfoContainer/Table/GameInfo/Button", Button_GameInfoSwitch);
+            mTableUI.OnUIClick("Panel_Baccarat/InfoContainer/Table/Background/" + Const_Baccarat.POKER_BCT_BETAREANAME[i], Button_Chip_Click, (byte)i);
+        mTableUI.OnUIClick("Panel_Baccarat/InfoContainer/Table/GameInfo/Button", Button_GameInfoSwitch);
         // The press argument 0 or 1 is the deck index that Button_Press and Button_UnPress
         // receive.
-        aea.OnUIPress(mCard[0].Card_LookBG, Button_Press, Button_UnPress, null, 0);
-        aea.OnUIPress(mCard[1].Card_LookBG, Button_Press, Button_UnPress, null, 1);
+        mTableUI.OnUIPress(mCard[0].Card_LookBG, Button_Press, Button_UnPress, null, 0);
+        mTableUI.OnUIPress(mCard[1].Card_LookBG, Button_Press, Button_UnPress, null, 1);
 
-        mRuleObj = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Rule");
+        mRuleObj = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Rule");
         mRuleObj.GetComponent<UIWidget>().SetAnchor(GameInfo.GameMgr.MainCamera.gameObject);
-        mRuleLabel1 = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Rule/Label1").GetComponent<UILabel>();
-        mRuleLabel2 = aea.FindChild("Panel_Baccarat/InfoContainer/Table/Rule/Label2").GetComponent<UILabel>();
+        mRuleLabel1 = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Rule/Label1").GetComponent<UILabel>();
+        mRuleLabel2 = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Rule/Label2").GetComponent<UILabel>();
         // Goes through SetPlayerLevel, which needs mRuleLabel1 and mRuleLabel2, so it must come
         // after they are found.
         PlayerLevel = GameInfo.RoleMgr.Base.LV;
@@ -443,7 +443,7 @@ public class OBaccarat : OBaseTableGame {
         TResObject vObject = new TResObject();
         string vPath = Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/Baccarat/Mats/";
         yield return GameInfo.CoroutineMgr.StartCoroutine(GameInfo.DataMgr.LoadTexture(vPath, "Mat_BaccaratTable", "Ba_BG3" + GameInfo.RoleMgr.LanguageString, vObject));
-        aea.FindChild("Panel_Baccarat/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = vObject.Obj as Texture;
+        mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/Background").GetComponent<UITexture>().mainTexture = vObject.Obj as Texture;
         vObject.Dispose();
         vObject = null;
     }
@@ -1053,7 +1053,7 @@ public class OBaccarat : OBaseTableGame {
     /// 設定續押鈕
     /// </summary>
     private void SetContinueButton() {
-        UIButton vObject = aea.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
+        UIButton vObject = mTableUI.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
         if (CheckCanContinueBet() == false) {
             vObject.isEnabled = false;
         }
@@ -1065,7 +1065,7 @@ public class OBaccarat : OBaseTableGame {
     /// 設定清除鈕
     /// </summary>
     private void SetClearButton() {
-        UIButton vObject = aea.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_02").GetComponent<UIButton>();
+        UIButton vObject = mTableUI.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_02").GetComponent<UIButton>();
         if (CheckCanClearBet() == false) {
             vObject.isEnabled = false;
         }
@@ -1177,7 +1177,7 @@ public class OBaccarat : OBaseTableGame {
     /// 取得UI
     /// </summary>
     private TUI_Baccarat GetUI() {
-        return (TUI_Baccarat)aea;
+        return (TUI_Baccarat)mTableUI;
     }
     /// <summary>
     /// 修正押注金額(自己)
@@ -1741,7 +1741,7 @@ public class OBaccarat : OBaseTableGame {
         // round is under way.
         if ((byte)mBCTStage < 4 && IsJustInto) {
             IsJustInto = false;
-            aea.FindChild("Panel_Baccarat/InfoContainer/Table/WaitBackground").SetActive(false);
+            mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/WaitBackground").SetActive(false);
             for (int i = 0; i < 3; i++) {
                 StagePoint[i].SetActive(false);
             }
@@ -1840,7 +1840,7 @@ public class OBaccarat : OBaseTableGame {
         if (vPlayerIdx == MineSeatIdx) {
             // Repeat bet can be used once per round. The button is disabled right after it
             // succeeds.
-            UIButton vObject = aea.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
+            UIButton vObject = mTableUI.FindChild(Const_Baccarat.BetContaine + GameInfo.RoleMgr.LanguageString + "/Button_01").GetComponent<UIButton>();
             vObject.isEnabled = false;
             SetClearButton();
         }
@@ -2015,7 +2015,7 @@ public class OBaccarat : OBaseTableGame {
             if (vPlayerIdx != MineSeatIdx) {
                 OUISymbol vUISymbol = mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].Icon.GetComponent<OUISymbol>();
                 vUISymbol.Reset();
-                vUISymbol.UI = aea;
+                vUISymbol.UI = mTableUI;
                 vUISymbol.LoadHeadPic(vPlayerID, false);
                 vUISymbol.OnUIClick(Button_PlayerIcon, vPlayerID);
             }
@@ -2165,7 +2165,7 @@ public class OBaccarat : OBaseTableGame {
     /// 遊戲資訊按鈕按下時
     /// </summary>
     private void Button_GameInfoSwitch(object vObject) {
-        UnityEngine.GameObject aButton = aea.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Button");
+        UnityEngine.GameObject aButton = mTableUI.FindChild("Panel_Baccarat/InfoContainer/Table/GameInfo/Button");
         // Right after joining, the toggle always ends in the open state.
         if (IsJustInto) {
             mIsOpenGameInfo = false;
@@ -2284,7 +2284,7 @@ public class OBaccarat : OBaseTableGame {
         if (vPlayerIdx != MineSeatIdx) {
             OUISymbol vUISymbol = mPlayerInfo[mPlayerData[vPlayerIdx].GameSeatIdx].Icon.GetComponent<OUISymbol>();
             vUISymbol.Reset();
-            vUISymbol.UI = aea;
+            vUISymbol.UI = mTableUI;
             vUISymbol.LoadHeadPic(vPlayerID, false);
             vUISymbol.OnUIClick(Button_PlayerIcon, vPlayerID);
         }

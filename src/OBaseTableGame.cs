@@ -14,7 +14,6 @@ public abstract class OBaseTableGame : MonoBehaviour
     // 所屬介面
     protected TUI_Base mTableUI;
     // The games set their screen under these names; the base reads it as mTableUI.
-    protected TUI_Base aea { get { return mTableUI; } set { mTableUI = value; } }
     protected TUI_Base UIBase { get { return mTableUI; } set { mTableUI = value; } }
     protected TUI_Base fUI { get { return mTableUI; } set { mTableUI = value; } }
     protected TUI_Base mUI { get { return mTableUI; } set { mTableUI = value; } }

@@ -83,7 +83,7 @@ public partial class OBlackJack : OBaseTableGame
     {
         get
         {
-            // The UI object is cast to TUI_BlackJack, so aea must be set before this is used.
+            // The UI object is cast to TUI_BlackJack, so mTableUI must be set before this is used.
             return GetUI();
         }
     }

@@ -108,28 +108,28 @@ public partial class OBlackJack : OBaseTableGame
         transform.localEulerAngles = new Vector3(0f, 0f, 0f);
         transform.localScale = new Vector3(0.648f, 0.648f, 0.648f);
 
-        aea = GameInfo.UIMgr.GetUI(eUI.BlackJack);
+        mTableUI = GameInfo.UIMgr.GetUI(eUI.BlackJack);
 
         string vAudioPath = "Panel_BlackJack/InfoContainer/Audios/";
-        Aud_Music = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Music"), eAudio.Music);
-        Aud_SingleBet = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_SingleBet"), eAudio.Sound);
-        Aud_Command = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Command"), eAudio.Sound);
-        mAud_TimeUp = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_TimeUp"), eAudio.Sound);
-        mAud_Win = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Win"), eAudio.Sound);
-        mAud_Lose = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Lose"), eAudio.Sound);
-        mAud_TimeReciprocal = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_TimeReciprocal"), eAudio.Sound);
-        mAud_Clap = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Clap"), eAudio.Sound);
-        mAud_Deal = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Deal"), eAudio.Sound);
-        mAud_Hit = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Hit"), eAudio.Sound);
-        mAud_GiveUp_or_Insure = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_GiveUp_Or_Insure"), eAudio.Sound);
-        mAud_Draw = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Draw"), eAudio.Sound);
-        mAud_BlackJack = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_BlackJack"), eAudio.Sound);
-        mAud_Three_7 = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Three_7"), eAudio.Sound);
-        mAud_Level_5 = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Level_5"), eAudio.Sound);
-        mAud_Compare = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Compare"), eAudio.Sound);
-        mAud_Bust = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Bust"), eAudio.Sound);
-        mAud_Stage = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_Stage"), eAudio.Sound);
-        UI.OUIPokerBet.Aud_ChangeChip = GameInfo.AudioMgr.Add(aea.FindChild(vAudioPath + "Aud_ChangeChip"), eAudio.Sound);
+        Aud_Music = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Music"), eAudio.Music);
+        Aud_SingleBet = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_SingleBet"), eAudio.Sound);
+        Aud_Command = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Command"), eAudio.Sound);
+        mAud_TimeUp = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_TimeUp"), eAudio.Sound);
+        mAud_Win = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Win"), eAudio.Sound);
+        mAud_Lose = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Lose"), eAudio.Sound);
+        mAud_TimeReciprocal = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_TimeReciprocal"), eAudio.Sound);
+        mAud_Clap = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Clap"), eAudio.Sound);
+        mAud_Deal = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Deal"), eAudio.Sound);
+        mAud_Hit = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Hit"), eAudio.Sound);
+        mAud_GiveUp_or_Insure = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_GiveUp_Or_Insure"), eAudio.Sound);
+        mAud_Draw = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Draw"), eAudio.Sound);
+        mAud_BlackJack = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_BlackJack"), eAudio.Sound);
+        mAud_Three_7 = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Three_7"), eAudio.Sound);
+        mAud_Level_5 = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Level_5"), eAudio.Sound);
+        mAud_Compare = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Compare"), eAudio.Sound);
+        mAud_Bust = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Bust"), eAudio.Sound);
+        mAud_Stage = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_Stage"), eAudio.Sound);
+        UI.OUIPokerBet.Aud_ChangeChip = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioPath + "Aud_ChangeChip"), eAudio.Sound);
 
         StartCoroutine(Init());
     }
@@ -213,7 +213,7 @@ public partial class OBlackJack : OBaseTableGame
 
             if (i > 0)
             {
-                mPlayerInfo[i] = aea.FindChild("Panel_BlackJack/InfoContainer/PlayerInfo" + i).gameObject;
+                mPlayerInfo[i] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/PlayerInfo" + i).gameObject;
 
                 // Slot 3 is always the local player, so it gets no clickable head icon.
                 if (i != 3)
@@ -296,61 +296,61 @@ public partial class OBlackJack : OBaseTableGame
             {
                 for (int c = 0; c < mBankMaxCardNum; ++c)
                 {
-                    mPlayerCard[i].Card_Tex[0][c] = aea.FindChild("Panel_BlackJack/InfoContainer/Bank/Card" + (c + 1)).GetComponent<UITexture>();
+                    mPlayerCard[i].Card_Tex[0][c] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Bank/Card" + (c + 1)).GetComponent<UITexture>();
                     mPlayerCard[i].Card_Tex[0][c].gameObject.SetActive(false);
                 }
-                mPlayerCard[i].Card_Point[0] = aea.FindChild("Panel_BlackJack/InfoContainer/Bank/Point").GetComponent<UILabel>();
+                mPlayerCard[i].Card_Point[0] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Bank/Point").GetComponent<UILabel>();
                 mPlayerCard[i].Card_Point[0].text = string.Empty;
                 mPlayerCard[i].Card_Point[0].gameObject.SetActive(false);
 
-                mPlayerCard[i].Card_Type[0] = aea.FindChild("Panel_BlackJack/InfoContainer/Bank/CardTypeArt").gameObject;
+                mPlayerCard[i].Card_Type[0] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Bank/CardTypeArt").gameObject;
                 mPlayerCard[i].Card_Type[0].SetActive(false);
 
-                mPlayerCard[i].Card_BustWord[0] = aea.FindChild("Panel_BlackJack/InfoContainer/Bank/BustArt").gameObject;
+                mPlayerCard[i].Card_BustWord[0] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Bank/BustArt").gameObject;
                 mPlayerCard[i].Card_BustWord[0].transform.FindChild("bown/UIB_ef_03").gameObject.GetComponent<Renderer>().sortingOrder = 1;
                 mPlayerCard[i].Card_BustWord[0].SetActive(false);
             }
         }
 
-        mTime_Sprite = aea.FindChild("Panel_BlackJack/InfoContainer/Table/Time").GetComponent<UISprite>();
+        mTime_Sprite = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/Time").GetComponent<UISprite>();
         mTime_Sprite.spriteName = string.Empty;
 
-        mTime_Tex = aea.FindChild("Panel_BlackJack/InfoContainer/Table/Wait_Color").GetComponent<UITexture>();
+        mTime_Tex = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/Wait_Color").GetComponent<UITexture>();
         mTime_Tex.fillAmount = 0;
 
-        mInsuranceMsgBox = aea.FindChild(Const_BlackJack.InsuranceMsgBox + mLanguage).gameObject;
+        mInsuranceMsgBox = mTableUI.FindChild(Const_BlackJack.InsuranceMsgBox + mLanguage).gameObject;
 
-        StageKind_Sprite = aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind").GetComponent<UISprite>();
+        StageKind_Sprite = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind").GetComponent<UISprite>();
         StageKind_Sprite.spriteName = "WaitStart" + mLanguage;
-        StageKindBg_Sprite = aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind/StageBackground").GetComponent<UISprite>();
-        aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle").GetComponent<UIWidget>().SetAnchor(GameInfo.GameMgr.MainCamera.gameObject);
-        StageTitle_Sprite = aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle/StageKind").GetComponent<UISprite>();
+        StageKindBg_Sprite = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind/StageBackground").GetComponent<UISprite>();
+        mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle").GetComponent<UIWidget>().SetAnchor(GameInfo.GameMgr.MainCamera.gameObject);
+        StageTitle_Sprite = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle/StageKind").GetComponent<UISprite>();
         StageTitle_Sprite.spriteName = "WaitStart" + mLanguage;
         StageTitle_Sprite.gameObject.SetActive(false);
-        StageTitleBg_Sprite = aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle/StageKind/StageBackground").GetComponent<UISprite>();
+        StageTitleBg_Sprite = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageTitle/StageKind/StageBackground").GetComponent<UISprite>();
         for (int i = 0; i < 3; ++i)
         {
-            StagePoint[i] = aea.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind/StagePoint" + (i + 1)).gameObject;
+            StagePoint[i] = mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/StageKind/StagePoint" + (i + 1)).gameObject;
             StagePoint[i].SetActive(false);
         }
 
-        aea.OnUIClick(Const_BlackJack.InsuranceMsgBox + mLanguage + "/Button_Yes", Button_DoBuyInsure);
+        mTableUI.OnUIClick(Const_BlackJack.InsuranceMsgBox + mLanguage + "/Button_Yes", Button_DoBuyInsure);
 
-        aea.OnUIClick(Const_BlackJack.InsuranceMsgBox + mLanguage + "/Button_No", Button_DoNoInsure);
+        mTableUI.OnUIClick(Const_BlackJack.InsuranceMsgBox + mLanguage + "/Button_No", Button_DoNoInsure);
 
         // 重複投注
-        aea.OnUIClick(Const_BlackJack.BetContainer + mLanguage + "/Button_01", Button_ContinueBet);
+        mTableUI.OnUIClick(Const_BlackJack.BetContainer + mLanguage + "/Button_01", Button_ContinueBet);
 
         // 清除投注
-        aea.OnUIClick(Const_BlackJack.BetContainer + mLanguage + "/Button_02", Button_ClearBet);
+        mTableUI.OnUIClick(Const_BlackJack.BetContainer + mLanguage + "/Button_02", Button_ClearBet);
 
         // 指令按鈕
         for (int i = 0; i < 4; ++i)
         {
             // Command buttons pass 1 for split, 2 for double, 3 for stand, 4 for hit.
-            aea.OnUIClick(Const_BlackJack.CommandContainer + mLanguage + "/Button_0" + (i + 1), Button_Command_Click,(byte)(i+1));
+            mTableUI.OnUIClick(Const_BlackJack.CommandContainer + mLanguage + "/Button_0" + (i + 1), Button_Command_Click,(byte)(i+1));
         }
-        aea.OnUIClick("Panel_BlackJack/InfoContainer/Background/BetClick", Button_Chip_Click);
+        mTableUI.OnUIClick("Panel_BlackJack/InfoContainer/Background/BetClick", Button_Chip_Click);
 
         SetBetUIActive(false);
         #endregion
@@ -601,7 +601,7 @@ public partial class OBlackJack : OBaseTableGame
             Vector3 vRot = vObject.transform.localEulerAngles;
             Vector3 vSca = vObject.transform.localScale;
 
-            vObject.transform.parent = aea.Shell.Transform;
+            vObject.transform.parent = mTableUI.Shell.Transform;
             vObject.transform.localPosition = vPos;
             vObject.transform.localEulerAngles = vRot;
             vObject.transform.localScale = vSca;
@@ -1302,7 +1302,7 @@ public partial class OBlackJack : OBaseTableGame
         }
         #endregion
 
-        aea.FindChild("Panel_BlackJack/InfoContainer/Table/BetAreaEffect").SetActive(vActive);
+        mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/BetAreaEffect").SetActive(vActive);
         CanStartBet = vActive;
     }
 
@@ -1311,7 +1311,7 @@ public partial class OBlackJack : OBaseTableGame
     /// </summary>
     private void SetContinueButton()
     {
-        UIButton ButtonObj = aea.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
+        UIButton ButtonObj = mTableUI.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
         if (!CheckCanContinueBet())
         {
             ButtonObj.isEnabled = false;
@@ -1327,7 +1327,7 @@ public partial class OBlackJack : OBaseTableGame
     /// </summary>
     private void SetClearButton()
     {
-        UIButton ButtonObj = aea.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_02").GetComponent<UIButton>();
+        UIButton ButtonObj = mTableUI.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_02").GetComponent<UIButton>();
         if (!CheckCanClearBet())
         {
             ButtonObj.isEnabled = false;
@@ -1347,9 +1347,9 @@ public partial class OBlackJack : OBaseTableGame
         if (vActive)
         {
             UIButton SplitButtonObj =
-                aea.FindChild(Const_BlackJack.CommandContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
+                mTableUI.FindChild(Const_BlackJack.CommandContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
             UIButton DoubleButtonObj =
-                aea.FindChild(Const_BlackJack.CommandContainer + mLanguage + "/Button_02").GetComponent<UIButton>();
+                mTableUI.FindChild(Const_BlackJack.CommandContainer + mLanguage + "/Button_02").GetComponent<UIButton>();
             if (CheckCanDoSplit())
             {
                 SplitButtonObj.isEnabled = true;
@@ -1473,7 +1473,7 @@ public partial class OBlackJack : OBaseTableGame
     #region Get function
     private TUI_BlackJack GetUI()
     {
-        return (TUI_BlackJack)aea;
+        return (TUI_BlackJack)mTableUI;
     }
 
     #endregion
@@ -2685,7 +2685,7 @@ public partial class OBlackJack : OBaseTableGame
         if ((byte)mBJStage < 3 && IsJustInto)
         {
             IsJustInto = false;
-            aea.FindChild("Panel_BlackJack/InfoContainer/Table/WaitBackground").SetActive(false);
+            mTableUI.FindChild("Panel_BlackJack/InfoContainer/Table/WaitBackground").SetActive(false);
 
             for (int i = 0; i < 3; ++i)
             {
@@ -3067,7 +3067,7 @@ public partial class OBlackJack : OBaseTableGame
         // Nothing is drawn when there was no previous bet.
         if (BetData.TotalMoney == 0)
             return;
-        UIButton tButton = aea.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
+        UIButton tButton = mTableUI.FindChild(Const_BlackJack.BetContainer + mLanguage + "/Button_01").GetComponent<UIButton>();
         tButton.isEnabled = false;
         byte tIdx = mPlayerData[MineSeatIdx].GameSeatIdx;
         for (int i = 0; i < mMaxDeckNum; ++i)
@@ -3181,7 +3181,7 @@ public partial class OBlackJack : OBaseTableGame
                 tool = mPlayerInfo[mPlayerData[rSeatIdx].GameSeatIdx].transform.FindChild("Icon").gameObject.GetComponent
                     <OUISymbol>();
                 tool.Reset();
-                tool.UI = aea;
+                tool.UI = mTableUI;
                 tool.LoadHeadPic(rPlayerID, false);
                 tool.OnUIClick(Button_PlayerIcon, rPlayerID);
             }
@@ -3716,7 +3716,7 @@ public partial class OBlackJack : OBaseTableGame
             OUISymbol tool;
             tool = mPlayerInfo[mPlayerData[rSeatIdx].GameSeatIdx].transform.FindChild("Icon").gameObject.GetComponent<OUISymbol>();
             tool.Reset();
-            tool.UI = aea;
+            tool.UI = mTableUI;
             tool.LoadHeadPic(rPlayerID, false);
             tool.OnUIClick(Button_PlayerIcon, rPlayerID);
         }

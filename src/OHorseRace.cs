@@ -140,8 +140,8 @@ public class OHorseRace : OBaseTableGame
     private void Awake()
     {
         // The UI must be set before AudioInit and base.Awake, because both resolve child objects
-        // through aea.
-        aea = (TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace);
+        // through mTableUI.
+        mTableUI = (TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace);
         AudioInit();
         base.Awake();
         // Init runs as a coroutine, so Update and LateUpdate return early until IsInitFinish is
@@ -160,25 +160,25 @@ public class OHorseRace : OBaseTableGame
         {
             // The horse lines are found by the path suffix "L_0" + (i + 1), so these paths only
             // hold while Max_HorseCount is 9 or fewer.
-            mHorseStatus[i] = aea.FindChild("Item_HorseRace/LINE/L_0" + (i + 1)).AddComponent<OHorseRaceHorseStatus>();
+            mHorseStatus[i] = mTableUI.FindChild("Item_HorseRace/LINE/L_0" + (i + 1)).AddComponent<OHorseRaceHorseStatus>();
             // The horse ID is 1-based and equals the array index + 1. SetHorseRank, CheckIsFinish
             // and the replay code all rely on the rule ID - 1 == index.
             mHorseStatus[i].ID = i + 1;
             mHorseStatus[i].Rank = i + 1;
             StartCoroutine(mHorseStatus[i].Init());
-            mRankData.RankNumber[i] = aea.FindChild("Panel_HorseRace/UI_06/0" + (i + 1)).GetComponent<UISprite>();
-            mRankData.RankBack[i] = aea.FindChild("Panel_HorseRace/UI_06/" + (i + 1)).GetComponent<UISprite>();
+            mRankData.RankNumber[i] = mTableUI.FindChild("Panel_HorseRace/UI_06/0" + (i + 1)).GetComponent<UISprite>();
+            mRankData.RankBack[i] = mTableUI.FindChild("Panel_HorseRace/UI_06/" + (i + 1)).GetComponent<UISprite>();
         }
-        mDoorAni = aea.FindChild("Item_HorseRace/Sance/S08").GetComponent<Animation>();
+        mDoorAni = mTableUI.FindChild("Item_HorseRace/Sance/S08").GetComponent<Animation>();
         mDoorAni.enabled = false;
-        mRankData.RankBase = aea.FindChild("Panel_HorseRace/UI_06");
-        mStartNum = aea.FindChild("Panel_HorseRace/UI_05/A01/1").GetComponent<UISprite>();
+        mRankData.RankBase = mTableUI.FindChild("Panel_HorseRace/UI_06");
+        mStartNum = mTableUI.FindChild("Panel_HorseRace/UI_05/A01/1").GetComponent<UISprite>();
         mStartNum.enabled = false;
-        mCameraStatus = aea.FindChild("Item_HorseRace/Camera").AddComponent<OHorseRaceCameraStatus>();
-        mGameTable = aea.FindChild("Panel_HorseRace/UI_01/A01/07").AddComponent<OHorseRaceTable>();
-        mAudioDub = aea.FindChild("Panel_HorseRace/AudioContainer/Aud_Base").AddComponent<OHorseRaceAudio>();
-        mPanel_BetContainer = aea.FindChild("Panel_HorseRace/BetContainer");
-        mPanel_ChangeTopRank = aea.FindChild("Panel_HorseRace/UI_06/01/P2");
+        mCameraStatus = mTableUI.FindChild("Item_HorseRace/Camera").AddComponent<OHorseRaceCameraStatus>();
+        mGameTable = mTableUI.FindChild("Panel_HorseRace/UI_01/A01/07").AddComponent<OHorseRaceTable>();
+        mAudioDub = mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Base").AddComponent<OHorseRaceAudio>();
+        mPanel_BetContainer = mTableUI.FindChild("Panel_HorseRace/BetContainer");
+        mPanel_ChangeTopRank = mTableUI.FindChild("Panel_HorseRace/UI_06/01/P2");
         mRankData.RankBase.SetActive(false);
         mPanel_ChangeTopRank.SetActive(false);
         SetShader();
@@ -190,16 +190,16 @@ public class OHorseRace : OBaseTableGame
     //音效初始
     private void AudioInit()
     {
-        mAud_BetBackground = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_BetBackground"), eAudio.Music);
-        mAud_StartBackground = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_StartBackground"), eAudio.Music);
-        mAud_Bet = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_Bet"), eAudio.Sound);
-        mAud_Ready = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_Ready"), eAudio.Sound);
-        mAud_Balance = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_Balance"), eAudio.Sound);
-        mAud_BetTip = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_BetTip"), eAudio.Sound);
-        mAud_LastTip = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_LastTip"), eAudio.Sound);
-        mAud_BalanceTip = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_BalanceTip"), eAudio.Sound);
-        mAud_ButtonTip = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_ButtonTip"), eAudio.Sound);
-        mAud_UpdateMoney = GameInfo.AudioMgr.Add(aea.FindChild("Panel_HorseRace/AudioContainer/Aud_UpdateMoney"), eAudio.Sound);
+        mAud_BetBackground = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BetBackground"), eAudio.Music);
+        mAud_StartBackground = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_StartBackground"), eAudio.Music);
+        mAud_Bet = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Bet"), eAudio.Sound);
+        mAud_Ready = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Ready"), eAudio.Sound);
+        mAud_Balance = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_Balance"), eAudio.Sound);
+        mAud_BetTip = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BetTip"), eAudio.Sound);
+        mAud_LastTip = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_LastTip"), eAudio.Sound);
+        mAud_BalanceTip = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_BalanceTip"), eAudio.Sound);
+        mAud_ButtonTip = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_ButtonTip"), eAudio.Sound);
+        mAud_UpdateMoney = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_HorseRace/AudioContainer/Aud_UpdateMoney"), eAudio.Sound);
     }
     //載入所有背景音樂
     private IEnumerator LoadAllAudio()
@@ -713,7 +713,7 @@ public class OHorseRace : OBaseTableGame
     //取得GameUI
     private TUI_HorseRace GetUI()
     {
-        return (TUI_HorseRace)aea;
+        return (TUI_HorseRace)mTableUI;
     }
     //開始賽馬
     private void StartRun()
@@ -1042,7 +1042,7 @@ public class OHorseRace : OBaseTableGame
         GameObject tChange = null;
         for (int i = 0; i < Const_HorseRace.Max_HorseCount; i++)
         {
-            tChange = aea.FindChild("Item_HorseRace/Sance/S08/S08_B00/S08_B0" + (i + 1));
+            tChange = mTableUI.FindChild("Item_HorseRace/Sance/S08/S08_B00/S08_B0" + (i + 1));
             tChange.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
             tChange = null;
         }

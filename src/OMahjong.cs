@@ -255,9 +255,9 @@ public class OMahjong : OBaseTableGame
 
 	void Awake()
 	{
-		// aea has to be set before base.Awake and AudioInit, because both go through UI, which
-		// casts aea.
-		this.aea = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
+		// mTableUI has to be set before base.Awake and AudioInit, because both go through UI, which
+		// casts mTableUI.
+		this.mTableUI = (TUI_Mahjong)GameInfo.UIMgr.GetUI(eUI.Mahjong);
 		base.Awake();
 		this.AudioInit();
 		this.StartCoroutine(this.Init());
@@ -455,10 +455,10 @@ public class OMahjong : OBaseTableGame
 
 		if(GameInfo.LangKind == (int)eLang.English)
 		{
-			var v = aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").gameObject;
+			var v = mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").gameObject;
 			v.transform.localPosition = new Vector3(-100f,-121f,-100f);
-			aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/1").GetComponent<UISprite>().width = 500;
-			aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/2").GetComponent<UISprite>().width = 490;
+			mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/1").GetComponent<UISprite>().width = 500;
+			mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo/2").GetComponent<UISprite>().width = 490;
 		
 		}
 
@@ -502,11 +502,11 @@ public class OMahjong : OBaseTableGame
 		this.mTotalSub.Lose[2].GetComponent<UISprite>().spriteName = "UI-28" + GameInfo.RoleMgr.LanguageString;
 		this.mTotalSub.Lose[3].GetComponent<UISprite>().spriteName = "UI-28" + GameInfo.RoleMgr.LanguageString;
 		this.StageKind_Sprite.spriteName = "WaitStart" + GameInfo.RoleMgr.LanguageString;
-		this.aea.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().spriteName = "UIB-12-1" + GameInfo.RoleMgr.LanguageString;
+		this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().spriteName = "UIB-12-1" + GameInfo.RoleMgr.LanguageString;
 
-		aea.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Again").GetComponent<UISprite>().spriteName = "OneMoreUp" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Exit").GetComponent<UISprite>().spriteName = "ExitUp" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_Mahjong/InfoContainer/TotalSub/Button_Again").GetComponent<UISprite>().spriteName = "OneMoreUp" + GameInfo.RoleMgr.LanguageString;
 	}
 
 	private void AudioInit()
@@ -1006,7 +1006,7 @@ public class OMahjong : OBaseTableGame
 		{
 			case 1:
 				this.mAud_MoveSeat.Play();
-				this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(false);
+				this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(false);
 				this.StageKind_Sprite.gameObject.SetActive(false);
 				this.eStage = eMahjongStage.MoveSeat;
 				this.eEffectKind = eMahjongEffectKind.MoveSeat;
@@ -1161,7 +1161,7 @@ public class OMahjong : OBaseTableGame
 
 	private TUI_Mahjong GetUI()
 	{
-		return (TUI_Mahjong)this.aea;
+		return (TUI_Mahjong)this.mTableUI;
 	}
 
 	private void SetCardData(int vCount, bool vBack = false)
@@ -3010,15 +3010,15 @@ public class OMahjong : OBaseTableGame
 				this.mAud_East.Play();
 				break;
 			case 2:
-				this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "South_Word";
+				this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "South_Word";
 				this.mAud_South.Play();
 				break;
 			case 3:
-				this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "West_Word";
+				this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "West_Word";
 				this.mAud_West.Play();
 				break;
 			case 4:
-				this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "North_Word";
+				this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "North_Word";
 				this.mAud_North.Play();
 				break;
 		}
@@ -3194,9 +3194,9 @@ public class OMahjong : OBaseTableGame
 		// Starts at 0 so the first mark sets it to 1 in SetTableMark.
 		this.mWinePlay = 0;
 		this.mPlayerCount = 0;
-		this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "East_Word";
-		this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(true);
-		this.aea.FindChild("Panel_Mahjong/InfoContainer/TableInfo/TableID").GetComponent<UILabel>().text = "????";
+		this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/Word2").GetComponent<UISprite>().spriteName = "East_Word";
+		this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/LabelInfo").SetActive(true);
+		this.mTableUI.FindChild("Panel_Mahjong/InfoContainer/TableInfo/TableID").GetComponent<UILabel>().text = "????";
 
 		mLastCard.text = "0";
 		this.mMarkData = null;
@@ -3263,11 +3263,11 @@ public class OMahjong : OBaseTableGame
 	{
 		if(vKind == 1)
 		{
-			aea.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.gray;
+			mTableUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.gray;
 		}
 		if(vKind == 2)
 		{
-			aea.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.white;
+			mTableUI.FindChild("Panel_Mahjong/InfoContainer/StageKind/Button_CallMan/background").GetComponent<UISprite>().color = Color.white;
 		}
 	}
 

@@ -119,7 +119,7 @@ public class OPushDots : OBaseTableGame
 	{
 		base.Awake();
 		
-		aea = GameInfo.UIMgr.GetUI(eUI.PushDots);
+		mTableUI = GameInfo.UIMgr.GetUI(eUI.PushDots);
 
 		InitAudio();
 		StartCoroutine(Init());
@@ -135,7 +135,7 @@ public class OPushDots : OBaseTableGame
 		for(int i=0;i<mAudioPrefab.Length;i++)
 		{
 			vAudioName = vBaseString + mAudioPrefab[i];
-			mAudio[i] = GameInfo.AudioMgr.Add(aea.FindChild(vAudioName),eAudio.Sound);
+			mAudio[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioName),eAudio.Sound);
 		}		
 		
 		vBaseString = "Panel_PushDots/InfoContainer/Audios02/";
@@ -145,7 +145,7 @@ public class OPushDots : OBaseTableGame
 			// Each voice set has 30 audio objects named with two digit indices, from Sound00 to
 			// Sound29.
 			vAudioName = vBaseString + "Sound" + i.ToString("00");
-			mAudio_Banker[i] = GameInfo.AudioMgr.Add(aea.FindChild(vAudioName),eAudio.Sound);
+			mAudio_Banker[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioName),eAudio.Sound);
 		}
 	
 		vBaseString = "Panel_PushDots/InfoContainer/Audios03/";
@@ -153,7 +153,7 @@ public class OPushDots : OBaseTableGame
 		for(int i=0;i<mAudio_West.Length;i++)
 		{
 			vAudioName = vBaseString + "Sound" + i.ToString("00");
-			mAudio_West[i] = GameInfo.AudioMgr.Add(aea.FindChild(vAudioName),eAudio.Sound);
+			mAudio_West[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioName),eAudio.Sound);
 		}
 		
 		vBaseString = "Panel_PushDots/InfoContainer/Audios04/";
@@ -161,7 +161,7 @@ public class OPushDots : OBaseTableGame
 		for(int i=0;i<mAudio_Sounth.Length;i++)
 		{
 			vAudioName = vBaseString + "Sound" + i.ToString("00");
-			mAudio_Sounth[i] = GameInfo.AudioMgr.Add(aea.FindChild(vAudioName),eAudio.Sound);
+			mAudio_Sounth[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioName),eAudio.Sound);
 		}
 			
 		vBaseString = "Panel_PushDots/InfoContainer/Audios05/";
@@ -169,7 +169,7 @@ public class OPushDots : OBaseTableGame
 		for(int i=0;i<mAudio_East.Length;i++)
 		{
 			vAudioName = vBaseString + "Sound" + i.ToString("00");
-			mAudio_East[i] = GameInfo.AudioMgr.Add(aea.FindChild(vAudioName),eAudio.Sound);
+			mAudio_East[i] = GameInfo.AudioMgr.Add(mTableUI.FindChild(vAudioName),eAudio.Sound);
 		}
 	}
 	
@@ -306,7 +306,7 @@ public class OPushDots : OBaseTableGame
 	protected override IEnumerator Init()
 	{
 		PlayerStirng = "Panel_PushDots/players" + GameInfo.RoleMgr.LanguageString + "/";
-		aea.FindChild(PlayerStirng).transform.localPosition = Vector3.zero;
+		mTableUI.FindChild(PlayerStirng).transform.localPosition = Vector3.zero;
 		
 		//[籌碼]
 		mBetDelayTime = new float[]{-1.0f,-1.0f,-1.0f,-1.0f};
@@ -322,101 +322,101 @@ public class OPushDots : OBaseTableGame
 		//尋找物件
 		#region 尋找物件
 
-		mPanel_BetClip = aea.FindChild("Panel_PokerBet/Container_ChipButton");
+		mPanel_BetClip = mTableUI.FindChild("Panel_PokerBet/Container_ChipButton");
 		// The chip bar and option panel start off screen at x 880 and slide in through ShowBet
 		// during betting.
 		mPanel_BetClip.transform.localPosition = new Vector3(880,-272,0);
 		
-		mPanel_Option = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer");
+		mPanel_Option = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer");
 		mPanel_Option.transform.localPosition = new Vector3(880,15,0);
 		
-		mPanel_Cleaner = aea.FindChild("Panel_PushDots/EF3"+GameInfo.RoleMgr.LanguageString);
+		mPanel_Cleaner = mTableUI.FindChild("Panel_PushDots/EF3"+GameInfo.RoleMgr.LanguageString);
 		mAnim_Cleaner = mPanel_Cleaner.GetComponent<Animation>();
 		mPanel_Cleaner.transform.localPosition = new Vector3(0.0f,10000,0);
 		
-		mPanel_BigPrize = aea.FindChild("Panel_PushDots/EF2");
-		mAnim_BigPrize = aea.FindChild("Panel_PushDots/EF2").GetComponent<Animation>();
+		mPanel_BigPrize = mTableUI.FindChild("Panel_PushDots/EF2");
+		mAnim_BigPrize = mTableUI.FindChild("Panel_PushDots/EF2").GetComponent<Animation>();
 		mBigPrizePostion = mPanel_BigPrize.transform.localPosition;
 		mPanel_BigPrize.transform.localPosition = new Vector3(0.0f,10000,0);
 		//中特效
-		mOEffect4 = aea.FindChild("Panel_PushDots/EF4").AddComponent<OPushDots_Effect4>();
+		mOEffect4 = mTableUI.FindChild("Panel_PushDots/EF4").AddComponent<OPushDots_Effect4>();
 		
 		//控制pk物件開關
-		mOMahjong = aea.FindChild("Panel_PushDots/Mahjong").AddComponent<OPushDots_Mahjong>();
+		mOMahjong = mTableUI.FindChild("Panel_PushDots/Mahjong").AddComponent<OPushDots_Mahjong>();
 		//[限制] simple (二階層架構時使用)
-		mOMahjong.UI = aea;
+		mOMahjong.UI = mTableUI;
 
 
-		mORecords = aea.FindChild("Panel_PushDots/UI_M/01").AddComponent<OPushDots_Records>();
+		mORecords = mTableUI.FindChild("Panel_PushDots/UI_M/01").AddComponent<OPushDots_Records>();
 		
-		mOUIMoney = aea.FindChild("Panel_PushDots/UI_M/UI_Money").AddComponent<OPushDots_Prepaid>();
+		mOUIMoney = mTableUI.FindChild("Panel_PushDots/UI_M/UI_Money").AddComponent<OPushDots_Prepaid>();
 		
-		mOTableInfo = aea.FindChild("Panel_PushDots/UI_M/03").AddComponent<OPushDots_TableInfo>();
+		mOTableInfo = mTableUI.FindChild("Panel_PushDots/UI_M/03").AddComponent<OPushDots_TableInfo>();
 		mOTableInfo.SetBetInfo(0,0);
 		
-		mOBilling = aea.FindChild("Panel_PushDots/UI_M/04" + GameInfo.RoleMgr.LanguageString).AddComponent<OPushDots_Billing>();
+		mOBilling = mTableUI.FindChild("Panel_PushDots/UI_M/04" + GameInfo.RoleMgr.LanguageString).AddComponent<OPushDots_Billing>();
 		
-		mOSelect = aea.FindChild("Panel_PushDots/UI_M/05").AddComponent<OPushDots_MoneySelect>();
-		mOSelect.UI = aea;
+		mOSelect = mTableUI.FindChild("Panel_PushDots/UI_M/05").AddComponent<OPushDots_MoneySelect>();
+		mOSelect.UI = mTableUI;
 		
 		
 		//玩家控制
 		mOPlayers = new OPushDots_Player[4];
 		// The player array maps slot 0 to the object "Player-4" and slots 1 to 3 to "Player-1" to
 		// "Player-3"; other code treats slot 0 as the banker.
-		mOPlayers[0] = aea.FindChild(PlayerStirng + "Player-4").AddComponent<OPushDots_Player>();	
-		mOPlayers[1] = aea.FindChild(PlayerStirng + "Player-1").AddComponent<OPushDots_Player>();	
-		mOPlayers[2] = aea.FindChild(PlayerStirng + "Player-2").AddComponent<OPushDots_Player>();	
-		mOPlayers[3] = aea.FindChild(PlayerStirng + "Player-3").AddComponent<OPushDots_Player>();	
+		mOPlayers[0] = mTableUI.FindChild(PlayerStirng + "Player-4").AddComponent<OPushDots_Player>();	
+		mOPlayers[1] = mTableUI.FindChild(PlayerStirng + "Player-1").AddComponent<OPushDots_Player>();	
+		mOPlayers[2] = mTableUI.FindChild(PlayerStirng + "Player-2").AddComponent<OPushDots_Player>();	
+		mOPlayers[3] = mTableUI.FindChild(PlayerStirng + "Player-3").AddComponent<OPushDots_Player>();	
 
 		
-		mOBanker = aea.FindChild("Panel_PushDots/Banker").AddComponent<OPushDots_Banker>();
+		mOBanker = mTableUI.FindChild("Panel_PushDots/Banker").AddComponent<OPushDots_Banker>();
 		mOBanker.SetSystemBanker(Const_Common.GetDataString("50951"));
-		mOHand = aea.FindChild("Panel_PushDots/Hand").AddComponent<OPushDots_HandEff>();		
+		mOHand = mTableUI.FindChild("Panel_PushDots/Hand").AddComponent<OPushDots_HandEff>();		
 		//繼續下注
-		mBtn_ContinueBet = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1").GetComponent<UIButton>();
+		mBtn_ContinueBet = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1").GetComponent<UIButton>();
 		mBtn_ContinueBet.normalSprite = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1/Background").GetComponent<UISprite>().spriteName = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button1/Background").GetComponent<UISprite>().spriteName = "08_01_normal_90" + GameInfo.RoleMgr.LanguageString;
 		mBtn_ContinueBet.isEnabled = false;
 		
 		//清除下注
-		mBtn_ClearBet = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2").GetComponent<UIButton>();
+		mBtn_ClearBet = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2").GetComponent<UIButton>();
 		mBtn_ClearBet.normalSprite = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2/Background").GetComponent<UISprite>().spriteName = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button2/Background").GetComponent<UISprite>().spriteName = "09_01_normal" + GameInfo.RoleMgr.LanguageString;
 		mBtn_ClearBet.isEnabled = false;
-		mBtn_Banker = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3").GetComponent<UIButton>();
+		mBtn_Banker = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3").GetComponent<UIButton>();
 		mBtn_Banker.normalSprite = "Butten" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3/Background").GetComponent<UISprite>().spriteName = "Butten" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button3/Background").GetComponent<UISprite>().spriteName = "Butten" + GameInfo.RoleMgr.LanguageString;
 		mBtn_Banker.isEnabled = true;
-		mBtn_Auto = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4").GetComponent<UIButton>();
+		mBtn_Auto = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4").GetComponent<UIButton>();
 		mBtn_Auto.normalSprite = "Stop_01" + GameInfo.RoleMgr.LanguageString;
-		aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Background").GetComponent<UISprite>().spriteName = "Stop_01" + GameInfo.RoleMgr.LanguageString;
+		mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Background").GetComponent<UISprite>().spriteName = "Stop_01" + GameInfo.RoleMgr.LanguageString;
 		mBtn_Auto.isEnabled = false;
-		mAutoTimeLable = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Count").GetComponent<UILabel>();
-		mHistory = aea.FindChild("Panel_PushDots/InfoContainer/Button_History");
+		mAutoTimeLable = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Button4/Count").GetComponent<UILabel>();
+		mHistory = mTableUI.FindChild("Panel_PushDots/InfoContainer/Button_History");
 
 		// 下注區
 		mOBetArea = new OPushDots_BetArea[4];
 		//[限制] simple (二階層架構時使用)
-		mOBetArea[1] = aea.FindChild(PlayerStirng + "BetArea/D_South").AddComponent<OPushDots_BetArea>();
-		mOBetArea[2] = aea.FindChild(PlayerStirng + "BetArea/D_Westerm").AddComponent<OPushDots_BetArea>();
-		mOBetArea[3] = aea.FindChild(PlayerStirng + "BetArea/D_North").AddComponent<OPushDots_BetArea>();
+		mOBetArea[1] = mTableUI.FindChild(PlayerStirng + "BetArea/D_South").AddComponent<OPushDots_BetArea>();
+		mOBetArea[2] = mTableUI.FindChild(PlayerStirng + "BetArea/D_Westerm").AddComponent<OPushDots_BetArea>();
+		mOBetArea[3] = mTableUI.FindChild(PlayerStirng + "BetArea/D_North").AddComponent<OPushDots_BetArea>();
 		
-		mBankerOrder = aea.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Label_Order").GetComponent<UILabel>();
+		mBankerOrder = mTableUI.FindChild("Panel_PushDots/InfoContainer/ButtonContainer/Label_Order").GetComponent<UILabel>();
 		mBankerOrder.text = string.Empty;
 
 		#endregion
 		//下注區與按鈕事件
 		
-		aea.OnUIClick(PlayerStirng + "BetArea/D_North", new OnUIClickEvent(Send_Bet), (byte)3);
-		aea.OnUIClick(PlayerStirng + "BetArea/D_Westerm", new OnUIClickEvent(Send_Bet), (byte)2);
-		aea.OnUIClick(PlayerStirng + "BetArea/D_South", new OnUIClickEvent(Send_Bet), (byte)1);
+		mTableUI.OnUIClick(PlayerStirng + "BetArea/D_North", new OnUIClickEvent(Send_Bet), (byte)3);
+		mTableUI.OnUIClick(PlayerStirng + "BetArea/D_Westerm", new OnUIClickEvent(Send_Bet), (byte)2);
+		mTableUI.OnUIClick(PlayerStirng + "BetArea/D_South", new OnUIClickEvent(Send_Bet), (byte)1);
 		
-		aea.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button1",new OnUIClickEvent(Button_Continue), null);
-		aea.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button2",new OnUIClickEvent(Button_ClearBet), null);
-		aea.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button3",new OnUIClickEvent(Button_Banker), null);
-		aea.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button4",new OnUIClickEvent(Button_Auto), null);	
-		aea.OnUIClick("Panel_PushDots/InfoContainer/Button_History",new OnUIClickEvent(Button_History), null);
+		mTableUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button1",new OnUIClickEvent(Button_Continue), null);
+		mTableUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button2",new OnUIClickEvent(Button_ClearBet), null);
+		mTableUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button3",new OnUIClickEvent(Button_Banker), null);
+		mTableUI.OnUIClick("Panel_PushDots/InfoContainer/ButtonContainer/Button4",new OnUIClickEvent(Button_Auto), null);	
+		mTableUI.OnUIClick("Panel_PushDots/InfoContainer/Button_History",new OnUIClickEvent(Button_History), null);
 		
 		// The audio sets load one after another; the player sound arrays and effect references are
 		// assigned only as each set finishes.

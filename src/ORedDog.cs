@@ -115,7 +115,7 @@ public class ORedDog : OBaseTableGame//OBaseGame
     protected override void Awake()
     {
         base.Awake();
-        aea = GameInfo.UIMgr.GetUI(eUI.RedDog);
+        mTableUI = GameInfo.UIMgr.GetUI(eUI.RedDog);
 
         AudioInit();
 
@@ -411,22 +411,22 @@ public class ORedDog : OBaseTableGame//OBaseGame
     //音樂初始化
     private void AudioInit()
     {
-        mAud_Wait = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWait"), eAudio.Sound);
-        mAud_Start = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDStart"), eAudio.Sound);
-        mAud_Chip = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDChip"), eAudio.Sound);
-        mAud_Clean = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDClean"), eAudio.Sound);
-        mAud_Back = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDBack"), eAudio.Sound);
-        mAud_Even = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDEven"), eAudio.Sound);
-        mAud_21 = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD21"), eAudio.Sound);
-        mAud_41 = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD41"), eAudio.Sound);
-        mAud_51 = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD51"), eAudio.Sound);
-        mAud_WheelShow = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelShow"), eAudio.Sound);
-        mAud_WheelStart = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelStart"), eAudio.Sound);
-        mAud_WheelMove = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelMove"), eAudio.Sound);
-        mAud_Coin = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDCoin"), eAudio.Sound);
-        mAud_Win = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWin"), eAudio.Sound);
-        mAud_Tie = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDTie"), eAudio.Sound);
-        mAud_Lose = GameInfo.AudioMgr.Add(aea.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDLose"), eAudio.Sound); 
+        mAud_Wait = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWait"), eAudio.Sound);
+        mAud_Start = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDStart"), eAudio.Sound);
+        mAud_Chip = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDChip"), eAudio.Sound);
+        mAud_Clean = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDClean"), eAudio.Sound);
+        mAud_Back = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDBack"), eAudio.Sound);
+        mAud_Even = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDEven"), eAudio.Sound);
+        mAud_21 = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD21"), eAudio.Sound);
+        mAud_41 = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD41"), eAudio.Sound);
+        mAud_51 = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RD51"), eAudio.Sound);
+        mAud_WheelShow = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelShow"), eAudio.Sound);
+        mAud_WheelStart = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelStart"), eAudio.Sound);
+        mAud_WheelMove = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWheelMove"), eAudio.Sound);
+        mAud_Coin = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDCoin"), eAudio.Sound);
+        mAud_Win = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDWin"), eAudio.Sound);
+        mAud_Tie = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDTie"), eAudio.Sound);
+        mAud_Lose = GameInfo.AudioMgr.Add(mTableUI.FindChild("Panel_RedDog/InfoContainer/Audios/Aud_RDLose"), eAudio.Sound); 
     }
 
     IEnumerator LoadAllAudio()
@@ -630,7 +630,7 @@ public class ORedDog : OBaseTableGame//OBaseGame
             Vector3 vPos = mCoinEffect.transform.localPosition;
             Vector3 vRot = mCoinEffect.transform.localEulerAngles;
             Vector3 vSca = mCoinEffect.transform.localScale;
-            mCoinEffect.transform.parent = aea.Shell.Transform;
+            mCoinEffect.transform.parent = mTableUI.Shell.Transform;
             mCoinEffect.transform.localPosition = vPos;
             mCoinEffect.transform.localEulerAngles = vRot;
             mCoinEffect.transform.localScale = vSca;
@@ -1475,7 +1475,7 @@ public class ORedDog : OBaseTableGame//OBaseGame
     /// </summary>
     private TUI_RedDog GetUI()
     {
-        return (TUI_RedDog)aea;
+        return (TUI_RedDog)mTableUI;
     }
 
     //初始化莊家資料
