@@ -40,7 +40,6 @@ public class OUIBaseList : MonoBehaviour
     public bool IsForceDrag;
 
     // The screen's UI under the names the lists use for it.
-    protected TUI_Base aee { get { return mUI; } set { mUI = value; } }
     protected TUI_Base ui { get { return mUI; } set { mUI = value; } }
     protected TUI_Base OUI { get { return mUI; } set { mUI = value; } }
     protected TUI_Base fUI { get { return mUI; } set { mUI = value; } }

@@ -18,7 +18,7 @@ public class OUIBingoBallList : OUIBaseList
         if (mInfo == null)
             mInfo = new System.Collections.Generic.List<object>();
                 
-        aee = GameInfo.UIMgr.GetUI(eUI.Bingo);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Bingo);
         
         Bounds = new Vector4(0, 0, 700, 100);
         Direction = eDirection.Horizontal;

@@ -26,7 +26,7 @@ public class OUIFreePrizeQnAList : OUIBaseList
     {
         base.Awake();
 
-        aee = GameInfo.UIMgr.GetUI(eUI.Shop);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
         Bounds = new Vector4(-10, 0, 600, 320);
         Direction = eDirection.Vertical;
 
@@ -188,7 +188,7 @@ public class OUIFreePrizeQnAList : OUIBaseList
 
     private TUI_Shop GetUI()
     {
-        return (TUI_Shop)aee;
+        return (TUI_Shop)mUI;
     }
 
     private void SetPage(int vPage)

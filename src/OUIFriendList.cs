@@ -21,7 +21,7 @@ public class OUIFriendList : OUIBaseList
 	protected override void Awake()
 	{
 		base.Awake();
-		aee = GameInfo.UIMgr.GetUI(eUI.Community);
+		mUI = GameInfo.UIMgr.GetUI(eUI.Community);
 		Bounds = new Vector4(0, 20, 720, 325);
 		Direction = eDirection.Vertical;
 
@@ -30,9 +30,9 @@ public class OUIFriendList : OUIBaseList
         ItemWidth = 710;
         FixY = 120;
 
-		mText = aee.FindChild("Panel_Community/Container_Invites/Search/Input").GetComponent<UIInput>();
+		mText = mUI.FindChild("Panel_Community/Container_Invites/Search/Input").GetComponent<UIInput>();
 		mText.value = string.Empty;
-		mLabel = aee.FindChild("Panel_Community/Container_Invites/Search/Input/Label").GetComponent<UILabel>();
+		mLabel = mUI.FindChild("Panel_Community/Container_Invites/Search/Input/Label").GetComponent<UILabel>();
 		mLabel.supportEncoding = true;
 	}
 
@@ -59,7 +59,7 @@ public class OUIFriendList : OUIBaseList
 
 	private TUI_Community GetUI()
 	{
-		return (TUI_Community)aee;
+		return (TUI_Community)mUI;
 	}
 
 	private void SetKind(eFriend vKind)

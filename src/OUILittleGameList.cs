@@ -60,7 +60,7 @@ public class OUILittleGameList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        aee = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        mUI = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
         Panel.clipping = UIDrawCall.Clipping.SoftClip;
         // Fixed layout: an 840x500 clip region holding 2 entries 240 high each.
         Bounds = new Vector4(0, 0, 840, 500);

@@ -254,46 +254,46 @@ public class OUIScrath : OUIBaseList
 
     protected override void Awake()
     {
-        aee = GameInfo.UIMgr.GetUI(eUI.Scratch);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Scratch);
 
-        mTypeObj    = aee.FindChild("Panel_Scratch/ItemContainer/Game");
-        mTypeOnj2   = aee.FindChild("Panel_Scratch/ItemContainer/Game2");
-        mTypeObj3   = aee.FindChild("Panel_Scratch/ItemContainer/Game3");
-        mTypeObj4   = aee.FindChild("Panel_Scratch/ItemContainer/Game4");
+        mTypeObj    = mUI.FindChild("Panel_Scratch/ItemContainer/Game");
+        mTypeOnj2   = mUI.FindChild("Panel_Scratch/ItemContainer/Game2");
+        mTypeObj3   = mUI.FindChild("Panel_Scratch/ItemContainer/Game3");
+        mTypeObj4   = mUI.FindChild("Panel_Scratch/ItemContainer/Game4");
 
-        mPanel_BG       = aee.FindChild("Panel_Scratch/InfoContainer/Panel_Background");
-        mPanel_NumList  = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber");
-        mPanel_Bonus    = aee.FindChild("Panel_Scratch/InfoContainer/BonusMoney");
-        mParentItem     = aee.FindChild("Panel_Scratch/GameObject");
+        mPanel_BG       = mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Background");
+        mPanel_NumList  = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber");
+        mPanel_Bonus    = mUI.FindChild("Panel_Scratch/InfoContainer/BonusMoney");
+        mParentItem     = mUI.FindChild("Panel_Scratch/GameObject");
 
-        mMoneyIcon = aee.FindChild("Panel_Scratch/InfoContainer/Icon").GetComponent<UISprite>();
+        mMoneyIcon = mUI.FindChild("Panel_Scratch/InfoContainer/Icon").GetComponent<UISprite>();
         mMoneyIcon.gameObject.AddComponent<UICursor>();
 
         mScratchList = new rScratchList();
 
-        mAutoModeIcon = aee.FindChild("Panel_Scratch/InfoContainer/AutoModeIcon");
+        mAutoModeIcon = mUI.FindChild("Panel_Scratch/InfoContainer/AutoModeIcon");
         mAutoModeIcon.SetActive(false);
 
-        mAudio_BLottery = GameInfo.AudioMgr.Add(aee.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_BLottery"),   eAudio.Sound);
-        mAudio_Lose     = GameInfo.AudioMgr.Add(aee.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Lose"),       eAudio.Sound);
-        mAudio_SLottery = GameInfo.AudioMgr.Add(aee.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_SLottery"),   eAudio.Sound);
-        mAudio_Scratch  = GameInfo.AudioMgr.Add(aee.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Scratch"),    eAudio.Sound);
+        mAudio_BLottery = GameInfo.AudioMgr.Add(mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_BLottery"),   eAudio.Sound);
+        mAudio_Lose     = GameInfo.AudioMgr.Add(mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Lose"),       eAudio.Sound);
+        mAudio_SLottery = GameInfo.AudioMgr.Add(mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_SLottery"),   eAudio.Sound);
+        mAudio_Scratch  = GameInfo.AudioMgr.Add(mUI.FindChild("Panel_Scratch/InfoContainer/Audio/Audio_Scratch"),    eAudio.Sound);
 
-        mHead = aee.FindChild("Panel_Scratch/InfoContainer/Head").GetComponent<UIWidget>();
+        mHead = mUI.FindChild("Panel_Scratch/InfoContainer/Head").GetComponent<UIWidget>();
         mHead.SetAnchor(base.transform.parent.parent.parent.parent.parent);
         mHead.topAnchor.absolute = -5;
         mHead.bottomAnchor.absolute = -120;
         mHead.rightAnchor.absolute = 72;
         mHead.leftAnchor.absolute = 67;
 
-        mMoney = aee.FindChild("Panel_Scratch/InfoContainer/Money").GetComponent<UIWidget>();
+        mMoney = mUI.FindChild("Panel_Scratch/InfoContainer/Money").GetComponent<UIWidget>();
         mMoney.SetAnchor(base.transform.parent.parent.parent.parent.parent);
         mMoney.leftAnchor.absolute = 211;
         mMoney.rightAnchor.absolute = 314;
         mMoney.topAnchor.absolute = 0;
         mMoney.bottomAnchor.absolute = -58;
 
-        mEixt = aee.FindChild("Panel_Scratch/ButtonContainer/EixtButton").GetComponent<UIWidget>();
+        mEixt = mUI.FindChild("Panel_Scratch/ButtonContainer/EixtButton").GetComponent<UIWidget>();
         mEixt.SetAnchor(base.transform.parent.parent.parent.parent.parent);
         mEixt.leftAnchor.absolute = -171;
         mEixt.rightAnchor.absolute = 26;
@@ -837,7 +837,7 @@ public class OUIScrath : OUIBaseList
 
     private TUI_Scratch GetUI()
     {
-        return (TUI_Scratch)aee;
+        return (TUI_Scratch)mUI;
     }
 
     /// <summary>
@@ -1125,7 +1125,7 @@ public class OUIScrath : OUIBaseList
 
             // The local position, rotation and scale are saved before reparenting and restored
             // afterwards, so the effect keeps the values from its bundle under the new parent.
-            mEffect.transform.parent = aee.Shell.Transform;
+            mEffect.transform.parent = mUI.Shell.Transform;
             mEffect.transform.localPosition = vInitPos;
             mEffect.transform.localEulerAngles = vInitRotation;
             mEffect.transform.localScale = vInitScaling;
@@ -1515,16 +1515,16 @@ public class OUIScrath : OUIBaseList
 
                 // Each copy is named by its index before this lookup, because the path finds it
                 // through that name.
-                UILabel vTextL2 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel vTextL2 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 vTextL2.text = playOne.Info[i].myNum.ToString();
                 mScratchList.TypeOneList.NumberList.Add(vTextL2);
 
-                GameObject vRedO = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number/RedO");
+                GameObject vRedO = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Number/RedO");
                 vRedO.SetActive(false);
                 mScratchList.TypeOneList.RedOList.Add(vRedO);
 
                 string vLotteryMoney = playOne.Info[i].lotteryMoney.ToString();
-                UILabel vGLotteryMoney = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vGLotteryMoney = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vGLotteryMoney.text = "$" + vLotteryMoney;
                 mScratchList.TypeOneList.MoneyList.Add(vGLotteryMoney);
 
@@ -1541,11 +1541,11 @@ public class OUIScrath : OUIBaseList
             vGameObjL3.transform.localScale = Vector3.one;
             vGameObjL3.name = j.ToString();
 
-            UILabel vTextL3 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + j.ToString() + "/Number").GetComponent<UILabel>();
+            UILabel vTextL3 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + j.ToString() + "/Number").GetComponent<UILabel>();
             vTextL3.text = mOtherNum.ToString();
             mScratchList.TypeOneList.NumberList.Add(vTextL3);
 
-            GameObject vRedOL3 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + j.ToString() + "/Number/RedO");
+            GameObject vRedOL3 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayOne/" + j.ToString() + "/Number/RedO");
             vRedOL3.SetActive(false);
             mScratchList.TypeOneList.RedOList.Add(vRedOL3);
 
@@ -1589,14 +1589,14 @@ public class OUIScrath : OUIBaseList
                 vGameObjL2.name = i.ToString();
                 vGameObjL2.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
 
-                GameObject vRedO = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number/RedO");
+                GameObject vRedO = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number/RedO");
                 vRedO.transform.localPosition = new Vector3(0, -25, 0);
                 vRedO.GetComponent<UISprite>().height = 40;
                 vRedO.GetComponent<UISprite>().width = 40;
                 vRedO.SetActive(false);
-                UILabel vGMoney = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vGMoney = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vGMoney.text = playTwo[i].money.ToString();
-                UILabel vGNumber = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel vGNumber = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayTwo/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 vGNumber.text = string.Empty;
                 mScratchList.TypeOneList.RedOList.Add(vRedO);
                 mScratchList.TypeOneList.MoneyList.Add(vGMoney);
@@ -1640,17 +1640,17 @@ public class OUIScrath : OUIBaseList
                 else
                     vGameObjL2.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
 
-                UILabel vTextNumberA = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA").GetComponent<UILabel>();
+                UILabel vTextNumberA = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA").GetComponent<UILabel>();
                 vTextNumberA.text = playThree.Info[i].NumberA.ToString();
                 mScratchList.TypeTwoList.NumberAList.Add(vTextNumberA);
 
-                GameObject vRedO = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA/RedO");
+                GameObject vRedO = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberA/RedO");
                 vRedO.SetActive(false);
                 mScratchList.TypeTwoList.NumberARedOList.Add(vRedO);
-                UILabel vTextNumberB = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberB").GetComponent<UILabel>();
+                UILabel vTextNumberB = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/NumberB").GetComponent<UILabel>();
                 vTextNumberB.text = playThree.Info[i].NumberB.ToString();
                 mScratchList.TypeTwoList.NumberBList.Add(vTextNumberB);
-                UILabel vTextMoney = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vTextMoney = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayThree/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vTextMoney.text = playThree.Info[i].Money.ToString();
                 mScratchList.TypeTwoList.MoneyList.Add(vTextMoney);
                 
@@ -1703,14 +1703,14 @@ public class OUIScrath : OUIBaseList
                         vIndex ++;
                 }
 
-                UILabel vTextMoney = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vTextMoney = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vTextMoney.gameObject.SetActive(false);
-                aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().height = 60;
-                aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().width = 60;
-                GameObject vRedO = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO");
+                mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().height = 60;
+                mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO").GetComponent<UISprite>().width = 60;
+                GameObject vRedO = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number/RedO");
                 vRedO.SetActive(false);
 
-                UILabel vTextNumber = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel vTextNumber = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 vTextNumber.text = playFour.Info[i].ToString();
                 mScratchList.TypeOneList.RedOList.Add(vRedO);
                 mScratchList.TypeOneList.NumberList.Add(vTextNumber);
@@ -1728,7 +1728,7 @@ public class OUIScrath : OUIBaseList
                 {
                     float vPosX = Const_Scratch.CardObjPos[mCardType][vIndex].x + Random.Range(-15, 15);
                     float vPosY = Const_Scratch.CardObjPos[mCardType][vIndex].y + Random.Range(-15, 15);
-                    aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString()).transform.localPosition = new Vector3(vPosX, vPosY, 0);
+                    mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFour/" + i.ToString()).transform.localPosition = new Vector3(vPosX, vPosY, 0);
                 
                     if (vIndex != 0)
                         vIndex ++;
@@ -1766,11 +1766,11 @@ public class OUIScrath : OUIBaseList
                 else
                     vGameObjL2.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
 
-                UITexture vTextureL2 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
+                UITexture vTextureL2 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
                 // Symbol values are 1-based, while TempTexList starts at 0.
                 vTextureL2.mainTexture = UI.TempTexList[playFour.Info[i] - 1];
 
-                UILabel vText = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vText = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vText.text = Const_Scratch.ChristmasMoney[playFour.Info[i]];
 
                 GameObject vRedO = UI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFourTex/" + i.ToString() + "/Money/RedO");
@@ -1833,15 +1833,15 @@ public class OUIScrath : OUIBaseList
                     vDataStock ++;
                 }
 
-                UILabel vTextL2 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number").GetComponent<UILabel>();
+                UILabel vTextL2 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number").GetComponent<UILabel>();
                 vTextL2.text = vNumber;
 
-                GameObject vPanelRedO = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number/RedO");
+                GameObject vPanelRedO = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Number/RedO");
                 vPanelRedO.GetComponent<UISprite>().height = 40;
                 vPanelRedO.GetComponent<UISprite>().width = 40;
                 vPanelRedO.SetActive(false);
 
-                UILabel vTextL3 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                UILabel vTextL3 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFive/" + i.ToString() + "/Money").GetComponent<UILabel>();
                 vTextL3.text = vMoney;
                 mScratchList.TypeOneList.MoneyList.Add(vTextL3);
                 mScratchList.TypeOneList.RedOList.Add(vPanelRedO);
@@ -1899,7 +1899,7 @@ public class OUIScrath : OUIBaseList
                 else
                     vGameObjL2.transform.localPosition = Const_Scratch.CardObjPos[mCardType][vIndex];
 
-                UITexture vTextL2 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
+                UITexture vTextL2 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Tex").GetComponent<UITexture>();
                 UILabel vTextL3;
 
                 // Only one lucky symbol is shown. Item 0 uses LuckyNum[0], and item i uses player
@@ -1907,13 +1907,13 @@ public class OUIScrath : OUIBaseList
                 if (i == 0)
                 {
                     vTextL2.mainTexture = UI.TempTexList[playFive.LuckyNum[0] - 1];
-                    vTextL3 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                    vTextL3 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                     vTextL3.text = string.Empty;
                 }
                 else
                 {
                     vTextL2.mainTexture = UI.TempTexList[playFive.Info[i - 1].PlayerNum - 1];
-                    vTextL3 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
+                    vTextL3 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlayFiveTex/" + i.ToString() + "/Money").GetComponent<UILabel>();
                     vTextL3.text = playFive.Info[i - 1].Money.ToString();
                 }
                 
@@ -1963,7 +1963,7 @@ public class OUIScrath : OUIBaseList
 
             for (int i = 0; i < playSix.Kind.Count; i++)
             {
-                UITexture vTextureL4 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/TexContainer/Tex" + i.ToString()).GetComponent<UITexture>();
+                UITexture vTextureL4 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/TexContainer/Tex" + i.ToString()).GetComponent<UITexture>();
                 vTextureL4.mainTexture = UI.TempTexList[playSix.Kind[i] - 1];
                 mScratchList.TypeThreeList.GemKind.Add(vTextureL4);
                 
@@ -1971,7 +1971,7 @@ public class OUIScrath : OUIBaseList
                 // ninth symbol has none.
                 if(i < 8)
                 {
-                    GameObject vGameObjL5 = aee.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/LinkContainer/Line" + i.ToString());
+                    GameObject vGameObjL5 = mUI.FindChild("Panel_Scratch/InfoContainer/GameUnit/GameNumber/PlaySix/0/LinkContainer/Line" + i.ToString());
                     mScratchList.TypeThreeList.Line.Add(vGameObjL5);
                     vGameObjL5.SetActive(false);
                 }
@@ -2001,13 +2001,13 @@ public class OUIScrath : OUIBaseList
         int vCount = 0;
         int vHeight = 40;
 
-        UILabel vTitleName      = aee.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/CardName").GetComponent<UILabel>();
-        UILabel vTitlecount     = aee.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/LastCount").GetComponent<UILabel>();
+        UILabel vTitleName      = mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/CardName").GetComponent<UILabel>();
+        UILabel vTitlecount     = mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase/LastCount").GetComponent<UILabel>();
         vTitleName.gameObject.transform.localPosition   = new Vector3(150, 210, 0);
         vTitlecount.gameObject.transform.localPosition  = new Vector3(150, 170, 0);
 
-        GameObject vItem = aee.FindChild("Panel_Scratch/ItemContainer/Item_Comment");
-        GameObject vPanel = aee.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase");
+        GameObject vItem = mUI.FindChild("Panel_Scratch/ItemContainer/Item_Comment");
+        GameObject vPanel = mUI.FindChild("Panel_Scratch/InfoContainer/Panel_Comment/CommentBase");
         rLuckyCardComment vCommentData = new rLuckyCardComment();
 
         for (int i = 0; i < GameInfo.DataMgr.Data_LuckyCardComment.Count; i ++)

@@ -29,7 +29,7 @@ public class OUIShopList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        this.aee = GameInfo.UIMgr.GetUI(eUI.Shop);
+        this.mUI = GameInfo.UIMgr.GetUI(eUI.Shop);
         Bounds = new Vector4(-100, 0, 750, 450);
         Direction = OUIBaseList.eDirection.Horizontal;
         ItemCount = 3;
@@ -64,7 +64,7 @@ public class OUIShopList : OUIBaseList
 
     private TUI_Shop GetUI()
     {
-        return (TUI_Shop)aee;
+        return (TUI_Shop)mUI;
     }
 
     private void SetKind(int vKind)
@@ -589,7 +589,7 @@ public class OUIShopListList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        this.aee = GameInfo.UIMgr.GetUI(eUI.ShopList);
+        this.mUI = GameInfo.UIMgr.GetUI(eUI.ShopList);
         Bounds = new Vector4(0, 0, 680, 450);
         Direction = OUIBaseList.eDirection.Horizontal;
         ItemCount = 3;
@@ -601,14 +601,14 @@ public class OUIShopListList : OUIBaseList
 
     protected override void Start()
     {
-        mNowVipLevel = aee.FindChild("Panel_ShopList/VipContainer/Level/NowLevel").GetComponent<UISprite>();
-        mNextVipLevel = aee.FindChild("Panel_ShopList/VipContainer/Level/NextLevel").GetComponent<UISprite>();
+        mNowVipLevel = mUI.FindChild("Panel_ShopList/VipContainer/Level/NowLevel").GetComponent<UISprite>();
+        mNextVipLevel = mUI.FindChild("Panel_ShopList/VipContainer/Level/NextLevel").GetComponent<UISprite>();
 
-        mGotoStored = aee.FindChild("Panel_ShopList/VipContainer/GotoStored").gameObject;
-        mStoredData = aee.FindChild("Panel_ShopList/VipContainer/StoredData").gameObject;
+        mGotoStored = mUI.FindChild("Panel_ShopList/VipContainer/GotoStored").gameObject;
+        mStoredData = mUI.FindChild("Panel_ShopList/VipContainer/StoredData").gameObject;
 
-        mBetValue = aee.FindChild("Panel_ShopList/VipContainer/StoredData/Value1").GetComponent<UILabel>();
-        mMoneyValue = aee.FindChild("Panel_ShopList/VipContainer/StoredData/Value").GetComponent<UILabel>();
+        mBetValue = mUI.FindChild("Panel_ShopList/VipContainer/StoredData/Value1").GetComponent<UILabel>();
+        mMoneyValue = mUI.FindChild("Panel_ShopList/VipContainer/StoredData/Value").GetComponent<UILabel>();
 
         mGotoStored.SetActive(false);
         mStoredData.SetActive(false);
@@ -700,7 +700,7 @@ public class OUIShopListList : OUIBaseList
 
     private TUI_ShopList GetUI()
     {
-        return (TUI_ShopList)aee;
+        return (TUI_ShopList)mUI;
     }
 
     private void SetKind(int vKind)

@@ -52,7 +52,7 @@ public class OUISportGameSaveList : OUIBaseList
     {
         base.Awake();
         
-        aee = GameInfo.UIMgr.GetUI(eUI.SportGame);
+        mUI = GameInfo.UIMgr.GetUI(eUI.SportGame);
         Bounds = new Vector4(-35f, -55f, 800, 320);
         Direction = eDirection.Vertical;
         ItemCount = 4;
@@ -63,13 +63,13 @@ public class OUISportGameSaveList : OUIBaseList
         mSaveSheet = new UISprite[4];
         for (int i = 0; i < mBtn_SaveSheet.Length; ++i)
         {
-            mBtn_SaveSheet[i] = aee.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString());
-            mSaveSheet[i] = aee.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString() + "/background").GetComponent<UISprite>();
-            aee.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString() + "/Label").GetComponent<UILabel>().text = SetButtonName(i);
-            aee.OnUIClick(mBtn_SaveSheet[i], Button_ChangeData, i);
+            mBtn_SaveSheet[i] = mUI.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString());
+            mSaveSheet[i] = mUI.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString() + "/background").GetComponent<UISprite>();
+            mUI.FindChild("Panel_SportGame/InfoContainer/SaveButton/Button" + i.ToString() + "/Label").GetComponent<UILabel>().text = SetButtonName(i);
+            mUI.OnUIClick(mBtn_SaveSheet[i], Button_ChangeData, i);
             mSaveSheet[i].spriteName = "nickname_gray";
         }
-        mPanel_SaveButton = aee.FindChild("Panel_SportGame/InfoContainer/SaveButton");
+        mPanel_SaveButton = mUI.FindChild("Panel_SportGame/InfoContainer/SaveButton");
         mPanel_SaveButton.SetActive(false);
         WrapContent.gameObject.transform.localPosition = new UnityEngine.Vector3(0f,80f,0f);
         mInfinish = true;

@@ -37,7 +37,7 @@ public class OUISubMapList : OUIBaseList
         base.Awake();
 
         // UI
-        aee = GameInfo.UIMgr.GetUI(eUI.SubMap);
+        mUI = GameInfo.UIMgr.GetUI(eUI.SubMap);
 
         // 範圍
         Bounds = new Vector4(0, 0, 680, 300);
@@ -94,7 +94,7 @@ public class OUISubMapList : OUIBaseList
     /// </summary>
     private TUI_SubMap GetUI()
     {
-        return (TUI_SubMap)aee;
+        return (TUI_SubMap)mUI;
     }
 
     /// <summary>

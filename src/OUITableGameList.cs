@@ -53,7 +53,7 @@ public  class OUITableGameList : OUIBaseList
     {
         base.Awake();
         // The table select UI must already be registered with UIMgr before this list wakes.
-        aee = GameInfo.UIMgr.GetUI(eUI.TableSelect);
+        mUI = GameInfo.UIMgr.GetUI(eUI.TableSelect);
 
         Bounds = new Vector4(0, 30, 770, 540);
         Direction = eDirection.Horizontal;

@@ -184,9 +184,9 @@ public class OUITableList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        aee = GameInfo.UIMgr.GetUI(eUI.Select);
+        mUI = GameInfo.UIMgr.GetUI(eUI.Select);
         // 有特殊處理
-        if (((TUI_Select)aee).GameType == (int)eGameKind.Baccarat)
+        if (((TUI_Select)mUI).GameType == (int)eGameKind.Baccarat)
         {
             // Baccarat pages sit 30 units lower than other games and use a bounds offset of +15
             // instead of -10.
@@ -206,15 +206,15 @@ public class OUITableList : OUIBaseList
         this.ItemCount = 1;
         this.ItemHeight = 462;
         this.ItemWidth = 500;
-        this.mPopTitle = ((TUI_Select)aee).Panel_Popup.transform.Find("Popup List/Label").GetComponent<UILabel>();
-        this.mPopupList = ((TUI_Select)aee).Panel_Popup.transform.Find("Popup List").GetComponent<UIPopupList>();
+        this.mPopTitle = ((TUI_Select)mUI).Panel_Popup.transform.Find("Popup List/Label").GetComponent<UILabel>();
+        this.mPopupList = ((TUI_Select)mUI).Panel_Popup.transform.Find("Popup List").GetComponent<UIPopupList>();
         this.mPopupList.FixY = -18;
         this.mChangeKind = 0;
         // 有特殊處理
-        if (((TUI_Select)aee).Panel_Popup.transform.Find("Button_Kind") != null)
+        if (((TUI_Select)mUI).Panel_Popup.transform.Find("Button_Kind") != null)
         {
-            this.mChangeKindBtn = ((TUI_Select)aee).Panel_Popup.transform.Find("Button_Kind").gameObject;
-            ((TUI_Select)aee).Shell.OnUIClick(((TUI_Select)aee), this.mChangeKindBtn, new OnUIClickEvent(this.OnChangeKind), this.mChangeKind);
+            this.mChangeKindBtn = ((TUI_Select)mUI).Panel_Popup.transform.Find("Button_Kind").gameObject;
+            ((TUI_Select)mUI).Shell.OnUIClick(((TUI_Select)mUI), this.mChangeKindBtn, new OnUIClickEvent(this.OnChangeKind), this.mChangeKind);
             // The kind is set to ALL after the click handler is registered with 0 as its argument,
             // so the button starts out showing every table.
             this.mChangeKind = (byte)eKindToggle.ALL;
@@ -246,7 +246,7 @@ public class OUITableList : OUIBaseList
                 this.mChangeLabel.text = Const_Common.GetDataString(45004);
                 break;
             case eKindToggle.STATUS_OPEN:
-                if (((TUI_Select)aee).GameType == (int)eGameKind.Baccarat)
+                if (((TUI_Select)mUI).GameType == (int)eGameKind.Baccarat)
                     this.mChangeLabel.text = Const_Common.GetDataString(45005);
                 else
                     this.mChangeLabel.text = Const_Common.GetDataString(45012);
@@ -255,7 +255,7 @@ public class OUITableList : OUIBaseList
                 this.mChangeLabel.text = Const_Common.GetDataString(45006);
                 break;
             case eKindToggle.STATUS_STOP:
-                if (((TUI_Select)aee).GameType == (int)eGameKind.Baccarat)
+                if (((TUI_Select)mUI).GameType == (int)eGameKind.Baccarat)
                     this.mChangeLabel.text = Const_Common.GetDataString(45013);
                 else
                     this.mChangeLabel.text = Const_Common.GetDataString(45007);
@@ -436,7 +436,7 @@ public class OUITableList : OUIBaseList
         }
         this.mSelectIndex = -1;
         string tSort = this.mPopupList.value;
-        if (((TUI_Select)aee).GameType == (int)eGameKind.Baccarat)
+        if (((TUI_Select)mUI).GameType == (int)eGameKind.Baccarat)
         {
             if (tSort == Const_Common.GetDataString(45004))
                 this.Sorting((byte)eKindToggle.ALL);
@@ -477,7 +477,7 @@ public class OUITableList : OUIBaseList
         this.mSelectIndex = -1;
         this.mSelected = null;
         this.Clear();
-        TUI_Select tUI_Select = ((TUI_Select)aee);
+        TUI_Select tUI_Select = ((TUI_Select)mUI);
         TBaseInfo[] tBaseInfoAry = null;
         int tIndex = -1;
         for (int i = 0; i < tUI_Select.Info.Count; i++)

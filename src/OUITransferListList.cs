@@ -182,7 +182,7 @@ public class OUITransferListList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        aee = GameInfo.UIMgr.GetUI(eUI.TransferList);
+        mUI = GameInfo.UIMgr.GetUI(eUI.TransferList);
         this.Bounds = new Vector4(0, -45.0f, 310, 280);
         this.Direction = eDirection.Vertical;
         this.ItemCount = 4;
@@ -234,7 +234,7 @@ public class OUITransferListList : OUIBaseList
     /// <returns></returns>
     private TUI_TransferList GetUI()
     {
-        return (TUI_TransferList)aee;
+        return (TUI_TransferList)mUI;
     }
     /// <summary>
     /// 設定被選到的玩家名稱

@@ -280,7 +280,7 @@ public class OUIVIPDetailItemList : OUIBaseList
     protected override void Awake()
     {
         base.Awake();
-        aee = GameInfo.UIMgr.GetUI(eUI.VIPDetail);
+        mUI = GameInfo.UIMgr.GetUI(eUI.VIPDetail);
         this.Bounds = new Vector4(0, -5.0f, 230, 400);
         this.Direction = eDirection.Vertical;
         this.ItemCount = 7;
@@ -347,7 +347,7 @@ public class OUIVIPDetailItemList : OUIBaseList
     /// <returns></returns>
     private TUI_VIPDetail GetUI()
     {
-        return (TUI_VIPDetail)aee;
+        return (TUI_VIPDetail)mUI;
     }
     /// <summary>
     /// 設定選定的項目索引
