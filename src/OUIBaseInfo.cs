@@ -10,7 +10,6 @@ public class OUIBaseInfo : MonoBehaviour
     protected TUI_Base mUI_Base;
 
     // The same UI under the names the items use for it.
-    protected TUI_Base aed { get { return mUI_Base; } set { mUI_Base = value; } }
     protected TUI_Base mUI { get { return mUI_Base; } set { mUI_Base = value; } }
     protected TUI_Base ui { get { return mUI_Base; } set { mUI_Base = value; } }
     protected TUI_Base OUI { get { return mUI_Base; } set { mUI_Base = value; } }

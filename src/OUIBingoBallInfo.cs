@@ -62,7 +62,7 @@ public class OUIBingoBallInfo : OUIBaseInfo
 
         // Awake stops the animation and zeroes the ball rotation so a new instance never shows a
         // half-played pose.
-        aed = GameInfo.UIMgr.GetUI(eUI.Bingo);
+        mUI_Base = GameInfo.UIMgr.GetUI(eUI.Bingo);
 
         mBall_Obj = this.transform.FindChild("02").gameObject;
 

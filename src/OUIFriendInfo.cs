@@ -53,7 +53,7 @@ public class OUIFriendInfo : OUIBaseInfo
 	protected override void Awake()
 	{
 		base.Awake();
-		aed = GameInfo.UIMgr.GetUI(eUI.Community);
+		mUI_Base = GameInfo.UIMgr.GetUI(eUI.Community);
 		
 		mIcon = transform.Find("Icon/Texture").GetComponent<UITexture>();
 		mUIName = transform.Find("Name").GetComponent<UILabel>();
@@ -69,13 +69,13 @@ public class OUIFriendInfo : OUIBaseInfo
 		mButton_Confirm = transform.Find("Button_Confirm").gameObject;
 		
 		
-		aed.OnUIClick(mButton_Del, new OnUIClickEvent(Button_Del));
-		aed.OnUIClick(mButton_Gift, new OnUIClickEvent(Button_Gift));
-		aed.OnUIClick(mButton_Get, new OnUIClickEvent(Button_Get));
-		aed.OnUIClick(mButton_Invite, new OnUIClickEvent(Button_Invite));
-		aed.OnUIClick(mButton_Refuse, new OnUIClickEvent(Button_Refuse));
-		aed.OnUIClick(mButton_Confirm, new OnUIClickEvent(Button_Confirm));
-		aed.OnUIClick(mIcon.gameObject, new OnUIClickEvent(Button_Look));
+		mUI_Base.OnUIClick(mButton_Del, new OnUIClickEvent(Button_Del));
+		mUI_Base.OnUIClick(mButton_Gift, new OnUIClickEvent(Button_Gift));
+		mUI_Base.OnUIClick(mButton_Get, new OnUIClickEvent(Button_Get));
+		mUI_Base.OnUIClick(mButton_Invite, new OnUIClickEvent(Button_Invite));
+		mUI_Base.OnUIClick(mButton_Refuse, new OnUIClickEvent(Button_Refuse));
+		mUI_Base.OnUIClick(mButton_Confirm, new OnUIClickEvent(Button_Confirm));
+		mUI_Base.OnUIClick(mIcon.gameObject, new OnUIClickEvent(Button_Look));
 	}
 	
 	private void OnEnable()

@@ -124,7 +124,7 @@ public class OUIGameInfo : OUIBaseInfo
     protected override void Awake()
     {
         base.Awake();
-        this.aed = GameInfo.UIMgr.GetUI(eUI.Game);
+        this.mUI_Base = GameInfo.UIMgr.GetUI(eUI.Game);
         this.mIcon_Background = base.transform.Find("Icon_Background").GetComponent<UITexture>();
         this.mIcon_Foreground = base.transform.Find("Icon_Foreground").GetComponent<UITexture>();
         this.mText = base.transform.Find("Text").GetComponent<UILabel>();
@@ -387,7 +387,7 @@ public class OUIGameInfo : OUIBaseInfo
             switch (this.mGameType)
             {
                 case 3:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenCoin), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenCoin), (object)this.mGameType);
                     break;
                 case 110:
                 case 111:
@@ -403,7 +403,7 @@ public class OUIGameInfo : OUIBaseInfo
                 case 121:
                 case 122:
                 case 123:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Btn_OpenSlotList), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Btn_OpenSlotList), (object)this.mGameType);
                     break;
                 case 10:
                 case 11:
@@ -413,29 +413,29 @@ public class OUIGameInfo : OUIBaseInfo
                 case 17:
                 case 19:
                 case 20:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenTableGame), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenTableGame), (object)this.mGameType);
                     break;
                 case 14:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenScratch), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenScratch), (object)this.mGameType);
                     break;
                 case 16:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenBingo), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenBingo), (object)this.mGameType);
                     break;
                 case 18:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenMahjong), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenMahjong), (object)this.mGameType);
                     break;
                 case 201:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenLittleGame), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenLittleGame), (object)this.mGameType);
                     break;
                 case 999:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenVideo), (object)this.mGameType);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_OpenVideo), (object)this.mGameType);
                     this.mIcon_Background.gameObject.SetActive(true);
                     this.mIcon_Foreground.gameObject.SetActive(true);
                     break;
                 // Unknown types get a handler that does nothing and hidden icons, so they cannot
                 // start a game.
                 default:
-                    this.aed.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_Nothing), (object)0);
+                    this.mUI_Base.OnUIClick(this.gameObject, new OnUIClickEvent(this.Button_Nothing), (object)0);
                     this.mIcon_Background.gameObject.SetActive(false);
                     this.mIcon_Foreground.gameObject.SetActive(false);
                     break;

@@ -20,7 +20,7 @@ public class OUIItemBarInfo : OUIBaseInfo
 
     public TUI_Base UI
     {
-        get { return aed; }
+        get { return mUI_Base; }
         set { SetUI(value); }
     }
 
@@ -123,10 +123,10 @@ public class OUIItemBarInfo : OUIBaseInfo
 
     private void SetUI(TUI_Base vTUI_Base)
     {
-        aed = vTUI_Base;
+        mUI_Base = vTUI_Base;
         // List must be an OUIItemBarList, and ItemID should already be set because it is captured
         // at registration.
-        aed.OnUIPress(transform.gameObject, ((OUIItemBarList)List).ItemBar.Button_Show, ((OUIItemBarList)List).ItemBar.Button_Hide, null, ItemID);
+        mUI_Base.OnUIPress(transform.gameObject, ((OUIItemBarList)List).ItemBar.Button_Show, ((OUIItemBarList)List).ItemBar.Button_Hide, null, ItemID);
     }
 
     private void SetItemID(int vItemID)
@@ -151,7 +151,7 @@ public class OUIItemBarInfo : OUIBaseInfo
 
     private TUI_Shop GetUI()
     {
-        return (TUI_Shop)aed;
+        return (TUI_Shop)mUI_Base;
     }
 
 }

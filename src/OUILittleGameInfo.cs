@@ -183,7 +183,7 @@ public class OUILittleGameInfo : OUIBaseInfo
     {
         base.Awake();
         // Looked up before the click hook below, which is registered through this manager.
-        aed = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
+        mUI_Base = (TUI_LittleGameList)GameInfo.UIMgr.GetUI(eUI.LittleGameList);
         mTex = transform.FindChild("Backgound").GetComponent<UITexture>();
         mStart = transform.FindChild("Start").GetComponent<UISprite>();
         mWait = transform.FindChild("Wait").GetComponent<UISprite>();
@@ -193,7 +193,7 @@ public class OUILittleGameInfo : OUIBaseInfo
         mLbl_DownLoadvalue = transform.FindChild("DownloadBar/Label").GetComponent<UILabel>();
         // Hidden until SetDownLoad reports progress.
         mDownloadBar.gameObject.SetActive(false);
-        aed.OnUIClick(gameObject, Button_Enter);
+        mUI_Base.OnUIClick(gameObject, Button_Enter);
     }
 
 	/// <summary>
@@ -263,7 +263,7 @@ public class OUILittleGameInfo : OUIBaseInfo
 
 	TUI_LittleGameList GetUI() 
 	{ 
-		return (TUI_LittleGameList)aed; 
+		return (TUI_LittleGameList)mUI_Base; 
 	}
 
 	/// <summary>

@@ -213,7 +213,7 @@ public class OUISubMapInfo : OUIBaseInfo
         base.Awake();
 
         // UI
-        aed = GameInfo.UIMgr.GetUI(eUI.SubMap);
+        mUI_Base = GameInfo.UIMgr.GetUI(eUI.SubMap);
 
         // 背景圖
         mBackground = transform.Find("Background").GetComponent<UISprite>();
@@ -231,7 +231,7 @@ public class OUISubMapInfo : OUIBaseInfo
         mTime = transform.Find("Time/Value").GetComponent<UILabel>();
 
         // 進入
-        aed.OnUIClick(transform.Find("Button_Enter").gameObject, Button_Enter);
+        mUI_Base.OnUIClick(transform.Find("Button_Enter").gameObject, Button_Enter);
     }
 	#endregion
 	
@@ -241,7 +241,7 @@ public class OUISubMapInfo : OUIBaseInfo
     /// </summary>
     private TUI_SubMap GetUI()
     {
-        return (TUI_SubMap)aed;
+        return (TUI_SubMap)mUI_Base;
     }
 
     /// <summary>

@@ -112,7 +112,7 @@ public class OUITableGameInfo : OUIBaseInfo
     /// </summary>
     public TUI_TableSelect BaseUI
     {
-        get { return (TUI_TableSelect)aed; }
+        get { return (TUI_TableSelect)mUI_Base; }
     }
     #endregion
 	
@@ -124,7 +124,7 @@ public class OUITableGameInfo : OUIBaseInfo
     protected override void Awake()
 	{
 		// UI
-		aed = GameInfo.UIMgr.GetUI(eUI.TableSelect);
+		mUI_Base = GameInfo.UIMgr.GetUI(eUI.TableSelect);
 
         // 桌組
         transform.Find("Table00").gameObject.AddComponent<UIDragScrollView>();
@@ -334,8 +334,8 @@ public class OUITableGameInfo : OUIBaseInfo
                 mGameTableAry[i].SetActive(true);
                 // Click and double-click both open the same confirm dialog; the slot index is
                 // passed as the argument.
-                aed.OnUIClick(mGameTableAry[i], DoShowConfirm, i);
-                aed.OnUIDoubleClick(mGameTableAry[i], DoShowConfirm, i);
+                mUI_Base.OnUIClick(mGameTableAry[i], DoShowConfirm, i);
+                mUI_Base.OnUIDoubleClick(mGameTableAry[i], DoShowConfirm, i);
 
                 // All seats are reset to empty before the occupied ones are marked, so a table
                 // that had more players earlier does not keep stale icons.

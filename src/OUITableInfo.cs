@@ -63,7 +63,7 @@ public class OUITableInfo : OUIBaseInfo
     {
         get
         {
-            return (TUI_Select)this.aed;
+            return (TUI_Select)this.mUI_Base;
         }
     }
 
@@ -74,7 +74,7 @@ public class OUITableInfo : OUIBaseInfo
     /// </summary>
     protected override void Awake()
     {
-        this.aed = GameInfo.UIMgr.GetUI(eUI.Select);
+        this.mUI_Base = GameInfo.UIMgr.GetUI(eUI.Select);
         // Type 117 tables use the "Table" layout with six seat rows and no status sprite.
         // mStatusAry stays null for this type.
         if (this.BaseUI.GameType == 117)
@@ -239,8 +239,8 @@ public class OUITableInfo : OUIBaseInfo
                     this.mSlotAry[i].SetActive(true);
                     // Click handlers get the slot index, not the table ID. Handlers therefore look
                     // up whatever data sits at that index when they run.
-                    this.aed.OnUIClick(this.mSlotAry[i], new OnUIClickEvent(this.DoShowConfirm), i);
-                    this.aed.OnUIDoubleClick(this.mSlotAry[i], new OnUIClickEvent(this.Button_IntoTable), i);
+                    this.mUI_Base.OnUIClick(this.mSlotAry[i], new OnUIClickEvent(this.DoShowConfirm), i);
+                    this.mUI_Base.OnUIDoubleClick(this.mSlotAry[i], new OnUIClickEvent(this.Button_IntoTable), i);
                     if (this.BaseUI.GameType == 117)
                     {
                         TMythInfo tMythInfo = (TMythInfo)this.mInfoAry[i];
@@ -388,7 +388,7 @@ public class OUITableInfo : OUIBaseInfo
 
         this.vRegID = this.mInfoAry[num].RegID;
         this.vTableID = this.mInfoAry[num].TableID;
-        ((TUI_Select)this.aed).ID.text = string.Format("{0} - {1}", this.vRegID.ToString("D2"), this.vTableID.ToString("D3"));
+        ((TUI_Select)this.mUI_Base).ID.text = string.Format("{0} - {1}", this.vRegID.ToString("D2"), this.vTableID.ToString("D3"));
         if (gameType == 117)
         {
             TMythInfo tMythInfo = (TMythInfo)this.mInfoAry[num];
@@ -396,16 +396,16 @@ public class OUITableInfo : OUIBaseInfo
         }
         else if (this.mInfoAry[num].NickName.Text[0] == 0)
         {
-            ((TUI_Select)this.aed).Name.text = "(" + Const_Common.GetDataString(45005) + ")";
+            ((TUI_Select)this.mUI_Base).Name.text = "(" + Const_Common.GetDataString(45005) + ")";
         }
         else
         {
-            ((TUI_Select)this.aed).Name.text = (string)this.mInfoAry[num].NickName;
+            ((TUI_Select)this.mUI_Base).Name.text = (string)this.mInfoAry[num].NickName;
         }
 
         // The shared Enter button is bound again on every click, so it always joins the table
         // clicked last.
-        this.aed.OnUIClick("Panel_Select/Panel_Main/Info/Button_Enter", new OnUIClickEvent(this.Button_IntoTable), num);
+        this.mUI_Base.OnUIClick("Panel_Select/Panel_Main/Info/Button_Enter", new OnUIClickEvent(this.Button_IntoTable), num);
         ((OUITableList)this.mList).SelectTableID = this.vTableID;
         ((OUITableList)this.mList).Selected = this;
         OnUIClickEvent todayEvent = this.GetTodayEvent(gameType);
@@ -529,159 +529,159 @@ public class OUITableInfo : OUIBaseInfo
     {
         int num = (int)vObject;
         THeroInfo theroInfo = (THeroInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.SB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.BB);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.SB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", theroInfo.HeroYube.HeroInOut.BB);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Raltalio(object vObject)
     {
         int num = (int)vObject;
         TRaltalioInfo tgibowInfo = (TRaltalioInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tgibowInfo.RaltalioYube.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tgibowInfo.RaltalioYube.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", (int)tgibowInfo.RaltalioYube.RainbowBarJP);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", (int)tgibowInfo.RaltalioYube.Rainbow7JP);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tgibowInfo.RaltalioYube.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tgibowInfo.RaltalioYube.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", (int)tgibowInfo.RaltalioYube.RainbowBarJP);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", (int)tgibowInfo.RaltalioYube.Rainbow7JP);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Fruit(object vObject)
     {
         int num = (int)vObject;
         TFruitInfo tfruitInfo = (TFruitInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tfruitInfo.DiamondYube.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tfruitInfo.DiamondYube.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", (int)tfruitInfo.DiamondYube.Bell_JP);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", (int)tfruitInfo.DiamondYube.SmallFlower_JP);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tfruitInfo.DiamondYube.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tfruitInfo.DiamondYube.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", (int)tfruitInfo.DiamondYube.Bell_JP);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", (int)tfruitInfo.DiamondYube.SmallFlower_JP);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Ocean(object vObject)
     {
         int num = (int)vObject;
         TOceanInfo toceanInfo = (TOceanInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Bonus6Up);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Bonus16Up);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Bonus6Up);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", toceanInfo.OceanYube.Bonus16Up);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_TSGS(object vObject)
     {
         int num = (int)vObject;
         TTSInfo ttsinfo = (TTSInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", ttsinfo.Yube.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Bonus1);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Bonus2);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", ttsinfo.Yube.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Bonus1);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", ttsinfo.Yube.Bonus2);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Flower(object vObject)
     {
         int num = (int)vObject;
         TFlowerInfo tflowerInfo = (TFlowerInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.BB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.RB);
-        ((TUI_Select)this.aed).SetSlotRecordData(tflowerInfo.FlowerInOut.Cycle, tflowerInfo.FlowerInOut.PrizeRecord);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.BB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", tflowerInfo.FlowerInOut.RB);
+        ((TUI_Select)this.mUI_Base).SetSlotRecordData(tflowerInfo.FlowerInOut.Cycle, tflowerInfo.FlowerInOut.PrizeRecord);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Treasure(object vObject)
     {
         int num = (int)vObject;
         TTreasureInfo ttreasureInfo = (TTreasureInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.LightCycle1);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.LightCycle2);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.LightCycle1);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", ttreasureInfo.TreasureInOut.LightCycle2);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Myth(object vObject)
     {
         int num = (int)vObject;
         TMythInfo tmythInfo = (TMythInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tmythInfo.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tmythInfo.FreeGame);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tmythInfo.OverAll);
-        ((TUI_Select)this.aed).Value4.text = string.Empty;
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tmythInfo.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tmythInfo.FreeGame);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tmythInfo.OverAll);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Empty;
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Sango(object vObject)
     {
         int num = (int)vObject;
         TSanGoInfo tsanGoInfo = (TSanGoInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.PrizeCycle);
-        ((TUI_Select)this.aed).Value4.text = string.Empty;
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tsanGoInfo.SanGoInOut.PrizeCycle);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Empty;
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_South(object vObject)
     {
         int num = (int)vObject;
         TSouthInfo tsouthInfo = (TSouthInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.BB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.RB);
-        ((TUI_Select)this.aed).SetSlotRecordData(tsouthInfo.SouthInOut.Cycle, tsouthInfo.SouthInOut.PrizeRecord);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.BB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", tsouthInfo.SouthInOut.RB);
+        ((TUI_Select)this.mUI_Base).SetSlotRecordData(tsouthInfo.SouthInOut.Cycle, tsouthInfo.SouthInOut.PrizeRecord);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Joker(object vObject)
     {
         int num = (int)vObject;
         TJokerInfo tjokerInfo = (TJokerInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.BB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.RB);
-        ((TUI_Select)this.aed).SetSlotRecordData(tjokerInfo.JokerInOut.Cycle, tjokerInfo.JokerInOut.PrizeRecord);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.BB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", tjokerInfo.JokerInOut.RB);
+        ((TUI_Select)this.mUI_Base).SetSlotRecordData(tjokerInfo.JokerInOut.Cycle, tjokerInfo.JokerInOut.PrizeRecord);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_Hula(object vObject)
     {
         int num = (int)vObject;
         THulaInfo thulaInfo = (THulaInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.BigPrize);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.RegJP);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.BigPrize);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", thulaInfo.SlotInOut.RegJP);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_SkySon(object vObject)
     {
         int num = (int)vObject;
         TSkySonInfo tskySonInfo = (TSkySonInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.BB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.SB);
-        ((TUI_Select)this.aed).SetSlotRecordData(tskySonInfo.SkySonInOut.Cycle, tskySonInfo.SkySonInOut.PrizeRecord);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.BB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", tskySonInfo.SkySonInOut.SB);
+        ((TUI_Select)this.mUI_Base).SetSlotRecordData(tskySonInfo.SkySonInOut.Cycle, tskySonInfo.SkySonInOut.PrizeRecord);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     private void Button_Today_MowCow(object vObject)
     {
         int num = (int)vObject;
         TMowCowInfo tmowCowInfo = (TMowCowInfo)this.mRealInfoAry[num];
-        ((TUI_Select)this.aed).Value1.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.TotalCycle);
-        ((TUI_Select)this.aed).Value2.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.Cycle);
-        ((TUI_Select)this.aed).Value3.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.BB);
-        ((TUI_Select)this.aed).Value4.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.RB);
-        ((TUI_Select)this.aed).SetSlotRecordData(tmowCowInfo.MowCowInOut.Cycle, tmowCowInfo.MowCowInOut.PrizeRecord);
-        ((TUI_Select)this.aed).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
+        ((TUI_Select)this.mUI_Base).Value1.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.TotalCycle);
+        ((TUI_Select)this.mUI_Base).Value2.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.Cycle);
+        ((TUI_Select)this.mUI_Base).Value3.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.BB);
+        ((TUI_Select)this.mUI_Base).Value4.text = string.Format("[FFD700]{0}", tmowCowInfo.MowCowInOut.RB);
+        ((TUI_Select)this.mUI_Base).SetSlotRecordData(tmowCowInfo.MowCowInOut.Cycle, tmowCowInfo.MowCowInOut.PrizeRecord);
+        ((TUI_Select)this.mUI_Base).SetEnterButton(this.mInfoAry[num].Status, this.mInfoAry[num].PlayerID);
     }
 
     /// <summary>

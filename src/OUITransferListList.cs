@@ -59,15 +59,15 @@ public class OUITransferListInfo : OUIBaseInfo
     protected override void Awake()
     {
         base.Awake();
-        this.aed = GameInfo.UIMgr.GetUI(eUI.TransferList);
+        this.mUI_Base = GameInfo.UIMgr.GetUI(eUI.TransferList);
         // If any of these child paths are missing, this throws at Awake.
         this.mPlayerName = base.transform.FindChild("Player/Name/label").GetComponent<UILabel>();
         this.mSelect = base.transform.FindChild("Player/Select/background").GetComponent<UISprite>();
         if (this.mSelect != null)
             this.mSelect.enabled = false;
         GameObject tDeleteButton = base.transform.FindChild("Player/Button_Delete").gameObject;
-        this.aed.OnUIClick(base.gameObject, new OnUIClickEvent(this.Button_Select), null);
-        this.aed.OnUIClick(tDeleteButton, new OnUIClickEvent(this.Button_Delete), null);
+        this.mUI_Base.OnUIClick(base.gameObject, new OnUIClickEvent(this.Button_Select), null);
+        this.mUI_Base.OnUIClick(tDeleteButton, new OnUIClickEvent(this.Button_Delete), null);
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public class OUITransferListInfo : OUIBaseInfo
     /// <returns></returns>
     private TUI_TransferList GetUI()
     {
-        return (TUI_TransferList)this.aed;
+        return (TUI_TransferList)this.mUI_Base;
     }
 
     /// <summary>

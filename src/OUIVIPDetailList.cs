@@ -99,11 +99,11 @@ public class OUIVIPDetailItemInfo : OUIBaseInfo
     protected override void Awake()
     {
         base.Awake();
-        this.aed = GameInfo.UIMgr.GetUI(eUI.VIPDetail);
+        this.mUI_Base = GameInfo.UIMgr.GetUI(eUI.VIPDetail);
         this.mBackground1 = base.transform.Find("Background1").GetComponent<UISprite>();
         this.mBackground2 = base.transform.Find("Background2").GetComponent<UISprite>();
         this.mValue = base.transform.Find("Value").GetComponent<UILabel>();
-        this.aed.OnUIClick(base.gameObject, new OnUIClickEvent(this.Button_Select), null);
+        this.mUI_Base.OnUIClick(base.gameObject, new OnUIClickEvent(this.Button_Select), null);
     }
     /// <summary>
     /// 取得VIP UI
@@ -111,7 +111,7 @@ public class OUIVIPDetailItemInfo : OUIBaseInfo
     /// <returns></returns>
     private TUI_VIPDetail GetUI()
     {
-        return (TUI_VIPDetail)aed;
+        return (TUI_VIPDetail)mUI_Base;
     }
     /// <summary>
     /// 設定該訊息是否被選到
