@@ -36,9 +36,9 @@ public partial class TProtocolMgr
   {
     // The payload arrives compressed. Every read below assumes it has been decompressed first.
     vMsg.Decompress();
-    // Despite its name, this byte is the game type, not an error code. The outcome of the request
+    // This byte is the game type, not an error code. The outcome of the request
     // is actcode.
-    byte ErrorMsg = vMsg.ReadByte();
+    byte GameType = vMsg.ReadByte();
     int reg_id = vMsg.ReadUShort();
     int table_id = vMsg.ReadUShort();
     // The field order is fixed by the server reply: type byte, reg id, table id, then actcode.
@@ -68,7 +68,7 @@ public partial class TProtocolMgr
       slotdata.CoinRate = store.CoinRate;
       slotdata.ExchengRate = store.ExchengRate;
       slotdata.SmallMoney = store.SmallMoney;
-      slotdata.GameType = ErrorMsg;
+      slotdata.GameType = GameType;
       // Reg id 1 picks a different second help string. In both cases the placeholders are filled
       // with 1 and the exchange rate.
       if (slotdata.RegID == 1) // 免費的介面說明
@@ -83,7 +83,7 @@ public partial class TProtocolMgr
       // this line, so it ends with nothing open.
       GameInfo.UIMgr.ResetALL(0, eUI.None);
 
-      switch (ErrorMsg)
+      switch (GameType)
       {
         case SlotMH:
           GameInfo.UIMgr.OpenUI<rUI_SlotData>(eUI.HeroSlot, slotdata);
@@ -132,7 +132,7 @@ public partial class TProtocolMgr
           return;
       }
       // LastGame is recorded only after a known screen has opened.
-      GameInfo.GameMgr.LastGame = ErrorMsg;
+      GameInfo.GameMgr.LastGame = GameType;
       Const_Common.SetTopBarIcon(1);
     }
     else
