@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The lobby's own screens (issue 13): user info and photo, the shop list, items and the gift box.</summary>
+/// <summary>The lobby's own screens: user info and photo, the shop list, items and the gift box.</summary>
 public class LobbyUserShopItemTests
 {
     const string Box = "UI_Root/Item_Root/BoxCamera/";

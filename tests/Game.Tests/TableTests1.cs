@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The table games (issue 16, part): from the lobby's game list through the table list to a seat, a bet with the
+/// The table games: from the lobby's game list through the table list to a seat, a bet with the
 /// chips, a round as the server deals it, the result and money, and back to the lobby.
 /// </summary>
 public class TableTests1

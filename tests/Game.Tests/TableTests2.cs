@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Table games from the lobby (issue 16): RedDog, PushDots, Mahjong.</summary>
+/// <summary>Table games from the lobby: RedDog, PushDots, Mahjong.</summary>
 public class TableTests2
 {
     const string Tiles = "UI_Root/Item_Root/MainCamera/UI_Game/Panel_Game/Panel_List/Container";
