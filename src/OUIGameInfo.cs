@@ -498,7 +498,7 @@ public class OUIGameInfo : OUIBaseInfo
         if ((UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-            this.mEffectObj = (GameObject)null;
+            this.mEffectObj = null;
         }
         // A load for an older name may finish after the name changed; that result is dropped and
         // the current name is requested instead.
@@ -506,15 +506,15 @@ public class OUIGameInfo : OUIBaseInfo
         {
             this.mLoading3.IsLoading = false;
             UnityEngine.Object.Destroy((UnityEngine.Object)vEffect);
-            vEffect = (GameObject)null;
+            vEffect = null;
             this.LoadEffect(this.mEffectName, new EVT_SetModel(this.SetEffect));
         }
         else if ((UnityEngine.Object)this.transform == (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)vEffect);
-            vEffect = (GameObject)null;
+            vEffect = null;
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-            this.mEffectObj = (GameObject)null;
+            this.mEffectObj = null;
         }
         else
         {
@@ -557,7 +557,7 @@ public class OUIGameInfo : OUIBaseInfo
         if ((UnityEngine.Object)this.mEff_Activity != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEff_Activity);
-            this.mEff_Activity = (GameObject)null;
+            this.mEff_Activity = null;
         }
         this.mEff_Activity = vEffect;
         Vector3 localEulerAngles = this.mEff_Activity.transform.localEulerAngles;
@@ -632,7 +632,7 @@ public class OUIGameInfo : OUIBaseInfo
         if (!this.mIsSetEffect && (UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-            this.mEffectObj = (GameObject)null;
+            this.mEffectObj = null;
             Resources.UnloadUnusedAssets();
         }
         // mLoading3 doubles as an in-flight flag, so only one effect load runs at a time.
@@ -661,7 +661,7 @@ public class OUIGameInfo : OUIBaseInfo
         if ((UnityEngine.Object)this.mEff_Activity != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEff_Activity);
-            this.mEff_Activity = (GameObject)null;
+            this.mEff_Activity = null;
             Resources.UnloadUnusedAssets();
         }
         GameInfo.CoroutineMgr.StartCoroutine(this.LoadEffect(Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Lobby/UIs/Effects/", "Effect_Activity", new EVT_SetModel(this.SetActEffect)), (EVT_Coroutine)null);
@@ -1042,17 +1042,17 @@ public class OUIGameInfo : OUIBaseInfo
             if ((UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
             {
                 UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-                this.mEffectObj = (GameObject)null;
+                this.mEffectObj = null;
             }
             if ((UnityEngine.Object)this.mCreate_EffectObj != (UnityEngine.Object)null)
             {
                 UnityEngine.Object.Destroy((UnityEngine.Object)this.mCreate_EffectObj);
-                this.mCreate_EffectObj = (GameObject)null;
+                this.mCreate_EffectObj = null;
             }
             Debug.Log((object)"Error: Delete Effect");
         }
         vObj.Dispose();
-        vObj = (TResObject)null;
+        vObj = null;
     }
 
     private IEnumerator LoadEffect2(string vPath, string vEffectName, EVT_SetModel vCallback)
@@ -1085,17 +1085,17 @@ public class OUIGameInfo : OUIBaseInfo
             if ((UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
             {
                 UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-                this.mEffectObj = (GameObject)null;
+                this.mEffectObj = null;
             }
             if ((UnityEngine.Object)this.mCreate_EffectObj != (UnityEngine.Object)null)
             {
                 UnityEngine.Object.Destroy((UnityEngine.Object)this.mCreate_EffectObj);
-                this.mCreate_EffectObj = (GameObject)null;
+                this.mCreate_EffectObj = null;
             }
             Debug.Log((object)"Error: Delete Effect");
         }
         vObj.Dispose();
-        vObj = (TResObject)null;
+        vObj = null;
     }
 
     /// <summary>
@@ -1107,14 +1107,14 @@ public class OUIGameInfo : OUIBaseInfo
         if ((UnityEngine.Object)this.mEffectObj != (UnityEngine.Object)null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)this.mEffectObj);
-            this.mEffectObj = (GameObject)null;
+            this.mEffectObj = null;
         }
         if (!((UnityEngine.Object)this.mCreate_EffectObj != (UnityEngine.Object)null))
         {
             return;
         }
         UnityEngine.Object.Destroy((UnityEngine.Object)this.mCreate_EffectObj);
-        this.mCreate_EffectObj = (GameObject)null;
+        this.mCreate_EffectObj = null;
     }
 
     private void ChangeHall(int vGameKind, OnUIClickEvent vEvent)

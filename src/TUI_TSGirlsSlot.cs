@@ -97,19 +97,19 @@ public class TUI_TSGirlsSlot : TUI_Base
  
     public TUI_TSGirlsSlot (TUIMgr vUIMgr, eUI vUI, string vUIName, eCamera vCameraKind, int vDepth, int vRank) : base(vUIMgr, vUI, vUIName, vCameraKind, vDepth, vRank)
     {
-        this.mModel_Slot = (GameObject)null;
-        this.mPanel_Slot = (GameObject)null;
-        this.mPanel_ItemBar = (GameObject)null;
-        this.mAuthObj = (UILabel)null;
-        this.mSlot = (OTSGrilsSlot)null;
-        this.mSymbol = (OUISymbol)null;
-        this.mItemBar = (OUIItemBar)null;
-        this.mID = (UILabel)null;
-        this.mRegID = (OUINum)null;
-        this.mTableID = (OUINum)null;
-        this.mCoin = (OUINum)null;
-        this.mGet = (OUINum)null;
-        this.mBet = (OUINum)null;
+        this.mModel_Slot = null;
+        this.mPanel_Slot = null;
+        this.mPanel_ItemBar = null;
+        this.mAuthObj = null;
+        this.mSlot = null;
+        this.mSymbol = null;
+        this.mItemBar = null;
+        this.mID = null;
+        this.mRegID = null;
+        this.mTableID = null;
+        this.mCoin = null;
+        this.mGet = null;
+        this.mBet = null;
     }
  
     /// <summary>
@@ -118,19 +118,19 @@ public class TUI_TSGirlsSlot : TUI_Base
     /// </summary>
     public override void CloseUI()
     {
-        this.mModel_Slot = (GameObject)null;
-        this.mPanel_Slot = (GameObject)null;
-        this.mPanel_ItemBar = (GameObject)null;
-        this.mAuthObj = (UILabel)null;
-        this.mSlot = (OTSGrilsSlot)null;
-        this.mSymbol = (OUISymbol)null;
-        this.mItemBar = (OUIItemBar)null;
-        this.mID = (UILabel)null;
-        this.mRegID = (OUINum)null;
-        this.mTableID = (OUINum)null;
-        this.mCoin = (OUINum)null;
-        this.mGet = (OUINum)null;
-        this.mBet = (OUINum)null;
+        this.mModel_Slot = null;
+        this.mPanel_Slot = null;
+        this.mPanel_ItemBar = null;
+        this.mAuthObj = null;
+        this.mSlot = null;
+        this.mSymbol = null;
+        this.mItemBar = null;
+        this.mID = null;
+        this.mRegID = null;
+        this.mTableID = null;
+        this.mCoin = null;
+        this.mGet = null;
+        this.mBet = null;
         base.CloseUI();
     }
  
@@ -224,7 +224,7 @@ public class TUI_TSGirlsSlot : TUI_Base
         {
             this.mUIMgr.HideLoading(mShell);
             vObject.Dispose();
-            vObject = (TResObject)null;
+            vObject = null;
             yield break;
         }
         UIPanel uiPanel1 = ((Component)this.mPanel_Slot.transform).GetComponent<UIPanel>();
@@ -243,7 +243,7 @@ public class TUI_TSGirlsSlot : TUI_Base
         // change.
         GameInfo.UIMgr.OpenUI<rUI_WelcomeMsg>(eUI.WelcomeMsg, new rUI_WelcomeMsg(Const_Common.GetDataString(40010), this.mSlot.ShopIntroduction + Const_Common.GetDataString(50007), new OnUIClickEvent(this.Button_WelcomeMsg)));
         vObject.Dispose();
-        vObject = (TResObject)null;
+        vObject = null;
     }
  
     /// <summary>

@@ -100,20 +100,20 @@ public class TUI_TableSelect : TUI_Base
  
     public TUI_TableSelect (TUIMgr vUIMgr, eUI vUI, string vUIName, eCamera vCameraKind, int vDepth, int vRank) : base(vUIMgr, vUI, vUIName, vCameraKind, vDepth, vRank)
     {
-        this.mPanel_TableSelect = (GameObject)null;
-        this.mPanel_Main = (GameObject)null;
-        this.mPanel_List = (GameObject)null;
-        this.mTableList = (OUITableGameList)null;
+        this.mPanel_TableSelect = null;
+        this.mPanel_Main = null;
+        this.mPanel_List = null;
+        this.mTableList = null;
         this.mInfo = (List<rTableGameInfo>)null;
         this.mGameType = 0;
     }
  
     public override void CloseUI()
     {
-        this.mPanel_TableSelect = (GameObject)null;
-        this.mPanel_Main = (GameObject)null;
-        this.mPanel_List = (GameObject)null;
-        this.mTableList = (OUITableGameList)null;
+        this.mPanel_TableSelect = null;
+        this.mPanel_Main = null;
+        this.mPanel_List = null;
+        this.mTableList = null;
         this.mInfo = (List<rTableGameInfo>)null;
         this.mGameType = 0;
         base.CloseUI();
@@ -151,7 +151,7 @@ public class TUI_TableSelect : TUI_Base
         this.SetDepth(this.mShell);
         this.mUIMgr.HideLoading(this.mShell);
         vObject.Dispose();
-        vObject = (TResObject)null;
+        vObject = null;
         this.mInitFinish = true;
     }
  

@@ -22,8 +22,8 @@ public class TUI_TransferList : TUI_Base
  
     public TUI_TransferList (TUIMgr vUIMgr, eUI vUI, string vUIName, eCamera vCameraKind, int vDepth, int vRank) : base(vUIMgr, vUI, vUIName, vCameraKind, vDepth, vRank)
     {
-        this.mPanel_TransferList = (GameObject)null;
-        this.mTransferItemList = (OUITransferListList)null;
+        this.mPanel_TransferList = null;
+        this.mTransferItemList = null;
     }
  
     //
@@ -32,8 +32,8 @@ public class TUI_TransferList : TUI_Base
  
     public override void CloseUI()
     {
-        this.mPanel_TransferList = (GameObject)null;
-        this.mTransferItemList = (OUITransferListList)null;
+        this.mPanel_TransferList = null;
+        this.mTransferItemList = null;
         base.CloseUI();
     }
  
@@ -60,7 +60,7 @@ public class TUI_TransferList : TUI_Base
         // The shell is moved to z 200 after SetDepth has run.
         this.mShell.Transform.localPosition = new Vector3(0.0f, 0.0f, 200f);
         vObject.Dispose();
-        vObject = (TResObject)null;
+        vObject = null;
     }
  
     private void Button_Back(object vObject)
