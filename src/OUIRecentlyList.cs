@@ -63,22 +63,7 @@ public class OUIRecentlyList : OUIBaseList
             vInfo.IsPost = vData.IsPost;
             vInfo.RowID = vData.RowID;
             vInfo.ObjID = 0;
-            for (var i = 0; i < UI.ExchangeList.Count; i++)
-            {
-                rSendClientData vPrizeData = UI.ExchangeList[i];
-                if (vPrizeData.Gift_ID == vData.ObjID)
-                {
-                    vInfo.ObjID = vPrizeData.Gift_ID;
-                    vInfo.SerialID = vPrizeData.Serial;
-                    break;
-                }
-            }
-            if (vInfo.ObjID == 0)
-            {
-                rExchange vExchange = GameInfo.DataMgr.Data_Exchange.GetDataByItemID(vData.ObjID);
-                vInfo.ObjID = vExchange.ItemID;
-                vInfo.SerialID = vExchange.Serial;
-            }
+            SetExchange(vInfo, vData.ObjID);
         }
     }
     private TUI_Shop GetUI()
@@ -114,10 +99,17 @@ public class OUIRecentlyList : OUIBaseList
         vItem.Password = vInfo.Password;
         vItem.IsPost = vInfo.IsPost;
         vItem.RowID = vInfo.RowID;
+        SetExchange(vItem, vInfo.ObjID);
+        Add(vItem, vIsSort);
+    }
+
+    // Takes the product's serial from the shop's exchange list, or else from the exchange table.
+    void SetExchange(OUIRecentlyInfo vItem, int vObjID)
+    {
         for (var i = 0; i < UI.ExchangeList.Count; i++)
         {
             rSendClientData vPrizeData = UI.ExchangeList[i];
-            if (vPrizeData.Gift_ID == vInfo.ObjID)
+            if (vPrizeData.Gift_ID == vObjID)
             {
                 vItem.ObjID = vPrizeData.Gift_ID;
                 vItem.SerialID = vPrizeData.Serial;
@@ -126,11 +118,10 @@ public class OUIRecentlyList : OUIBaseList
         }
         if (vItem.ObjID == 0)
         {
-            rExchange vExchange = GameInfo.DataMgr.Data_Exchange.GetDataByItemID(vInfo.ObjID);
+            rExchange vExchange = GameInfo.DataMgr.Data_Exchange.GetDataByItemID(vObjID);
             vItem.ObjID = vExchange.ItemID;
             vItem.SerialID = vExchange.Serial;
         }
-        Add(vItem, vIsSort);
     }
 
     IEnumerator RequestExchange(int vVer)
