@@ -785,8 +785,8 @@ public class THTTPMgr
                 yield break;
             }
 
-            // 取得了 資源檔
-            if (vBundle.isDone)
+            // 取得了 資源檔 且MD5碼相符
+            if (vBundle.isDone && CheckMD5(vBundle.bytes, vData))
             {
                 zPath =  Application.persistentDataPath + "/Resources/" + vData.Path + vData.FileName;
 
@@ -823,8 +823,8 @@ public class THTTPMgr
         string xPath = Application.persistentDataPath + "/Resources/" + vData.Path + vData.FileName;
         SaveDownloader.AsyncRes vRes = new SaveDownloader.AsyncRes();
         yield return GameInfo.CoroutineMgr.StartCoroutine(SaveDownloader.StartDownload(vRes, zPath, xPath, false, 3), null);
-        if ((null == vRes.error) && vRes.isDone)
-        {// 取得了 資源檔
+        if ((null == vRes.error) && vRes.isDone && CheckMD5(System.IO.File.ReadAllBytes(xPath), vData))
+        {// 取得了 資源檔 且MD5碼相符
             AddDownloadRecord(vData);               // 加入存檔紀錄
         }
         else
@@ -861,8 +861,8 @@ public class THTTPMgr
 
             byte[] vBuffer = new byte[mSize];
 
-            // 取得了 資源檔
-            if (vBundle.isDone)
+            // 取得了 資源檔 且MD5碼相符
+            if (vBundle.isDone && CheckMD5(vBundle.bytes, vData))
             {
                 // 存檔
                 Tools.Save(Application.persistentDataPath + "/Resources/" + vData.Path, vData.FileName, vBundle.bytes, 0);
@@ -959,8 +959,8 @@ public class THTTPMgr
         yield return GameInfo.CoroutineMgr.StartCoroutine(SaveDownloader.StartDownload(vRes, zPath, xPath, false, 3), null);
 
         byte[] vBuffer = new byte[mSize];
-        // 取得了 資源檔
-        if ((null == vRes.error) && vRes.isDone)
+        // 取得了 資源檔 且MD5碼相符
+        if ((null == vRes.error) && vRes.isDone && CheckMD5(System.IO.File.ReadAllBytes(xPath), vData))
         {
             using (FileStream vFileStream = new FileStream(Application.persistentDataPath + "/Resources/" + vData.Path + vData.FileName,
                                       FileMode.Open, FileAccess.Read))
@@ -1195,6 +1195,17 @@ public class THTTPMgr
             return true;
         }
         return false;
+    }
+
+    //------------------------------------------------------------------------------
+    /// <summary>
+    /// 確認下載內容的MD5碼是否與清單相符
+    /// </summary>
+    /// <param name="vBytes"> 下載內容 </param>
+    /// <param name="vData"> rResData </param>
+    private static bool CheckMD5(byte[] vBytes, rResData vData)
+    {
+        return string.Compare(Convert.ToHexString(System.Security.Cryptography.MD5.HashData(vBytes)), vData.MD5Code, true) == 0;
     }
 
     //------------------------------------------------------------------------------

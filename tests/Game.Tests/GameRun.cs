@@ -42,6 +42,9 @@ public sealed class GameRun : IDisposable
         while (mMarked < vMark && vWatch.ElapsedMilliseconds < 5000) Monitor.Wait(mServerLog, 100);
     }
 
+    /// <summary>Bytes that the web server gives for a path (without query) in place of the web folder's file.</summary>
+    public readonly Dictionary<string, byte[]> WebServes = new Dictionary<string, byte[]>();
+
     /// <summary>The paths (with queries) that the client asked the web server for.</summary>
     public string[] WebAsked { get { lock (mWebAsked) return mWebAsked.ToArray(); } }
 
@@ -187,7 +190,8 @@ public sealed class GameRun : IDisposable
                 try { vContext = mWeb.GetContext(); } catch (Exception) { return; }
                 lock (mWebAsked) mWebAsked.Add(vContext.Request.Url.PathAndQuery);
                 string vFile = Path.Combine(vFolder, Uri.UnescapeDataString(vContext.Request.Url.AbsolutePath).TrimStart('/'));
-                byte[] vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : null;
+                byte[] vData;
+                lock (WebServes) if (!WebServes.TryGetValue(vContext.Request.Url.AbsolutePath, out vData)) vData = File.Exists(vFile) ? File.ReadAllBytes(vFile) : null;
                 try
                 {
                     if (vData != null) vContext.Response.OutputStream.Write(vData, 0, vData.Length);

@@ -14,6 +14,27 @@ public class StartTests
             Assert.Equal(1, GameInfo.DataMgr.Data_ServerIP.Count);
         }
     }
+
+    [Fact]
+    public void APackWhoseBytesDifferFromItsListedMD5IsDownloadedAgainNotTaken()
+    {
+        using (GameRun vRun = new GameRun("slot-hero.json"))
+        {
+            vRun.LoginToLobby();
+            vRun.Wait(1);
+            // The web server gives the game's other pack in place of its panels: that zip's MD5 is not the listed one.
+            string vPack = "/Server01/Android/Resources/TW/Games/HeroSlot/UIs/Panels/Panels.zip";
+            lock (vRun.WebServes) vRun.WebServes[vPack] = System.IO.File.ReadAllBytes(System.IO.Path.Combine(System.AppContext.BaseDirectory,
+                "web/Server01/Android/Resources/TW/Games/HeroSlot/UIs/Items/Items.zip"));
+            vRun.Click(SlotTests1.Tile(110));
+            vRun.Wait(0.5f);
+            vRun.Click("UI_Root/Item_Root/BoxCamera/UI_Download/Panel_MessageBox/Button_Confirm");
+            Assert.False(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(110), 8), "a pack that fails its MD5 was taken");
+            // The download's retry takes the listed bytes once the server gives them.
+            lock (vRun.WebServes) vRun.WebServes.Remove(vPack);
+            GameRun.Assert(vRun.RunUntil(() => GameInfo.GameMgr.CheckGame(110), 20), "the game's pack did not download");
+        }
+    }
 }
 
 public class LoginTests
