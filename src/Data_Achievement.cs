@@ -49,18 +49,18 @@ public class Data_Achievement : TLoader<rAchievementData_Load>
     /// </summary>
     public rAchievementData_Load GetDatabyMark(UInt16 vMark)
     {
-        // On a miss this returns the last row scanned, not an empty record.
+        // On a miss this returns an empty record, as GetDataByKey does.
         for (int i = 0; i < Count; i++)
         {
             vData = GetDataByIndex(i);
 
             if (vData.Effort_Mark == vMark)
             {
-                break;
+                return vData;
             }
         }
 
-        return vData;
+        return default(rAchievementData_Load);
     }
     #endregion
 }

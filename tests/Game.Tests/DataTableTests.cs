@@ -30,4 +30,13 @@ public class DataTableTests
         Assert.False(vStrings.IsExist(8));
         Assert.Null(vStrings.GetDataByKey(8).Text);
     }
+
+    [Fact]
+    public void AchievementByAMarkThatNoRowCarriesIsAnEmptyRecord()
+    {
+        Data_Achievement vTable = new Data_Achievement();
+        vTable.LoadJson(Table("[{\"ID\":1,\"Effort_Mark\":3},{\"ID\":2,\"Effort_Mark\":4}]"));
+        Assert.Equal(1, vTable.GetDatabyMark(3).ID);
+        Assert.Equal(0, vTable.GetDatabyMark(9).ID);
+    }
 }
