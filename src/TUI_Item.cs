@@ -290,8 +290,6 @@ public class TUI_Item : TUI_Base
     }
     private bool CheckCanUseItemNewObj(rItemData vItem)
     {
-        // Type 123 counts as a newer slot game but has no mark array checked here, so its items
-        // always fail this check.
         if (mItemList.GameType == 118)
         {
             // A missing mark array means the player has no data for that game yet, so the item is
@@ -306,6 +304,13 @@ public class TUI_Item : TUI_Base
             if (GameInfo.RoleMgr.Base.JokerSlot_ObjMark == null)
                 return false;
             if (Tools.Get_ArrayMark(GameInfo.RoleMgr.Base.JokerSlot_ObjMark, vItem.Value_1) == 0)
+                return true;
+        }
+        if (mItemList.GameType == 123)
+        {
+            if (GameInfo.RoleMgr.Base.CowKing_ObjMark == null)
+                return false;
+            if (Tools.Get_ArrayMark(GameInfo.RoleMgr.Base.CowKing_ObjMark, vItem.Value_1) == 0)
                 return true;
         }
         return false;

@@ -143,6 +143,36 @@ public class LobbyUserShopItemTests
         }
     }
 
+    /// <summary>MowCow's (123) own items: 105 and 107 in use (CowKing marks 0 and 2 set, so on the item bar), 106
+    /// owned and not in use (mark 1 clear).</summary>
+    static void AddCowKingItems()
+    {
+        foreach (rItemData vItem in new[] {
+            new rItemData { ID = 105, Kind = 4, Allot = 123, Name = "1101", Range = "1200", Info = "1304", Value_1 = 0, Value_6 = 1 },
+            new rItemData { ID = 106, Kind = 4, Allot = 123, Name = "1104", Range = "1200", Info = "1304", Value_1 = 1 },
+            new rItemData { ID = 107, Kind = 4, Allot = 123, Name = "1102", Range = "1200", Info = "1304", Value_1 = 2, Value_6 = 1 } })
+            GameInfo.DataMgr.Data_ItemData.DataList[vItem.ID.ToString()] = vItem;
+    }
+
+    [Fact]
+    public void MowCowsOwnItemWhoseMarkIsClearIsUsed()
+    {
+        const string Welcome = Box + "UI_WelcomeMsg/Panel_MessageBox/Button_Confirm";
+        using (GameRun vRun = new GameRun("lobbyA-mowcow-item.json"))
+        {
+            AddCowKingItems();
+            SlotTests1.Enter(vRun, 123, eUI.MowCowSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            Opens(vRun, GameRun.TopBar + "/Item", Item + "Panel_Main/Panel_List/Container/0000/Item01/Value");
+            vRun.Click(Item + "Panel_Main/Panel_List/Container/0000/Item01");
+            vRun.Click(Item + "Panel_Info/Button_Use");
+            // Item 106 goes as (8,1): its ID (int) and no time-limited index.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Sent(8, 1), 5), "(8,1) did not leave");
+            Assert.Equal("6A00000000", vRun.Body(8, 1));
+        }
+    }
+
     [Fact]
     public void GiftBoxListsTheWebGiftsAndGetTakesOne()
     {
