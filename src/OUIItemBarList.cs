@@ -70,8 +70,8 @@ public class OUIItemBarList : OUIBaseList
 		if (info_Unit != null)
 		{
 			info_Unit.Index = realIndex;
-			info_Unit.UI = UI;
 			info_Unit.ItemID = info;
+			info_Unit.UI = UI;
 		}
 	}
 

@@ -174,6 +174,26 @@ public class LobbyUserShopItemTests
     }
 
     [Fact]
+    public void MowCowsItemBarRowScrolledOnShowsItsNewItemsNameWhenPressed()
+    {
+        const string Bar = "UI_Root/Item_Root/MainCamera/UI_MowCowSlot/Panel_ItemBar/Container/";
+        using (GameRun vRun = new GameRun("lobbyA-mowcow-item.json"))
+        {
+            AddCowKingItems();
+            SlotTests1.Enter(vRun, 123, eUI.MowCowSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Bar + "Panel_Item/Container/0000") != null, 10), "the item bar did not show");
+            // The bar's one row shows items 105 and 107 in turn: scrolled on, it shows 107, "Chip".
+            vRun.Find(Bar + "Panel_Item").GetComponent<OUIItemBarList>().MoveToItem(1, 10f, true);
+            GameObject vRow = vRun.Find(Bar + "Panel_Item/Container/0000");
+            Assert.Equal(107, vRow.GetComponent<OUIItemBarInfo>().ItemID);
+            UICamera.Notify(vRow, "OnPress", true);
+            vRun.Wait(0.1f);
+            Assert.Equal("Chip", vRun.Label(Bar + "Name/Value"));
+            UICamera.Notify(vRow, "OnPress", false);
+        }
+    }
+
+    [Fact]
     public void GiftBoxListsTheWebGiftsAndGetTakesOne()
     {
         using (GameRun vRun = new GameRun("lobbyA-user.json"))
