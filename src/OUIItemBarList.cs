@@ -246,8 +246,8 @@ public class OUIItemBarList : OUIBaseList
 			GameObject go = GameObject.Instantiate<GameObject>(Item);
 			OUIItemBarInfo info = go.AddComponent<OUIItemBarInfo>();
 			info.List = this;
-			info.UI = UI;
 			info.ItemID = vItemID;
+			info.UI = UI;
 			Add(info, vIsSort);
 		}
 	}
