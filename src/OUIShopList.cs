@@ -47,10 +47,10 @@ public class OUIShopList : OUIBaseList
         var market = GetInfo<rMarket>(realIndex);
         OUIShopInfo shopInfo = go.GetComponent<OUIShopInfo>();
         shopInfo.Index = realIndex;
+        shopInfo.RequireID = market.RequireObj;
         shopInfo.Kind = mKind;
         shopInfo.GoodsID = market.ID;
         shopInfo.Status = market.StatusKind;
-        shopInfo.RequireID = market.RequireObj;
         shopInfo.RequireCount = market.RequireNum;
         shopInfo.ItemCount = market.ObjNum;
         shopInfo.IAPObj = market.IAPObj;
@@ -161,10 +161,10 @@ public class OUIShopList : OUIBaseList
         GameObject item = Instantiate(Item);
         OUIShopInfo shopInfo = item.AddComponent<OUIShopInfo>();
         shopInfo.List = this;
+        shopInfo.RequireID = vInfo.RequireObj;
         shopInfo.Kind = mKind;
         shopInfo.GoodsID = vInfo.ID;
         shopInfo.Status = vInfo.StatusKind;
-        shopInfo.RequireID = vInfo.RequireObj;
         shopInfo.RequireCount = vInfo.RequireNum;
         shopInfo.ItemCount = vInfo.ObjNum;
         shopInfo.IAPObj = vInfo.IAPObj;
@@ -684,10 +684,10 @@ public class OUIShopListList : OUIBaseList
         var data = GetInfo<rMarket>(realIndex);
         OUIShopListInfo _ui = go.GetComponent<OUIShopListInfo>();
         _ui.Index = realIndex;
+        _ui.RequireID = data.RequireObj;
         _ui.Kind = mKind;
         _ui.GoodsID = data.ID;
         _ui.Status = data.StatusKind;
-        _ui.RequireID = data.RequireObj;
         _ui.RequireCount = data.RequireNum;
         _ui.ItemCount = data.ObjNum;
         _ui.IAPObj = data.IAPObj;
@@ -797,10 +797,10 @@ public class OUIShopListList : OUIBaseList
         GameObject _item           = Instantiate(Item);
         OUIShopListInfo _goodsinfo = _item.AddComponent<OUIShopListInfo>();
         _goodsinfo.List            = this;
+        _goodsinfo.RequireID       = vInfo.RequireObj;
         _goodsinfo.Kind            = mKind;
         _goodsinfo.GoodsID         = vInfo.ID;
         _goodsinfo.Status          = vInfo.StatusKind;
-        _goodsinfo.RequireID       = vInfo.RequireObj;
         _goodsinfo.RequireCount    = vInfo.RequireNum;
         _goodsinfo.ItemCount       = vInfo.ObjNum;
         _goodsinfo.IAPObj          = vInfo.IAPObj;

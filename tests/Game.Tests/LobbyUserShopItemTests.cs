@@ -143,6 +143,25 @@ public class LobbyUserShopItemTests
         }
     }
 
+    [Fact]
+    public void ProductTabScrolledOnShowsEachPackagesOwnCurrencyIcon()
+    {
+        using (GameRun vRun = new GameRun("lobbyA-user.json"))
+        {
+            vRun.LoginToLobby();
+            // Four packages (kind 2) of the Market table, the second paid in diamonds (41006), the others in coins (41002).
+            int[] vRequire = { 41002, 41006, 41002, 41002 };
+            for (int i = 0; i < vRequire.Length; i++)
+                GameInfo.DataMgr.Data_Markrt.DataList[(i + 2).ToString()] = new rMarket { ID = i + 2, Kind = 2, StatusKind = 1, ObjID = 101, ObjNum = 1, RequireObj = vRequire[i], RequireNum = 10 };
+            Opens(vRun, GameRun.TopBar + "/Store/KindA/Background", ShopList + "VipContainer");
+            vRun.Click(ShopList + "SelectContainer/Button_Product");
+            // The list's three rows scrolled on by one: the first shows the second package, the second the third.
+            vRun.Find(ShopList + "ProductContainer/Panel_Product").GetComponent<OUIShopListList>().MoveToItem(1, 10f, true);
+            Assert.Equal("Cachapon_btn_diamond", vRun.Sprite(Product + "Money/Icon"));
+            Assert.Equal("coin", vRun.Sprite(ShopList + "ProductContainer/Panel_Product/Container/0001/Money/Icon"));
+        }
+    }
+
     /// <summary>MowCow's (123) own items: 105 and 107 in use (CowKing marks 0 and 2 set, so on the item bar), 106
     /// owned and not in use (mark 1 clear).</summary>
     static void AddCowKingItems()
