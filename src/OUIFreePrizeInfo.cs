@@ -112,9 +112,8 @@ public class OUIFreePrizeInfo : OUIBaseInfo
         if (mRemainNumObj != null)
         {
             mNum_RemainNum = mRemainNumObj.AddComponent<OUINum>();
+            mNum_RemainNum.Init("Diamond", eNumKind.HIDE, 0, 0);
         }
-        // Called even when no RemainNum child exists, in which case mNum_RemainNum is still null.
-        mNum_RemainNum.Init("Diamond", eNumKind.HIDE, 0, 0);
 
         if (transform.Find("RemainLabel") != null)
         {
@@ -263,9 +262,8 @@ public class OUIFreePrizeInfo : OUIBaseInfo
                 if (mRemainNumObj != null)
                 {
                     mRemainNumObj.SetActive(true);
+                    mNum_RemainNum.Value = mRemainNum;
                 }
-             
-                mNum_RemainNum.Value = mRemainNum;
 
                 if (mRemainLabelObj != null)
                 {

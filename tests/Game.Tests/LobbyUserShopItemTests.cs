@@ -443,4 +443,23 @@ public class LobbyUserShopItemTests
             GameRun.Assert(vRun.RunUntil(() => vContainer.localPosition.x != 0.0f, 5), "the page did not turn");
         }
     }
+
+    [Fact]
+    public void FreePrizeCardWithoutARemainingCountSetsUpItsLabelAndTakesItsCount()
+    {
+        using (GameRun vRun = new GameRun("lobbyA-shop.json"))
+        {
+            vRun.LoginToLobby();
+            Opens(vRun, GameRun.TopBar + "/Viewproduct", Box + "UI_Shop/Panel_Shop/Container_FreePrize/Panel_FreePrize/Info/Value");
+            // A card whose prefab holds every child that the card reads but RemainNum.
+            GameObject vCard = new GameObject("Card");
+            foreach (string n in new[] { "Icon", "Name", "Button_Barter", "ItemStage", "BaterOver", "BaterTimeUp", "Mask", "Background", "Button_GetPrize", "LightFrame", "TotalNum", "RemainLabel" })
+                Object.Instantiate(Resources.Load<GameObject>(n), vCard.transform).name = n;
+            OUIFreePrizeInfo vInfo = vCard.AddComponent<OUIFreePrizeInfo>();
+            Assert.Equal("Left:", vCard.transform.Find("RemainLabel").GetComponent<UILabel>().text);
+            vInfo.IsLimit = true;
+            vInfo.RemainNum = 3;
+            Assert.True(vCard.transform.Find("RemainLabel").gameObject.activeSelf);
+        }
+    }
 }
