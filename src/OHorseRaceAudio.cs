@@ -70,12 +70,12 @@ public class OHorseRaceAudio : MonoBehaviour
             mAudio.clip = vObj.Obj as AudioClip;
             mAudio.loop = false;
             mAudio.Play();
-            // Cleared only when a clip actually starts; after a failed load mToPlayAudio stays
-            // true and no further clips are queued for this status.
-            mToPlayAudio = false;
         }
         else
             mAudio.clip = null;
+        // Cleared once the load has finished, whether or not a clip started, so a clip that fails
+        // to load is skipped and the next one in the sequence follows.
+        mToPlayAudio = false;
 
         vObj.Dispose();
         vObj = null;

@@ -248,6 +248,26 @@ public class OtherGameTests
         }
     }
 
+    [Fact]
+    public void HorseRaceCommentarySkipsAClipThatFailsToLoadAndPlaysTheNext()
+    {
+        using (GameRun vRun = new GameRun("other-horserace.json"))
+        {
+            EnterHorseTable(vRun);
+            // Only the commentary's content clips are on the device: the opening word of the start's sequence fails to
+            // load, and its content clip follows.
+            string vAudios = UnityEngine.Application.persistentDataPath + "/Resources/" + GameInfo.LangPath + "Games/HorseRace/Audios/";
+            System.IO.Directory.CreateDirectory(vAudios);
+            System.IO.File.WriteAllText(vAudios + "Aud_Content.unity3d", "");
+            vRun.Click(Bets + "B01");
+            OHorseRace vHorses = ((TUI_HorseRace)GameInfo.UIMgr.GetUI(eUI.HorseRace)).HorseRace;
+            GameRun.Assert(vRun.RunUntil(() => vHorses.GameStart, 10), "the race did not start");
+            UnityEngine.AudioSource vCommentary = vHorses.AudioDob.GetComponent<UnityEngine.AudioSource>();
+            GameRun.Assert(vRun.RunUntil(() => vCommentary.clip != null, 5), "no commentary played");
+            Assert.StartsWith("Content_", vCommentary.clip.name);
+        }
+    }
+
     const string Sport = Box + "UI_SportGame/Panel_SportGame/";
 
     /// <summary>From the lobby's tile into the sport game, its round listed.</summary>
