@@ -3491,8 +3491,8 @@ public class OSicBo : OBaseTableGame
     public override void Rcv_PlayerLeave(ByteArrayBuffer vMsg)
     {
         byte vSeatIdx = vMsg.ReadByte();
-        ClearPlayerData(vSeatIdx);
         ClearBetData(vSeatIdx);
+        ClearPlayerData(vSeatIdx);
         DoClearBetCoin(vSeatIdx);
     }
     /// <summary>

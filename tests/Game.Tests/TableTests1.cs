@@ -298,6 +298,20 @@ public class TableTests1
         }
     }
 
+    [Fact]
+    public void SicBoPlayerWhoLeavesTakesTheirBetsOffTheirSeat()
+    {
+        const string Seat = SB + "InfoContainer/PlayerInfo2/";
+        using (GameRun vRun = new GameRun("table-sicbo-leave.json"))
+        {
+            // Bob, at the table, bets 100 in the wager stage; he leaves, and Carol, sitting in his seat, bets 200.
+            SitAtTable(vRun, "0001/Game01", 12);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Seat + "BetMoney/Value") == "100", 10), "Bob's bet did not show");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Seat + "Name") == "Carol" && vRun.Label(Seat + "BetMoney/Value") != "0", 10), "Carol's bet did not show");
+            Assert.Equal(new[] { "200", "4800" }, new[] { "BetMoney/Value", "NowMoney/Value" }.Select(n => vRun.Label(Seat + n)));
+        }
+    }
+
     const string NN = "UI_Root/Item_Root/MainCamera/UI_NiuNiu/";
 
     [Fact]
