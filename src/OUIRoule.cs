@@ -526,7 +526,7 @@ public class OUIRoule : MonoBehaviour
 			}
 			else if (mPercent == 3)
 			{
-				if (PrizeRange[mPrizeIndex][0] - 5f < vLocZ && PrizeRange[mPrizeIndex][1] - 35f > vLocZ)
+				if (PrizeRange[mPrizeIndex][0] < vLocZ && PrizeRange[mPrizeIndex][1] - 30f > vLocZ)
 				{
 					return true;
 				}
