@@ -216,10 +216,10 @@ public class LobbyChatRankSettingTests
             vRun.Click("UI_Root/Item_Root/MainCamera/UI_Lobby/Panel_Info/Container/Button_Roulette");
             GameRun.Assert(vRun.RunUntil(() => ((TUI_Roule)GameInfo.UIMgr.GetUI(eUI.Roule))?.InitFinish == true, 10), "the wheel did not open");
             OUIRoule vWheel = ((TUI_Roule)GameInfo.UIMgr.GetUI(eUI.Roule)).BaseRoule;
-            // The player's drag starts the spin; once it slows, its stop style is drawn again until it is style 3, the
+            // The player's drag starts the spin; once the prize has come, its stop style is drawn again until it is style 3, the
             // one that ends at the prize's edge.
             UIEventListener.Get(vWheel.BaseBoard).onDragOver(vWheel.BaseBoard);
-            vRun.Wait(0.47f);
+            GameRun.Assert(vRun.RunUntil(() => vWheel.IsGetServerInfo, 10), "the prize did not come");
             while (vWheel.Percent != 3) vWheel.SetDown();
             GameRun.Assert(vRun.RunUntil(() => vRun.Sent(7, 2), 30), "the wheel did not stop");
             // The prize 30001 is the second slot, whose arc runs from 50 to 85 degrees.
