@@ -722,13 +722,13 @@ public abstract class OBaseSlot : MonoBehaviour
 		
         GameInfo.GoldCoinMgr.Stop();
 		
-		mIsActivity = false;
-        // mIsActivity is cleared just above, so this branch never runs and vLeaveTime stays -1;
-        // the trailing double is never read from the quit reply.
+        // The trailing double comes only from an activity table, so it is read before the flag is
+        // cleared.
         if( IsActivity == true )
         {
             vLeaveTime = vMsg.ReadDouble();
         }
+		mIsActivity = false;
 
         // The clearing summary is shown only to VIP players who played at least once; everyone
         // else goes straight back to the lobby through the same handler the summary would call.

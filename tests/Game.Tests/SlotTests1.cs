@@ -396,6 +396,33 @@ public class SlotTests1
     }
 
     [Fact]
+    public void FlowerVipLeavesAnActivityTableAndSeesItsPoints()
+    {
+        const string Reels = Root + "UI_FlowerSlot/Item_FlowerSlot/Bar";
+        const string Clearing = Box + "UI_SlotClearing/Panel_SlotClearing/";
+        using (GameRun vRun = new GameRun("slot-vip-flower.json"))
+        {
+            OpenFlowerTables(vRun);
+            // The table list as an activity venue's card opens it.
+            ((TUI_Select)GameInfo.UIMgr.GetUI(eUI.Select)).IsActivity = true;
+            vRun.Click(FlowerTable7);
+            vRun.Click(Select + "Info/Button_Enter");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 20), "the game did not open");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Root + "UI_FlowerSlot/Panel_FlowerSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+            Presses(vRun, Root + "UI_FlowerSlot/Panel_FlowerSlot/UI/F05", Root + "UI_FlowerSlot/Panel_FlowerSlot/UI/F05", Reels + "1", Reels + "2", Reels + "3");
+            OFlowerSlot vSlot = ((TUI_FlowerSlot)GameInfo.UIMgr.GetUI(eUI.FlowerSlot)).Slot;
+            GameRun.Assert(vRun.RunUntil(() => vSlot.IsPlayedGame && vSlot.Status == eFlowerStatus.IDLE, 10), "the round did not end");
+            vRun.Click(GameRun.TopBar + "/GameExit");
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel") != null, 5), "no quit tip");
+            vRun.Click(Box + "UI_QuitTip/Panel_MessageBox/Button_Cancel");
+            // The quit's reply ends with the activity's points, which the clearing box shows.
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Clearing + "Button_Confirm") != null, 10), "no clearing box");
+            Assert.Equal("+12", vRun.Label(Clearing + "Label_ViewProduct"));
+        }
+    }
+
+    [Fact]
     public void TreasureBetsSpinsGuessesTheBoxAutoSpinsAndQuitsToLobby()
     {
         const string Slot = Root + "UI_TreasureSlot/Panel_TreasureSlot/";
