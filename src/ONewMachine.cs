@@ -19,6 +19,7 @@ public class ONewMachine : MonoBehaviour
     private void Awake()
     {
         mUI = (TUI_NewHeroSlot)GameInfo.UIMgr.GetUI(eUI.HeroSlot);
+        mPath = Const_Common.GetGameBundle(mUI.GameType, eBundleKind.Audio);
 
         mButton_1 = this.transform.Find("Button_1").gameObject;
         mButton_2 = this.transform.Find("Button_2").gameObject;

@@ -423,6 +423,25 @@ public class SlotTests1
     }
 
     [Fact]
+    public void HeroPlaysItsBonusTrackOnTheBet()
+    {
+        const string Item = Root + "UI_HeroSlot/Item_HeroSlot";
+        using (GameRun vRun = new GameRun("slot-hero.json"))
+        {
+            Enter(vRun, 110, eUI.HeroSlot);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Welcome) != null, 10), "no welcome message");
+            vRun.Click(Welcome);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Label(Root + "UI_HeroSlot/Panel_HeroSlot/InfoContainer/SlotInfo/Coin/Num") == "5000", 5), "the changed coins do not show");
+            // The big bonus's track, in the game's audio folder.
+            string vDir = Const_Common.GetGameBundle(110, eBundleKind.Audio);
+            System.IO.Directory.CreateDirectory(vDir);
+            System.IO.File.WriteAllBytes(vDir + "BG_008.mp3", new byte[0]);
+            Presses(vRun, Item);
+            GameRun.Assert(vRun.RunUntil(() => vRun.Find(Item + "/Machine").GetComponents<AudioSource>().Any(a => a.clip != null && a.clip.name == "BG_008" && a.isPlaying), 5), "the bonus track does not play");
+        }
+    }
+
+    [Fact]
     public void TreasureBetsSpinsGuessesTheBoxAutoSpinsAndQuitsToLobby()
     {
         const string Slot = Root + "UI_TreasureSlot/Panel_TreasureSlot/";
